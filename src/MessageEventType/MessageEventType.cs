@@ -1,0 +1,23 @@
+namespace MessageEventType
+{
+    public enum EventNetwork : uint
+    {
+        /// <summary>
+        /// Network events take 0–1000 and client events 1001–10000, so the two ranges do not
+        /// overlap.
+        /// </summary>
+        Min = 0,
+        Test = 1,
+
+        Max = 1000,
+    }
+
+    public enum EventClient : uint
+    {
+        Min = 1001,
+        Test = 1002,
+
+        Max = 10000,
+    }
+
+}

@@ -1,0 +1,22 @@
+using System;
+
+public class MyTypeAttribute: Attribute
+{
+    //参数1
+    protected int thePet;
+    public MyTypeAttribute(int pet)
+    {
+        this.thePet = pet;
+    }
+    public int Pet
+    {
+        get
+        {
+            return this.thePet;
+        }
+        set
+        {
+            this.thePet = value;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using System.Net;
+
+public class ServerAddress
+{
+    public IPAddress ServerIPAddress;
+    public int ServerPort;
+}

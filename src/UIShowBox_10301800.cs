@@ -1,0 +1,41 @@
+using UnityEngine;
+
+//提示框对象
+public class UIShowBox_10301800 : MonoBehaviour 
+{
+    public UILabel UILbl_NoteMsg;
+    public UIButton UIBtn_Close;
+    public UIButton UIBtn_BlackClose;
+    public NGUIButtonEvent NGUIBtn_OK;
+    // Use this for initialization
+    void Start () 
+    {
+        EventDelegate.Set(UIBtn_Close.onClick, OnBtnClosePress);
+    }
+
+    public void ShowBoxMsg(string msg, NGUIButtonEvent.ButtonEvent confirmEvent ,bool isOnlyConfirm)
+    {
+        NGUIBtn_OK.OnActived = confirmEvent;//设置确认按钮的响应事件
+        // After the confirm action has run, the box always closes.
+        NGUIBtn_OK.OnTriggerActivedAfter = delegate() { OnBtnClosePress();};
+        UILbl_NoteMsg.text=msg;
+        // The close button is only hidden and never shown again, so the setting carries over to
+        // later calls on the same box.
+        if (isOnlyConfirm)//只能确认，此时禁用关闭按钮
+        {
+            UIBtn_Close.gameObject.SetActive(false);
+        }
+        else//可以关闭窗口
+        {
+            // The background click only closes the box on calls where isOnlyConfirm is false.
+            EventDelegate.Set(UIBtn_BlackClose.onClick, OnBtnClosePress);
+        }
+    }
+
+    //UI关闭操作
+    private void OnBtnClosePress()
+    {
+        this.gameObject.SetActive(false);
+    }
+
+}
