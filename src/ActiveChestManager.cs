@@ -4,9 +4,9 @@ using Library_100003300;
 using System;
 using System.Collections.Generic;
 using Define_100003300;
-using GameDefine;
 using Ionic.Zlib;
 using TorriZa;
+using ChestGetProbability = Game_10306600.ChestGetProbability;
 
 /// <summary>
 /// Holds the chest odds and reward settings pushed by the server, plus the last activity progress

@@ -1002,6 +1002,52 @@ public class CUpGradeGameLogic
         // 0 means the cards form no known shape; CanOutCard rejects such a play.
         return 0; //无牌
     }   /// <summary>
+        /// 底牌牌型
+        /// </summary>
+    public static byte GetBkCardShape(byte[] iCardList, byte iCardCount)
+    {
+        // The numbers are BACK_CARD_TYPE: 1 two jokers, 2 one joker, 3 pair, 4 three of a kind,
+        // 5 flush, 6 straight, 7 straight flush, 0 none.
+        int iKingCount = 0;
+        for (int i = 0; i < iCardCount; ++i)
+        {
+            if (iCardList[i] == 0x4E || iCardList[i] == 0x4F)
+            {
+                ++iKingCount;
+            }
+        }
+        if (iKingCount >= 2)
+        {
+            return 1;
+        }
+        if (iKingCount == 1)
+        {
+            return 2;
+        }
+        bool bFlush = iCardCount > 1 && IsSameHuaKind(iCardList, iCardCount);
+        bool bStraight = iCardCount > 1 && IsSequence(iCardList, iCardCount, 1);
+        if (bFlush && bStraight)
+        {
+            return 7;
+        }
+        if (iCardCount > 2 && IsSameNumCard(iCardList, iCardCount, false))
+        {
+            return 4;
+        }
+        if (bFlush)
+        {
+            return 5;
+        }
+        if (bStraight)
+        {
+            return 6;
+        }
+        if (GetBombCount(iCardList, iCardCount, 2) > 0)
+        {
+            return 3;
+        }
+        return 0;
+    }   /// <summary>
         /// 比例
         /// </summary>
     public static byte GetBkCardMul(byte cbBkCardType)

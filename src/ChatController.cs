@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Debuger;
+using TDebuger = Debuger;
 using System.Net;
 using UnityEngine;
 using Ionic.Zlib;

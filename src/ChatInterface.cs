@@ -87,6 +87,7 @@ public class ChatInterface : BaseUIGrid {
     {
         Text,
         Face,
+        Normal = Text,
     }
 
     public virtual void SendMessageReResult(bool isSucess)

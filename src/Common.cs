@@ -92,6 +92,11 @@ public static class ParameterUtils
         return strNotice.ToString();
     }
 
+    public static string GetParamesQuery_SyveTix(List<Parameter> param)
+    {
+        return GetParamesQuery_JJHall(param);
+    }
+
     public static string GetParamesQuery_JJHall(List<Parameter> param)
     {
         if (param == null || param.Count == 0)

@@ -7,7 +7,7 @@ using System.Text;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
-using UIPanelDefine;
+using static UIPanelDefine;
 public class CommonManager
 {
     public static string AssetBundlePass = "ASSETBUNDLE_KEY_PLACEHOLDER";

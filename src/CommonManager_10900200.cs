@@ -10,6 +10,7 @@ using System.Security;
 using Mono.Xml;
 using System.Security.Cryptography.X509Certificates;
 using Game_10900200;
+using ComRoomInfo = Define_100003300.ComRoomInfo;
 using System.Security.Cryptography;
 
 public class CommonManager_10900200

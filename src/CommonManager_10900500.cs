@@ -445,7 +445,7 @@ public class CommonManager_10900500 {
     /// <summary>
     /// 房间信息格式化
     /// </summary>
-    public static RoomInfo FormatRoomInfo(Game_10900500.ComRoomInfo comRoom)
+    public static RoomInfo FormatRoomInfo(Define_100003300.ComRoomInfo comRoom)
     {
         return new RoomInfo
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Game_10901500;
+using ComRoomInfo = Define_100003300.ComRoomInfo;
 using System.Net;
 public class CommonManager_10901500
 {

@@ -9,16 +9,9 @@ using System.Net.Sockets;
 using UnityEngine;
 using Game_10905800;
 using Game_11301800;
-using Game_10301300;
-using Game_10300400;
 using Game_10900500;
-using Game_10007700;
-using Game_10306900;
 using Game_10306600;
-using Game_Casino;
 using Game_Fish;
-using Game_10100400;
-using Game_10100500;
 using GameDefine_100003300;
 
 public class DataParse

@@ -293,11 +293,11 @@ public class DataParse_100003300//数据解析
                                 }
                                 else if (fieldType.GetElementType().Name.Equals("CHAR_10"))
                                 {
-                                    myInstance = GetStructValue<GameDefine_100003300.CHAR_10>(structArrayLength, fieldType.GetElementType(), ref start, receiveData);
+                                    myInstance = GetStructValue<Game_10306600.CHAR_10>(structArrayLength, fieldType.GetElementType(), ref start, receiveData);
                                 }
                                 else if (fieldType.GetElementType().Name.Equals("ChestGetProbability"))
                                 {
-                                    myInstance = GetStructValue<GameDefine_100003300.ChestGetProbability>(structArrayLength, fieldType.GetElementType(), ref start, receiveData);
+                                    myInstance = GetStructValue<Game_10306600.ChestGetProbability>(structArrayLength, fieldType.GetElementType(), ref start, receiveData);
                                 }
                                 else
                                 {

@@ -31,7 +31,7 @@ public partial class DownLoad : MonoBehaviour
 	{
 	}
 
-	public IEnumerator CheckResUpdate(uint gameID, string gameName, int serverVer, WWWDownLoad.ActionEvent actionEvent, bool isBackGroundDownLoad)
+	public IEnumerator CheckResUpdate(uint gameID, string gameName, int serverVer, WWWDownLoad.ActionEvent actionEvent = null, bool isBackGroundDownLoad = false)
 	{
 		if (WWWDownLoadBackGround != null && WWWDownLoadBackGround.GameID == gameID)
 		{
@@ -349,6 +349,17 @@ public partial class DownLoad : MonoBehaviour
 				break;
 			}
 		}
+	}
+
+	public void DownLoadGameInBackGround()
+	{
+		if (WWWDownLoadBackGround != null || BackGroundGameList.Count <= 0)
+		{
+			return;
+		}
+		GameItemInfo gameInfo = BackGroundGameList[0];
+		BackGroundGameList.RemoveAt(0);
+		StartCoroutine(CheckResUpdate(gameInfo.GameID, gameInfo.GameName, gameInfo.GameVersion, null, true));
 	}
 
 	public bool CheckGameIsInstall(uint gameID)

@@ -24,4 +24,28 @@ public class WWWDownLoad
     public bool IsNewInstall;
     public delegate void ActionEvent();
     public ActionEvent MyEvent;
+
+    // CurrentState 0 is downloading, 1 installing (DownLoad.UpdateRes); the skins name state 0 these ways.
+    public static class State
+    {
+        public const int Down = 0;
+    }
+
+    public static class DownloadState
+    {
+        public const int ToUseWWWNew = 0;
+    }
+
+    public static class DownLoadState
+    {
+        public const int DownLoadState_Download = 0;
+    }
+}
+
+/// <summary>
+/// WWWDownLoad.CurrentState, as UIGameItem_104 names it.
+/// </summary>
+public enum DownLoadState
+{
+    Download = 0,
 }

@@ -47,7 +47,7 @@ public class DynamicUILoad : TSingleton<DynamicUILoad>
             var valueList = new List<UIFont>(mFontDic.Values);
             while (valueList.Count > 0)
             {
-                DestroyImmediate(valueList[0]);
+                UnityEngine.Object.DestroyImmediate(valueList[0]);
                 valueList.RemoveAt(0);
             }
             mFontDic.Clear();
@@ -58,7 +58,7 @@ public class DynamicUILoad : TSingleton<DynamicUILoad>
             var valueList = new List<UIAtlas>(mAtlasDic.Values);
             while (valueList.Count > 0)
             {
-                DestroyImmediate(valueList[0]);
+                UnityEngine.Object.DestroyImmediate(valueList[0]);
                 valueList.RemoveAt(0);
             }
             mAtlasDic.Clear();

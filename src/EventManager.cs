@@ -38,7 +38,7 @@ public class CommonEventManager
 /// <summary>
 /// Maps numeric message keys to handler lists; one process-wide instance via Instance.
 /// </summary>
-public class EventManager
+public partial class EventManager
 {
     private static EventManager _instance;
     private readonly Dictionary<uint, CommonEventManager> _messageEvents = new Dictionary<uint, CommonEventManager>();

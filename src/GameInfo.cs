@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Protocol;
 public class GameInfo
 {
     public int SortIndex;

@@ -6,9 +6,12 @@ using TorriZa;
 using Define_100003300;
 using _10003300;
 using GameDefine_100003300;
-using CommonJni;
 using Library_100003300;
-using DefineSight;
+using OutCardStruct = Game_10306600.OutCardStruct;
+using BeginPlayStruct = Game_10306600.BeginPlayStruct;
+using Result_info = Game_10306600.Result_info;
+using BACK_CARD_TYPE = Game_10306600.BACK_CARD_TYPE;
+using TableMsgType = GameDefine_100003300.ASS_GAME_MSG_TYPE;
 
 public class GameManager_100003300 : GameBase
 {
@@ -52,7 +55,7 @@ public class GameManager_100003300 : GameBase
     [HideInInspector] public int iBigOutCardStation = 0;//取值0-2
     [HideInInspector] public int iNtPeople = 0;//取值0-2
 
-    [HideInInspector] public GameDefine_100003300.UserCardInfo UserCard = new GameDefine_100003300.UserCardInfo(0);
+    [HideInInspector] public Game_10306600.UserCardInfo UserCard = new Game_10306600.UserCardInfo(0);
 
     [HideInInspector] public int SendCardIndex = 0;
 
@@ -214,7 +217,7 @@ public class GameManager_100003300 : GameBase
         {
             _gameUi.HideBtnCancelAuto();
         }
-        GameDefine_100003300.OutCardStruct OutCardMsg = new GameDefine_100003300.OutCardStruct(0);
+        Game_10306600.OutCardStruct OutCardMsg = new Game_10306600.OutCardStruct(0);
         // The hint engine only picks cards when this player leads a new trick, is on auto-play, or
         // has a last-one-card state. Otherwise the count stays 0 and the turn is sent as a pass.
         if (iBigOutCardStation == 0 || IsAutoOutCard[0] || bLastOneCard == true)
@@ -305,7 +308,7 @@ public class GameManager_100003300 : GameBase
         }
         else
         {
-            TSingleton<UIManager>.Instance.ShowNotifyMessage("是否确定退出游戏？", GameBase_QuitGame);
+            TSingleton<UIManager>.Instance.ShowNotifyMessage("是否确定退出游戏？", GameBase_QuitGame, false);
         }
     }
 
@@ -319,7 +322,7 @@ public class GameManager_100003300 : GameBase
         CancelUnPlayTimeOut();
         _gameUi.CancelInvokeStopSoundClock();
         CloseFunStatus();
-        GameDefine_100003300.OutCardStruct OutCardMsg = new GameDefine_100003300.OutCardStruct(0);
+        Game_10306600.OutCardStruct OutCardMsg = new Game_10306600.OutCardStruct(0);
         OutCardMsg.iCardCount = _gameUi.GetUpCardList(0, OutCardMsg.iCardList);
         // Validation runs against the current hand and the cards on the table before anything is
         // removed. An empty selection or an illegal selection falls through to the pass display,
@@ -379,7 +382,7 @@ public class GameManager_100003300 : GameBase
             _gameUi.PlayerGroups[0].ShowOrHideActiveSign(true, "UI_Game_Pass");
             _gameUi.PlaySoundUnPlay(_gameUi.PlayerGroups[0].UserSex);
         }
-        GameDefine_100003300.OutCardStruct OutCardMsg = new GameDefine_100003300.OutCardStruct(0);
+        Game_10306600.OutCardStruct OutCardMsg = new Game_10306600.OutCardStruct(0);
         OutCardMsg.iCardCount = 0;
         int iSendCount = DataParse.GetStructLength<OutCardStruct>() -
                          (OutCardMsg.iCardList.Length - OutCardMsg.iCardCount);
@@ -508,7 +511,7 @@ public class GameManager_100003300 : GameBase
             _gameUi.PlayerGroups[0].ShowOrHideActiveSign(true, "UI_Game_Pass");
             _gameUi.PlaySoundUnPlay(_gameUi.PlayerGroups[0].UserSex);
 
-            GameDefine_100003300.OutCardStruct OutCard = new GameDefine_100003300.OutCardStruct(0);
+            Game_10306600.OutCardStruct OutCard = new Game_10306600.OutCardStruct(0);
             OutCard.iCardCount = 0;
             int iSendCount = DataParse.GetStructLength<OutCardStruct>() -
                              (OutCard.iCardList.Length - OutCard.iCardCount);
@@ -2188,7 +2191,7 @@ public class GameManager_100003300 : GameBase
     public void OnLoginWServerEvent()
     {
         Debug.Log("登陆W服务器完成的事件");
-        _10003300.Loading_100003300.Instance.HideBoxMsg();
+        Loading_100003300.Instance.HideBoxMsg();
     }
 
     private void RefreshMoney(long[] moneyArray)

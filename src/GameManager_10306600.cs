@@ -158,7 +158,7 @@ public class GameManager_10306600 : GameBase
         if (isFollow)
         {
             Game_10306600.EZP_Game_ChectResult er = new Game_10306600.EZP_Game_ChectResult((byte)0);
-            er.iFlag = (byte)(Game_10306600.Game_Check_Type.TYPE_FOLLOW);
+            er.iFlag = (byte)(Game_10306600.GAME_ACTIVE.TYPE_FOLLOW);
             Instance.SendGameData(er, 180, (int)(Game_10306600.Game_SendToclient_Action.c2s_checkResult));
         }
     }
@@ -170,7 +170,7 @@ public class GameManager_10306600 : GameBase
         switch (headStruct.dwAssistantID)
         {
             // 用户同意开始游戏
-            case (int)AssistantID.ASS_GR_USER_AGREE_NEW:
+            case (int)Game_10306600.ASS_GAME_MSG_TYPE.ASS_GM_AGREE_GAME:
                 MSG_GR_R_UserAgree r_UserAgree = DataParse.BytesToStruct<MSG_GR_R_UserAgree>(mainMsg);
                 Action_UserAgree(r_UserAgree);
                 break;
@@ -509,14 +509,14 @@ public class GameManager_10306600 : GameBase
                 break;
 
             // 接收游戏场景数据
-            case (int)AssistantID.ASS_GR_GM_GAME_INFO:
+            case (int)Game_10306600.ASS_GAME_MSG_TYPE.ASS_GM_GAME_STATION:
                 Debug.Log("设置 游戏状态  mainMsg.Length:" + mainMsg.Length);
                 GameBase_HideGameLoadingScene();
                 SetGameStation(mainMsg);
                 break;
 
             // 设置用户游戏币
-            case (int)AssistantID.ASS_GR_SET_USER_COINS:
+            case (int)Game_10306600.ASS_GAME_MSG_TYPE.ASS_GM_GAME_OTHER_USER_COINS:
                 Game_10306600.GameDeskUserMoney gameDeysStruct = DataParse.BytesToStruct<Game_10306600.GameDeskUserMoney>(mainMsg);
 
                 CommonManager.GoldRateSToCArray(gameDeysStruct.lUserCoins);
@@ -532,7 +532,7 @@ public class GameManager_10306600 : GameBase
                 break;
 
             // 接收聊天数据
-            case ((int)AssistantID.ASS_GR_NORMAL_TALK):
+            case ((int)Game_10306600.ASS_GAME_MSG_TYPE.ASS_GM_NORMAL_TALK_NEW):
 
                 Debug.Log(" NORMAL_TALK  mainMsg.Length:" + mainMsg.Length);
 

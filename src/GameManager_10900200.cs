@@ -3,6 +3,9 @@ using System;
 using System.Collections;
 using System.Net;
 using Game_10900200;
+using Game_10900500;
+using GameStation_6 = Game_10900200.GameStation_6;
+using GameCutStruct = Game_10900200.GameCutStruct;
 
 /// <summary>
 /// 牛牛游戏客户端。
@@ -624,7 +627,7 @@ public class GameManager_10900200 : GameBase
         switch (bState)
         {
             case (byte)GAME_STATE.GS_WAIT_SETGAME://等待东家设置状态
-            case (byte)GAME_STATE.GS_WAIT_AGREE://等待同意设置状态
+            case (byte)GAME_STATE.GS_WAIT_ARGEE://等待同意设置状态
                 {
                     GameStation_2 struct2 = DataParse.BytesToStruct<GameStation_2>(mainMsg);
                     TimeTypes.BeginTime = struct2.iBeginTime;
@@ -640,7 +643,7 @@ public class GameManager_10900200 : GameBase
                     IsGameBegin = false;
                     break;
                 }
-            case (byte)GAME_STATE.GS_PLAYING://可以开始游戏状态(玩家下注状态)
+            case (byte)GAME_STATE.GS_XIAZHU://可以开始游戏状态(玩家下注状态)
                 {
                     GameStation_4 struct4 = DataParse.BytesToStruct<GameStation_4>(mainMsg);
                     GameUIManager_10900200.Instance.UIBtn_KS.gameObject.SetActive(false);
@@ -691,7 +694,7 @@ public class GameManager_10900200 : GameBase
                     IsGameBegin = true;
                     break;
                 }
-            case (byte)GAME_STATE.GS_WAIT_ARGEE://不能开始游戏状态（由游戏框架扭转）(等待玩家抢庄)
+            case (byte)GAME_STATE.GS_XUANZHUANG://不能开始游戏状态（由游戏框架扭转）(等待玩家抢庄)
                 {
                     GameStation_3 struct3 = DataParse.BytesToStruct<GameStation_3>(mainMsg);
                     GameUIManager_10900200.Instance.UIBtn_KS.gameObject.SetActive(false);
@@ -735,7 +738,7 @@ public class GameManager_10900200 : GameBase
                     IsGameBegin = true;
                     break;
                 }
-            case (byte)GAME_STATE.GS_SEND_CARD://发牌状态     
+            case (byte)GAME_STATE.GS_FAPAI://发牌状态     
                 {
                     GameStation_5 card = DataParse.BytesToStruct<GameStation_5>(mainMsg);
                     GameUIManager_10900200.Instance.UIBtn_KS.gameObject.SetActive(false);
@@ -788,7 +791,7 @@ public class GameManager_10900200 : GameBase
                     IsGameBegin = true;
                     break;
                 }
-            case (byte)GAME_STATE.GS_OPEN_CARD://开牌状态
+            case (byte)GAME_STATE.GS_BIPAI://开牌状态
                 {
                     GameStation_6 open = DataParse.BytesToStruct<GameStation_6>(mainMsg);
                     GameUIManager_10900200.Instance.UIBtn_KS.gameObject.SetActive(false);

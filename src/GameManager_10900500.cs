@@ -14,6 +14,7 @@ using WORD = System.UInt16;
 using DWORD = System.UInt32;
 
 using Game_10900500;
+using ChatDataManager_10900500 = Game_10900200.ChatDataManager_10900200;
 
 using System;
 
@@ -119,7 +120,7 @@ public class GameManager_10900500 : GameBase
         {
 		#region 框架消息sv
             //游戏同意
-            case Define.ASS_GM_AGREE_GAME:
+            case (int)ASS_MSG_TYPE.ASS_GM_AGREE_GAME:
                 {
                     MSG_GR_R_UserAgree msg = DataParse.BytesToStruct<MSG_GR_R_UserAgree>(mainMsg);
                     Action_UserAgree(msg);
@@ -297,7 +298,7 @@ public class GameManager_10900500 : GameBase
                     m_GameUIManager_10900500.PlayerGroups[direction].ShowOrHideZhuangTishi(true);
 
 
-                    Game_10900500.UIClock_10900500.TimeOutEvent timeOutEvent;
+                    UIClock_10900500.TimeOutEvent timeOutEvent;
 
                     // The banker does not bet, so their clock gets an empty timeout and the bet
                     // buttons stay hidden.
@@ -932,7 +933,7 @@ public class GameManager_10900500 : GameBase
         // the layout used for the rest of the buffer.
         switch (bState)
         {
-            case (byte)GAME_STATE.GAME_STATION_FREE:
+            case (byte)GAME_STATE.GS_WAIT_SETGAME:
             case (byte)GAME_STATE.GS_WAIT_ARGEE:
                 {
                     GameStation_2 GameStation_2 = DataParse.BytesToStruct<GameStation_2>(mainMsg);
@@ -951,7 +952,7 @@ public class GameManager_10900500 : GameBase
                     IsGameBegin = false;
                 }
                 break;
-            case (byte)GAME_STATE.GS_FREE:
+            case (byte)GAME_STATE.GS_XIAZHU:
                 {
                     GameStation_4 GameStation_4 = DataParse.BytesToStruct<GameStation_4>(mainMsg);
 
@@ -986,7 +987,7 @@ public class GameManager_10900500 : GameBase
 
                     // The timeout stays null unless we are a non-banker who has not bet yet;
                     // everyone else gets a clock that only counts down.
-                    Game_10900500.UIClock_10900500.TimeOutEvent timeOutEvent = null;
+                    UIClock_10900500.TimeOutEvent timeOutEvent = null;
 
                     // iXiaZhuNum is indexed by server seat, so every index goes through
                     // GetPlayerDirectionView before it reaches a PlayerGroup.
@@ -1028,7 +1029,7 @@ public class GameManager_10900500 : GameBase
                     IsGameBegin = true;
                 }
                 break;
-            case (byte)GAME_STATE.GS_LESSMOENY:
+            case (byte)GAME_STATE.GS_XUANZHUANG:
                 {
                     GameStation_3 GameStation_3 = DataParse.BytesToStruct<GameStation_3>(mainMsg);
 
@@ -1057,7 +1058,7 @@ public class GameManager_10900500 : GameBase
                     byte[] is_Do = GameStation_3.bIsDo;
                     byte[] is_QiangNt = GameStation_3.bIsQiangNt;
 
-                    Game_10900500.UIClock_10900500.TimeOutEvent timeOutEvent = null;
+                    UIClock_10900500.TimeOutEvent timeOutEvent = null;
 
                     // bIsDo marks seats that have already answered the banker bid; bIsQiangNt then
                     // tells whether they bid (non-zero) or passed (0).
@@ -1098,7 +1099,7 @@ public class GameManager_10900500 : GameBase
                 }
                 break;
 
-            case (byte)GAME_STATE.GS_SENDCARD:
+            case (byte)GAME_STATE.GS_FAPAI:
                 {
                     GameStation_5 GameStation_5 = DataParse.BytesToStruct<GameStation_5>(mainMsg);
 
@@ -1176,7 +1177,7 @@ public class GameManager_10900500 : GameBase
                 }
                 break;
 
-            case (byte)GAME_STATE.GS_OPEN_CARD:
+            case (byte)GAME_STATE.GS_BIPAI:
                 {
                     GameStation_6 GameStation_6 = DataParse.BytesToStruct<GameStation_6>(mainMsg);
 
@@ -1214,7 +1215,7 @@ public class GameManager_10900500 : GameBase
 
                     var myCardPoint = GameStation_6.CardPoint;
 
-                    Game_10900500.UIClock_10900500.TimeOutEvent timeOutEvent = null;
+                    UIClock_10900500.TimeOutEvent timeOutEvent = null;
 
                     // This is rebuilt from bIsDo so that later SC_OPEN_CARD_RSP messages for hands
                     // already shown here are dropped.
@@ -1308,7 +1309,7 @@ public class GameManager_10900500 : GameBase
                 }
                 break;
 
-            case (byte)GAME_STATE.GS_END:
+            case (byte)GAME_STATE.GS_WAIT_NEXT:
                 {
                     GameStation_7 GameStation_7 = DataParse.BytesToStruct<GameStation_7>(mainMsg);
 

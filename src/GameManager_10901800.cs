@@ -867,7 +867,7 @@ public class GameManager_10901800 : GameBase
         // the layout the server sends for that state.
         switch (status)
         {
-            case (int)GAME_STATE.GS_FREE:
+            case (int)GAME_STATE.GS_WAIT_SETGAME:
             case (int)GAME_STATE.GS_WAIT_ARGEE: // 同意游戏
                 {
                     IsGameBegin = false;
@@ -1549,7 +1549,7 @@ public class GameManager_10901800 : GameBase
     /// <returns></returns>
     public SUserBaseInfo GetUserByStation(int nDeskStation)
     {
-        if (MyUserInfo.iUserState != (int)GameDefine.USER_STATE.US_Exit && nDeskStation == MyUserInfo.iDeskStation)
+        if (MyUserInfo.iUserState != (int)USER_STATE.USER_WATCH_GAME && nDeskStation == MyUserInfo.iDeskStation)
         {
             return MyUserInfo;
         }
@@ -1560,7 +1560,7 @@ public class GameManager_10901800 : GameBase
             // Seats whose user has exited are skipped, so an exited banker counts as not found.
             if (userInfo != null 
 			    && userInfo.iDeskStation == nDeskStation
-			    && userInfo.iUserState != (int)GameDefine.USER_STATE.US_Exit)
+			    && userInfo.iUserState != (int)USER_STATE.USER_WATCH_GAME)
             {
                 return userInfo;
             }

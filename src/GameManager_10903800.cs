@@ -3,9 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using PelvaVio;
 using GameDefine_10903800;
-using DefineInfo_10903800;
 
 public class GameManager_10903800 : GameBase
 {
@@ -1528,14 +1526,14 @@ public class GameManager_10903800 : GameBase
     {
         // A player who is only looking on never counts as seated at a station, so such a player is
         // never returned as the banker.
-        if (MyUserInfo.iUserState != (int)USER_STATION.US_LOOKON && nDeskStation == MyUserInfo.iDeskStation)
+        if (MyUserInfo.iUserState != (int)USER_STATE.USER_WATCH_GAME && nDeskStation == MyUserInfo.iDeskStation)
         {
             return MyUserInfo;
         }
         for (int i = 0; i < UserInfos.Length; i++)
         {
             SUserBaseInfo user = UserInfos[i];
-            if (user != null && user.iDeskStation == nDeskStation && user.iUserState != (int)USER_STATION.US_LOOKON)
+            if (user != null && user.iDeskStation == nDeskStation && user.iUserState != (int)USER_STATE.USER_WATCH_GAME)
             {
                 return user;
             }

@@ -395,7 +395,7 @@ public class GameManager_20600400 : GameBase
                 {
                     if (data.byOutCardList[j * 34 + h] > 0)
                     {
-                        mGameUIManager.mPlayerGroups[direction].ShowOutMJ(data.byOutCardList[j * 34 + h]);
+                        mGameUIManager.mPlayerGroups[direction].ShowOutMJ(data.byOutCardList[j * 34 + h], false);
                     }
                 }
             }

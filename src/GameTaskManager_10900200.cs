@@ -1,7 +1,8 @@
 using System;
 using UnityEngine;
-using Game_11010000;
 using Game_10900200;
+using Game_10900500;
+using MSG_TaskDailyInfo = Game_10306600.MSG_TaskDailyInfo;
 
 /// <summary>组件
 /// 每日任务

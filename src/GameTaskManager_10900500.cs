@@ -1,5 +1,6 @@
 using UnityEngine;
 using Game_10900500;
+using MSG_TaskDailyInfo = Game_10306600.MSG_TaskDailyInfo;
 
 
 public class GameTaskManager_10900500 : MonoBehaviour {
@@ -10,6 +11,12 @@ public class GameTaskManager_10900500 : MonoBehaviour {
     public MSG_GR_TaskUserRecord TaskUserRecord;
     [HideInInspector]
     public TASKDAILY_CUR_TASK_CODE CUR_TASK_CODE;
+
+    //任务倒计时只在任务进行中(SUCC)走
+    public enum CODE_TASK
+    {
+        CODE_INVALID = (int)TASKDAILY_CUR_TASK_CODE.ASS_RES_TASKDAILY_CUR_TASK_CODE_SUCC,
+    }
 
     private static GameTaskManager_10900500 myInstance;
     public static GameTaskManager_10900500 Instance

@@ -241,7 +241,7 @@ public class GameUIManager_10301800 : MonoBehaviour
                         smg.station = GameManager_10301800.Instance.MyUserInfo.iDeskStation;
                         smg.money = CommonManager.GoldRateCToS(betOn.BetNum);
                         smg.type = (byte)_noteType;
-                        m_GameManager.SendGameData<Game_10301800.tagXiaZhu>(smg, (byte)MhGameProto.MH_GAME_MAIN, (byte)Game_10301800.Net_Send_GameMessage.ASS_GM_XIA_ZHU);
+                        m_GameManager.SendGameData<Game_10301800.tagXiaZhu>(smg, (byte)MAIN_MSG_TYPE.MDM_GM_GAME_NOTIFY, (byte)Game_10301800.GAME_MSG_TYPE.ASS_XIA_ZHU);
 
                     }
                     else
@@ -477,11 +477,11 @@ public class GameUIManager_10301800 : MonoBehaviour
             // Index 4 is the largest chip and gets its own sound; all the others share one.
             if (prefabName == m_GameManager.ChouMa[4].ToString())//100
             {
-                PlayGameSound((int)Game_10301800.SoundType.ef_sound100w);
+                PlayGameSound((int)Game_10301800.GameSound.Sound_MAN_sound100w);
             }
             else
             {
-                PlayGameSound((int)Game_10301800.SoundType.ef_play_chip1);
+                PlayGameSound((int)Game_10301800.GameSound.Sound_MAN_dachouma);
             }
 
             Obj_CMAction.GetComponent<UISprite>().spriteName = uispr.spriteName;
@@ -993,172 +993,172 @@ public class GameUIManager_10301800 : MonoBehaviour
             case 0:
                 r_soundName += "movebutton";
                 break;
-            case (int)Game_10301800.SoundType.WAR_LEVEL_0:
+            case (int)Game_10301800.GameSound.Sound_MAN_TongDianHe:
                 r_soundName += "putong/man/paixing/tongdianhe";
                 break;
-            case (int)Game_10301800.SoundType.WAR_LEVEL_3:
+            case (int)Game_10301800.GameSound.Sound_MAN_He:
                 r_soundName += "putong/man/paixing/he";
                 break;
-            case (int)Game_10301800.SoundType.WAR_LEVEL_1:
+            case (int)Game_10301800.GameSound.Sound_MAN_HeJu:
                 r_soundName += "putong/man/paixing/heju";
                 break;
 
-            case (int)Game_10301800.SoundType.WAR_LEVEL_7:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZTianWang:
                 r_soundName += "putong/man/paixing/zhuangtianwang";
                 break;
 
-            case (int)Game_10301800.SoundType.WAR_LEVEL_5:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZDuiZi:
                 r_soundName += "putong/man/paixing/zhuangduizi";
                 break;
 
-            case (int)Game_10301800.SoundType.WAR_LEVEL_4:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZYing:
                 r_soundName += "putong/man/paixing/zhuangyin";
                 break;
-            case (int)Game_10301800.SoundType.WAR_LEVEL_6:
+            case (int)Game_10301800.GameSound.Sound_MAN_XTianWang:
                 r_soundName += "putong/man/paixing/xiantianwang";
                 break;
 
-            case (int)Game_10301800.SoundType.WAR_LEVEL_5_:
+            case (int)Game_10301800.GameSound.Sound_MAN_XDuiZi:
                 r_soundName += "putong/man/paixing/xianduizi";
                 break;
 
-            case (int)Game_10301800.SoundType.WAR_LEVEL_4_:
+            case (int)Game_10301800.GameSound.Sound_MAN_XYing:
                 r_soundName += "putong/man/paixing/xianyin";
                 break;
 
-            case (int)Game_10301800.SoundType.bz_sound_banker_point_0:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZZero:
                 r_soundName += "putong/man/dianshu/zhuang0";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_banker_point_1:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZOne:
                 r_soundName += "putong/man/dianshu/zhuang1";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_banker_point_2:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZTwo:
                 r_soundName += "putong/man/dianshu/zhuang2";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_banker_point_3:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZThree:
                 r_soundName += "putong/man/dianshu/zhuang3";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_banker_point_4:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZFour:
                 r_soundName += "putong/man/dianshu/zhuang4";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_banker_point_5:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZFive:
                 r_soundName += "putong/man/dianshu/zhuang5";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_banker_point_6:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZSix:
                 r_soundName += "putong/man/dianshu/zhuang6";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_banker_point_7:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZSeven:
                 r_soundName += "putong/man/dianshu/zhuang7";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_banker_point_8:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZEight:
                 r_soundName += "putong/man/dianshu/zhuang8";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_banker_point_9:
+            case (int)Game_10301800.GameSound.Sound_MAN_ZNine:
                 r_soundName += "putong/man/dianshu/zhuang9";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_player_point_0:
+            case (int)Game_10301800.GameSound.Sound_MAN_XZero:
                 r_soundName += "putong/man/dianshu/xian0";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_player_point_1:
+            case (int)Game_10301800.GameSound.Sound_MAN_XOne:
                 r_soundName += "putong/man/dianshu/xian1";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_player_point_2:
+            case (int)Game_10301800.GameSound.Sound_MAN_XTwo:
                 r_soundName += "putong/man/dianshu/xian2";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_player_point_3:
+            case (int)Game_10301800.GameSound.Sound_MAN_XThree:
                 r_soundName += "putong/man/dianshu/xian3";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_player_point_4:
+            case (int)Game_10301800.GameSound.Sound_MAN_XFour:
                 r_soundName += "putong/man/dianshu/xian4";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_player_point_5:
+            case (int)Game_10301800.GameSound.Sound_MAN_XFive:
                 r_soundName += "putong/man/dianshu/xian5";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_player_point_6:
+            case (int)Game_10301800.GameSound.Sound_MAN_XSix:
                 r_soundName += "putong/man/dianshu/xian6";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_player_point_7:
+            case (int)Game_10301800.GameSound.Sound_MAN_XSeven:
                 r_soundName += "putong/man/dianshu/xian7";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_player_point_8:
+            case (int)Game_10301800.GameSound.Sound_MAN_XEight:
                 r_soundName += "putong/man/dianshu/xian8";
                 break;
-            case (int)Game_10301800.SoundType.bz_sound_player_point_9:
+            case (int)Game_10301800.GameSound.Sound_MAN_XNine:
                 r_soundName += "putong/man/dianshu/xian9";
                 break;
-            case (int)Game_10301800.SoundType.ef_begingame:
+            case (int)Game_10301800.GameSound.Sound_MAN_begingame:
                 r_soundName += "putong/man/begingame";
                 break;
-            case (int)Game_10301800.SoundType.ef_chao500w:
+            case (int)Game_10301800.GameSound.Sound_MAN_chou500w:
 
                 r_soundName += "putong/man/chao500w";
                 break;
-            case (int)Game_10301800.SoundType.ef_play_chip2:
+            case (int)Game_10301800.GameSound.Sound_MAN_chouma:
 
                 r_soundName += "putong/man/chouma";
                 break;
-            case (int)Game_10301800.SoundType.ef_play_chip1:
+            case (int)Game_10301800.GameSound.Sound_MAN_dachouma:
 
                 r_soundName += "putong/man/dachouma";
                 break;
-            case (int)Game_10301800.SoundType.ef_gamebegin1:
+            case (int)Game_10301800.GameSound.Sound_MAN_gamebegin:
 
                 r_soundName += "putong/man/gamebegin";
                 break;
-            case (int)Game_10301800.SoundType.ef_gameover:
+            case (int)Game_10301800.GameSound.Sound_MAN_gameover:
 
                 r_soundName += "putong/man/gameover";
                 break;
-            case (int)Game_10301800.SoundType.ef_he:
+            case (int)Game_10301800.GameSound.Sound_MAN_he:
 
                 r_soundName += "putong/man/he";
                 break;
-            case (int)Game_10301800.SoundType.ef_lost:
+            case (int)Game_10301800.GameSound.Sound_MAN_lost:
 
                 r_soundName += "putong/man/lost";
                 break;
-            case (int)Game_10301800.SoundType.ef_movebutton:
+            case (int)Game_10301800.GameSound.Sound_MAN_movebutton:
 
                 r_soundName += "putong/man/movebutton";
                 break;
-            case (int)Game_10301800.SoundType.ef_sendcard:
+            case (int)Game_10301800.GameSound.Sound_MAN_sendcard:
 
                 r_soundName += "putong/man/sendcard";
                 break;
-            case (int)Game_10301800.SoundType.ef_sound100w:
+            case (int)Game_10301800.GameSound.Sound_MAN_sound100w:
 
                 r_soundName += "putong/man/sound100w";
                 break;
-            case (int)Game_10301800.SoundType.ef_sound500w:
+            case (int)Game_10301800.GameSound.Sound_MAN_sound500w:
 
                 r_soundName += "putong/man/sound500w";
                 break;
-            case (int)Game_10301800.SoundType.ef_warning:
+            case (int)Game_10301800.GameSound.Sound_MAN_warning:
 
                 r_soundName += "putong/man/warning";
                 break;
-            case (int)Game_10301800.SoundType.ef_win:
+            case (int)Game_10301800.GameSound.Sound_MAN_win:
 
                 r_soundName += "putong/man/win";
                 break;
-            case (int)Game_10301800.SoundType.ef_xiazhubj:
+            case (int)Game_10301800.GameSound.Sound_MAN_xiazhubeijing:
 
                 r_soundName += "putong/man/xiazhubeijing";
                 break;
-            case (int)Game_10301800.SoundType.ef_xiazhujs:
+            case (int)Game_10301800.GameSound.Sound_MAN_xiazhujieshu:
 
                 r_soundName += "putong/man/xiazhujieshu";
                 break;
-            case (int)Game_10301800.SoundType.huanhu0:
+            case (int)Game_10301800.GameSound.Sound_MAN_huanhu1:
 
                 r_soundName += "putong/man/huanhu0";
                 break;
-            case (int)Game_10301800.SoundType.huanhu1:
+            case (int)Game_10301800.GameSound.Sound_MAN_huanhu2:
 
                 r_soundName += "putong/man/huanhu1";
                 break;
 
-            case (int)Game_10301800.SoundType.huanhu2:
+            case (int)Game_10301800.GameSound.Sound_MAN_huanhu3:
 
                 r_soundName += "putong/man/huanhu2";
                 break;
@@ -1300,7 +1300,7 @@ public class GameUIManager_10301800 : MonoBehaviour
         Game_10301800.tagShangZhuang req = new Game_10301800.tagShangZhuang(0);
         req.station = m_GameManager.MyUserInfo.iDeskStation;
         req.shang = 1;
-        m_GameManager.SendGameData<Game_10301800.tagShangZhuang>(req, (byte)MhGameProto.MH_GAME_MAIN, (byte)Game_10301800.Net_Send_GameMessage.ASS_ZHUANGJIA);
+        m_GameManager.SendGameData<Game_10301800.tagShangZhuang>(req, (byte)MAIN_MSG_TYPE.MDM_GM_GAME_NOTIFY, (byte)Game_10301800.GAME_MSG_TYPE.ASS_SHANG_ZHUANG);
 
 
     }
@@ -1354,7 +1354,7 @@ public class GameUIManager_10301800 : MonoBehaviour
         // struct.
         req.zhuangstation = new short[181];
 
-        m_GameManager.SendGameData<Game_10301800.tagShangZhuang>(req, (byte)MhGameProto.MH_GAME_MAIN, (byte)Game_10301800.Net_Send_GameMessage.ASS_ZHUANGJIA);
+        m_GameManager.SendGameData<Game_10301800.tagShangZhuang>(req, (byte)MAIN_MSG_TYPE.MDM_GM_GAME_NOTIFY, (byte)Game_10301800.GAME_MSG_TYPE.ASS_SHANG_ZHUANG);
     }
 
     #endregion

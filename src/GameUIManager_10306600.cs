@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using CustomMsgType;
 
 public class GameUIManager_10306600 : MonoBehaviour {
 	public UIPlayerGroup_10306600[] PlayerGroups; //玩家信息组

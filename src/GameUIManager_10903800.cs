@@ -309,7 +309,7 @@ public class GameUIManager_10903800 : MonoBehaviour
         }
     }
     //隐藏关闸框
-    public void ShowAllHideTeam(bool isBo)
+    public void ShowAllHideTeam(bool isBo = true)
     {
         for (int i = 0; i < UIBtn_Teams.Length; i++)
         {
@@ -607,7 +607,7 @@ public class GameUIManager_10903800 : MonoBehaviour
     /// 显示赢的效果
     /// </summary>
     /// <param name="msg"></param>
-    public void ShowEffectOfWin(GameDefine_10903800.GameEndMsg msg, bool bShow)
+    public void ShowEffectOfWin(GameDefine_10903800.GameEndMsg msg, bool bShow = true)
     {
         // Each ShowTeams call sets all six areas, so a later matching branch overrides an earlier
         // one. The combined cases at the bottom take priority. Only indexes 0, 2 and 3 of bIsWin
@@ -1071,7 +1071,7 @@ public class GameUIManager_10903800 : MonoBehaviour
     /// <summary>
     /// 开启倒计时
     /// </summary>
-    public void StartClock(int timeOut, UIClock_10903800.TimeOutEvent timeOutEvent)
+    public void StartClock(int timeOut, UIClock_10903800.TimeOutEvent timeOutEvent = null)
     {
         UI_Clock.StopClock();
         Debug.Log("开启计时器  timeOut:" + timeOut);

@@ -64,6 +64,7 @@ public enum MOVEDIRECTION : int
 {
     MOVE_LEFT = 0,
     MOVE_RIGHT = 1,
+    NONE = 2,
 }
 
 /// <summary>

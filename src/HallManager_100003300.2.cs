@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Net.Sockets;
-using System.Runtime.Remoting.Messaging;
 using Library_100003300;
 using Define_100003300;
 using GameDefine_100003300;

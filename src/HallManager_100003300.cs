@@ -4,11 +4,11 @@ using System.Collections.Generic;
 using System;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.Remoting.Messaging;
 using Library_100003300;
 using Define_100003300;
 using GameDefine_100003300;
 using LitJson;
+using MSG_LEVEL_REWARDITEM = Game_10905800.MSG_LEVEL_REWARDITEM;
 
 public partial class HallManager_100003300 : CommonBase_100003300
 {
@@ -376,7 +376,7 @@ public partial class HallManager_100003300 : CommonBase_100003300
 
     public void EnterGameRoom(RoomInfo roomInfo)
     {
-        List<ServerAddress> ServerAddressList = new List<ServerAddress>();
+        List<Library_100003300.ServerAddress> ServerAddressList = new List<Library_100003300.ServerAddress>();
         for (int i = 0; i < 10; i++)
         {
             if (roomInfo.szProxySrvIP[i] != 0)
@@ -384,7 +384,7 @@ public partial class HallManager_100003300 : CommonBase_100003300
                 string serverIP = NetController_100003300.Instance.ZServerSocket.GetIPByBytes(BitConverter.GetBytes(roomInfo.szProxySrvIP[i]));
                 int port = (int)roomInfo.uServicePort;
                 Debug.LogWarning("w服务器的IP serverIP:=" + serverIP + "  端口 port:=" + port + " uRoomID:" + roomInfo.uRoomID);
-                ServerAddress serverAddress = new ServerAddress();
+                Library_100003300.ServerAddress serverAddress = new Library_100003300.ServerAddress();
                 serverAddress.ServerIPAddress = System.Net.IPAddress.Parse(serverIP);
                 serverAddress.ServerPort = port;
                 ServerAddressList.Add(serverAddress);

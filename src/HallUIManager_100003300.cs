@@ -219,15 +219,15 @@ public class HallUIManager_100003300 : MonoBehaviour
     /// 显示房间列表
     /// </summary>
     /// <param name="RooomList"></param>
-    public void ShowRoomItemList(Dictionary<int, List<Library_100003300.RoomInfo>> RooomList)
+    public void ShowRoomItemList(Dictionary<int, List<RoomInfo>> RooomList)
     {
         Debug.Log("开始显示房间列表: " + RooomList.Count);
 
         // i counts filled slots; dictionary order decides which level goes in which slot.
         int i = 0;
-        foreach (KeyValuePair<int, List<Library_100003300.RoomInfo>> PairItem in RooomList)
+        foreach (KeyValuePair<int, List<RoomInfo>> PairItem in RooomList)
         {
-            List<Library_100003300.RoomInfo> ItemInfoList = PairItem.Value;
+            List<RoomInfo> ItemInfoList = PairItem.Value;
 
             int peopleCount = GetRoomPeopleCount(ItemInfoList);
             int roomLevel = 0;
@@ -293,7 +293,7 @@ public class HallUIManager_100003300 : MonoBehaviour
     /// </summary>
     /// <param name="listRoom"></param>
     /// <returns></returns>
-    public int GetRoomPeopleCount(List<Library_100003300.RoomInfo> listRoom)
+    public int GetRoomPeopleCount(List<RoomInfo> listRoom)
     {
         // Adds uPeopleCount over all rooms of one level; an empty list gives 0. Each value is cast
         // to int, so very large totals can go negative.

@@ -1,4 +1,3 @@
-using GameUtils;
 
 /// <summary>
 /// 新版大厅面板

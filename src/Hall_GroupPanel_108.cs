@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Thanos.Singleton;
 
 /// <summary>
 /// 大厅底部面板

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Thanos.Singleton;
 
 /// <summary>
 /// 大厅排行榜面板

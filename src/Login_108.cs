@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Thanos.Singleton;
 
 public class Login_108 : Login
 {

@@ -8,6 +8,10 @@ public class MyTypeAttribute: Attribute
     {
         this.thePet = pet;
     }
+    public MyTypeAttribute(MyType.BufferType type, int pet)
+    {
+        this.thePet = pet;
+    }
     public int Pet
     {
         get
@@ -18,5 +22,14 @@ public class MyTypeAttribute: Attribute
         {
             this.thePet = value;
         }
+    }
+}
+
+public class MyType
+{
+    public enum BufferType
+    {
+        eType_Array,
+        eType_ArrayCustom,
     }
 }

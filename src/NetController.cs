@@ -1359,7 +1359,7 @@ public class NetController : MonoBehaviour
         }
         else
         {
-            GameManager.Instance.ServerBackPrompt((int)rspMsg.m_sResult, null);
+            GameManager.Instance.ServerBackPrompt((short)rspMsg.m_sResult, null);
         }
     }
 
@@ -2044,7 +2044,7 @@ public class NetController : MonoBehaviour
     /// <summary>
     /// 用户修改保险柜密码
     /// </summary>
-    public void ReqModifyBankPassword(string oldPsd, string psd, short m_sDstAccountType)
+    public void ReqModifyBankPassword(string oldPsd, string psd, short m_sDstAccountType = 1)
     {
         CReqSetPasswordMsgPara reqMsg = new CReqSetPasswordMsgPara();
         reqMsg.m_iTime = CommonManager.DateTimeToStamp();

@@ -204,10 +204,30 @@ public class NetSocket_100003300
     /// </summary>
     public void DismantleData()
     {
+        // 包头 NetMessageHead 的第一个字段是整包长度
+        while (CurDataLen >= 24)
+        {
+            int packetLen = (int)BitConverter.ToUInt32(DataBuff, 0);
+            if (packetLen < 24 || packetLen > CurDataLen)
+            {
+                break;
+            }
+            byte[] packet = new byte[packetLen];
+            Array.Copy(DataBuff, 0, packet, 0, packetLen);
+            CurDataLen -= packetLen;
+            Array.Copy(DataBuff, packetLen, DataBuff, 0, CurDataLen);
+            MyNetController.AddMessage(ServerType, packet);
+        }
     }
 
     public void Async_Send(byte[] sendBuffer)
     {
+        if (!IsConnect)
+        {
+            Debug.Log("  发送消息出错 未连接");
+            return;
+        }
+        ClientSocket.BeginSend(sendBuffer, 0, sendBuffer.Length, SocketFlags.None, new AsyncCallback(SendCallback), ClientSocket);
     }
 
     public void SendData<T>(T t, int mainId, int assistantID) where T : struct

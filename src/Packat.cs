@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using Protocol;
 
 public struct BYTE_5
 {

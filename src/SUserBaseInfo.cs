@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using Protocol;
 
 /// <summary>
 /// 用户基本信息

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using EnumNameDefine;
 using System.Linq;
-using GameDefine;
 
 /// <summary>
 /// Own text bubble. Text is broken into one label per wrapped line and one sprite per emoji, laid

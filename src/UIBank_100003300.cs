@@ -178,7 +178,7 @@ public class UIBank_100003300 : MonoBehaviour
             szMD5Pass += cbBuffer[i].ToString("x2");
         }
 
-        Define_100003300.MSG_GR_S_CheckMoneyWithPwd_t sendData = new Define_100003300.MSG_GR_S_CheckMoneyWithPwd_t(0);
+        MSG_GR_S_CheckMoneyWithPwd_t sendData = new MSG_GR_S_CheckMoneyWithPwd_t(0);
         sendData.uCount = money;
         sendData.UserID = CommonBase_100003300._MyUserInfo.uiUserID;
         // The hex string goes into a fixed 50-byte field.
@@ -186,7 +186,7 @@ public class UIBank_100003300 : MonoBehaviour
 
         // Main id 16777218 with sub id 2 is withdraw-with-password; deposit uses 3 and transfer
         // 21.
-        NetController_100003300.Instance.ZServerSocket.SendData<Define_100003300.MSG_GR_S_CheckMoneyWithPwd_t>(sendData, 16777218, 2);
+        NetController_100003300.Instance.ZServerSocket.SendData<MSG_GR_S_CheckMoneyWithPwd_t>(sendData, 16777218, 2);
     }
 
     //全部存入

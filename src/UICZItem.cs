@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using LitJson;
-using SG;
 
 /// <summary>
 /// One buy button in the top-up list. The panel fills ID for the Alipay, WeChat and YeePay lists;

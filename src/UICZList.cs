@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using LitJson;
-using SG;
 
 /// <summary>
 /// Top-up panel. It loads the pack list for the selected pay way once per session into static lists

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LibGameUI;
 
 /// <summary>
 /// Chat window with quick, emoji and history tabs; also sends typed or quick messages.

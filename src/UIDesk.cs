@@ -6,7 +6,7 @@ using System.Linq;
 /// <summary>
 /// 桌子界面
 /// </summary>
-public class UIDesk : BaseUIPanel
+public class UIDesk_Base : BaseUIPanel
 {
     /// <summary>
     /// 房间名字
@@ -51,7 +51,7 @@ public class UIDesk : BaseUIPanel
     /// <summary>
     /// 按钮Panel
     /// </summary>
-    private UIPanel UIPanel_Button;
+    protected UIPanel UIPanel_Button;
 
     /// <summary>
     /// 左按钮
@@ -141,7 +141,7 @@ public class UIDesk : BaseUIPanel
     /// <summary>
     /// 桌子列表
     /// </summary>
-    private List<int> DeskNumList = new List<int>();
+    public List<int> DeskNumList = new List<int>();
 
     /// <summary>
     /// 桌子列表
@@ -151,7 +151,7 @@ public class UIDesk : BaseUIPanel
     /// <summary>
     /// 当前页索引
     /// </summary>
-    private int CurrentPageIndex;
+    protected int CurrentPageIndex;
 
     /// <summary>
     /// 鼠标点击位置
@@ -160,7 +160,7 @@ public class UIDesk : BaseUIPanel
     /// <summary>
     /// 单例实例
     /// </summary>
-    public static UIDesk Instance;
+    public static UIDesk_Base Instance;
 
     /// <summary>
     /// 是否初始化桌布资源
@@ -231,7 +231,7 @@ public class UIDesk : BaseUIPanel
     /// <summary>
     /// 刷新桌子信息
     /// </summary>
-    public void ShowInfo()
+    public virtual void ShowInfo()
     {
         IsCanMove = true;
         // Reset both arrow sprites to their tween start alpha, so a previous visit's fade state is
@@ -333,7 +333,7 @@ public class UIDesk : BaseUIPanel
     /// <summary>
     /// 刷新桌子列表
     /// </summary>
-    public void RenewDeskList()
+    public virtual void RenewDeskList()
     {
         // Only desks beyond the previously known count are built, so the dictionary keys must
         // arrive in the same order with new desks appended at the end.
@@ -417,7 +417,7 @@ public class UIDesk : BaseUIPanel
     /// 显示某页
     /// </summary>
     /// <param name="pageIndex"></param>
-    public void ShowPage(int pageIndex)
+    public virtual void ShowPage(int pageIndex)
     {
         // While a slide is running, a page request only snaps the toggle back to the current page
         // and changes nothing else.
@@ -467,7 +467,7 @@ public class UIDesk : BaseUIPanel
     /// 获取每桌游戏人数
     /// </summary>
     /// <returns></returns>
-    public int GetDeskPeopleCount()
+    public virtual int GetDeskPeopleCount()
     {
         RoomInfo roomInfo = GameManager.Instance.CurrentRoomInfo;
         if (CommonManager.IsBJLVirtualDeskType(roomInfo.dwRoomRule, GameManager.Instance.BJLVirtualDeskCfg))
@@ -479,7 +479,7 @@ public class UIDesk : BaseUIPanel
         return 6;
     }
 
-    private void DestroyDeskObjs()
+    public virtual void DestroyDeskObjs()
     {
         // The values are copied to a list first, so pooling the objects cannot disturb the
         // dictionary during the loop.
@@ -494,7 +494,7 @@ public class UIDesk : BaseUIPanel
     /// <summary>
     /// 初始化桌布资源
     /// </summary>
-    public void InitTableAssets()
+    public virtual void InitTableAssets()
     {
         CommonManager.CreateTextureFromAssetsBundleImmediate(true, "/Image/Table/Table_" + GameManager.Instance.CurrentRoomInfo.uNameID + ".u3d", (Texture tx_) =>
         {
@@ -600,7 +600,7 @@ public class UIDesk : BaseUIPanel
     /// </summary>
     /// <param name="deskIndex">桌子索引</param>
     /// <param name="user">用户信息</param>
-    public void UpdateSitDown(int deskIndex, SUserBaseInfo user)
+    public virtual void UpdateSitDown(int deskIndex, SUserBaseInfo user)
     {
         // This indexer throws if the desk is not built, unlike Action_UserSit, which checks the
         // key first.
@@ -614,7 +614,7 @@ public class UIDesk : BaseUIPanel
     /// <param name="deskIndes">桌子索引</param>
     /// <param name="userID">起立玩家ID</param>
     /// <param name="deskStation">桌子位置</param>
-    public void UpdateSitUp(int deskIndes, int userID, int deskStation)
+    public virtual void UpdateSitUp(int deskIndes, int userID, int deskStation)
     {
         UIDeskItem desk = DicDeskItem[deskIndes];
         desk.Action_UserLeave(userID, deskStation);
@@ -760,7 +760,7 @@ public class UIDesk : BaseUIPanel
     /// <summary>
     /// 点击了左按钮
     /// </summary>
-    void OnBtnLeft()
+    protected virtual void OnBtnLeft()
     {
         if (CanButtonMove)
         {
@@ -778,7 +778,7 @@ public class UIDesk : BaseUIPanel
     /// <summary>
     /// 点击了右按钮
     /// </summary>
-    void OnBtnRight()
+    protected virtual void OnBtnRight()
     {
         Debug.Log("@@@@@@ CanButtonMove " + CanButtonMove + " rand:" + UnityEngine.Random.Range(1,999));
         if (CanButtonMove)
@@ -816,7 +816,7 @@ public class UIDesk : BaseUIPanel
     /// 获取总页数
     /// </summary>
     /// <returns></returns>
-    public int GetTotalPage()
+    public virtual int GetTotalPage()
     {
         int totalPage = 0;
         if ((DeskNumList.Count % DeskNumInScreen) == 0)
@@ -834,7 +834,7 @@ public class UIDesk : BaseUIPanel
     /// <summary>
     /// 点击了返回按钮
     /// </summary>
-    public void OnBtnReturn()
+    public virtual void OnBtnReturn()
     {
         TSingleton<UIManager>.Instance.HidePanel(PanelID);
         TSingleton<UIManager>.Instance.ShowPanel(UIPanelDefine.PanelID.Hall_Room);
@@ -878,4 +878,101 @@ public class UIDesk : BaseUIPanel
     {
         UIBtn_Return.gameObject.SetActive(val);
     }
+
+    #region 皮肤共用
+    /// <summary>
+    /// 是否已拉取全部桌子
+    /// </summary>
+    public bool IsGetAllDesk;
+
+    /// <summary>
+    /// 是否正在请求桌子
+    /// </summary>
+    public bool IsReqDesking;
+
+    /// <summary>
+    /// 刷新桌子上的玩家
+    /// </summary>
+    public virtual void ReflushPlayerData()
+    {
+        ShowInfo();
+    }
+
+    /// <summary>
+    /// 退出游戏回到桌子界面后执行
+    /// </summary>
+    public virtual void OnQuitGameBackAction()
+    {
+    }
+
+    /// <summary>
+    /// 左翻页计算，返回是否翻页
+    /// </summary>
+    protected virtual bool OnLeftCal(ref int curPageIndex)
+    {
+        int pageIndex = CurrentPageIndex - 1;
+        if (pageIndex < 0)
+        {
+            pageIndex = GetTotalPage() - 1;
+        }
+        curPageIndex = pageIndex;
+        return true;
+    }
+
+    /// <summary>
+    /// 右翻页计算，返回是否翻页；未拉取完时请求后面的桌子
+    /// </summary>
+    protected virtual bool OnRightCal(ref int curPageIndex)
+    {
+        int pageIndex = CurrentPageIndex + 1;
+        if (pageIndex >= GetTotalPage())
+        {
+            if (!IsGetAllDesk)
+            {
+                if (!IsReqDesking)
+                {
+                    TSingleton<UIManager>.Instance.ShowNetWorkMessage(TextManager.GetTextByKey("Pull_List_Table"), 2f, TextManager.GetTextByKey("Request_Failure_Check_Network"));
+                    UIRoom_Base uiRoom = TSingleton<UIManager>.Instance.GetUIPanel(UIPanelDefine.PanelID.Hall_Room, true) as UIRoom_Base;
+                    uiRoom.RequsetDeskList(DeskNumList.Count);
+                    IsReqDesking = true;
+                }
+                return false;
+            }
+            pageIndex = 0;
+        }
+        curPageIndex = pageIndex;
+        return true;
+    }
+
+    /// <summary>
+    /// 快速游戏：由服务器撮桌
+    /// </summary>
+    public void OnQuickGame()
+    {
+        StartCoroutine(GameManager.Instance.ShowGameLoading());
+        int userID = TSingleton<User>.Instance.UserInfo.uiUserID;
+        ushort dstFE = GameManager.Instance.CurrentRoomInfo.bDstFE;
+        ushort roomID = (ushort)GameManager.Instance.CurrentRoomInfo.uRoomID;
+        ushort isBoy = TSingleton<User>.Instance.UserInfo.bBoy ? (ushort)1 : (ushort)0;
+        int msgID = CommonManager.GetMessageID(dstFE, EnterGameMsgType.RubbingTable);
+        NetController.Instance.ReqChooseDeskEnterGame(userID, dstFE, roomID, 0, 0, CommonManager.GoldRateCToS(TSingleton<User>.Instance.UserInfo.iMoney), 0, TSingleton<User>.Instance.UserInfo.szNickName, isBoy, dstFE, msgID);
+    }
+
+    /// <summary>
+    /// 桌子某位置上的玩家，无人为null
+    /// </summary>
+    public SUserBaseInfo GetUserOnStation(int deskNo, int deskStation)
+    {
+        SUserBaseInfo userInfo = null;
+        DeskInfo deskInfo = GameManager.Instance.DicDeskList[deskNo];
+        for (int i = 0; i < deskInfo.DeskUsers.Length; i++)
+        {
+            if (deskInfo.DeskUsers[i] != null && deskInfo.DeskUsers[i].iDeskStation == deskStation)
+            {
+                userInfo = deskInfo.DeskUsers[i];
+            }
+        }
+        return userInfo;
+    }
+    #endregion
 }

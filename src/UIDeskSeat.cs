@@ -1,4 +1,3 @@
-using NetMessage;
 using UnityEngine;
 
 public class UIDeskSeat : MonoBehaviour

@@ -1,10 +1,6 @@
-using Client_Protocol;
 using System;
 using System.Collections.Generic;
-using Debuger = global::Debuger;
-using DdzGameMSG;
 using UnityEngine;
-using XPGameRuleUtils.GameRuleUtils;
 /// <summary>
 /// 桌子状态按钮界面，可以加入游戏的界面
 /// </summary>

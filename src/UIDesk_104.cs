@@ -181,7 +181,7 @@ public class UIDesk_104 : UIDesk_Base {
 				ushort usRoomID = (ushort)GameManager.Instance.CurrentRoomInfo.uRoomID;
 				ushort usDeskIndex = (ushort)kvp.Key;
 				ushort usDeskStation = (ushort)kvp.Value;
-				int iMoeny = TSingleton<User>.Instance.UserInfo.iMoney;
+				long iMoeny = TSingleton<User>.Instance.UserInfo.iMoney;
 				int iPlayerPwd = 0;
 				string pName = TSingleton<User>.Instance.UserInfo.szNickName;
 				ushort usBoy = TSingleton<User>.Instance.UserInfo.bBoy ? (ushort)1 : (ushort)0; 

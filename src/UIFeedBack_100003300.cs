@@ -50,11 +50,11 @@ public class UIFeedBack_100003300 : MonoBehaviour
         // 201 bytes leaves at least one trailing zero after a message of up to 200 bytes.
         byte[] content = new byte[201];
         Array.Copy(cbBuffer, content, cbBuffer.Length);
-        Define_100003300.C_USER_SUGGESTION suggestionData = new Define_100003300.C_USER_SUGGESTION(0);
+        Game_12101100.C_USER_SUGGESTION suggestionData = new Game_12101100.C_USER_SUGGESTION(0);
         suggestionData.szTitle = titleByteArry;
         suggestionData.szUserSuggestion = content;
         // Sent with main id 121, sub id 8; the panel stays open after sending.
-        NetController_100003300.Instance.ZServerSocket.SendData<Define_100003300.C_USER_SUGGESTION>(suggestionData, 121, 8);
+        NetController_100003300.Instance.ZServerSocket.SendData<Game_12101100.C_USER_SUGGESTION>(suggestionData, 121, 8);
 
     }
 }

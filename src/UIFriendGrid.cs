@@ -1,5 +1,4 @@
 using System;
-using CSCommon.BinaryStdIO;
 using UnityEngine;
 
 /// <summary>

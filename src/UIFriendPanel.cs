@@ -2075,7 +2075,7 @@ public class UIFriendPanel : BaseUIPanel
     /// <summary>
     /// 关闭红包界面
     /// </summary>
-    public virtual void Close_RedPacket(GameObject obj)
+    public virtual void Close_RedPacket(GameObject obj = null)
     {
         SoundManager.Instance.PlaySound("ButtonClick");
         mRedPacket.gameObject.SetActive(false);

@@ -1,6 +1,3 @@
-using TEN.Friend;
-using TEN.Notify;
-using TNetSdk;
 using UnityEngine;
 
 /// <summary>

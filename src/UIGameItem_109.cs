@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Kernel;
 
 /// <summary>
 /// 游戏大厅

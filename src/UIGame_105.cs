@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Unit;
 
 /// <summary>
 /// Carousel panel showing up to five game icons in fixed slots, moved by buttons, swipes or page

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Thanos.Singleton;
-using KingTool;
 
 /// <summary>
 /// UI游戏界面的实现类

@@ -1,4 +1,3 @@
-using TEN.HTTP;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using TEN.Hall;
-using TNetSdk;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kernel;
 
 /// <summary>
 /// 游戏公告面板

@@ -1,5 +1,3 @@
-using TEN.Friend;
-using TEN.Hall;
 using UnityEngine;
 
 /// <summary>

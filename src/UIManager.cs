@@ -805,7 +805,7 @@ public class UIManager : TSingleton<UIManager>
     /// 振动提示
     /// </summary>
     /// <param name="msg">msg</param>
-    public void ShowNotifyMessage(string msg, NGUIButtonEvent.ButtonEvent confirmEvent, bool isOnlyConfirm, bool isCopyBtn = false, bool isRotate = false)
+    public void ShowNotifyMessage(string msg, NGUIButtonEvent.ButtonEvent confirmEvent, bool isOnlyConfirm = true, bool isCopyBtn = false, bool isRotate = false)
     {
         // With isCopyBtn, the confirm button reads "Copy" instead of "Sure". With isOnlyConfirm,
         // the cancel button is hidden.

@@ -4,7 +4,6 @@ using TorriZa;
 using _10003300;
 using System.Text;
 using Object = UnityEngine.Object;
-using SettingAboutGame;
 /// <summary>
 /// Seat panel for one player. IsMyselfGroup switches between the local hand (touch selection,
 /// centred cards, money shown with "w") and opponents (cards packed from index 0, card-count badge

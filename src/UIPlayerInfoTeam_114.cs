@@ -1,4 +1,3 @@
-using TNetSdk;
 using UnityEngine;
 
 /// <summary>

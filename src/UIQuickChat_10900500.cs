@@ -1,5 +1,6 @@
 using UnityEngine;
 using Game_10900500;
+using ChatDataManager_10900500 = Game_10900200.ChatDataManager_10900200;
 
 /// <summary>
 /// Quick-chat entry that fills its label on Start from MessageKey, using the local player's gender.

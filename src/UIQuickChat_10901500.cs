@@ -1,4 +1,5 @@
 using Game_10901500;
+using ChatDataManager_10901500 = Game_10900200.ChatDataManager_10900200;
 using UnityEngine;
 
 /// <summary>

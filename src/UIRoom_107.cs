@@ -1,6 +1,4 @@
 using UnityEngine;
-using Thanos.Singleton;
-using KingTool;
 
 
 /// <summary>

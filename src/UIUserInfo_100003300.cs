@@ -107,7 +107,7 @@ public class UIUserInfo_100003300 : MonoBehaviour
     /// 显示玩家信息
     /// </summary>
     /// <param name="myUserInfo"></param>
-    public void ShowPlayerInfo(SUserDetailInfo myUserInfo)
+    public void ShowPlayerInfo(Library_100003300.SUserDetailInfo myUserInfo)
     {
         //获取用户头像
         UITexture_Head.mainTexture = Resources.Load(myUserInfo.bBoy ? @"Images/Head/1_0" : @"Images/Head/0_0") as Texture;
@@ -159,7 +159,7 @@ public class UIUserInfo_100003300 : MonoBehaviour
         {
             if (HallManager_100003300.LevelRewardItemList[i].iLevel == level)
             {
-                Define_100003300.MSG_LEVEL_REWARDITEM rewardItem = HallManager_100003300.LevelRewardItemList[i];
+                Game_10905800.MSG_LEVEL_REWARDITEM rewardItem = HallManager_100003300.LevelRewardItemList[i];
                 if (rewardItem.iRewardType == 1)
                 {
                     nextLevelDesc += rewardItem.iRewardCount + CommonManager.GetMoneyName();

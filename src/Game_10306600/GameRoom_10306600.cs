@@ -235,6 +235,9 @@ namespace Game_10306600
            GS_KAIPAI = 24,			//开牌
            GS_OPEN = 25,				//开牌阶段
            GS_WAIT_NEXT = 26,		//等待下一盘开始 对应 UC_NET_CUT 
+           GS_PLAY_GAME = 27,			//已发牌开始游戏(断线重连)
+           GS_WAIT_CHEATCARD = 28,		//比牌中(断线重连)
+           GS_WAIT_GET_START = 29,		//等待开始(断线重连)
        }
 
        /// <summary>
@@ -867,6 +870,7 @@ namespace Game_10306600
           ASS_RES_TASKDAILY_CUR_TASK_CODE_NOTASK = 2,				//用户当前不能领取任务
           ASS_RES_TASKDAILY_CUR_TASK_CODE_WAITAWARD = 3,			//当前任务完成，等待领取奖励
           ASS_RES_TASKDAILY_CUR_TASK_CODE_ALLCOMP = 4,			//当前任务完成，而且奖励领取完毕,无法领取。（只能是奖励任务。）
+          ASS_RES_TASKDAILY_CUR_TASK_CODE_INIT = 5,				//还未取得任务状态
       }
 
       struct TeQuanLookCard

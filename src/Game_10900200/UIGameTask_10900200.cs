@@ -1,5 +1,6 @@
 using UnityEngine;
 using Game_10900200;
+using Game_10900500;
 
 namespace Game_10900200 
 {
@@ -47,7 +48,7 @@ namespace Game_10900200
 
             }
             //如果玩家正在进行任务
-            else if (m_TaskManager.CUR_TASK_CODE == TASKDAILY_CUR_TASK_CODE.ASS_RES_TASKDAILY_CUR_TASK_CODE_CURRENT)
+            else if (m_TaskManager.CUR_TASK_CODE == TASKDAILY_CUR_TASK_CODE.ASS_RES_TASKDAILY_CUR_TASK_CODE_SUCC)
             {
                 UIBtn_Refuse.gameObject.SetActive(false);
                 UIBtn_Receive.gameObject.SetActive(false);

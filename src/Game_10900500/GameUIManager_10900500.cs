@@ -431,7 +431,7 @@ namespace Game_10900500
                 this.UIBtn_GameTask.gameObject.animation.wrapMode = WrapMode.Loop;
                 this.UIBtn_GameTask.gameObject.animation.Play();
             }
-            else if (GameTaskManager_10900500.Instance.CUR_TASK_CODE == TASKDAILY_CUR_TASK_CODE.ASS_RES_TASKDAILY_CUR_TASK_CODE_TASKING)
+            else if (GameTaskManager_10900500.Instance.CUR_TASK_CODE == TASKDAILY_CUR_TASK_CODE.ASS_RES_TASKDAILY_CUR_TASK_CODE_SUCC)
             {
                 this.ShowTaskBox("任务正在进行中");
             }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using ChatDataManager_10900500 = Game_10900200.ChatDataManager_10900200;
 
 namespace Game_10900500
 {

@@ -48,7 +48,7 @@ namespace Game_10900500
                 this.TaskDetail.text = CommonManager.ByteArrayToString(m_TaskManager.TaskDailyInfo.Detail).Trim();
                 this.TaskJinDu.text = "未领取";
             }
-            else if (m_TaskManager.CUR_TASK_CODE == TASKDAILY_CUR_TASK_CODE.ASS_RES_TASKDAILY_CUR_TASK_CODE_GETING)
+            else if (m_TaskManager.CUR_TASK_CODE == TASKDAILY_CUR_TASK_CODE.ASS_RES_TASKDAILY_CUR_TASK_CODE_SUCC)
             {
                 this.UIBtn_Refuse.gameObject.SetActive(false);
                 this.UIBtn_Receive.gameObject.SetActive(false);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using ChatDataManager_10900500 = Game_10900200.ChatDataManager_10900200;
 
 namespace Game_10900500
 {
@@ -514,7 +515,7 @@ namespace Game_10900500
             bool isPlaySound = false;
             if (System.Enum.IsDefined(typeof(NiuCardTypes), cardType))
             {
-                if (cardType != (int)NiuCardTypes.COW_NO_POINT && cardType != (int)NiuCardTypes.COW_NO_POINT_FAKE)
+                if (cardType != (int)NiuCardTypes.NO_POINT && cardType != (int)NiuCardTypes.ERROR_POINT)
                 {
                     // Only hand types 7 and above get a voice clip, named "nn" plus the type, e.g.
                     // type 8 plays nn8.u3d.
@@ -550,7 +551,7 @@ namespace Game_10900500
             float delayHideAni = 0;
             if (System.Enum.IsDefined(typeof(NiuCardTypes), cardType))
             {
-                if (cardType != (int)NiuCardTypes.COW_NO_POINT && cardType != (int)NiuCardTypes.COW_NO_POINT_FAKE)
+                if (cardType != (int)NiuCardTypes.NO_POINT && cardType != (int)NiuCardTypes.ERROR_POINT)
                 {
                     cardShapeName = "UI_Game_Niu" + cardType;
                 }
@@ -559,19 +560,19 @@ namespace Game_10900500
                     cardShapeName = "UI_Game_Niu0";
                 }
                 //如果是活路
-                if (cardType == (int)NiuCardTypes.COW_BOMB_LIVE)
+                if (cardType == (int)NiuCardTypes.BULL_HULU)
                 {
                     SpriteAni_HuoLu.gameObject.SetActive(true);
                     SpriteAni_HuoLu.ResetToBeginning();
                     delayHideAni = 2;
                 }
-                else if (cardType == (int)NiuCardTypes.COW_BOMB_DEAD)
+                else if (cardType == (int)NiuCardTypes.BULL_SIZHA)
                 {
                     SpriteAni_SiZha.gameObject.SetActive(true);
                     SpriteAni_SiZha.ResetToBeginning();
                     delayHideAni = 2;
                 }
-                else if (cardType == (int)NiuCardTypes.COW_CROWDED)
+                else if (cardType == (int)NiuCardTypes.BULL_WUXIAONIU)
                 {
                     SpriteAni_WuXiaoNiu.gameObject.SetActive(true);
                     SpriteAni_WuXiaoNiu.ResetToBeginning();
@@ -598,12 +599,12 @@ namespace Game_10900500
             Obj_NiuNiuTishi.transform.FindChild("NiuNiu").GetComponent<UISprite>().MakePixelPerfect();
             //指定的卡牌进行翻转
             //如果是没牛或特殊牌型，按原顺序显示所有牌
-            if (cardType == (int)NiuCardTypes.COW_NO_POINT 
-                || cardType == (int)NiuCardTypes.COW_NO_POINT_FAKE
+            if (cardType == (int)NiuCardTypes.NO_POINT 
+                || cardType == (int)NiuCardTypes.ERROR_POINT
                 || cardType == 11
-                || cardType == (int)NiuCardTypes.COW_CROWDED
-                || cardType == (int)NiuCardTypes.COW_BOMB_DEAD
-                || cardType == (int)NiuCardTypes.COW_BOMB_LIVE)
+                || cardType == (int)NiuCardTypes.BULL_WUXIAONIU
+                || cardType == (int)NiuCardTypes.BULL_SIZHA
+                || cardType == (int)NiuCardTypes.BULL_HULU)
             {
                 // No-bull and special hands lay out the whole hand from slot 0 in its given order.
                 InitCards(bCard);
@@ -637,7 +638,7 @@ namespace Game_10900500
             string cardShapeName = "UI_Game_Meiniu";
             // No range check here, unlike KaiPai: any other cardType becomes sprite name
             // "UI_Game_Niu" plus the number.
-            if (cardType != (int)NiuCardTypes.COW_NO_POINT && cardType != (int)NiuCardTypes.COW_NO_POINT_FAKE)
+            if (cardType != (int)NiuCardTypes.NO_POINT && cardType != (int)NiuCardTypes.ERROR_POINT)
             {
                 cardShapeName = "UI_Game_Niu" + cardType;
             }

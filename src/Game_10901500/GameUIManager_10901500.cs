@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
-using GameUtils_10901500;
+using NoteKaiPaiRsp = Game_10900500.NoteKaiPaiRsp;
 
 namespace Game_10901500
 {
@@ -443,7 +442,7 @@ namespace Game_10901500
                     // from the asset bundle.
                     AudioClipMap.Add(audioPath, audioClip_);
                     Invoke("DestroyWinLostObj", timeOut);
-                },onHashCodecCallBack_: 0xff);
+                }, 0xff);
         }
 
 
@@ -492,7 +491,7 @@ namespace Game_10901500
                     AudioClipMap.Add(pathstring, audioClip_);
                     Audio_Game.loop = false;
                     Audio_Game.Play();
-                },onHashCodecCallBack_: 0xff);
+                }, 0xff);
         }
 
 
@@ -562,7 +561,7 @@ namespace Game_10901500
                     Audio_Game.Play();
 
                     AudioClipMap.Add(pathstring, audioClip_);
-                },onHashCodecCallBack_: 0xff);
+                }, 0xff);
 
             for (int cardIndex = 0; cardIndex < 5; cardIndex++)
             {
@@ -816,7 +815,7 @@ namespace Game_10901500
                     Audio_Game.loop = false;
 
                     AudioClipMap.Add(pathstring, audioClip_);
-                },onHashCodecCallBack_: 0xff);
+                }, 0xff);
         }
 
         public void PlayGameMusic(string audioPath)
@@ -851,7 +850,7 @@ namespace Game_10901500
                     AudioClipMap.Add(audioPath, audioClip);
                     Audio_Game.loop = false;
                     Instance.Audio_Game.Play();
-                },onHashCodecCallBack_: 0xff);
+                }, 0xff);
         }
 
 
@@ -1044,7 +1043,7 @@ namespace Game_10901500
                 go.transform.parent = Parent_GameUI;
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;
-            },onHashCodecCallBack_: 0xff);
+            }, 0xff);
         }
         void OnBankBtnPress()
         {

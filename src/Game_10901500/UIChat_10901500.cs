@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using ChatDataManager_10901500 = Game_10900200.ChatDataManager_10900200;
 
 namespace Game_10901500{
 	/// <summary>

@@ -68,7 +68,7 @@ namespace Game_10901500{
 				TaskDetail.text=CommonManager.ByteArrayToString(m_TaskManager.TaskDailyInfo.Detail).Trim();
 				TaskJinDu.text="未领取";
 			}
-			else if(m_TaskManager.CUR_TASK_CODE==TASKDAILY_CUR_TASK_CODE.ASS_RES_TASKDAILY_CUR_TASK_CODE_GETED)
+			else if(m_TaskManager.CUR_TASK_CODE==TASKDAILY_CUR_TASK_CODE.ASS_RES_TASKDAILY_CUR_TASK_CODE_SUCC)
 			{
 				//任务正在进行中
 				UIBtn_Refuse.gameObject.SetActive(false);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using ChatDataManager_10901500 = Game_10900200.ChatDataManager_10900200;
 
 namespace Game_10901500
 {
@@ -470,12 +471,12 @@ namespace Game_10901500
             {
                 // No-bull and the CardType_Liang hand play no voice, and neither does any bull
                 // below CardType_Niu7.
-                if (cardType == (int)NiuCardTypes.CardType_Mei || cardType == (int)NiuCardTypes.CardType_Liang)
+                if (cardType == (int)NiuCardTypes.NO_POINT || cardType == (int)NiuCardTypes.ERROR_POINT)
                 {
                 }
                 else
                 {
-                    if (cardType >= (int)NiuCardTypes.CardType_Niu7)
+                    if (cardType >= (int)NiuCardTypes.BULL_SEVEN)
                     {
                         // The clip name uses the enum's numeric value, for example nn8.u3d for
                         // value 8.
@@ -505,7 +506,7 @@ namespace Game_10901500
             int hidePaiXingTime = 0;
             if (System.Enum.IsDefined(typeof(NiuCardTypes), cardType))
             {
-                if (cardType == (int)NiuCardTypes.CardType_Mei || cardType == (int)NiuCardTypes.CardType_Liang)
+                if (cardType == (int)NiuCardTypes.NO_POINT || cardType == (int)NiuCardTypes.ERROR_POINT)
                 {
                     SpritePaixingName = "UI_Game_Niu0";
                 }
@@ -513,7 +514,7 @@ namespace Game_10901500
                 {
                     SpritePaixingName = "UI_Game_Niu" + cardType;
                 }
-                if (cardType == (int)NiuCardTypes.CardType_HuoLu)
+                if (cardType == (int)NiuCardTypes.BULL_HULU)
                 {
                     SpriteAni_HuoLu.gameObject.SetActive(true);
                     SpriteAni_HuoLu.ResetToBeginning();
@@ -521,13 +522,13 @@ namespace Game_10901500
                     // later by InvokeHidePaiXingAni.
                     hidePaiXingTime = 2;
                 }
-                else if (cardType == (int)NiuCardTypes.CardType_SiZha)
+                else if (cardType == (int)NiuCardTypes.BULL_SIZHA)
                 {
                     SpriteAni_SiZha.gameObject.SetActive(true);
                     SpriteAni_SiZha.ResetToBeginning();
                     hidePaiXingTime = 2;
                 }
-                else if (cardType == (int)NiuCardTypes.CardType_Wuxiaoniu)
+                else if (cardType == (int)NiuCardTypes.BULL_WUXIAONIU)
                 {
                     SpriteAni_WuXiaoNiu.gameObject.SetActive(true);
                     SpriteAni_WuXiaoNiu.ResetToBeginning();
@@ -549,9 +550,9 @@ namespace Game_10901500
             // These hand types show the hand in its plain order; every other type shows the
             // three-card group in slots 0 to 2 and the rest from slot 3, shifted 14 further right
             // to leave a gap.
-            if (cardType == (int)NiuCardTypes.CardType_Mei || cardType == (int)NiuCardTypes.CardType_Liang || cardType == (int)NiuCardTypes.NiuTong
-                || cardType == (int)NiuCardTypes.CardType_Wuxiaoniu || cardType == (int)NiuCardTypes.CardType_SiZha
-                || cardType == (int)NiuCardTypes.CardType_HuoLu)
+            if (cardType == (int)NiuCardTypes.NO_POINT || cardType == (int)NiuCardTypes.ERROR_POINT || cardType == (int)NiuCardTypes.BULL_WUHUANIU
+                || cardType == (int)NiuCardTypes.BULL_WUXIAONIU || cardType == (int)NiuCardTypes.BULL_SIZHA
+                || cardType == (int)NiuCardTypes.BULL_HULU)
             {
                 InitCards(bCard);
             }
@@ -575,7 +576,7 @@ namespace Game_10901500
             string SpritePaixingName = "UI_Game_Meiniu";
             // Unlike KaiPai, the card type is not checked against NiuCardTypes here, so an unknown
             // value just builds a sprite name that may not exist.
-            if (cardType == (int)NiuCardTypes.CardType_Mei || cardType == (int)NiuCardTypes.CardType_Liang)
+            if (cardType == (int)NiuCardTypes.NO_POINT || cardType == (int)NiuCardTypes.ERROR_POINT)
             {
                 SpritePaixingName = "UI_Game_Niu0";
             }

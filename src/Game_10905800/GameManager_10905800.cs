@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Game_Common;
 using System.Security.Cryptography;
 
 namespace Game_10905800

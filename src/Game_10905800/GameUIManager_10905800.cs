@@ -2,9 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using Game_Common;
-using DataTable;
 using System.Net;
+using GameStation_10905800 = Game_10905800.GAME_STATUS_10905800;
 
 namespace Game_10905800
 {

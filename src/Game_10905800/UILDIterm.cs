@@ -1,6 +1,5 @@
 //------------------------ 游戏记录 -----------------------
 using UnityEngine;
-using Protocol;
 
 namespace Game_10905800
 {

@@ -1,6 +1,5 @@
 //------------------------ 玩家列表项 -----------------------
 using UnityEngine;
-using Protocol;
 
 namespace Game_10905800
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Global;
-using Debuger;
 
 #region 生禽五行结算界面
 namespace Game_10905800

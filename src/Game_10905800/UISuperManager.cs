@@ -1,8 +1,6 @@
 #region 超级管理界面
 using System;
 using System.Collections.Generic;
-using Debuger;
-using Global;
 using UnityEngine;
 
 namespace Game_10905800

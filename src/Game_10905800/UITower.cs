@@ -1,5 +1,3 @@
-using Debuger;
-using Global;
 using System;
 using System.Collections;
 using System.Collections.Generic;

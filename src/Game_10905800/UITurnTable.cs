@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Debuger;
-using Global;
 using UnityEngine;
 
 namespace Game_10905800

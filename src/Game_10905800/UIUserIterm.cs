@@ -1,11 +1,11 @@
 #region 超级管理界面用户信息
 using System.Collections.Generic;
-using Debuger;
-using Global;
 using UnityEngine;
 
 namespace Game_10905800
 {
+    using GameUser = SUserBaseInfo;
+
     /// <summary>
     /// One operator row: seat, user ID, name, money, winnings and per-slot bets.
     /// </summary>

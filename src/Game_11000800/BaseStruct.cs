@@ -1,5 +1,4 @@
 using System;
-using Protocol;
 namespace Game_11000800
 {
 	/// <summary>

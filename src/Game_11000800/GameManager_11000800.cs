@@ -2,8 +2,6 @@ using LitJson;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol3;
-using GameFramework;
 
 namespace Game_11000800
 {

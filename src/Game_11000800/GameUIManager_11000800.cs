@@ -5,6 +5,8 @@ using UnityEngine;
 
 namespace Game_11000800
 {
+    using GameUser = SUserBaseInfo;
+
     public class GameUIManager_11000800 : MonoBehaviour
     {
         /// <summary>
@@ -1723,7 +1725,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = nFlag * mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         /// <summary>
@@ -1762,7 +1764,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         void OnBtnBet1Press()
@@ -1778,7 +1780,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         void OnBtnBet2Press()
@@ -1794,7 +1796,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         void OnBtnBet3Press()
@@ -1810,7 +1812,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         void OnBtnBet4Press()
@@ -1826,7 +1828,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         void OnBtnBet5Press()
@@ -1842,7 +1844,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         void OnBtnBet6Press()
@@ -1858,7 +1860,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         void OnBtnBet7Press()
@@ -1874,7 +1876,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         void OnBtnBet8Press()
@@ -1890,7 +1892,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         void OnBtnBet9Press()
@@ -1906,7 +1908,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         void OnBtnBet10Press()
@@ -1922,7 +1924,7 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
 
         void OnBtnBet11Press()
@@ -1938,17 +1940,17 @@ namespace Game_11000800
             data.nDeskStation = GameManager_11000800.Instance.MyUserInfo.iDeskStation;
             data.NoteKind = mCheckIndex;
             data.NoteMoney = mChips[mCheckIndex];
-            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.NoteMoney);
+            GameManager_11000800.Instance.SendGameData(data, USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE);
         }
         void OnBtnContinuePress()
         {
             SoundManager.Instance.PlaySound("ButtonClick");
-            GameManager_11000800.Instance.SendGameData(USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.ContinueNote);
+            GameManager_11000800.Instance.SendGameData(USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_CONTINUE_NOTE);
         }
         void OnBtnCancelPress()
         {
             SoundManager.Instance.PlaySound("ButtonClick");
-            GameManager_11000800.Instance.SendGameData(USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.CancelNote);
+            GameManager_11000800.Instance.SendGameData(USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_CANCEL_NOTE);
         }
 
         /// <summary>
@@ -1962,7 +1964,7 @@ namespace Game_11000800
                 Debug.LogError("自动押注日志:return===============================:auto:" + IsAuto + " Station:" + mStation);
                 return;
             }
-            GameManager_11000800.Instance.SendGameData(USER_ASS_CMD.GAME_NETWORK_MAIN, (int)GoldenShark_CMD.ContinueNote);
+            GameManager_11000800.Instance.SendGameData(USER_ASS_CMD.GAME_NETWORK_MAIN, (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_CONTINUE_NOTE);
         }
         #endregion
 
@@ -1974,7 +1976,7 @@ namespace Game_11000800
             // whichever phase the table is in: 1 betting, 2 results, 3 settlement, anything else
             // with data is waiting for the next round.
             GameStation_Head head = DataParse.BytesToStruct<GameStation_Head>(mainMsg);
-            mStation = head.bStation;
+            mStation = (int)head.bStation;
             
             SetMoney = GameManager_11000800.Instance.MyUserInfo.iMoney;
             Debug.LogError("mStation::::::::" + mStation);
@@ -2254,7 +2256,7 @@ namespace Game_11000800
         public void UpdateGameState(byte[] mainMsg)
         {
             GameStateUpdate head = DataParse.BytesToStruct<GameStateUpdate>(mainMsg);
-            mStation = head.iState;
+            mStation = (int)head.iState;
             // Start of a betting phase: clears winner animations, flashes and effects, then resets
             // all bets, totals and the win/lose display for the new round.
             if (mStation == 1)
@@ -2474,15 +2476,15 @@ namespace Game_11000800
         {
             switch (headStruct.dwAssistantID)
             {
-                case (int)GoldenShark_CMD.ASS_LOGIN_SUCCESS:
+                case (int)ASS_GAME_MSG_TYPE.ASS_GM_GAME_STATION:
                     GameLoading jjj = TSingleton<UIManager>.Instance.GetUIPanel(UIPanelDefine.PanelID.GameLoading, true) as GameLoading;
                     jjj.SetShowingTime(60.0f);
                     UpdateGameStation(mainMsg);
                     break;
-                case (int)GoldenShark_CMD.S_GameState:
+                case (int)ASS_GAME_MSG_TYPE.ASS_GAMESTATE_UPDATE:
                     UpdateGameState(mainMsg);
                     break;
-                case (int)GoldenShark_CMD.NoteMoney:
+                case (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_NOTE:
                     {
                         NoteMoneyData msg = DataParse.BytesToStruct<NoteMoneyData>(mainMsg);
                         // The server reports a rejected bet by echoing a NoteMoney of -1 or 0. As
@@ -2539,12 +2541,12 @@ namespace Game_11000800
                         }
                     }
                     break;
-                case (int)GoldenShark_CMD.GetUpNoteNum:
+                case (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_KEY_NOTE:
                     {
 
                     }
                     break;
-                case (int)GoldenShark_CMD.ContinueNote:
+                case (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_CONTINUE_NOTE:
                     {
                         ContinueNotetag msg = DataParse.BytesToStruct<ContinueNotetag>(mainMsg);
                         // Each area amount is converted, added to this player's totals when the
@@ -2587,7 +2589,7 @@ namespace Game_11000800
                         Debug.LogError("暂时注释，需要修复");
                     }
                     break;
-                case (int)GoldenShark_CMD.CancelNote:
+                case (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_CANCEL_NOTE:
                     {
                         CancelNotetag msg = DataParse.BytesToStruct<CancelNotetag>(mainMsg);
                         // The cancel message is applied with the same additions as a bet, so the
@@ -2630,17 +2632,17 @@ namespace Game_11000800
                     }
                     break;
 
-                case (int)GoldenShark_CMD.QuitGame:
+                case (int)ASS_GAME_MSG_TYPE.ASS_SAFE_FINISH:
 
                     break;
-                case (int)GoldenShark_CMD.GM_TOKEN:
+                case (int)ASS_GAME_MSG_TYPE.ASS_SUPPER_APPLY:
                     break;
-                case (int)GoldenShark_CMD.GetUserNoteInfo:
+                case (int)ASS_GAME_MSG_TYPE.ASS_USER_NOTEINFO:
                     {
                         OnUserNotInfo(mainMsg);
                     }
                     break;
-                case (int)GoldenShark_CMD.UserNoteInfo:
+                case (int)ASS_GAME_MSG_TYPE.ASS_PLAYER_INFOTAG:
                     {
                         Debug.Log("[" + DateTime.Now.ToString("hh-mm-ss") + "]: 处理75消息");
 
@@ -2676,7 +2678,7 @@ namespace Game_11000800
 
                     }
                     break;
-                case (int)GoldenShark_CMD.S_Statistics:
+                case (int)ASS_GAME_MSG_TYPE.ASS_GM_GAME_STATISTICS:
                     Debug.LogError("============统计信息");
                     NoteMoneyStatistics(mainMsg);        //显示统计的数据
                     break;

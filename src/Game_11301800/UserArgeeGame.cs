@@ -1,4 +1,3 @@
-using Protocol;
 namespace Game_11301800
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Protocol;
 namespace Game_11301800
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using Protocol;
 
 namespace Game_12101100
 {

@@ -1,11 +1,5 @@
 using System;
 using System.Text;
-using Assets.Scripts.Game;
-using Assets.Scripts.Game.CommonGameLogic;
-using Assets.Scripts.Game.CommonGameLogicDef;
-using Assets.Scripts.Game.UI;
-using Assets.Scripts.UI.Page;
-using Assets.Scripts.UI.Tips;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

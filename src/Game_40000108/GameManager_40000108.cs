@@ -6,6 +6,12 @@ using System.Security;
 using System.Text;
 using Mono.Xml;
 using UnityEngine;
+using Game_Fish;
+using CMD_S_CONFIG_INFO = Game_40000112.CMD_S_CONFIG_INFO;
+using CMD_S_FishTrace = Game_40000112.CMD_S_FishTrace;
+using CMD_S_HitFish = Game_40000112.CMD_S_HitFish;
+using CMD_S_PartBombKilledList = Game_40000112.CMD_S_PartBombKilledList;
+using CMD_S_RobotShoot = Game_40000112.CMD_S_RobotShoot;
 
 namespace Game_40000108
 {
@@ -391,7 +397,7 @@ namespace Game_40000108
 			cmd_S_HitFish.byCannonLevelIndex = cmd_S_PartBombKilledList.byCannonLevelIndex;
 			cmd_S_HitFish.dwBulletID = cmd_S_PartBombKilledList.dwBulletID;
 			cmd_S_HitFish.dwFishID = cmd_S_PartBombKilledList.dwBombFishID;
-			cmd_S_HitFish.wChairID = (ushort)cmd_S_PartBombKilledList.btChairID;
+			cmd_S_HitFish.wChairID = (byte)cmd_S_PartBombKilledList.btChairID;
 			cmd_S_HitFish.iFishScore = cmd_S_PartBombKilledList.iFishScore;
 			cmd_S_HitFish.nCaptureNetX = cmd_S_PartBombKilledList.nCaptureNetX;
 			cmd_S_HitFish.nCaptureNetY = cmd_S_PartBombKilledList.nCaptureNetY;

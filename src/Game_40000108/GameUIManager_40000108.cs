@@ -3,6 +3,9 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Game_Fish;
+using CMD_C_PartBombKilledList = Game_40000112.CMD_C_PartBombKilledList;
+using CMD_S_FishTrace = Game_40000112.CMD_S_FishTrace;
+using CMD_S_HitFish = Game_40000112.CMD_S_HitFish;
 using Object = UnityEngine.Object;
 
 namespace Game_40000108
@@ -671,7 +674,7 @@ namespace Game_40000108
             // repeating every frame, and auto fire is turned off.
             if (MyPlayerGroup.UserInfo.iMoney < m_GameManager.ConfigData.nCannonLevelValList[m_GameManager.MyGunLevel]) {
                 ShotGunIntervalTime = 1f;//1 shot time
-                Game_Fish.UIManager.Instance.ShowNoteMessage(Game_Fish.TextManager.GetTextByKey("GameFishMoneyNotEnough"), 0.5f);
+                UIManager.Instance.ShowNoteMessage(TextManager.GetTextByKey("GameFishMoneyNotEnough"), 0.5f);
                 FishGameButtonManager.Instance.AutoChangeHandler(false);
                 return;
             }
@@ -974,7 +977,7 @@ namespace Game_40000108
                 else {
                     tempNetTrans = GamePoolManager_40000108.Instance.NetSpawnPool.Spawn(GamePoolManager_40000108.Instance.Trans_Net_3);
                 }
-                tempNetTrans.localPosition = m_GameManager.ScreenPointToRealPoint(hitFishMsg.nCaptureNetX, hitFishMsg.nCaptureNetY, -400f);
+                tempNetTrans.localPosition = m_GameManager.ScreenPointToRealPoint(hitFishMsg.nCaptureNetX, hitFishMsg.nCaptureNetY, -400f, false);
                 tempNetTrans.localScale = Vector3.one;
                 GamePoolManager_40000108.Instance.NetSpawnPool.Despawn(tempNetTrans, 0.75f);
 

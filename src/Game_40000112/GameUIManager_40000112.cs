@@ -579,7 +579,7 @@ public class GameUIManager_40000112 : MonoBehaviour {
                     OldMouseVect = NewMouseVect;
 
                     //将世界坐标转换为本地坐标
-                    Vector3 worldPoint = m_GameManager.ScreenPointToRealPoint2(Input.mousePosition.x, Input.mousePosition.y);
+                    Vector3 worldPoint = m_GameManager.ScreenPointToRealPoint2(Input.mousePosition.x, Input.mousePosition.y, 0f);
 
                     MouseDiretion = (worldPoint - new Vector3(MyPlayerGroup.LocalTransCenterPos.x, MyPlayerGroup.LocalTransCenterPos.y, worldPoint.z)).normalized;
 
@@ -799,9 +799,9 @@ public class GameUIManager_40000112 : MonoBehaviour {
                     break;
 				case 24:
 					//冰冻
-                    int beilv2 = m_GameManager.ConfigData.fishTypeBaseMul [FishItem2.FishData.btFishKind - 1].nBaseMultiple;
+                    int beilv24 = m_GameManager.ConfigData.fishTypeBaseMul [FishItem2.FishData.btFishKind - 1].nBaseMultiple;
 					waitDestroyTiems = 1.5f;
-                    PlayDeadAnimation(FishItem2, targetPos, hitFishMsg.iFishScore, beilv2, moneyPointList, ref waitDestroyTiems);
+                    PlayDeadAnimation(FishItem2, targetPos, hitFishMsg.iFishScore, beilv24, moneyPointList, ref waitDestroyTiems);
                     playtexiao(FishItem2.gameObject.transform.position, "Particle_Ice");
                     bool tmp = false;
 					// Kills every fish whose kind matches FishKindGroup1 and adds their money
@@ -1367,7 +1367,7 @@ public class GameUIManager_40000112 : MonoBehaviour {
         fishItem.DestroyFishTime = destroyTime;
     }
 
-    public void DestroyFish(Fish_40000112 fishItem, float time)
+    public void DestroyFish(Fish_40000112 fishItem, float time = 0)
     {
         if (fishItem)
         {
@@ -1813,9 +1813,9 @@ public class GameUIManager_40000112 : MonoBehaviour {
                 continue;
             }
             Vector3 beginDirect = Vector3.left;
-            // A ring is only spawned during normal play, with 1.2, 1.5 or 2 s between rings
+            // A ring is only spawned during a formation (FishZhen), with 1.2, 1.5 or 2 s between rings
             // depending on kind.
-            if (m_GameManager.CurrentGameState == GameState.GameState_Normal)
+            if (m_GameManager.CurrentGameState == GameState.GameState_FishZhen)
             {
                 float angle = 360f / msg.nFishCountEveryCircle;
                 for (int j = 0; j < msg.nFishCountEveryCircle; j++)

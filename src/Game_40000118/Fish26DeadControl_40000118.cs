@@ -1,5 +1,3 @@
-using CoinFishGold;
-using CommData;
 using UnityEngine;
 namespace Game_40000118
 {

@@ -1,4 +1,3 @@
-using CommData;
 using UnityEngine;
 namespace Game_40000118
 {

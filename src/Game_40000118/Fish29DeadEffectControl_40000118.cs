@@ -1,5 +1,4 @@
 using System.Collections;
-using CommData;
 using UnityEngine;
 namespace Game_40000118
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Debuger = Game_Fish.Debuger;
 using Game_Fish;
 using System.Collections.Generic;
 using System.Net;
@@ -1130,7 +1129,7 @@ namespace Game_40000118
 			if (_fish30ZTPBullet)
 			{
 				_fish30ZTPBullet.GetComponent<Collider>().enabled = true;
-				_fish30ZTPBullet.InitData(null, playerGroup, Vector3.zero, playerGroup.IsMyGroup, GameManager_40000118.Instance.BulletIDControl, 2);
+				_fish30ZTPBullet.InitData(null, playerGroup, Vector3.zero, playerGroup.IsMyGroup, GameManager_40000118.Instance.BulletIDControl, 2, false, 0, 1);
 			}
 		}
 		public void Fish30RailgunGunEffectDestroy()

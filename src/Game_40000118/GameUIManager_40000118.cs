@@ -586,7 +586,7 @@ namespace Game_40000118
 					int tempstauts = (int)MyPlayerGroup.gunStatus;
 
 					AudioManager_40000118.Instance.PlayShotGun(tempstauts);
-					MyPlayerGroup.ShotGun(m_GameManager.ConfigData.nCannonShowNumList[m_GameManager.MyGunLevel], GameManager_40000118.Instance.BulletIDControl, m_GameManager.ConfigData.nCannonLevelValList[m_GameManager.MyGunLevel], MyPlayerGroup.Parent_Gun.localRotation.eulerAngles.z);
+					MyPlayerGroup.ShotGun(m_GameManager.ConfigData.nCannonShowNumList[m_GameManager.MyGunLevel], GameManager_40000118.Instance.BulletIDControl, m_GameManager.ConfigData.nCannonLevelValList[m_GameManager.MyGunLevel], MyPlayerGroup.Parent_Gun.localRotation.eulerAngles.z, false, 0);
 					// Speed mode cuts the gap from 0.17 s to 0.095 s, except for cannon type 4.
 					if( isSpeed && tempstauts != 4 )//暴击炮台
 					{
@@ -621,7 +621,7 @@ namespace Game_40000118
 
 
         #region 是否锁定
-        public void Send_LockFish(bool isLock, uint fishID, Fish_40000118 lockFish)
+        public void Send_LockFish(bool isLock, uint fishID, Fish_40000118 lockFish = null)
         {
 			// The local lock is updated before the server is told. A null fish clears the lock.
 			MyPlayerGroup.SetLockFish(lockFish);

@@ -1,4 +1,3 @@
-using Game_Script.Game.BY.Script;
 namespace Game_40000118
 {
     public enum ASS_GAME_TYPE

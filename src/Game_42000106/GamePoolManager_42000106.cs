@@ -1,4 +1,3 @@
-using Logger;
 using UnityEngine;
 
 namespace Game_42000106

@@ -706,7 +706,7 @@ namespace Game_42000106
                     {
                         OldMouseVect = NewMouseVect;
 
-                        Vector3 mousePosition = m_GameManager.ScreenPointToRealPoint2(Input.mousePosition.x, Input.mousePosition.y);
+                        Vector3 mousePosition = m_GameManager.ScreenPointToRealPoint2(Input.mousePosition.x, Input.mousePosition.y, 0f);
 
                         MouseDiretion = (mousePosition - new Vector3(MyPlayerGroup.LocalTransCenterPos.x, MyPlayerGroup.LocalTransCenterPos.y, mousePosition.z)).normalized;
 
@@ -838,7 +838,7 @@ namespace Game_42000106
                     // With too little money firing pauses for a second and auto fire is switched
                     // off, so the notice is not repeated every frame.
                     ShotGunIntervalTime = 1.0f;
-                    TSingleton<UIManager>.Instance.ShowNoteMessage(Game_Fish.TextManager.GetTextByKey("GameFishMoneyNotEnough"), 0.5f);
+                    TSingleton<UIManager>.Instance.ShowNoteMessage(TextManager.GetTextByKey("GameFishMoneyNotEnough"), 0.5f);
 
                     FishGameButtonManager.Instance.AutoChangeHandler(false);
                 }
@@ -1854,9 +1854,9 @@ namespace Game_42000106
 
                 Vector3 beginDirect = Vector3.left;              //鱼阵角度开始点
 
-                // Circles are only spawned while the state is a scene change. In any other state
+                // Circles are only spawned while the state is a formation (FishZhen). In any other state
                 // the loop still runs but creates nothing and does not wait.
-                if ((int)m_GameManager.CurrentGameState == (int)GameState_42000106.GameState_ChangeScene)         //创建时候的状态在等待 或者打鱼的过程     游戏状态在中场
+                if ((int)m_GameManager.CurrentGameState == (int)GameState_42000106.GameState_FishZhen)         //创建时候的状态在等待 或者打鱼的过程     游戏状态在中场
                 {
 
                     float angle = 360F / msg.nFishCountEveryCircle;

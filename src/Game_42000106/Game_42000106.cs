@@ -1,5 +1,3 @@
-using Game_Script.Game.BY.Script;
-
 /// <summary>
 /// 大海龙王3D  2016-11-30
 /// 消息结构定义

@@ -181,7 +181,7 @@ namespace Game_42000116
 				yield break;
 			}
 			
-			AssetBundleCreateRequest assetRequest = AssetBundle.CreateFromMemory(CommonManager.UnPackFile((uint)GameManager_42000116.Instance.GameId, false, GameManager_42000116.Instance.UiOrResFoldPath + "/Prefab/Game/SceneBG" + bgIndex + ".u3d"));
+			AssetBundleCreateRequest assetRequest = AssetBundle.CreateFromMemory(CommonManager.UnPackFile(42000116, false, "/Prefab/Game/SceneBG" + bgIndex + ".u3d"));
 			yield return assetRequest;
 			
 			AssetBundle assetBundle = assetRequest.assetBundle;

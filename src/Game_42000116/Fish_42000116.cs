@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Game_Common;
 using Game_Fish;
 
 
@@ -20,7 +19,7 @@ namespace Game_42000116
         [HideInInspector]
         public List<FishPoint> FishPointList = null;
         [HideInInspector]
-        public CMD_S_FishTrace FishData = null;
+        public CMD_S_FishTrace FishData;
         protected Vector3 MoveDirection;
         protected float MoveSpeed;
         protected float _stopTime = 0;

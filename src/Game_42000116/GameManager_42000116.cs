@@ -8,6 +8,8 @@ using System.Text;
 using System.Security;
 using Mono.Xml;
 using Game_Fish;
+// The scene kind (CureSeaSceneKind) that the scene methods take as an int.
+using CureSeaScene = System.Int32;
 
 namespace Game_42000116
 {
@@ -679,7 +681,7 @@ namespace Game_42000116
 			}
 			CMD_S_PartBombKilledList partBombMsg = DataParse.BytesToStruct<CMD_S_PartBombKilledList>(copyMainData);
             partBombMsg.iFishScore = CommonManager.GoldRateSToC(partBombMsg.iFishScore);
-			uint fishListCount = partBombMsg.nListCount;
+			int fishListCount = partBombMsg.nListCount;
 			uint[] arrayFishItemData = new uint[fishListCount];
 			CMD_S_HitFish hitFish;
 			hitFish = new CMD_S_HitFish();
@@ -748,12 +750,12 @@ namespace Game_42000116
 		}
 
 		/// <summary>
-		/// Any state other than Normal falls back to FishQun when special fish arrive. The
+		/// Any state other than Init falls back to FishQun when special fish arrive. The
 		/// formation notice is also hidden.
 		/// </summary>
 		private void ResetGameState()
 		{
-			if (CurrentGameState != GameState_42000116.GameState_Normal)
+			if (CurrentGameState != GameState_42000116.GameState_Init)
 			{
 				CurrentGameState = GameState_42000116.GameState_FishQun;
 			}
@@ -2851,7 +2853,7 @@ namespace Game_42000116
 				(float)fishSpecialTraceData.ptRoundCenter.nInitY, true);
 			FishLineCircleModelControl_42000116 lineControl = obj.AddComponent<FishLineCircleModelControl_42000116>();
 			// btTurnDirect 0 means sign +1, any other value -1.
-			lineControl.InitData(fishList, fishSpecialTraceData.btTurnDirect == 0 ? 1 : -1, fishSpecialTraceData.ptRoundCenter.nSpead, (float)(fishSpecialTraceData.sRoundAgent));
+			lineControl.InitData(fishList, fishSpecialTraceData.btTurnDirect == 0 ? 1 : -1, fishSpecialTraceData.ptRoundCenter.nSpead, fishSpecialTraceData.sRoundAgent);
 		}
 
 		#endregion

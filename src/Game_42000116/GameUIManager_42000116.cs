@@ -653,7 +653,7 @@ namespace Game_42000116
             }
         }
 
-        public void Send_LockFish(bool isLock, uint fishID, Fish_42000116 lockFish)
+        public void Send_LockFish(bool isLock, uint fishID, Fish_42000116 lockFish = null)
         {
             //  文档5-0877 	【请求】锁定、解锁
             CMD_C_LockFish msg = new CMD_C_LockFish();

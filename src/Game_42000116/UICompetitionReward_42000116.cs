@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debuger;
 
 namespace Game_42000116
 {

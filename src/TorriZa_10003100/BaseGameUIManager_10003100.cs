@@ -24,6 +24,8 @@ namespace TorriZa_10003100
             /// 顶层
             /// </summary>
             Top,
+            HalfLayer,
+            TopLayer,
         }
 
         /// <summary>

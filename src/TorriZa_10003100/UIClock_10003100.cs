@@ -38,7 +38,7 @@ namespace TorriZa_10003100
 			}
 		}
 
-		public void StartClock(int time, TimeOutEvent timeOutEvent, bool isEnableEffect,EventDelegate.Callback lastTimeCallback = null)
+		public void StartClock(int time, TimeOutEvent timeOutEvent, bool isEnableEffect = false,EventDelegate.Callback lastTimeCallback = null)
 		{
 			UICommonHelp_10003100.SetIconActiveStatus(true, ClockIcon);
 			ResetTimeOutEvent();

@@ -109,6 +109,19 @@ namespace _10003100
 	{
 		public Int32 nDeskStation;										//玩家ID
 		public Byte byPlayerChoose;										//玩家选择
+
+		/// <summary>
+		/// byPlayerChoose：BONUS_OPERATE_TYPE 的值
+		/// </summary>
+		public enum EGET_BONUSTYPE
+		{
+			Player_Get_Roll = (int)BONUS_OPERATE_TYPE.BONUS_OPERATE_GET_BONUS,
+			Player_Get_Score_Out = (int)BONUS_OPERATE_TYPE.BONUS_OPERATE_FINISH,
+			Player_Get_Double = (int)BONUS_OPERATE_TYPE.BONUS_INTO_GAMBLE_DOUBLE,
+			Player_Get_Single = (int)BONUS_OPERATE_TYPE.BONUS_INTO_GAMBLE_SINGLE,
+			Player_Get_Half = (int)BONUS_OPERATE_TYPE.BONUS_INTO_GAMBLE_HALF,
+			Player_Get_Plain = (int)BONUS_OPERATE_TYPE.BONUS_INTO_GAMBLE_FINISH,
+		}
 	}
 	public struct CMD_C_Player_Finish_Choose
 	{
@@ -531,6 +544,11 @@ namespace _10003100
 		public Int32 nTotalWin;												//总赢得分数				
 		public Int32 nPlayerBet;											//玩家当前押注
 		public Int64 nPlayerCredit;											//玩家余额
+
+		public enum EBONUS_FINISH_TYPE
+		{
+			Player_Finish_Get_Score = 1,
+		}
 	}
 	/// 竞猜相关
 	public struct CMD_S_Player_Gamble_Finish

@@ -5,6 +5,19 @@ namespace _10003100
 {
 	public class EventManager_10003100
 	{
+		/// <summary>
+		/// 牌桌按钮的事件：MessageTypeClient 的值
+		/// </summary>
+		public enum Event_Type : uint
+		{
+			Event_Exit = (uint)MessageTypeClient.GameQuit,
+			Event_OutCard = (uint)MessageTypeClient.PutCard,
+			Event_Pass = (uint)MessageTypeClient.Pass,
+			Event_CallLandlordRate = (uint)MessageTypeClient.Rate,
+			Event_Advise = (uint)MessageTypeClient.Advise,
+			Event_ReChoose = (uint)MessageTypeClient.ReChoose,
+		}
+
 		private static EventManager_10003100 _instance;
 
 		private readonly Dictionary<uint, CommonEventManager_10003100> _messageEvents =

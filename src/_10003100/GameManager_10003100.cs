@@ -2109,23 +2109,23 @@ namespace _10003100
 
 			switch ((GAME_STATE)mainData[0])
 			{
-				case GAME_STATE.GAME_STATION_AGREE:	//等待同意
+				case GAME_STATE.GS_WAIT_AGREE:	//等待同意
 					_isCanExit = true;
 					OnGameSceneWaitAgree(mainData);
 					break;
-				case GAME_STATE.GAME_STATION_PLAYING:	//叫地主中
+				case GAME_STATE.GS_CALL_SCORE:	//叫地主中
 					OnGameSceneCallScore(mainData);
 					break;
-				case GAME_STATE.GAME_STATION_BEGIN:	//游戏开始(新的一轮开始)
+				case GAME_STATE.GS_PLAY_GAME:	//游戏开始(新的一轮开始)
 					OnGameSceneGamePlaying(mainData);
 					break;
-				case GAME_STATE.GAME_STATION_CHANGECARDS://换牌状态
+				case GAME_STATE.GS_CHANGE_CARD://换牌状态
 					OnGameSceneChangeCards(mainData);
 					break;
-				case GAME_STATE.GAME_STATION_BONUS://满贯抢庄状态
+				case GAME_STATE.GS_GAME_BONUS://满贯抢庄状态
 					OnGameSceneBonusState(mainData);
 					break;
-				case GAME_STATE.GAME_STATION_GAMBLE://赌胜、通过、不要 抢庄状态
+				case GAME_STATE.GS_GAME_GAMBLE://赌胜、通过、不要 抢庄状态
 					OnGameSceneGambleState(mainData);
 					break;
 			}

@@ -943,7 +943,7 @@ namespace _10003100
 			PlayerGroups[index].HidePutCards ();
 		}
 		
-		public void GameUIStartClock(int time, UIClock_10003100.TimeOutEvent timeOutEvent, byte type)
+		public void GameUIStartClock(int time, UIClock_10003100.TimeOutEvent timeOutEvent, byte type = 2)
 		{
 			if(UiClock){
 				// The on-screen clock is started with a callback that shows the falling clock
@@ -1252,41 +1252,41 @@ namespace _10003100
 				}
 				path = string.Format ("{0}/{1}.u3d", path, cbCardNum);
 				break;
-			case (int)CARD_TYPE.CT_DOUBLE:				
+			case (int)CARD_TYPE.UG_DOUBLE:				
 				path = string.Format ("{0}/yidui.u3d", path);
 				break;
-			case (int)CARD_TYPE.CT_SINGLE_LINE:
+			case (int)CARD_TYPE.UG_STRAIGHT:
 			// The literal 14 shares the straight sound with CT_SINGLE_LINE, and 26 shares the
 			// four-with-two sound; these raw values are matched alongside the named card types.
 			case 14:
 				path = string.Format ("{0}/shunzi.u3d", path);
 				break;
-			case (int)CARD_TYPE.CT_DOUBLE_LINE:
+			case (int)CARD_TYPE.UG_DOUBLE_SEQUENCE:
 				path = string.Format ("{0}/shuangshun.u3d", path);
 				break;
-			case (int)CARD_TYPE.CT_FOUR_DOUBLE:
+			case (int)CARD_TYPE.UG_FOUR_TWO:
 			case 26:
 				path = string.Format ("{0}/sidaier.u3d", path);
 				break;
-			case (int)CARD_TYPE.CT_THREE:				
+			case (int)CARD_TYPE.UG_THREE:				
 				path = string.Format ("{0}/santiao.u3d", path);
 				break;
-			case (int)CARD_TYPE.CT_THREE_LINE:
+			case (int)CARD_TYPE.UG_THREE_ONE:
 				path = string.Format ("{0}/sandaiyi.u3d", path);
 				break;
-			case (int)CARD_TYPE.CT_THREE_DOUBLE_LINE:
+			case (int)CARD_TYPE.UG_THREE_DOUBLE:
 				path = string.Format ("{0}/sandaiyidui.u3d", path);
 				break;
-			case (int)CARD_TYPE.CT_BOMB_CARD:
+			case (int)CARD_TYPE.UG_BOMB:
 				path = string.Format ("{0}/zhadan.u3d", path);			
 				break;
-			case (int)CARD_TYPE.CT_MISSILE_CARD:
+			case (int)CARD_TYPE.UG_KING_BOMB:
 				path = string.Format ("{0}/huojian.u3d", path);
 				break;
-			case (int)CARD_TYPE.CT_THREE_LINE_TAKE_ONE:
+			case (int)CARD_TYPE.UG_THREE_ONE_SEQUENCE:
 				path = string.Format ("{0}/feiji.u3d", path);
 				break;
-			case (int)CARD_TYPE.CT_THREE_LINE_TAKE_TWO:
+			case (int)CARD_TYPE.UG_THREE_DOUBLE_SEQUENCE:
 				path = string.Format ("{0}/feijidaichibang.u3d", path);
 				break;
 			default:	
@@ -1551,19 +1551,19 @@ namespace _10003100
 			}
 			switch (iCardShapy)
 			{
-			case (int)CARD_TYPE.CT_SINGLE:
-			case (int)CARD_TYPE.CT_DOUBLE:
-			case (int)CARD_TYPE.CT_SINGLE_LINE:
-			case (int)CARD_TYPE.CT_DOUBLE_LINE:
-			case (int)CARD_TYPE.CT_FOUR_DOUBLE:
+			case (int)CARD_TYPE.UG_ONLY_ONE:
+			case (int)CARD_TYPE.UG_DOUBLE:
+			case (int)CARD_TYPE.UG_STRAIGHT:
+			case (int)CARD_TYPE.UG_DOUBLE_SEQUENCE:
+			case (int)CARD_TYPE.UG_FOUR_TWO:
 			// Raw 26 is grouped with the ordinary shapes that get no sprite effect, matching its
 			// use in PlaySoundCardShape.
 			case 26:
-			case (int)CARD_TYPE.CT_THREE:
-			case (int)CARD_TYPE.CT_THREE_LINE:
-			case (int)CARD_TYPE.CT_THREE_DOUBLE_LINE:
+			case (int)CARD_TYPE.UG_THREE:
+			case (int)CARD_TYPE.UG_THREE_ONE:
+			case (int)CARD_TYPE.UG_THREE_DOUBLE:
 				break;
-			case (int)CARD_TYPE.CT_MISSILE_CARD:
+			case (int)CARD_TYPE.UG_KING_BOMB:
 				var temp0 = GetEffectHuoJian();
 				if(temp0) {
 					var localPostion0 = temp0.transform.localPosition;
@@ -1578,7 +1578,7 @@ namespace _10003100
 					Invoke("RemoveEffectHuoJian", 2.0f);
 				}
 				break;
-			case (int)CARD_TYPE.CT_BOMB_CARD:
+			case (int)CARD_TYPE.UG_BOMB:
 				var temp1 = GetEffectZhaDan();
 				if(temp1){
 					var anim = temp1.GetComponent<Animation>();
@@ -1590,11 +1590,11 @@ namespace _10003100
 					}
 				}
 				break;
-			case (int)CARD_TYPE.CT_THREE_LINE_TAKE_ONE:
+			case (int)CARD_TYPE.UG_THREE_ONE_SEQUENCE:
 			// Raw 14 plays the plane effect here while PlaySoundCardShape gives it the straight
 			// sound, so the sound and the effect for this value differ.
 			case 14:
-			case (int)CARD_TYPE.CT_THREE_LINE_TAKE_TWO:
+			case (int)CARD_TYPE.UG_THREE_DOUBLE_SEQUENCE:
 				var temp4 = GetEffectFeiJi();
 				if(temp4) {
 					var localRotation1 = temp4.transform.localRotation;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Mono.Xml;
 using System.Security;
 using System;
-using GameDefine;
 using Library_100003300;
 
 namespace _10003300

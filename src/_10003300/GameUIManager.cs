@@ -3,6 +3,7 @@ using System.ComponentModel;
 using UnityEngine;
 using LitJson;
 using TorriZa;
+using BACK_CARD_TYPE = Game_10306600.BACK_CARD_TYPE;
 
 namespace _10003300
 {
@@ -1766,7 +1767,7 @@ namespace _10003300
         /// <param name="result"></param>
         /// <param name="bombCount"></param>
         /// <param name="beishu"></param>
-        public void ShowResultDlg(GameDefine_100003300.Result_info result, int bombCount, double beishu)
+        public void ShowResultDlg(Game_10306600.Result_info result, int bombCount, double beishu)
         {
             // Chat, settings and user-info panels are removed before the result panel appears.
             ResetAllMiddleUI();
@@ -2326,7 +2327,7 @@ namespace _10003300
         {
             for (int i = 0; i < PlayerGroups.Length; i++)
             {
-                PlayerGroups[i].ShowOrHideActiveSign(false);
+                PlayerGroups[i].ShowOrHideActiveSign(false, string.Empty);
             }
         }
         /// <summary>

@@ -1,6 +1,7 @@
 using UnityEngine;
 using GameDefine_100003300;
 using TorriZa;
+using Result_info = Game_10306600.Result_info;
 
 namespace _10003300
 {

@@ -1,0 +1,33 @@
+// Stand-in for the missing voice recorder of the friend chat (UIFriendPanel): this host has no microphone, so a recording holds no clip.
+using UnityEngine;
+
+public class MicroPhoneInput
+{
+    private static MicroPhoneInput mInstance;
+
+    private AudioClip mClip;
+
+    public static MicroPhoneInput getInstance()
+    {
+        if (mInstance == null)
+        {
+            mInstance = new MicroPhoneInput();
+        }
+        return mInstance;
+    }
+
+    public void StartRecord()
+    {
+        mClip = null;
+    }
+
+    public AudioClip StopRecord()
+    {
+        return mClip;
+    }
+
+    public byte[] ChangeClipToByte()
+    {
+        return null;
+    }
+}

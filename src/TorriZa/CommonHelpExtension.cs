@@ -1,0 +1,19 @@
+// Stand-in for the TorriZa extension helpers the landlord scripts call as value.GetEnumDescription() and transform.GetChildByName(name); they use CommonHelp and UICommonHelp.
+using System;
+using UnityEngine;
+
+namespace TorriZa
+{
+    public static class CommonHelpExtension
+    {
+        public static string GetEnumDescription(this Enum enumSubitem)
+        {
+            return CommonHelp.GetEnumDescription(enumSubitem);
+        }
+
+        public static Transform GetChildByName(this Transform father, string sonName)
+        {
+            return UICommonHelp.GetChildByName(father, sonName);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in for the card shapes and card points GameManager_10003100 names: the numbers CardLogic_10003100.GetCardShape returns (CARD_TYPE) and the low nibble of a card byte.
+namespace _10003100
+{
+	public enum CardType_10003100
+	{
+		IS_ERROR = (int)CARD_TYPE.UG_ERROR_KIND,
+		IS_SINGLE = (int)CARD_TYPE.UG_ONLY_ONE,
+		IS_DOUBLE = (int)CARD_TYPE.UG_DOUBLE,
+		IS_SERIES = (int)CARD_TYPE.UG_STRAIGHT,
+		IS_THREE = (int)CARD_TYPE.UG_THREE,
+		IS_THREE_ADD_ONE = (int)CARD_TYPE.UG_THREE_ONE,
+		IS_THREE_ADD_TWO = (int)CARD_TYPE.UG_THREE_DOUBLE,
+		IS_SERIES_X2 = (int)CARD_TYPE.UG_DOUBLE_SEQUENCE,
+		IS_AIRCRAFT = (int)CARD_TYPE.UG_THREE_SEQUENCE,
+		IS_AIRCRAFT_ADD_SINGLE = (int)CARD_TYPE.UG_THREE_ONE_SEQUENCE,
+		IS_AIRCRAFT_ADD_DOUBLE = (int)CARD_TYPE.UG_THREE_DOUBLE_SEQUENCE,
+		IS_FOUR_TAKE_TWO = (int)CARD_TYPE.UG_FOUR_TWO,
+		IS_FOUR_TAKE_TWO_DOUBLE = (int)CARD_TYPE.UG_FOUR_TWO_DOUBLE,
+		IS_BOMB = (int)CARD_TYPE.UG_BOMB,
+		IS_KING_BOMB = (int)CARD_TYPE.UG_KING_BOMB,
+	}
+
+	/// <summary>
+	/// 牌点：牌值的低四位
+	/// </summary>
+	public enum CARD_DOT_POINT
+	{
+		CARD_DOT_2 = 0x01,
+		CARD_DOT_3 = 0x02,
+		CARD_DOT_4 = 0x03,
+		CARD_DOT_5 = 0x04,
+		CARD_DOT_6 = 0x05,
+		CARD_DOT_7 = 0x06,
+		CARD_DOT_8 = 0x07,
+		CARD_DOT_9 = 0x08,
+		CARD_DOT_10 = 0x09,
+		CARD_DOT_J = 0x0A,
+		CARD_DOT_Q = 0x0B,
+		CARD_DOT_K = 0x0C,
+		CARD_DOT_A = 0x0D,
+		CARD_DOT_LIVY = 0x0E,		//小王
+		CARD_DOT_BIGLIVY = 0x0F,	//大王
+	}
+}

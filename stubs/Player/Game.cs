@@ -1,0 +1,305 @@
+// Stand-in for the Unity player: starts the program (paths, device answers, first scene), runs frames and carries out the typed commands.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+namespace Player
+{
+	public sealed class Options
+	{
+		/// Which program: "hall" (default) or an app id of the scene table (Scenes.Apps).
+		public string App = "hall";
+		/// Start the server stand-in in this process.
+		public bool Server;
+		/// The data that ships with the game (Application.dataPath); default: the repository's Assets folder.
+		public string Assets;
+		/// Application.persistentDataPath; default: a folder per user.
+		public string Data;
+		/// Game seconds per real second while frames run (1: real time).
+		public float Speed = 1f;
+		public bool Verbose;
+
+		public static Options Parse(string[] args)
+		{
+			Options o = new Options();
+			for (int i = 0; i < args.Length; i++)
+			{
+				string a = args[i];
+				string next = i + 1 < args.Length ? args[i + 1] : null;
+				switch (a)
+				{
+					case "--server": o.Server = true; break;
+					case "--verbose": o.Verbose = true; break;
+					case "--app": o.App = next; i++; break;
+					case "--assets": o.Assets = next; i++; break;
+					case "--data": o.Data = next; i++; break;
+					case "--speed": o.Speed = float.Parse(next, System.Globalization.CultureInfo.InvariantCulture); i++; break;
+					default: throw new ArgumentException("unknown option " + a);
+				}
+			}
+			return o;
+		}
+	}
+
+	public sealed class Game : IDisposable
+	{
+		static bool startedBefore;
+		readonly Options options;
+		readonly Stopwatch clock = new Stopwatch();
+		double gameSeconds;
+		global::Server.Server server;
+
+		public Game(Options options) { this.options = options; }
+
+		public static Game Start(Options options)
+		{
+			Game g = new Game(options);
+			g.Start();
+			return g;
+		}
+		public static Game Start(params string[] args) { return Start(Options.Parse(args)); }
+
+		public global::Server.Server Server { get { return server; } }
+
+		void Start()
+		{
+			string assets = options.Assets ?? FindAssets();
+			string data = options.Data ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game-player");
+			Directory.CreateDirectory(data);
+			if (options.Server)
+				server = global::Server.Server.Start(assets);
+
+			Host.Reset();
+			Host.Verbose = options.Verbose;
+			Host.SetPaths(assets, Path.Combine(assets, "StreamingAssets"), data);
+			if (startedBefore) Statics.Restart(typeof(GameManager).Assembly);
+			startedBefore = true;
+			Device();
+
+			Scenes.Add(options.App);
+			Application.LoadLevel(0);
+			Host.Step();
+			clock.Start();
+		}
+
+		// What the device answers the game's Java calls (JavaManager): the installed app's version and package.
+		static void Device()
+		{
+			Host.JavaAnswers["GetVersionInfo"] = "1|1.0";
+			Host.JavaAnswers["GetPackagerName"] = Host.BundleIdentifier;
+		}
+
+		static string FindAssets()
+		{
+			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+				for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+					if (File.Exists(Path.Combine(d.FullName, "Assets", "StreamingAssets", "customerInfo.xml")))
+						return Path.Combine(d.FullName, "Assets");
+			throw new DirectoryNotFoundException("Assets/StreamingAssets/customerInfo.xml not found above " + Directory.GetCurrentDirectory());
+		}
+
+		/// Runs frames for that much game time, paced so that game time runs Speed times real time.
+		public void Wait(double seconds)
+		{
+			int n = Math.Max(1, (int)Math.Ceiling(seconds / UnityEngine.Time.Step - 1e-4));
+			for (int i = 0; i < n; i++) Frame();
+		}
+
+		/// Runs frames until the condition holds (true) or the game time runs out (false).
+		public bool WaitFor(Func<bool> condition, double seconds = 30)
+		{
+			for (double t = 0; t < seconds; t += UnityEngine.Time.Step)
+			{
+				if (condition()) return true;
+				Frame();
+			}
+			return condition();
+		}
+
+		void Frame()
+		{
+			gameSeconds += UnityEngine.Time.Step;
+			double ahead = gameSeconds / options.Speed - clock.Elapsed.TotalSeconds;
+			if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
+			else if (ahead < -0.5) gameSeconds = (clock.Elapsed.TotalSeconds - 0.5) * options.Speed;
+			Host.Step();
+		}
+
+		// ---- the user's hands ----
+
+		public void Click(string path)
+		{
+			GameObject go = Need(path);
+			UICamera.Notify(go, "OnClick", null);
+			Frame();
+		}
+
+		public void Type(string path, string text)
+		{
+			GameObject go = Need(path);
+			UIInput input = Own<UIInput>(go);
+			if (input == null) throw new InvalidOperationException(path + " has no UIInput");
+			input.value = text;
+			Frame();
+		}
+
+		public void Key(string code)
+		{
+			Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), code, true));
+			Frame();
+		}
+
+		// ---- the user's eyes ----
+
+		/// The active objects under the path (all when empty), one a line, indented, with label text, input value and toggle state.
+		public string Show(string path = null)
+		{
+			StringBuilder sb = new StringBuilder();
+			if (string.IsNullOrEmpty(path))
+				foreach (GameObject r in Host.Roots()) Describe(r.transform, 0, sb);
+			else
+				Describe(Need(path).transform, 0, sb);
+			return sb.ToString();
+		}
+
+		/// The text of the UILabel at the path (null when the object or its label is missing or inactive).
+		public string Label(string path)
+		{
+			GameObject go = Find(path);
+			UILabel l = go == null ? null : Own<UILabel>(go);
+			return l == null ? null : l.text;
+		}
+
+		/// True when an active object answers to the path.
+		public bool Visible(string path) { return Find(path) != null; }
+
+		/// The active labels' texts, in scene order.
+		public List<string> Texts(string path = null)
+		{
+			List<string> list = new List<string>();
+			List<GameObject> from = new List<GameObject>();
+			if (string.IsNullOrEmpty(path)) from.AddRange(Host.Roots());
+			else { GameObject go = Find(path); if (go != null) from.Add(go); }
+			foreach (GameObject r in from)
+				foreach (Transform t in Below(r.transform))
+				{
+					UILabel l = Own<UILabel>(t.gameObject);
+					if (l != null && !string.IsNullOrEmpty(l.text)) list.Add(l.text);
+				}
+			return list;
+		}
+
+		static void Describe(Transform t, int depth, StringBuilder sb)
+		{
+			if (!t.gameObject.activeInHierarchy) return;
+			sb.Append(' ', depth * 2).Append(t.name);
+			UILabel label = Own<UILabel>(t.gameObject);
+			if (label != null) sb.Append(" [label \"").Append(label.text).Append("\"]");
+			UIInput input = Own<UIInput>(t.gameObject);
+			if (input != null) sb.Append(" [input \"").Append(input.value).Append("\"]");
+			UIToggle toggle = Own<UIToggle>(t.gameObject);
+			if (toggle != null) sb.Append(toggle.value ? " [toggle on]" : " [toggle off]");
+			sb.Append('\n');
+			for (int i = 0; i < t.childCount; i++) Describe(t.GetChild(i), depth + 1, sb);
+		}
+
+		// Components are read without GetComponent, which would add a missing one on a placeholder.
+		static T Own<T>(GameObject go) where T : Component
+		{
+			foreach (T c in go.GetComponents<T>()) return c;
+			return null;
+		}
+
+		static IEnumerable<Transform> Below(Transform t)
+		{
+			if (!t.gameObject.activeInHierarchy) yield break;
+			yield return t;
+			for (int i = 0; i < t.childCount; i++)
+				foreach (Transform x in Below(t.GetChild(i))) yield return x;
+		}
+
+		GameObject Need(string path)
+		{
+			GameObject go = Find(path);
+			if (go == null) throw new InvalidOperationException("no active object " + path);
+			return go;
+		}
+
+		/// An active object by its full path from a root ("UI Root/Camera/UIAnchor/..."), else the first active
+		/// object whose path ends with the given one. Children are walked, not looked up with Find, which would
+		/// create a missing child of a placeholder.
+		public GameObject Find(string path)
+		{
+			string[] parts = path.Trim('/').Split('/');
+			foreach (GameObject r in Host.Roots())
+			{
+				GameObject hit = Walk(r.transform, parts, 0);
+				if (hit != null) return hit;
+			}
+			foreach (GameObject r in Host.Roots())
+				foreach (Transform t in Below(r.transform))
+				{
+					GameObject hit = Walk(t, parts, 0);
+					if (hit != null) return hit;
+				}
+			return null;
+		}
+
+		static GameObject Walk(Transform t, string[] parts, int i)
+		{
+			if (!t.gameObject.activeInHierarchy || t.name != parts[i]) return null;
+			if (i == parts.Length - 1) return t.gameObject;
+			for (int c = 0; c < t.childCount; c++)
+			{
+				GameObject hit = Walk(t.GetChild(c), parts, i + 1);
+				if (hit != null) return hit;
+			}
+			return null;
+		}
+
+		// ---- typed commands ----
+
+		/// Carries out one typed command; returns what it prints (may be empty). "quit" returns null.
+		public string Command(string line)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) return "";
+			int sp = line.IndexOf(' ');
+			string verb = sp < 0 ? line : line.Substring(0, sp);
+			string rest = sp < 0 ? "" : line.Substring(sp + 1).Trim();
+			switch (verb)
+			{
+				case "click": Click(rest); return "";
+				case "type":
+				{
+					// PATH TEXT: the path is the longest prefix that names an active object (paths may hold spaces).
+					for (int cut = rest.Length; cut > 0; cut = rest.LastIndexOf(' ', cut - 1))
+						if (Find(rest.Substring(0, cut)) != null)
+						{
+							Type(rest.Substring(0, cut), cut < rest.Length ? rest.Substring(cut + 1) : "");
+							return "";
+						}
+					throw new InvalidOperationException("no active object in: " + rest);
+				}
+				case "key": Key(rest); return "";
+				case "show": return Show(rest);
+				case "wait": Wait(double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); return "";
+				case "quit": return null;
+				default: throw new InvalidOperationException("commands: click PATH, type PATH TEXT, key CODE, show [PATH], wait SECONDS, quit");
+			}
+		}
+
+		/// Quits the program as the player does: OnApplicationQuit, then every object goes; the server stand-in stops.
+		public void Dispose()
+		{
+			Host.Reset();
+			if (server != null) server.Dispose();
+			server = null;
+		}
+	}
+}

@@ -1,0 +1,21 @@
+// Replaces NGUI's UIBasicSprite: the sprite/texture base with its type and fill settings as plain state.
+using UnityEngine;
+
+public abstract class UIBasicSprite : UIWidget
+{
+	public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
+
+	public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+
+	public enum AdvancedType { Invisible, Sliced, Tiled }
+
+	[SerializeField] protected Type mType = Type.Simple;
+	[SerializeField] protected FillDirection mFillDirection = FillDirection.Radial360;
+	[SerializeField] protected float mFillAmount = 1f;
+
+	public virtual Type type { get { return mType; } set { mType = value; } }
+
+	public FillDirection fillDirection { get { return mFillDirection; } set { mFillDirection = value; } }
+
+	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
+}

@@ -1,0 +1,73 @@
+// Stand-in for the game's servers, on 127.0.0.1 only: the hall server, the chat server and the web site, at the
+// addresses the shipped settings give (customerInfo.xml's xmlLoadUrl, data_hot's ipadress; chat on 2100 as ChatController has it).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using UnityEngine.StandIn;
+
+namespace Server
+{
+	public sealed class Server : IDisposable
+	{
+		/// One lock for every answer, so the in-memory data stays whole.
+		public readonly object Gate = new object();
+		public readonly Accounts Accounts = new Accounts();
+		public readonly string Assets;
+		public HallServer Hall { get; private set; }
+		public ChatServer Chat { get; private set; }
+		public WebServer Web { get; private set; }
+		/// Server log lines go to standard error too when true.
+		public bool Verbose;
+		public readonly List<string> LogLines = new List<string>();
+
+		Server(string assets) { Assets = assets; }
+
+		/// Starts the servers for the data under the Assets folder.
+		public static Server Start(string assets)
+		{
+			Server s = new Server(assets);
+			try
+			{
+				s.Web = new WebServer(s, new Uri(Setting(Path.Combine(assets, "StreamingAssets", "customerInfo.xml"), "xmlLoadUrl", "item")).Port);
+				s.Hall = new HallServer(s, int.Parse(Setting(DataHot(assets), "ipadress", "port")));
+				s.Chat = new ChatServer(s);
+			}
+			catch
+			{
+				s.Dispose();
+				throw;
+			}
+			return s;
+		}
+
+		// The XML text asset inside the data_hot stand-in bundle of the config download.
+		static string DataHot(string assets)
+		{
+			string file = Path.Combine(assets, "Web", "Phone", "AssetBundle", "Android2.0", "Phone", "Phone.zip", "Phone", "data_hot.u3d");
+			foreach (StandInBundle.Entry e in StandInBundle.Parse(File.ReadAllBytes(file)))
+				if (e.Type == "TextAsset") return e.Text;
+			throw new InvalidDataException(file + " holds no text asset");
+		}
+
+		static string Setting(string xmlOrFile, string tag, string attribute)
+		{
+			XDocument doc = xmlOrFile.TrimStart().StartsWith("<") ? XDocument.Parse(xmlOrFile) : XDocument.Load(xmlOrFile);
+			return doc.Root.Elements(tag).First().Attribute(attribute).Value.Trim();
+		}
+
+		public void Log(string line)
+		{
+			lock (LogLines) LogLines.Add(line);
+			if (Verbose) Console.Error.WriteLine("server: " + line);
+		}
+
+		public void Dispose()
+		{
+			Hall?.Dispose();
+			Chat?.Dispose();
+			Web?.Dispose();
+		}
+	}
+}

@@ -1,0 +1,112 @@
+// Stand-in for Unity: placeholders standing where scene, prefab and art content would be (see DESIGN.md "Placeholders").
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine.StandIn
+{
+	/// On a class or field of a stand-in (plugin) component: left null on placeholders, as its prefabs leave it
+	/// (for optional references the component finds or makes itself).
+	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Field, Inherited = true)]
+	public sealed class KeepNullOnPlaceholderAttribute : Attribute { }
+
+	internal static class Placeholders
+	{
+		const int MaxFillDepth = 3;
+
+		internal static GameObject Root(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.placeholder = true;
+			return go;
+		}
+		internal static bool Covers(GameObject go)
+		{
+			for (Transform t = go?.transform; t != null; t = t.parentT) if (t.gameObject.placeholder) return true;
+			return false;
+		}
+		internal static Transform Child(Transform parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.placeholder = true;
+			go.fillDepth = parent.gameObject.fillDepth;
+			go.layer = parent.gameObject.layer;
+			go.transform.SetParent(parent, false);
+			return go.transform;
+		}
+		// The type to add for GetComponent<T>() of a missing T: T itself when concrete, else the usual Unity kind.
+		internal static Type Concrete(Type t)
+		{
+			if (t == typeof(Collider)) return typeof(BoxCollider);
+			if (t == typeof(Renderer)) return typeof(MeshRenderer);
+			if (t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Component)) return null;
+			if (t.IsAbstract || t.IsInterface || t.IsGenericTypeDefinition || !typeof(Component).IsAssignableFrom(t)) return null;
+			return t;
+		}
+		internal static Component AddMissing(GameObject go, Type type)
+		{
+			Type t = Concrete(type);
+			return t == null ? null : Engine.AddComponent(go, t);
+		}
+
+		static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();
+		// A component type by simple or full name across the loaded assemblies.
+		internal static Type FindType(string name)
+		{
+			Type found;
+			lock (typesByName)
+			{
+				if (typesByName.TryGetValue(name, out found)) return found;
+				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					Type[] types;
+					try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = Array.FindAll(e.Types, x => x != null); }
+					foreach (Type t in types)
+						if ((t.FullName == name || t.Name == name) && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) { found = t; break; }
+					if (found != null) break;
+				}
+				if (found != null) typesByName[name] = found;
+			}
+			return found;
+		}
+
+		internal static bool IsEngine(Type t) { return t.Namespace == "UnityEngine" && t.Assembly == typeof(Object).Assembly; }
+		internal static bool IsSerialized(FieldInfo f)
+		{
+			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) return false;
+			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+		}
+		internal static IEnumerable<FieldInfo> ScriptFields(Type type)
+		{
+			for (Type t = type; t != null && !IsEngine(t); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					yield return f;
+		}
+
+		// A component added on a placeholder: null serialized fields of GameObject, Transform or component type get
+		// placeholder children named after the field; null lists/arrays become empty and null strings "", as a prefab would give.
+		internal static void FillFields(Component c)
+		{
+			GameObject go = c.gameObject;
+			foreach (FieldInfo f in ScriptFields(c.GetType()))
+			{
+				if (!IsSerialized(f) || f.GetValue(c) != null) continue;
+				if (f.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false) || f.DeclaringType.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false)) continue;
+				Type ft = f.FieldType;
+				if (ft == typeof(string)) { f.SetValue(c, ""); continue; }
+				if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+				if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
+				if (go.fillDepth >= MaxFillDepth) continue;
+				if (ft == typeof(GameObject) || ft == typeof(Transform) || (typeof(Component).IsAssignableFrom(ft) && Concrete(ft) != null))
+				{
+					Transform child = go.transform.Find(f.Name);
+					if (child == null) continue;
+					if (child.gameObject.fillDepth <= go.fillDepth) child.gameObject.fillDepth = go.fillDepth + 1;
+					object v = ft == typeof(GameObject) ? child.gameObject : ft == typeof(Transform) ? (object)child : child.gameObject.GetComponent(ft);
+					f.SetValue(c, v);
+				}
+			}
+		}
+	}
+}
