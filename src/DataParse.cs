@@ -346,7 +346,7 @@ public class DataParse
                                     objj = GetStructValue<BYTE_20>(length, typeName.GetElementType(), ref start, receiveData);
 
                                 else if (typeName.GetElementType().Name.Equals("CHAR_10"))
-                                    objj = GetStructValue<GameDefine_100003300.CHAR_10>(length, typeName.GetElementType(), ref start, receiveData);
+                                    objj = GetStructValue<Game_10306600.CHAR_10>(length, typeName.GetElementType(), ref start, receiveData);
 
                                 else if (typeName.GetElementType().Name.Equals("ChestGetProbability"))
                                     objj = GetStructValue<Game_10306600.ChestGetProbability>(length, typeName.GetElementType(), ref start, receiveData);

@@ -4,8 +4,6 @@ using UnityEngine;
 
 namespace Game_10905800
 {
-    using GameUser = SUserBaseInfo;
-
     /// <summary>
     /// One operator row: seat, user ID, name, money, winnings and per-slot bets.
     /// </summary>

@@ -5,8 +5,6 @@ using UnityEngine;
 
 namespace Game_11000800
 {
-    using GameUser = SUserBaseInfo;
-
     public class GameUIManager_11000800 : MonoBehaviour
     {
         /// <summary>
