@@ -3,6 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Game_12200100;
+using TorriZa_ShuiHu;
+using UIGameHelp = Game_12101100.UIGameHelp;
+using UserBetIterm = Game_10905800.UserBetIterm;
 
 ///主视图
 public class GameMainView_12200100 : GameBase

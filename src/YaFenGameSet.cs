@@ -43,7 +43,7 @@ public class YaFenGameSet : MonoBehaviour {
     /// <summary>
     /// 关闭设置
     /// </summary>
-    public void Close_GameSet(GameObject obj)
+    public void Close_GameSet(GameObject obj = null)
     {
         Destroy(gameObject);
     }

@@ -105,6 +105,11 @@ namespace Game_12101100{
         void OnBtnBackMainPage(){
             gameObject.SetActive(false);
         }
+
+        //关闭帮助（GameMainView_12200100 开奖时调用）
+        public void OnBtnCancelPress(){
+            ShowHelp(false);
+        }
         
         void OnBtnNextPage(){ 
             ShowHelpPage(1);

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using ControlInfo = Game_10905800.ControlInfo;
 
 namespace Game_12200100
 {

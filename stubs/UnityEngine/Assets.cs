@@ -55,12 +55,25 @@ namespace UnityEngine
 		public int channels { get; private set; } = 1;
 		public int frequency { get; private set; } = 44100;
 		public int samples { get { return (int)(length * frequency); } }
+		float[] data;
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
 		{
-			return new AudioClip { name = name, channels = channels, frequency = frequency, length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
+			return new AudioClip { name = name, channels = channels, frequency = frequency, length = frequency > 0 ? (float)lengthSamples / frequency : 0f, data = new float[Math.Max(0, lengthSamples * channels)] };
 		}
-		public bool SetData(float[] data, int offsetSamples) { return true; }
-		public bool GetData(float[] data, int offsetSamples) { Array.Clear(data, 0, data.Length); return true; }
+		public bool SetData(float[] data, int offsetSamples)
+		{
+			if (this.data == null) this.data = new float[samples * channels];
+			int at = offsetSamples * channels, n = Math.Min(data.Length, this.data.Length - at);
+			if (n > 0) Array.Copy(data, 0, this.data, at, n);
+			return true;
+		}
+		public bool GetData(float[] data, int offsetSamples)
+		{
+			Array.Clear(data, 0, data.Length);
+			int at = offsetSamples * channels;
+			if (this.data != null && at < this.data.Length) Array.Copy(this.data, at, data, 0, Math.Min(data.Length, this.data.Length - at));
+			return true;
+		}
 	}
 
 	public class AnimationClip : Object

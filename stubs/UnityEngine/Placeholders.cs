@@ -85,7 +85,7 @@ namespace UnityEngine.StandIn
 		}
 
 		// A component added on a placeholder: null serialized fields of GameObject, Transform or component type get
-		// placeholder children named after the field; null lists/arrays become empty and null strings "", as a prefab would give.
+		// placeholder children named after the field (not [HideInInspector] ones, which a prefab leaves null); null lists/arrays become empty and null strings "", as a prefab would give.
 		internal static void FillFields(Component c)
 		{
 			GameObject go = c.gameObject;
@@ -97,7 +97,7 @@ namespace UnityEngine.StandIn
 				if (ft == typeof(string)) { f.SetValue(c, ""); continue; }
 				if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 				if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
-				if (go.fillDepth >= MaxFillDepth) continue;
+				if (go.fillDepth >= MaxFillDepth || f.IsDefined(typeof(HideInInspector), false)) continue;
 				if (ft == typeof(GameObject) || ft == typeof(Transform) || (typeof(Component).IsAssignableFrom(ft) && Concrete(ft) != null))
 				{
 					Transform child = go.transform.Find(f.Name);

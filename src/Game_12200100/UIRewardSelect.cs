@@ -1,0 +1,18 @@
+// The car-logo wheel's bonus choice panel (Game_KJ): the bases revealed after a pick (GameMainView_12200100.OnSelectPrize).
+using UnityEngine;
+
+namespace Game_12200100
+{
+    public class UIRewardSelect : MonoBehaviour
+    {
+        public void UpdateRewardBase(int selectIndex, int[] nBase)
+        {
+            for (int i = 0; i < nBase.Length; i++)
+            {
+                Transform item = transform.FindChild("Reward_" + i);
+                item.FindChild("Label_Base").GetComponent<UILabel>().text = nBase[i].ToString();
+                item.FindChild("Select").gameObject.SetActive(i == selectIndex);
+            }
+        }
+    }
+}
