@@ -535,6 +535,14 @@ public class DataParse_100003300//数据解析
         //下面就是得到该属性的特性（附加的数据）了
         Attribute[] atts = Attribute.GetCustomAttributes(mi);
         int length = 0;
+        foreach (Attribute att in atts)
+        {
+            if (att is MyTypeAttribute)
+            {
+                length = ((MyTypeAttribute)att).Pet;
+                break;
+            }
+        }
         return length;
     }
     #endregion

@@ -11,7 +11,7 @@ namespace Game_12205500
         public UIButton BtnClose;
         protected EventDelegate.Callback OnCloseCallback;
 
-        public virtual void InitUi(EventDelegate.Callback onCloseCallback)
+        public virtual void InitUi(EventDelegate.Callback onCloseCallback = null)
         {
             OnCloseCallback = onCloseCallback;
             if (BtnClose)

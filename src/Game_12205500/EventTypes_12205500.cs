@@ -6,10 +6,10 @@ namespace Game_12205500
 	/// </summary>
 	public enum CMD_SUB_TYPE : uint
 	{
-		TSUB_C_PLAYER_BET = ASS_GAME_TYPE.CMD_C_PLAYER_BET,                          //玩家下注
-		TSUB_C_PLAYER_CLEAR_BET = ASS_GAME_TYPE.CMD_C_PLAYER_CLEAR_BET,              //玩家清空下注
-		TSUB_C_PLAYER_EXIT = ASS_GAME_TYPE.CMD_C_PLAYER_EXIT,                        //玩家退出
-		TSUB_C_PLAYER_CONTINUE_BET = ASS_GAME_TYPE.CMD_C_PLAYER_CONTINUE_BET,        //玩家续投下注
+		TSUB_C_PLAYER_BET = (uint)ASS_GAME_TYPE.CMD_C_PLAYER_BET,                          //玩家下注
+		TSUB_C_PLAYER_CLEAR_BET = (uint)ASS_GAME_TYPE.CMD_C_PLAYER_CLEAR_BET,              //玩家清空下注
+		TSUB_C_PLAYER_EXIT = (uint)ASS_GAME_TYPE.CMD_C_PLAYER_EXIT,                        //玩家退出
+		TSUB_C_PLAYER_CONTINUE_BET = (uint)ASS_GAME_TYPE.CMD_C_PLAYER_CONTINUE_BET,        //玩家续投下注
 	}
 
 	public class BaseEventManager_12205500

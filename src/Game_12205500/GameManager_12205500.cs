@@ -148,7 +148,7 @@ namespace Game_12205500
                 {
                     var upMarkChart = new CMD_C_Player_Exit();
                     upMarkChart.nUserID = CommonBase._MyUserInfo.uiUserID;
-                    SendGameData(upMarkChart, 180, (uint) CMD_SUB_TYPE.TSUB_C_PLAYER_EXIT);
+                    SendGameData(upMarkChart, 180, (int)CMD_SUB_TYPE.TSUB_C_PLAYER_EXIT);
                     GameBase_QuitGame();
                 });
             }
@@ -220,7 +220,7 @@ namespace Game_12205500
                     upMarkChart.nDeskStation = CommonBase._MyUserInfo.iDeskStation;
                     upMarkChart.nAreaIndex = (int)gameBetParam.type;
                     upMarkChart.nBetMoneyIndex = BetNumIndex;
-                    SendGameData(upMarkChart,180, (uint)CMD_SUB_TYPE.TSUB_C_PLAYER_BET);
+                    SendGameData(upMarkChart,180, (int)CMD_SUB_TYPE.TSUB_C_PLAYER_BET);
                 }
                 else
                 {
@@ -248,7 +248,7 @@ namespace Game_12205500
                     // the grid the server sends back on success.
                     upMarkChart.nBetData = new int[_tempDatas.size];
                     Array.Copy(_tempDatas.ToArray(), upMarkChart.nBetData, _tempDatas.size);
-                    SendGameData(upMarkChart, 180, (uint)CMD_SUB_TYPE.TSUB_C_PLAYER_CONTINUE_BET);
+                    SendGameData(upMarkChart, 180, (int)CMD_SUB_TYPE.TSUB_C_PLAYER_CONTINUE_BET);
                 }
             }
             else
@@ -259,7 +259,7 @@ namespace Game_12205500
 
         private void OnCleanCallback(object sender, EventArgs e)
         {
-            SendGameData(180, (uint) CMD_SUB_TYPE.TSUB_C_PLAYER_CLEAR_BET);
+            SendGameData(180, (int)CMD_SUB_TYPE.TSUB_C_PLAYER_CLEAR_BET);
         }
 
         private void OnMusicBgCallback(object sender, EventArgs e)

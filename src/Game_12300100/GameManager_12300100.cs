@@ -2323,7 +2323,7 @@ namespace Game_12300100
             if (direction < 0)
             {
                 //负数  5+ （-1）
-                return GameManager.Instance.CurrentRoomInfo.uDeskPeople + direction;
+                return (int)GameManager.Instance.CurrentRoomInfo.uDeskPeople + direction;
             }
             return direction;
         }

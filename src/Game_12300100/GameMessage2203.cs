@@ -8,6 +8,7 @@ namespace Game_12300100
 	/// </summary>
 	public enum ASS_GAME_TYPE
 	{
+		ASS_GAME_MAIN = 180,                       //游戏消息主ID（客户端发送）
 		SUB_S_GAME_SCENE = 2,                      //场景消息	         
 		CMD_S_PLAYERINFO_UPDATE = 50,              //角色信息
 		CMD_S_PLAYGAME_RESULT = 51,                //玩家游戏结果

@@ -163,7 +163,7 @@ namespace Game_12300100
                                             spani.FramesPerSecond = 10;
                                             spani.Loop = false;
                                             spani.Snap = false;
-                                            spani.Type = UIBasicSprite.AdvancedType.Tiled | UIBasicSprite.AdvancedType.Invisible;
+                                            spani.Type = (byte)(UIBasicSprite.AdvancedType.Tiled | UIBasicSprite.AdvancedType.Invisible);
                                             spani.RebuildSpriteList();
                                             spani.ResetToBeginning();
                                         }

@@ -48,7 +48,6 @@ namespace Player
 
 	public sealed class Game : IDisposable
 	{
-		static bool startedBefore;
 		readonly Options options;
 		readonly Stopwatch clock = new Stopwatch();
 		double gameSeconds;
@@ -62,9 +61,6 @@ namespace Player
 			g.Start();
 			return g;
 		}
-		public static Game Start(params string[] args) { return Start(Options.Parse(args)); }
-
-		public global::Server.Server Server { get { return server; } }
 
 		void Start()
 		{
@@ -72,13 +68,14 @@ namespace Player
 			string data = options.Data ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game-player");
 			Directory.CreateDirectory(data);
 			if (options.Server)
+			{
 				server = global::Server.Server.Start(assets);
+				server.Verbose = options.Verbose;
+			}
 
 			Host.Reset();
 			Host.Verbose = options.Verbose;
 			Host.SetPaths(assets, Path.Combine(assets, "StreamingAssets"), data);
-			if (startedBefore) Statics.Restart(typeof(GameManager).Assembly);
-			startedBefore = true;
 			Device();
 
 			Scenes.Add(options.App);
@@ -108,17 +105,6 @@ namespace Player
 		{
 			int n = Math.Max(1, (int)Math.Ceiling(seconds / UnityEngine.Time.Step - 1e-4));
 			for (int i = 0; i < n; i++) Frame();
-		}
-
-		/// Runs frames until the condition holds (true) or the game time runs out (false).
-		public bool WaitFor(Func<bool> condition, double seconds = 30)
-		{
-			for (double t = 0; t < seconds; t += UnityEngine.Time.Step)
-			{
-				if (condition()) return true;
-				Frame();
-			}
-			return condition();
 		}
 
 		void Frame()
@@ -167,33 +153,6 @@ namespace Player
 			return sb.ToString();
 		}
 
-		/// The text of the UILabel at the path (null when the object or its label is missing or inactive).
-		public string Label(string path)
-		{
-			GameObject go = Find(path);
-			UILabel l = go == null ? null : Own<UILabel>(go);
-			return l == null ? null : l.text;
-		}
-
-		/// True when an active object answers to the path.
-		public bool Visible(string path) { return Find(path) != null; }
-
-		/// The active labels' texts, in scene order.
-		public List<string> Texts(string path = null)
-		{
-			List<string> list = new List<string>();
-			List<GameObject> from = new List<GameObject>();
-			if (string.IsNullOrEmpty(path)) from.AddRange(Host.Roots());
-			else { GameObject go = Find(path); if (go != null) from.Add(go); }
-			foreach (GameObject r in from)
-				foreach (Transform t in Below(r.transform))
-				{
-					UILabel l = Own<UILabel>(t.gameObject);
-					if (l != null && !string.IsNullOrEmpty(l.text)) list.Add(l.text);
-				}
-			return list;
-		}
-
 		static void Describe(Transform t, int depth, StringBuilder sb)
 		{
 			if (!t.gameObject.activeInHierarchy) return;
@@ -233,7 +192,7 @@ namespace Player
 		/// An active object by its full path from a root ("UI Root/Camera/UIAnchor/..."), else the first active
 		/// object whose path ends with the given one. Children are walked, not looked up with Find, which would
 		/// create a missing child of a placeholder.
-		public GameObject Find(string path)
+		GameObject Find(string path)
 		{
 			string[] parts = path.Trim('/').Split('/');
 			foreach (GameObject r in Host.Roots())

@@ -7,6 +7,8 @@ namespace Player
 {
 	static class Program
 	{
+		const string Prompt = "> ";
+
 		static int Main(string[] args)
 		{
 			Options options;
@@ -27,9 +29,11 @@ namespace Player
 
 			using (Game game = Game.Start(options))
 			{
-				UnityEngine.StandIn.Host.Quit += _ => lines.Add("quit");
-				reader.Start();
+				UnityEngine.StandIn.Host.Quit += _ => { try { lines.Add("quit"); } catch (InvalidOperationException) { } };
+				// Read from a pipe, each command is echoed after the prompt, so the output reads as a session.
 				bool echo = Console.IsInputRedirected;
+				Console.Write(Prompt);
+				reader.Start();
 				while (true)
 				{
 					string line;
@@ -39,14 +43,15 @@ namespace Player
 						game.Wait(0);
 						continue;
 					}
-					if (echo) Console.WriteLine("> " + line);
+					if (echo) Console.WriteLine(line);
 					string output;
 					try { output = game.Command(line); }
 					catch (Exception e) { output = "error: " + e.Message + "\n"; }
 					if (output == null) break;
-					Console.Write(output);
+					Console.Write(output + Prompt);
 				}
 			}
+			Console.WriteLine();
 			return 0;
 		}
 	}

@@ -13,6 +13,7 @@ namespace Player
 		public static readonly Dictionary<string, KeyValuePair<string, Action>[]> Apps = new Dictionary<string, KeyValuePair<string, Action>[]>
 		{
 			{ "hall", new[] { new KeyValuePair<string, Action>("Main", Hall) } },
+			{ LandlordApp.Id, LandlordApp.Scenes },
 		};
 
 		internal static void Add(string app)
@@ -47,6 +48,7 @@ namespace Player
 			main.AddComponent<ThirdPartyLogin>();
 			main.AddComponent<JavaManager>();
 			main.AddComponent<IOSManager>();
+			main.AddComponent<PoolObjectManager>();
 		}
 	}
 }

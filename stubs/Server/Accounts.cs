@@ -19,6 +19,13 @@ namespace Server
 		public byte Sex = 1;
 		public int ImageNo;
 		public int VipLevel;
+		/// The account name a guest or QQ/WeChat user bound (CReqAutoUserSetAccountInfo); null until then.
+		public string AccountName;
+		/// The client's static digest of name and password (CommonManager.GetMd5StaticLoginPasswd), kept when the
+		/// password came as a digest (binding, password change); null: made from Password.
+		public string PasswordDigest;
+		/// The recommend code the last login carried (CReqOpenLoginMsgPara.m_unTime; 0: none).
+		public int RecommendCode;
 		public readonly List<Mail> Mails = new List<Mail>();
 		public readonly List<int> Friends = new List<int>();
 	}
@@ -28,6 +35,8 @@ namespace Server
 		public int Id;
 		public string Title, Text;
 		public bool Read;
+		/// When it was sent (a time stamp as CommonManager.DateTimeToStamp gives).
+		public int Time = CommonManager.DateTimeToStamp();
 	}
 
 	public sealed class Accounts
@@ -65,6 +74,23 @@ namespace Server
 		public Account Find(int uin)
 		{
 			lock (gate) { Account a; return byUin.TryGetValue(uin, out a) ? a : null; }
+		}
+
+		/// Every account, in the order they were made.
+		public Account[] All()
+		{
+			lock (gate) { Account[] all = new Account[byUin.Count]; byUin.Values.CopyTo(all, 0); return all; }
+		}
+
+		/// Lets the account sign in under a second name too (a bound account name); false when the name is taken.
+		public bool AddName(Account a, string name)
+		{
+			lock (gate)
+			{
+				if (byName.ContainsKey(name)) return false;
+				byName[name] = a;
+				return true;
+			}
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the game's chat server: TCP on 127.0.0.1 port 2100 (ChatController), frames of ChatMsg (60-byte head, magic 0x68689988).
+// Stand-in for the game's chat server: TCP port 2100 (ChatController) at the hall server's address, frames of ChatMsg (60-byte head, magic 0x68689988).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -10,16 +10,18 @@ namespace Server
 	public sealed class ChatServer : IDisposable
 	{
 		public const int Port = 2100;
-		const int MsgLogin = 2301;
+		const int MsgLogin = 2301, MsgChat = 2302, MsgChatBack = 2303;
 
 		readonly Server server;
 		readonly TcpListener listener;
 		readonly List<Socket> sockets = new List<Socket>();
+		// The connection each logged-in uin chats on.
+		readonly Dictionary<int, Socket> users = new Dictionary<int, Socket>();
 
-		internal ChatServer(Server server)
+		internal ChatServer(Server server, IPAddress ip)
 		{
 			this.server = server;
-			listener = new TcpListener(IPAddress.Loopback, Port);
+			listener = new TcpListener(ip, Port);
 			listener.Start();
 			Task.Run(Accept);
 		}
@@ -54,19 +56,50 @@ namespace Server
 				}
 			}
 			catch (Exception e) when (e is SocketException || e is ObjectDisposedException) { }
-			finally { lock (sockets) sockets.Remove(socket); socket.Close(); }
+			finally
+			{
+				lock (sockets) sockets.Remove(socket);
+				lock (users) foreach (KeyValuePair<int, Socket> u in new List<KeyValuePair<int, Socket>>(users)) if (u.Value == socket) users.Remove(u.Key);
+				socket.Close();
+			}
 		}
 
+		/// Whether the uin is logged in on the chat server.
+		public bool IsOnline(int uin) { lock (users) return users.ContainsKey(uin); }
+
 		// A login (sent again every 10 s by the client) is answered with the same head: the client's chat heartbeat.
+		// A chat message (each package of a long one) goes on to the receiver as it came; the sender gets the head
+		// back as 2303 with result 0, or -1 when the receiver is not logged in (ChatController.HandleChatBanck).
 		void Handle(Socket socket, ChatMsg msg)
 		{
 			if (msg.m_unMsgID == MsgLogin)
 			{
-				msg.m_szMesage = null;
-				msg.m_unTotalLen = msg.GetLength();
-				socket.Send(msg.Encode());
+				lock (users) users[msg.m_unSrcUin] = socket;
+				Reply(socket, msg, MsgLogin, 0);
+			}
+			else if (msg.m_unMsgID == MsgChat)
+			{
+				Socket to;
+				lock (users) users.TryGetValue(msg.m_unDstInfo, out to);
+				if (to != null) Send(to, msg.Encode());
+				Reply(socket, msg, MsgChatBack, to == null ? -1 : 0);
 			}
 			else server.Log("chat: no handler for message " + msg.m_unMsgID);
+		}
+
+		static void Reply(Socket socket, ChatMsg msg, int id, int result)
+		{
+			msg.m_unMsgID = id;
+			msg.m_nResult = result;
+			msg.m_szMesage = null;
+			msg.m_unTotalLen = msg.GetLength();
+			Send(socket, msg.Encode());
+		}
+
+		static void Send(Socket socket, byte[] frame)
+		{
+			try { socket.Send(frame); }
+			catch (Exception e) when (e is SocketException || e is ObjectDisposedException) { }
 		}
 
 		static async Task<bool> Fill(Socket socket, byte[] buf, int at, int n)

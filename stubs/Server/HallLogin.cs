@@ -20,7 +20,7 @@ namespace Server
 		{
 			Reader b = r.Body();
 			int type = b.Int();
-			b.Int();                     // m_unTime: the recommend code
+			int recommend = b.Int();     // m_unTime: the recommend code
 			b.UShort(); b.UShort(); b.UShort();
 			string name = b.Text(64);
 			string nick = b.Text(64);
@@ -33,26 +33,32 @@ namespace Server
 			short result = 0;
 			if (type == (int)E_ACCOUNT_TYPE.E_ACCOUNT_TYPE_NORMAL)
 			{
-				if (a == null || a.Password == null) result = NoSuchAccount;
-				else if (passwd != CommonManager.GetMd5SDyLoginPasswd(a.Name, a.Password, checkTime, CommonManager.mLoginSalt)) result = WrongPassword;
+				if (a == null || Digest(a) == null) result = NoSuchAccount;
+				else if (passwd != CommonManager.GetMd5SDyLoginPasswd(Digest(a), checkTime, CommonManager.mLoginSalt)) result = WrongPassword;
 			}
 			else if (a == null)
 				a = accounts.Add(name, null, nick, accounts.StartMoney, type);
 
 			Writer w = new Writer().Short(result);
 			if (result != 0) a = null;
-			else s.Account = a;
+			else { s.Account = a; a.RecommendCode = recommend; }
 			// CRspOpenLoginMsgPara.Decode's order.
 			w.Int(a == null ? 0 : a.Uin).Bytes(LoginState(a))
 				.Int(0).Long(a == null ? 0 : a.Money).Long(a == null ? 0 : a.Bank).Long(0).Int(0)
 				.Byte(a == null ? 0 : a.Sex).Byte(a == null ? 0 : a.ImageNo)
-				.Text("", 128).Text(a == null ? "" : a.NickName, 64).Text(a == null ? "" : a.Name, 64)
+				.Text("", 128).Text(a == null ? "" : a.NickName, 64).Text(a == null ? "" : a.Type == (int)E_ACCOUNT_TYPE.E_ACCOUNT_TYPE_NORMAL ? a.Name : a.AccountName, 64)
 				.Byte(a != null && a.Password != null ? 1 : 0).Int(a == null ? 0 : a.VipLevel).Int(a == null ? 0 : a.Type)
 				.Byte(0).Byte(0).Short(s.Hall.AreaID).Short(s.Hall.AgentID)
 				.Int(0).Int(0).Int(0).Int(0)
 				.Byte(a != null && a.BankPassword.Length > 0 ? 1 : 0).Byte(0)
-				.Short(0).Short(0).Short(0).Byte(0).Int(0);
+				.Bytes(Rooms.Unfinished(a)).Int(0);
 			s.Send((int)E_MSG_ID.MSG_ID_CS_OPEN_LOGIN, w.ToArray());
+		}
+
+		/// The static digest of the account's password as the client makes it (null: the account has none).
+		public static string Digest(Account a)
+		{
+			return a.PasswordDigest ?? (a.Password == null ? null : CommonManager.GetMd5StaticLoginPasswd(a.Name, a.Password, CommonManager.mLoginSalt));
 		}
 
 		/// 16 bytes the client keeps and sends back in every CS head.

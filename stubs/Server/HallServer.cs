@@ -1,4 +1,4 @@
-// Stand-in for the game's hall server: TCP on 127.0.0.1, frames of CCSHead + CMsgHead + body (big-endian) as NetSocket cuts them.
+// Stand-in for the game's hall server: TCP on the loopback, frames of CCSHead + CMsgHead + body (big-endian) as NetSocket cuts them.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -124,10 +124,10 @@ namespace Server
 		public readonly int Port;
 		public int AreaID = 1, AgentID = 1;
 
-		internal HallServer(Server server, int port)
+		internal HallServer(Server server, IPAddress ip, int port)
 		{
 			Server = server;
-			listener = new TcpListener(IPAddress.Loopback, port);
+			listener = new TcpListener(ip, port);
 			listener.Start();
 			Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			foreach (Type t in typeof(HallServer).Assembly.GetTypes())

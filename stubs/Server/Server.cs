@@ -1,9 +1,10 @@
-// Stand-in for the game's servers, on 127.0.0.1 only: the hall server, the chat server and the web site, at the
+// Stand-in for the game's servers, on the loopback only: the hall server, the chat server and the web site, at the
 // addresses the shipped settings give (customerInfo.xml's xmlLoadUrl, data_hot's ipadress; chat on 2100 as ChatController has it).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Xml.Linq;
 using UnityEngine.StandIn;
 
@@ -18,6 +19,8 @@ namespace Server
 		public HallServer Hall { get; private set; }
 		public ChatServer Chat { get; private set; }
 		public WebServer Web { get; private set; }
+		/// The landlord app's centre, hall and room servers.
+		public LandlordApp.AppServers App { get; private set; }
 		/// Server log lines go to standard error too when true.
 		public bool Verbose;
 		public readonly List<string> LogLines = new List<string>();
@@ -30,9 +33,13 @@ namespace Server
 			Server s = new Server(assets);
 			try
 			{
-				s.Web = new WebServer(s, new Uri(Setting(Path.Combine(assets, "StreamingAssets", "customerInfo.xml"), "xmlLoadUrl", "item")).Port);
-				s.Hall = new HallServer(s, int.Parse(Setting(DataHot(assets), "ipadress", "port")));
-				s.Chat = new ChatServer(s);
+				Uri web = new Uri(Setting(Path.Combine(assets, "StreamingAssets", "customerInfo.xml"), "xmlLoadUrl", "item"));
+				string dataHot = DataHot(assets);
+				IPAddress ip = Loopback(Setting(dataHot, "ipadress", "ip"));
+				s.Web = new WebServer(s, Loopback(web.Host), web.Port);
+				s.Hall = new HallServer(s, ip, int.Parse(Setting(dataHot, "ipadress", "port")));
+				s.Chat = new ChatServer(s, ip);
+				s.App = new LandlordApp.AppServers(s);
 			}
 			catch
 			{
@@ -40,6 +47,13 @@ namespace Server
 				throw;
 			}
 			return s;
+		}
+
+		static IPAddress Loopback(string host)
+		{
+			IPAddress ip = IPAddress.Parse(host);
+			if (!IPAddress.IsLoopback(ip)) throw new ArgumentException("the server stand-in listens on the loopback only, not on " + host);
+			return ip;
 		}
 
 		// The XML text asset inside the data_hot stand-in bundle of the config download.
@@ -68,6 +82,7 @@ namespace Server
 			Hall?.Dispose();
 			Chat?.Dispose();
 			Web?.Dispose();
+			App?.Dispose();
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the game's web site at CONFIG_URL on 127.0.0.1: the config and bundle downloads (files under Assets/Web,
+// Stand-in for the game's web site at CONFIG_URL on the loopback: the config and bundle downloads (files under Assets/Web,
 // a folder there served zipped, the games' bundles of Assets/Bundles/<gameId>) and the web API and pay calls.
 using System;
 using System.Collections.Generic;
@@ -29,11 +29,11 @@ namespace Server
 		/// The paths answered, in order.
 		public readonly List<string> Served = new List<string>();
 
-		internal WebServer(Server server, int port)
+		internal WebServer(Server server, IPAddress ip, int port)
 		{
 			this.server = server;
 			Port = port;
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Prefixes.Add("http://" + ip + ":" + port + "/");
 			listener.Start();
 			foreach (Type t in typeof(WebServer).Assembly.GetTypes())
 				if (typeof(IWebPart).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface)

@@ -122,6 +122,7 @@ namespace UnityEngine.StandIn
 {
 	/// The stand-in bundle: line 1 is a pad (64 '#', perhaps changed by the code's own head scramble: skipped, never undone);
 	/// then one asset a line: "name type [component ...]"; for TextAsset the rest of the line is its text (\n and \\ escapes).
+	/// A component token "Field=N" or "Class.Field=N" says how many elements the prefab set in that array field.
 	public static class StandInBundle
 	{
 		public sealed class Entry
@@ -171,6 +172,8 @@ namespace UnityEngine.StandIn
 			if (go != null)
 				foreach (string c in e.Components)
 				{
+					int eq = c.IndexOf('=');
+					if (eq > 0) { Placeholders.ArraySizes[c.Substring(0, eq)] = int.Parse(c.Substring(eq + 1)); continue; }
 					Type ct = Placeholders.FindType(c);
 					if (ct == null) Debug.LogWarning("Stand-in bundle: unknown component '" + c + "' on '" + e.Name + "'");
 					else if (go.Own(ct) == null) Engine.AddComponent(go, ct);

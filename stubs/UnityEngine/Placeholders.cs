@@ -84,8 +84,28 @@ namespace UnityEngine.StandIn
 					yield return f;
 		}
 
+		/// Array sizes that stand-in bundles give ("Class.Field" or "Field" → elements the prefab set).
+		public static readonly Dictionary<string, int> ArraySizes = new Dictionary<string, int>();
+
+		static Array FillArray(GameObject go, string key, string field, Type et)
+		{
+			int n;
+			if (!ArraySizes.TryGetValue(key, out n) && !ArraySizes.TryGetValue(field, out n)) n = 0;
+			Array a = Array.CreateInstance(et, n);
+			if (et == typeof(GameObject) || et == typeof(Transform) || (typeof(Component).IsAssignableFrom(et) && Concrete(et) != null))
+				for (int i = 0; i < n; i++)
+				{
+					Transform child = go.transform.Find(field + i);
+					if (child == null) continue;
+					if (child.gameObject.fillDepth <= go.fillDepth) child.gameObject.fillDepth = go.fillDepth + 1;
+					a.SetValue(et == typeof(GameObject) ? child.gameObject : et == typeof(Transform) ? (object)child : child.gameObject.GetComponent(et), i);
+				}
+			return a;
+		}
+
 		// A component added on a placeholder: null serialized fields of GameObject, Transform or component type get
-		// placeholder children named after the field (not [HideInInspector] ones, which a prefab leaves null); null lists/arrays become empty and null strings "", as a prefab would give.
+		// placeholder children named after the field (not [HideInInspector] ones, which a prefab leaves null); null arrays get the elements a
+		// stand-in bundle names ("Field=N": children Field0..FieldN-1), else none; null lists become empty and null strings "", as a prefab would give.
 		internal static void FillFields(Component c)
 		{
 			GameObject go = c.gameObject;
@@ -95,7 +115,7 @@ namespace UnityEngine.StandIn
 				if (f.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false) || f.DeclaringType.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false)) continue;
 				Type ft = f.FieldType;
 				if (ft == typeof(string)) { f.SetValue(c, ""); continue; }
-				if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+				if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, FillArray(go, c.GetType().Name + "." + f.Name, f.Name, ft.GetElementType())); continue; }
 				if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
 				if (go.fillDepth >= MaxFillDepth || f.IsDefined(typeof(HideInInspector), false)) continue;
 				if (ft == typeof(GameObject) || ft == typeof(Transform) || (typeof(Component).IsAssignableFrom(ft) && Concrete(ft) != null))

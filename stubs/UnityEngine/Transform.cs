@@ -108,6 +108,7 @@ namespace UnityEngine
 		}
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;

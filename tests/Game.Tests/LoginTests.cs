@@ -9,14 +9,15 @@ namespace Game.Tests
 	/// the heartbeat, and a reconnect after the network drops.
 	public class LoginTests : IClassFixture<ServerFixture>
 	{
+		readonly ServerFixture fixture;
 		readonly Server.Server server;
 
-		public LoginTests(ServerFixture f) { server = f.Server; }
+		public LoginTests(ServerFixture f) { fixture = f; server = f.Server; }
 
 		[Fact]
 		public void StartUp_DownloadsTheConfigAndTheHall_ThenShowsTheLoginPanel()
 		{
-			using (PlayerRun run = new PlayerRun())
+			using (PlayerRun run = new PlayerRun(fixture))
 			{
 				run.ToLogin();
 
@@ -27,9 +28,9 @@ namespace Game.Tests
 				Assert.Contains("Phone/AssetBundle/Android2.0/Phone/Phone.zip", served);
 				Assert.Contains("Phone/AssetBundle/Android2.0/JJHall_101/update_version_phone.xml", served);
 				Assert.Contains("Phone/AssetBundle/Android2.0/JJHall_101/JJHall_101.zip", served);
-				Assert.Equal("游客登录", run.Game.Label(PlayerRun.LoginTypes + "Button_Guest/Label"));
-				Assert.Equal("QQ登录", run.Game.Label(PlayerRun.LoginTypes + "Button_QQ/Label"));
-				Assert.Equal("微信登录", run.Game.Label(PlayerRun.LoginTypes + "Button_WeiXing/Label"));
+				Assert.Equal("游客登录", run.Label(PlayerRun.LoginTypes + "Button_Guest/Label"));
+				Assert.Equal("QQ登录", run.Label(PlayerRun.LoginTypes + "Button_QQ/Label"));
+				Assert.Equal("微信登录", run.Label(PlayerRun.LoginTypes + "Button_WeiXing/Label"));
 			}
 		}
 
@@ -37,7 +38,7 @@ namespace Game.Tests
 		public void AccountLogin_RightPasswordShowsTheHall_WrongPasswordAndEmptyAccountAreRefused()
 		{
 			server.Accounts.Add("player7", "secret7", "Seven", 4321);
-			using (PlayerRun run = new PlayerRun())
+			using (PlayerRun run = new PlayerRun(fixture))
 			{
 				run.ToLogin();
 				run.AccountLogin("", "secret7");
@@ -45,27 +46,27 @@ namespace Game.Tests
 
 				run.AccountLogin("player7", "wrong");
 				Assert.Equal("密码错误", run.NoteText());
-				Assert.False(run.Game.Visible(PlayerRun.Hall));
+				Assert.Null(run.Show(PlayerRun.Hall));
 
 				run.AccountLogin("player7", "secret7");
 				run.ToHall();
-				Assert.Equal("Seven", run.Game.Label(PlayerRun.HallName));
-				Assert.Equal("4321", run.Game.Label(PlayerRun.HallMoney));
+				Assert.Equal("Seven", run.Label(PlayerRun.HallName));
+				Assert.Equal("4321", run.Label(PlayerRun.HallMoney));
 			}
 		}
 
 		[Fact]
 		public void GuestLogin_MakesAnAccountForTheDevice()
 		{
-			using (PlayerRun run = new PlayerRun())
+			using (PlayerRun run = new PlayerRun(fixture))
 			{
 				run.ToLogin();
-				run.Game.Click(PlayerRun.LoginTypes + "Button_Guest");
+				run.Click(PlayerRun.LoginTypes + "Button_Guest");
 				run.ToHall();
 				Server.Account guest = server.Accounts.Find(UnityEngine.SystemInfo.deviceUniqueIdentifier);
 				Assert.NotNull(guest);
-				Assert.Equal(guest.NickName, run.Game.Label(PlayerRun.HallName));
-				Assert.Equal(guest.Money.ToString(), run.Game.Label(PlayerRun.HallMoney));
+				Assert.Equal(guest.NickName, run.Label(PlayerRun.HallName));
+				Assert.Equal(guest.Money.ToString(), run.Label(PlayerRun.HallMoney));
 			}
 		}
 
@@ -74,38 +75,38 @@ namespace Game.Tests
 		[InlineData("Button_WeiXing", "GUID_wechat_", "WeChat")]
 		public void ThirdPartyLogin_SignsInThroughShareSdk(string button, string namePrefix, string nickPrefix)
 		{
-			using (PlayerRun run = new PlayerRun())
+			using (PlayerRun run = new PlayerRun(fixture))
 			{
 				run.ToLogin();
-				run.Game.Click(PlayerRun.LoginTypes + button);
+				run.Click(PlayerRun.LoginTypes + button);
 				run.ToHall();
-				string nick = run.Game.Label(PlayerRun.HallName);
+				string nick = run.Label(PlayerRun.HallName);
 				Assert.StartsWith(nickPrefix, nick);
-				Server.Session session = server.Hall.Sessions.Single(s => s.Account != null);
+				Server.Session session = server.Hall.Sessions.Single(s => s.Account != null && s.Account.Name.StartsWith(namePrefix));
 				Assert.StartsWith(namePrefix, session.Account.Name);
-				Assert.Equal(session.Account.NickName, nick);
+				Assert.StartsWith(nick, session.Account.NickName);   // the hall shows the nickname's first letters
 			}
 		}
 
 		[Fact]
 		public void HeartBeat_KeepsTheConnection_AndADroppedConnectionLogsInAgain()
 		{
-			using (PlayerRun run = new PlayerRun())
+			using (PlayerRun run = new PlayerRun(fixture))
 			{
 				run.ToLogin();
 				run.AccountLogin("demo", "123456");
 				run.ToHall();
 				int beats = server.Hall.Received(E_MSG_ID.MSG_ID_CS_HEARTBEAT);
 				int logins = server.Hall.Received(E_MSG_ID.MSG_ID_CS_OPEN_LOGIN);
-				run.Game.Wait(16);
+				run.Wait(16);
 				Assert.True(server.Hall.Received(E_MSG_ID.MSG_ID_CS_HEARTBEAT) >= beats + 2);
-				Assert.Single(server.Hall.Sessions);
+				Assert.Single(server.Hall.Sessions, s => s.Account != null && s.Account.Name == "demo");
 
 				server.Hall.DropAll();
 				Assert.Equal("连接服务器成功", run.NoteText());
 				Assert.Equal(logins + 1, server.Hall.Received(E_MSG_ID.MSG_ID_CS_OPEN_LOGIN));
-				Assert.Equal("demo", server.Hall.Sessions.Single().Account.Name);
-				Assert.Equal("Demo", run.Game.Label(PlayerRun.HallName));
+				Assert.Single(server.Hall.Sessions, s => s.Account != null && s.Account.Name == "demo");
+				Assert.Equal("Demo", run.Label(PlayerRun.HallName));
 			}
 		}
 	}

@@ -1,26 +1,62 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
-using Player;
+using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
-// The server stand-in listens on the fixed ports of the shipped settings, so one test runs at a time.
+// One test at a time: each class's server stand-in takes the shipped ports (at an address of its own).
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Game.Tests
 {
-	/// The server stand-in, one per test class.
+	/// The server stand-in, one per test class, on the ports of the shipped settings but at a loopback address
+	/// of its own (127.0.0.2-254), so that other runs on the machine don't meet it: the class's copy of the
+	/// data names that address where the shipped data names 127.0.0.1.
 	public sealed class ServerFixture : IDisposable
 	{
-		public readonly Server.Server Server = global::Server.Server.Start(PlayerRun.Assets);
-		public void Dispose() { Server.Dispose(); }
+		public readonly string Assets;
+		public readonly Server.Server Server;
+
+		public ServerFixture()
+		{
+			for (int attempt = 1; ; attempt++)
+			{
+				Assets = Path.Combine(Path.GetTempPath(), "player-assets-" + Guid.NewGuid().ToString("N"));
+				Copy(PlayerRun.RepoAssets, Assets, "127.0.0." + Random.Shared.Next(2, 255));
+				try { Server = global::Server.Server.Start(Assets); return; }
+				catch (Exception) when (attempt < 20) { Directory.Delete(Assets, true); }
+			}
+		}
+
+		static void Copy(string from, string to, string ip)
+		{
+			foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+			{
+				string dest = Path.Combine(to, Path.GetRelativePath(from, f));
+				Directory.CreateDirectory(Path.GetDirectoryName(dest));
+				string name = Path.GetFileName(f);
+				if (name == "customerInfo.xml" || name == "data_hot.u3d")
+					File.WriteAllText(dest, File.ReadAllText(f).Replace("127.0.0.1", ip));
+				else
+					File.Copy(f, dest);
+			}
+		}
+
+		public void Dispose()
+		{
+			Server.Dispose();
+			try { Directory.Delete(Assets, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+		}
 	}
 
-	/// The program as the Player starts it, with a fresh data folder, and the steps the jobs share.
+	/// The Player program, started as the README starts it (a process of its own, fresh data folder), driven
+	/// by its typed commands and read through `show`; plus the steps the jobs share.
 	public sealed class PlayerRun : IDisposable
 	{
-		public static readonly string Assets = FindAssets();
-		public readonly Player.Game Game;
-		public readonly string Data;
+		public static readonly string RepoAssets = FindAssets();
+		const string Prompt = "> ";
 
 		public const string Login = "UI Root/Camera/UIAnchor/LoginPanel";
 		public const string LoginTypes = Login + "/Content/LoginType/LoginTypes/";
@@ -28,46 +64,131 @@ namespace Game.Tests
 		public const string Hall = "UI Root/Camera/UIAnchor/Hall_GroupPanel";
 		public const string HallName = Hall + "/Content/Info_Team/Content/PlayerName/Label_Value";
 		public const string HallMoney = Hall + "/Content/Info_Team/Content/PlayerMoney/Label_Value";
-		public const string Note = "UI Root/Camera/UIAnchor/Hall_NoteMsg";
+		public const string Note = "UI Root/Camera/UIAnchor/Hall_NoteMsg/Label_Msg";
 
-		public PlayerRun()
+		public readonly string Data;
+		readonly Process player;
+		readonly StringBuilder log = new StringBuilder();
+
+		public PlayerRun(ServerFixture server)
 		{
 			Data = Path.Combine(Path.GetTempPath(), "player-test-" + Guid.NewGuid().ToString("N"));
-			Game = Player.Game.Start(new Options { Assets = Assets, Data = Data, Speed = 8 });
+			ProcessStartInfo psi = new ProcessStartInfo("dotnet")
+			{
+				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
+				StandardOutputEncoding = Encoding.UTF8, UseShellExecute = false,
+			};
+			foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--assets", server.Assets, "--data", Data, "--speed", "8", "--verbose" })
+				psi.ArgumentList.Add(a);
+			player = Process.Start(psi);
+			player.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (log) log.AppendLine(e.Data); };
+			player.BeginErrorReadLine();
+			ReadToPrompt();
+		}
+
+		/// One typed command; what the Player printed for it.
+		public string Command(string line)
+		{
+			player.StandardInput.WriteLine(line);
+			string output = ReadToPrompt();
+			int echo = output.IndexOf('\n');
+			output = echo < 0 ? "" : output.Substring(echo + 1);
+			Assert.False(output.StartsWith("error: "), line + ": " + output);
+			return output;
+		}
+
+		string ReadToPrompt()
+		{
+			StringBuilder sb = new StringBuilder();
+			while (!(sb.Length == Prompt.Length && EndsWith(sb, Prompt)) && !EndsWith(sb, "\n" + Prompt))
+			{
+				int c = player.StandardOutput.Read();
+				if (c < 0) throw new InvalidOperationException("the Player ended:\n" + sb + Log());
+				sb.Append((char)c);
+			}
+			return sb.ToString(0, sb.Length - Prompt.Length);
+		}
+
+		static bool EndsWith(StringBuilder sb, string s)
+		{
+			return sb.Length >= s.Length && sb.ToString(sb.Length - s.Length, s.Length) == s;
+		}
+
+		public void Click(string path) { Command("click " + path); }
+		public void Type(string path, string text) { Command("type " + path + " " + text); }
+		public void Wait(double seconds) { Command("wait " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
+
+		/// What `show` prints for the path; null when no active object answers to it.
+		public string Show(string path = "")
+		{
+			player.StandardInput.WriteLine("show " + path);
+			string output = ReadToPrompt();
+			output = output.Substring(output.IndexOf('\n') + 1);
+			return output.StartsWith("error: ") ? null : output;
+		}
+
+		/// The label texts `show` prints under the path, in order.
+		public List<string> Labels(string path = "")
+		{
+			List<string> list = new List<string>();
+			foreach (Match m in Regex.Matches(Show(path) ?? "", "\\[label \"(.*)\"\\]"))
+				list.Add(m.Groups[1].Value);
+			return list;
+		}
+
+		/// The text of the label at the path (null when not shown).
+		public string Label(string path)
+		{
+			List<string> l = Labels(path);
+			return l.Count > 0 ? l[0] : null;
+		}
+
+		/// Runs the game on until the condition holds (false when the game time runs out).
+		public bool WaitFor(Func<bool> condition, double seconds)
+		{
+			for (double t = 0; t < seconds; t += 0.2)
+			{
+				if (condition()) return true;
+				Wait(0.2);
+			}
+			return condition();
 		}
 
 		/// Start-up until the login panel shows.
 		public void ToLogin()
 		{
-			Assert.True(Game.WaitFor(() => Game.Visible(LoginTypes + "Button_Guest"), 60), "no login panel:\n" + Game.Show());
+			Assert.True(WaitFor(() => Show(LoginTypes + "Button_Guest") != null, 60), "no login panel:\n" + Show() + Log());
 		}
 
 		/// Waits until the hall shows the player's name.
 		public void ToHall()
 		{
-			Assert.True(Game.WaitFor(() => !string.IsNullOrEmpty(Game.Label(HallName)), 30), "no hall:\n" + Game.Show());
+			Assert.True(WaitFor(() => !string.IsNullOrEmpty(Label(HallName)), 30), "no hall:\n" + Show() + Log());
 		}
 
 		public void AccountLogin(string account, string password)
 		{
-			Game.Click(LoginTypes + "Buton_Account");
-			Game.Type(AccountPanel + "AccountInput/Input", account);
-			Game.Type(AccountPanel + "PasswordInput/Input", password);
-			Game.Click(AccountPanel + "Button_Login");
+			Click(Login + "/Content/LoginType/Buton_Account");
+			Type(AccountPanel + "AccountInput/Input", account);
+			Type(AccountPanel + "PasswordInput/Input", password);
+			Click(AccountPanel + "Button_Login");
 		}
 
-		/// The text the note panel shows next (waits for it).
+		/// The text the note panel shows next (waits for it, and for it to go).
 		public string NoteText()
 		{
 			string text = null;
-			Game.WaitFor(() => !string.IsNullOrEmpty(text = NoteLabel()), 10);
+			WaitFor(() => !string.IsNullOrEmpty(text = Label(Note)), 10);
+			WaitFor(() => string.IsNullOrEmpty(Label(Note)), 5);
 			return text;
 		}
 
-		string NoteLabel()
+		/// The Player's log (its standard error), last lines.
+		public string Log()
 		{
-			foreach (string t in Game.Texts(Note)) return t;
-			return null;
+			string all;
+			lock (log) all = log.ToString();
+			return all.Length > 6000 ? all.Substring(all.Length - 6000) : all;
 		}
 
 		static string FindAssets()
@@ -80,7 +201,13 @@ namespace Game.Tests
 
 		public void Dispose()
 		{
-			Game.Dispose();
+			try
+			{
+				player.StandardInput.WriteLine("quit");
+				if (!player.WaitForExit(10000)) player.Kill();
+			}
+			catch (IOException) { }
+			player.Dispose();
 			try { Directory.Delete(Data, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
 		}
 	}

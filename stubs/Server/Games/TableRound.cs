@@ -1,0 +1,120 @@
+// Stand-in for the game servers: what the plain rounds of the hundred-player and wheel games share: one table per
+// seated player, whose round phases run on the game clock (UnityEngine.Time of the Player in this process).
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using ComDef;
+
+namespace Server
+{
+	public abstract class TableRound : IGameRound
+	{
+		/// One player's table: where the player sits and the round's own state.
+		public class Table
+		{
+			public Session S;
+			public int Room, Desk, Station;
+			internal double Due;
+			internal Action<Table> Next;
+			internal bool Closed;
+		}
+
+		readonly Dictionary<Session, Table> tables = new Dictionary<Session, Table>();
+		Timer timer;
+
+		public abstract uint GameId { get; }
+
+		/// A new table for a player who has just sat down (the first in-game message of the session).
+		protected abstract Table Open(Session s, int station);
+
+		/// The player's in-game message on an open table.
+		protected abstract void OnData(Table t, uint main, uint assistant, byte[] data);
+
+		public void Data(Session s, Request r, NetMessageHead head, byte[] data)
+		{
+			Table t;
+			lock (tables)
+				if (!tables.TryGetValue(s, out t) || t.Closed || t.Room != r.SrcID || t.Desk != r.DstID)
+				{
+					t = Open(s, Seat(s, r));
+					t.S = s; t.Room = r.SrcID; t.Desk = r.DstID;
+					tables[s] = t;
+				}
+			OnData(t, head.dwMainID, head.dwAssistantID, data);
+			Start();
+		}
+
+		/// The player's station at the desk, as the hall seated it.
+		static int Seat(Session s, Request r)
+		{
+			return 0;
+		}
+
+		/// Seats a robot at the player's desk as the hall tells the room (CRspOtherPlayerEnterRoom, read in its Decode order).
+		protected void SeatRobot(Table t, int station, string nick, long money)
+		{
+			int fe = Games.FE(GameId);
+			byte[] body = new Writer().Int(900000 + station).Short(fe).Short(t.Room).Short(t.Desk).Short(station)
+				.Long(money).Int(0).Text(nick, 64).Short(1).ToArray();
+			t.S.Send(fe * 100 + (int)GameToPlatformType.Response_EnterRoom, body, (ushort)fe);
+		}
+
+		/// Runs next after that many seconds of game time (one step waits at a time).
+		protected static void After(Table t, double seconds, Action<Table> next)
+		{
+			t.Due = Now + seconds;
+			t.Next = next;
+		}
+
+		/// Sends a game message (main 180) with the struct's bytes.
+		protected void Send(Table t, uint assistant, object st, uint main = 180)
+		{
+			Games.Send(t.S, GameId, main, assistant, DataParse.StructToBytes(st));
+		}
+
+		protected void Send(Table t, uint assistant, byte[] data, uint main = 180)
+		{
+			Games.Send(t.S, GameId, main, assistant, data);
+		}
+
+		protected static T Read<T>(byte[] data) where T : struct
+		{
+			byte[] full = new byte[Math.Max(data.Length, DataParse.GetStructLength<T>())];
+			data.CopyTo(full, 0);
+			return DataParse.BytesToStruct<T>(full);
+		}
+
+		static double Now { get { return UnityEngine.Time.realtimeSinceStartup; } }
+
+		void Start()
+		{
+			if (timer == null) timer = new Timer(Tick, null, 20, 20);
+		}
+
+		// Every 20 ms of real time: the steps that are due on the game clock run; tables of players who left close.
+		void Tick(object _)
+		{
+			List<Table> due = new List<Table>();
+			lock (tables)
+				foreach (Table t in tables.Values)
+					if (!t.Closed && t.Next != null && t.Due <= Now) due.Add(t);
+			foreach (Table t in due)
+				lock (t.S.Hall.Server.Gate)
+				{
+					if (t.Closed || t.Next == null || t.Due > Now) continue;
+					if (Array.IndexOf(t.S.Hall.Sessions, t.S) < 0) { Close(t); continue; }
+					Action<Table> next = t.Next;
+					t.Next = null;
+					try { next(t); }
+					catch (Exception e) { t.S.Hall.Server.Log("game " + GameId + ": " + e); }
+				}
+		}
+
+		protected void Close(Table t)
+		{
+			t.Closed = true;
+			t.Next = null;
+			lock (tables) if (tables.TryGetValue(t.S, out Table x) && x == t) tables.Remove(t.S);
+		}
+	}
+}
