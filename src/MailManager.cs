@@ -225,6 +225,7 @@ public class MailManager : TSingleton<MailManager>
         detail.m_ucEmailStatus = mailSummary.m_ucEmailStatus;
         detail.m_usTitleLength = mailSummary.m_usTitleLength;
         detail.m_szTitle = mailSummary.m_szTitle;
+        detail.m_szContent = string.Empty;
         return detail;
     }
 

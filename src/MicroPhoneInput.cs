@@ -1,5 +1,6 @@
 // Stand-in for the missing voice recorder of the friend chat (UIFriendPanel): this host has no microphone, so a recording holds no clip.
 using UnityEngine;
+using MoPhoGames.USpeak.Core;
 
 public class MicroPhoneInput
 {
@@ -28,6 +29,11 @@ public class MicroPhoneInput
 
     public byte[] ChangeClipToByte()
     {
-        return null;
+        if (mClip == null)
+        {
+            return null;
+        }
+        int samples;
+        return USpeakAudioClipCompressor.CompressAudioClip(mClip, out samples, BandMode.Narrow, 1f);
     }
 }

@@ -9,6 +9,7 @@ public class UIGame_Base : BaseUIPanel
 
     public List<GameInfo> GameInfoList = new List<GameInfo>();
 
+    [System.NonSerialized]
     public List<UIGameItem_Base> UIGameItem_GameList;
 
     public MoveGameInfo[] Src_MoveInfos;

@@ -117,7 +117,7 @@ public class User : TSingleton<User>
     {
         //解析User信息
 
-        string userInfo = Encoding.UTF8.GetString(mszUser);
+        string userInfo = Encoding.UTF8.GetString(mszUser, 0, realLength);
         string[] infos = userInfo.Split(',');
 
         List<E_ACCOUNT_TABLE_FIELD_BIT> bitList = new List<E_ACCOUNT_TABLE_FIELD_BIT>();

@@ -30,7 +30,7 @@ namespace Player
 			for (int i = 0; i < args.Length; i++)
 			{
 				string a = args[i];
-				string next = i + 1 < args.Length ? args[i + 1] : null;
+				string next = i + 1 < args.Length ? args[i + 1] : "";
 				switch (a)
 				{
 					case "--server": o.Server = true; break;
@@ -41,6 +41,7 @@ namespace Player
 					case "--speed": o.Speed = float.Parse(next, System.Globalization.CultureInfo.InvariantCulture); i++; break;
 					default: throw new ArgumentException("unknown option " + a);
 				}
+				if (next.Length == 0 && i >= args.Length) throw new ArgumentException(a + " needs a value");
 			}
 			return o;
 		}
@@ -121,6 +122,9 @@ namespace Player
 		public void Click(string path)
 		{
 			GameObject go = Need(path);
+			// A tap as NGUI delivers it: press, release, then the click.
+			UICamera.Notify(go, "OnPress", true);
+			UICamera.Notify(go, "OnPress", false);
 			UICamera.Notify(go, "OnClick", null);
 			Frame();
 		}
@@ -157,6 +161,8 @@ namespace Player
 		{
 			if (!t.gameObject.activeInHierarchy) return;
 			sb.Append(' ', depth * 2).Append(t.name);
+			UISprite sprite = Own<UISprite>(t.gameObject);
+			if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(" [sprite \"").Append(sprite.spriteName).Append("\"]");
 			UILabel label = Own<UILabel>(t.gameObject);
 			if (label != null) sb.Append(" [label \"").Append(label.text).Append("\"]");
 			UIInput input = Own<UIInput>(t.gameObject);

@@ -1,6 +1,6 @@
 // Stand-in for the Unity player of the landlord app (100003300), a program of its own ("--app 100003300"): its scenes
 // (the loader scene, "Hall", "Game") built as its scripts expect them, the start extras the phone hall hands it (the
-// account and the app's servers on 127.0.0.1) and its bundles as installed on the device.
+// account and the app's servers on the loopback) and its bundles as installed on the device.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,9 +13,6 @@ namespace Player
 	public static class LandlordApp
 	{
 		public const string Id = "100003300";
-		/// The account the phone hall hands the app in its extras, "name=userId=password"; empty: the app is started
-		/// without one and asks for a login.
-		public static string HallAccount = "";
 
 		internal static readonly KeyValuePair<string, Action>[] Scenes =
 		{
@@ -68,12 +65,13 @@ namespace Player
 			game.AddComponent<_10003300.GameUIManager>();
 		}
 
-		// The phone hall's start extras: the account, the room server, the room level, no reconnect, the hall's package;
-		// and the centre server's address.
+		// The phone hall's start extras: no account (the app asks for a login), the room server, the room level, no
+		// reconnect, the hall's package; and the centre server's address.
 		static void Extras()
 		{
-			Host.IntentExtras[JavaManager_100003300.Key_PhoneHallExtras] = HallAccount + "&127.0.0.1%" + AppServers.WPort + "&0&0&" + Host.BundleIdentifier;
-			Host.IntentExtras[JavaManager_100003300.Key_BServerAddress] = "127.0.0.1:" + AppServers.BPort;
+			string ip = AppServers.Address(Application.dataPath).ToString();
+			Host.IntentExtras[JavaManager_100003300.Key_PhoneHallExtras] = "&" + ip + "%" + AppServers.WPort + "&0&0&" + Host.BundleIdentifier;
+			Host.IntentExtras[JavaManager_100003300.Key_BServerAddress] = ip + ":" + AppServers.BPort;
 		}
 
 		// The app's bundles (Assets/Bundles/10003300) where CommonManager.UnPackFile reads them, laid out as the game's

@@ -27,7 +27,14 @@ namespace Player
 				lines.CompleteAdding();
 			}) { IsBackground = true };
 
-			using (Game game = Game.Start(options))
+			Game started;
+			try { started = Game.Start(options); }
+			catch (Exception e) when (e is System.Net.Sockets.SocketException || e is System.Net.HttpListenerException)
+			{
+				Console.Error.WriteLine("the server stand-in could not start: " + e.Message);
+				return 1;
+			}
+			using (Game game = started)
 			{
 				UnityEngine.StandIn.Host.Quit += _ => { try { lines.Add("quit"); } catch (InvalidOperationException) { } };
 				// Read from a pipe, each command is echoed after the prompt, so the output reads as a session.

@@ -42,7 +42,9 @@ namespace Player
 			anchor.transform.parent = camera.transform;
 
 			GameObject main = Host.Placeholder("GameManager");
-			main.AddComponent<GameManager>();
+			// The scene leaves GameBaseManager empty: the hall sets it when it loads a game's bundle.
+			main.AddComponent<GameManager>().GameBaseManager = null;
+			GameObject.DestroyImmediate(main.transform.Find("GameBaseManager").gameObject);
 			main.AddComponent<GetWebData>();
 			main.AddComponent<DownLoad>();
 			main.AddComponent<ThirdPartyLogin>();

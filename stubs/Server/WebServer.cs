@@ -62,8 +62,9 @@ namespace Server
 			try
 			{
 				Call call;
-				if (calls.TryGetValue(path, out call))
-					lock (server.Gate) body = Encoding.UTF8.GetBytes(call(c.Request.QueryString) ?? "");
+				NameValueCollection query = new NameValueCollection(c.Request.QueryString);
+				if (calls.TryGetValue(path, out call) || (call = PathCall(path, query)) != null)
+					lock (server.Gate) body = Encoding.UTF8.GetBytes(call(query) ?? "");
 				else
 					body = File(path);
 			}
@@ -77,6 +78,19 @@ namespace Server
 				c.Response.Close();
 			}
 			catch (Exception e) when (e is HttpListenerException || e is IOException || e is ObjectDisposedException) { }
+		}
+
+		// A call whose parameters follow its path as name/value/ pairs (ParameterUtils.GetParamesQuery_JJHall).
+		Call PathCall(string path, NameValueCollection query)
+		{
+			foreach (KeyValuePair<string, Call> k in calls)
+				if (path.StartsWith(k.Key + "/", StringComparison.OrdinalIgnoreCase))
+				{
+					string[] p = path.Substring(k.Key.Length + 1).Split('/');
+					for (int i = 0; i + 1 < p.Length; i += 2) query[p[i]] = p[i + 1];
+					return k.Value;
+				}
+			return null;
 		}
 
 		// A file of Assets/Web; a folder there comes zipped (its files, named by their path in it); a game's

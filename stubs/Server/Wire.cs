@@ -15,7 +15,6 @@ namespace Server
 		public Reader(byte[] buf, int start) { this.buf = buf; pos = start; }
 
 		public int Position { get { return pos; } }
-		public bool More { get { return pos < buf.Length; } }
 		public byte Byte() { return buf[pos++]; }
 		public short Short() { short v = IPAddress.NetworkToHostOrder(BitConverter.ToInt16(buf, pos)); pos += 2; return v; }
 		public ushort UShort() { return (ushort)Short(); }
@@ -25,8 +24,6 @@ namespace Server
 		public byte[] Bytes(int n) { byte[] b = new byte[n]; Array.Copy(buf, pos, b, 0, Math.Min(n, buf.Length - pos)); pos += n; return b; }
 		/// A fixed text field of n bytes, cut at the first zero.
 		public string Text(int n) { return CommonManager.ByteArrayToStringNoEmpty(Bytes(n)); }
-		/// A length byte and that many bytes.
-		public string ShortText() { return CommonManager.ByteArrayToStringNoEmpty(Bytes(Byte())); }
 		/// The rest of the body.
 		public byte[] Rest() { return Bytes(buf.Length - pos); }
 	}

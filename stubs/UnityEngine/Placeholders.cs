@@ -47,7 +47,11 @@ namespace UnityEngine.StandIn
 		internal static Component AddMissing(GameObject go, Type type)
 		{
 			Type t = Concrete(type);
-			return t == null ? null : Engine.AddComponent(go, t);
+			if (t == null) return null;
+			Component c = Engine.AddComponent(go, t);
+			// It stands for a prefab component that woke before its object was hidden.
+			if (c is MonoBehaviour mb && !mb.awoken && !go.transform.root.gameObject.asset) { mb.awoken = true; Engine.Send(mb, "Awake"); }
+			return c;
 		}
 
 		static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();

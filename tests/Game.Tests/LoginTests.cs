@@ -91,22 +91,23 @@ namespace Game.Tests
 		[Fact]
 		public void HeartBeat_KeepsTheConnection_AndADroppedConnectionLogsInAgain()
 		{
+			server.Accounts.Add("player9", "secret9", "Nine", 900);
 			using (PlayerRun run = new PlayerRun(fixture))
 			{
 				run.ToLogin();
-				run.AccountLogin("demo", "123456");
+				run.AccountLogin("player9", "secret9");
 				run.ToHall();
 				int beats = server.Hall.Received(E_MSG_ID.MSG_ID_CS_HEARTBEAT);
 				int logins = server.Hall.Received(E_MSG_ID.MSG_ID_CS_OPEN_LOGIN);
 				run.Wait(16);
 				Assert.True(server.Hall.Received(E_MSG_ID.MSG_ID_CS_HEARTBEAT) >= beats + 2);
-				Assert.Single(server.Hall.Sessions, s => s.Account != null && s.Account.Name == "demo");
+				Assert.Single(server.Hall.Sessions, s => s.Account != null && s.Account.Name == "player9");
 
 				server.Hall.DropAll();
 				Assert.Equal("连接服务器成功", run.NoteText());
 				Assert.Equal(logins + 1, server.Hall.Received(E_MSG_ID.MSG_ID_CS_OPEN_LOGIN));
-				Assert.Single(server.Hall.Sessions, s => s.Account != null && s.Account.Name == "demo");
-				Assert.Equal("Demo", run.Label(PlayerRun.HallName));
+				Assert.Single(server.Hall.Sessions, s => s.Account != null && s.Account.Name == "player9");
+				Assert.Equal("Nine", run.Label(PlayerRun.HallName));
 			}
 		}
 	}

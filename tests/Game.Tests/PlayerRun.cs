@@ -70,7 +70,8 @@ namespace Game.Tests
 		readonly Process player;
 		readonly StringBuilder log = new StringBuilder();
 
-		public PlayerRun(ServerFixture server)
+		/// args: more Player options (e.g. "--app", "100003300").
+		public PlayerRun(ServerFixture server, params string[] args)
 		{
 			Data = Path.Combine(Path.GetTempPath(), "player-test-" + Guid.NewGuid().ToString("N"));
 			ProcessStartInfo psi = new ProcessStartInfo("dotnet")
@@ -80,6 +81,7 @@ namespace Game.Tests
 			};
 			foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--assets", server.Assets, "--data", Data, "--speed", "8", "--verbose" })
 				psi.ArgumentList.Add(a);
+			foreach (string a in args) psi.ArgumentList.Add(a);
 			player = Process.Start(psi);
 			player.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (log) log.AppendLine(e.Data); };
 			player.BeginErrorReadLine();
@@ -103,7 +105,11 @@ namespace Game.Tests
 			while (!(sb.Length == Prompt.Length && EndsWith(sb, Prompt)) && !EndsWith(sb, "\n" + Prompt))
 			{
 				int c = player.StandardOutput.Read();
-				if (c < 0) throw new InvalidOperationException("the Player ended:\n" + sb + Log());
+				if (c < 0)
+				{
+					player.WaitForExit();
+					throw new InvalidOperationException("the Player ended (" + player.ExitCode + "):\n" + sb + Log());
+				}
 				sb.Append((char)c);
 			}
 			return sb.ToString(0, sb.Length - Prompt.Length);

@@ -22,9 +22,9 @@ namespace Server
 		public static readonly int[] Cannons = { 10, 20, 50, 100 };
 		/// The fish kinds a shoal holds; a kind's multiple is its kind + 1.
 		public static readonly byte[] Kinds = { 1, 2, 3, 4, 5, 6 };
-		/// Fish in the sea at a time, and the seconds (game time) one takes to swim across.
-		public const int Shoal = 6;
-		public const double Crossing = 60;
+		/// Fish in the sea at a time; each swims across the screen and back, Laps crossings of Crossing seconds.
+		public const int Shoal = 6, Laps = 4;
+		public const double Crossing = 30;
 
 		public static int Multiple(int kind) { return kind + 1; }
 
@@ -88,7 +88,8 @@ namespace Server
 			}
 		}
 
-		static double Now { get { return UnityEngine.Time.realtimeSinceStartup; } }
+		// The fish's time runs on the server's clock: the Player (another process in the tests) may run its game time faster.
+		static double Now { get { return Environment.TickCount64 / 1000.0; } }
 
 		void SitDown(Table t)
 		{
@@ -116,22 +117,23 @@ namespace Server
 			return Pack(c);
 		}
 
-		/// Sends fish until the sea holds a shoal again: each swims from the left edge to the right (file coordinates 1440×900).
+		/// Sends fish until the sea holds a shoal again: each swims from the left edge to the right and back (file
+		/// coordinates 1440×900); one that has had the time to swim its laps counts as gone.
 		void TopUp(Table t)
 		{
 			foreach (Fish gone in t.Sea.Values.Where(f => f.Gone <= Now).ToList()) t.Sea.Remove(gone.Id);
 			List<byte> batch = new List<byte>();
 			Type point = T("FishTracePoint");
+			short speed = (short)(1640 * 100 / Crossing);
 			while (t.Sea.Count < Shoal)
 			{
 				uint id = t.NextFish++;
-				Fish f = new Fish { Id = id, Kind = Kinds[(id - 1) % Kinds.Length], Gone = Now + Crossing };
+				Fish f = new Fish { Id = id, Kind = Kinds[(id - 1) % Kinds.Length], Gone = Now + Laps * Crossing };
 				t.Sea[f.Id] = f;
-				int y = 150 + (int)(f.Id % 5) * 150;
-				batch.AddRange(DataParse.StructToBytes(Make("CMD_S_FishTrace", "btFishKind", f.Kind, "dwFishID", f.Id, "iBaseMul", Multiple(f.Kind), "nInitCount", 2)));
-				short speed = (short)(1540 * 100 / Crossing);
-				batch.AddRange(DataParse.StructToBytes(Make(point, "nInitX", -100, "nInitY", y, "nSpead", speed)));
-				batch.AddRange(DataParse.StructToBytes(Make(point, "nInitX", 1540, "nInitY", y, "nSpead", speed)));
+				int y = 150 + (int)(id % 5) * 150;
+				batch.AddRange(DataParse.StructToBytes(Make("CMD_S_FishTrace", "btFishKind", f.Kind, "dwFishID", f.Id, "iBaseMul", Multiple(f.Kind), "nInitCount", Laps + 1)));
+				for (int i = 0; i <= Laps; i++)
+					batch.AddRange(DataParse.StructToBytes(Make(point, "nInitX", i % 2 == 0 ? -100 : 1540, "nInitY", y, "nSpead", speed)));
 			}
 			if (batch.Count > 0) Send(t, TraceS, batch.ToArray());
 		}

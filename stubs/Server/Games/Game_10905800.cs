@@ -75,24 +75,13 @@ namespace Server
 			m.Chips = (int[])Chips.Clone();
 			m.byRecordCount = (byte)t.RecordCount;
 			m.stRecord = (RecordIterm[])t.Records.Clone();
-			byte[] head = Bytes(m);
+			byte[] head = Pack(m);
 			if (t.State != Betting) return head;
-			byte[] bets = DataParse.StructToBytes(Change(t, 0, -1, 0));
+			byte[] bets = Pack(Change(t, 0, -1, 0));
 			byte[] all = new byte[head.Length + bets.Length];
 			head.CopyTo(all, 0);
 			bets.CopyTo(all, head.Length);
 			return all;
-		}
-
-		// GameStation holds an array of records, which DataParse.StructToBytes leaves out: written here field by field.
-		static byte[] Bytes(GameStation m)
-		{
-			Writer w = new Writer().Byte(m.bStation).Byte(m.iVersion).Byte(m.iVersion2).Int(m.iBeginTime).Int(m.iLeaveTime)
-				.Bytes(m.byBase).Bytes(m.byColor).Bytes(m.byAnimal);
-			foreach (int c in m.Chips) w.Int(c);
-			w.Byte(m.byRecordCount);
-			foreach (RecordIterm r in m.stRecord) w.Byte(r.animaltype).Byte(r.colortype).Byte(r.bettype).Byte(r.special);
-			return w.ToArray();
 		}
 
 		UserChangeBet Change(WheelTable t, int result, int type, int money)

@@ -47,7 +47,15 @@ namespace Server
 		/// The player's station at the desk, as the hall seated it.
 		static int Seat(Session s, Request r)
 		{
-			return 0;
+			Rooms.Seat seat = Rooms.SeatOf(s.Account);
+			return seat == null ? 0 : seat.Station;
+		}
+
+		// The player is still at this table: connected and seated in this game.
+		bool Seated(Table t)
+		{
+			Rooms.Seat seat = Rooms.SeatOf(t.S.Account);
+			return Array.IndexOf(t.S.Hall.Sessions, t.S) >= 0 && seat != null && seat.FE == Games.FE(GameId);
 		}
 
 		/// Seats a robot at the player's desk as the hall tells the room (CRspOtherPlayerEnterRoom, read in its Decode order).
@@ -69,7 +77,42 @@ namespace Server
 		/// Sends a game message (main 180) with the struct's bytes.
 		protected void Send(Table t, uint assistant, object st, uint main = 180)
 		{
-			Games.Send(t.S, GameId, main, assistant, DataParse.StructToBytes(st));
+			Games.Send(t.S, GameId, main, assistant, Pack(st));
+		}
+
+		/// A struct's bytes in the order and byte order of DataParse.StructToBytes, arrays of structs included (which
+		/// DataParse leaves out); a null array is written as the length its MyType attribute gives, zeroed.
+		protected static byte[] Pack(object st)
+		{
+			Writer w = new Writer();
+			Pack(w, st);
+			return w.ToArray();
+		}
+
+		static void Pack(Writer w, object st)
+		{
+			foreach (System.Reflection.FieldInfo f in st.GetType().GetFields())
+			{
+				object v = f.GetValue(st);
+				if (!f.FieldType.IsArray) { Value(w, v); continue; }
+				Type et = f.FieldType.GetElementType();
+				Array a = (Array)v ?? Array.CreateInstance(et, ((MyTypeAttribute)Attribute.GetCustomAttribute(f, typeof(MyTypeAttribute)))?.Pet ?? 0);
+				foreach (object e in a) Value(w, e ?? Activator.CreateInstance(et));
+			}
+		}
+
+		static void Value(Writer w, object v)
+		{
+			switch (v)
+			{
+				case byte b: w.Byte(b); break;
+				case short h: w.Short(h); break;
+				case ushort uh: w.Short(uh); break;
+				case int i: w.Int(i); break;
+				case uint ui: w.Int(ui); break;
+				case long l: w.Long(l); break;
+				default: Pack(w, v); break;
+			}
 		}
 
 		protected void Send(Table t, uint assistant, byte[] data, uint main = 180)
@@ -102,7 +145,7 @@ namespace Server
 				lock (t.S.Hall.Server.Gate)
 				{
 					if (t.Closed || t.Next == null || t.Due > Now) continue;
-					if (Array.IndexOf(t.S.Hall.Sessions, t.S) < 0) { Close(t); continue; }
+					if (!Seated(t)) { Close(t); continue; }
 					Action<Table> next = t.Next;
 					t.Next = null;
 					try { next(t); }

@@ -1,4 +1,4 @@
-// Stand-in for the landlord app's servers (100003300): a TCP listener on 127.0.0.1 and its connections, framed as
+// Stand-in for the landlord app's servers (100003300): a TCP listener on a loopback address and its connections, framed as
 // NetSocket_100003300 cuts them (a little-endian 24-byte NetMessageHead whose first field is the frame length, then the body).
 using System;
 using System.Collections.Generic;
@@ -81,11 +81,11 @@ namespace Server.LandlordApp
 		public Action<AppLink> Connected;
 		public readonly int Port;
 
-		internal AppListener(Server server, string name, int port)
+		internal AppListener(Server server, string name, IPAddress address, int port)
 		{
 			this.server = server;
 			this.name = name;
-			listener = new TcpListener(IPAddress.Loopback, port);
+			listener = new TcpListener(address, port);
 			listener.Start();
 			Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			Task.Run(Accept);

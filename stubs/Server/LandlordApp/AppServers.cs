@@ -1,21 +1,25 @@
-// Stand-in for the landlord app's servers (100003300) on 127.0.0.1: the centre server (B) hands out the hall server's
+// Stand-in for the landlord app's servers (100003300) on the hall server's loopback address: the centre server (B) hands out the hall server's
 // address, the hall server (Z) logs in, registers, lists rooms and levels, refreshes the user, keeps the bank and takes
 // feedback, the room server (W) takes the room logon. Accounts are the server stand-in's own.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
+using System.Xml.Linq;
 using Define_100003300;
+using UnityEngine.StandIn;
 
 namespace Server.LandlordApp
 {
 	public sealed class AppServers : IDisposable
 	{
-		/// The ports the Player hands the app in its start extras (bServerAddress, phoneHallExtrasValue).
+		/// The ports the Player hands the app in its start extras (bServerAddress, phoneHallExtrasValue), at Address.
 		public const int BPort = 13025, ZPort = 13026, WPort = 13027;
 		/// The app's own game id, as its room list request names it.
 		public const uint GameNameID = 10003300;
 
 		readonly Server server;
+		readonly IPAddress address;
 		/// The password digests of the accounts registered through the app (the app sends no plain password).
 		readonly Dictionary<string, string> registered = new Dictionary<string, string>();
 		public readonly AppListener B, Z, W;
@@ -23,11 +27,12 @@ namespace Server.LandlordApp
 		internal AppServers(Server server)
 		{
 			this.server = server;
+			address = Address(server.Assets);
 			try
 			{
-				B = new AppListener(server, "app B", BPort);
-				Z = new AppListener(server, "app Z", ZPort);
-				W = new AppListener(server, "app W", WPort);
+				B = new AppListener(server, "app B", address, BPort);
+				Z = new AppListener(server, "app Z", address, ZPort);
+				W = new AppListener(server, "app W", address, WPort);
 			}
 			catch
 			{
@@ -49,10 +54,24 @@ namespace Server.LandlordApp
 			W.On((int)MAIN_MSG_TYPE.MDM_GP_LOGON, (int)ASS_MSG_TYPE.ASS_GR_LOGON_BY_ID, RoomLogon);
 		}
 
+		/// The address of the app's servers: the hall server's (data_hot's ipadress) in the data under the Assets folder.
+		public static IPAddress Address(string assets)
+		{
+			string file = Path.Combine(assets, "Web", "Phone", "AssetBundle", "Android2.0", "Phone", "Phone.zip", "Phone", "data_hot.u3d");
+			foreach (StandInBundle.Entry e in StandInBundle.Parse(File.ReadAllBytes(file)))
+				if (e.Type == "TextAsset")
+				{
+					IPAddress ip = IPAddress.Parse(XDocument.Parse(e.Text).Root.Element("ipadress").Attribute("ip").Value.Trim());
+					if (!IPAddress.IsLoopback(ip)) throw new ArgumentException("the app's servers listen on the loopback only, not on " + ip);
+					return ip;
+				}
+			throw new InvalidDataException(file + " holds no text asset");
+		}
+
 		// B: on connect, the hall servers' addresses (GwAddrInfo[]); the client then closes.
 		void SendHallAddresses(AppLink link)
 		{
-			GwAddrInfo z = new GwAddrInfo { szGwIP = CommonManager.StringToByteArray("127.0.0.1", 50), iPort = ZPort };
+			GwAddrInfo z = new GwAddrInfo { szGwIP = CommonManager.StringToByteArray(address.ToString(), 50), iPort = ZPort };
 			link.Send((int)MAIN_MSG_TYPE.MDM_BSRV_GW_ADDR_LIST, 1, z);
 		}
 
@@ -133,7 +152,7 @@ namespace Server.LandlordApp
 						iBasePoint = 10 << level, iLessMoney2Enter = least[level], szProxySrvIP = new uint[10], iRoomLevel = level,
 					};
 					room.Head.uSize = (uint)DataParse_100003300.GetStructLength<ComRoomInfo>();
-					room.szProxySrvIP[0] = BitConverter.ToUInt32(IPAddress.Loopback.GetAddressBytes(), 0);
+					room.szProxySrvIP[0] = BitConverter.ToUInt32(address.GetAddressBytes(), 0);
 					answer.AddRange(DataParse_100003300.StructToBytes(room));
 				}
 			}

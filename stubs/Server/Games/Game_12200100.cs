@@ -1,0 +1,185 @@
+// Stand-in for the game server of 12200100 (car-logo wheel): the player's table runs betting on the twelve car logos and
+// banker/tie/player (56 bet, 57 repeat, 59 clear), the wheel's stop (53 state 2) and the settlement (53 state 3).
+using System;
+using System.Collections.Generic;
+using Game_12200100;
+
+namespace Server
+{
+	public sealed class Game_12200100 : TableRound
+	{
+		/// Phase lengths in game seconds.
+		public const int BetTime = 20, OpenTime = 15, AccountTime = 5;
+		/// The chips of the five chip buttons (server units).
+		public static readonly int[] Chips = { 100, 1000, 10000, 50000, 100000 };
+		/// What a winning area returns per unit bet: the logos (car * 3 + colour), then banker, tie, player.
+		public static readonly byte[] Base = { 40, 30, 20, 25, 20, 15, 15, 12, 10, 10, 8, 5, 2, 8, 2 };
+		/// The wheel's places; place i stops on logo i % 12.
+		public const int Places = 24;
+		/// PrizeSpecial of a plain round (PRIZE_SPECIAL_TYPE.CARD_SPECIAL_MAX).
+		public const byte NoSpecial = (byte)PRIZE_SPECIAL_TYPE.CARD_SPECIAL_MAX;
+		const int Areas = GameMainMgr_12200100.AREA_COUNT, Logos = GameMainMgr_12200100.CAR_COUNT;
+		const byte Betting = 1, Opening = 2, Accounts = 3;
+
+		public override uint GameId { get { return 12200100; } }
+
+		sealed class WheelTable : Table
+		{
+			public byte State = Betting;
+			public readonly int[] Bets = new int[Areas], LastBets = new int[Areas];
+			public readonly List<int> Results = new List<int>();
+			public byte Prize, ZXH;
+			public Random Wheel;
+		}
+
+		protected override Table Open(Session s, int station)
+		{
+			Rooms.Seat seat = Rooms.SeatOf(s.Account);
+			return new WheelTable { Station = seat == null ? station : seat.Station, Wheel = new Random((int)GameId) };
+		}
+
+		protected override void OnData(Table table, uint main, uint assistant, byte[] data)
+		{
+			WheelTable t = (WheelTable)table;
+			if (main == 150 && assistant == 1)
+			{
+				if (t.Next == null) { t.State = Betting; After(t, BetTime, Open); }
+				Send(t, 2, Station(t));
+			}
+			else if (main != 180) return;
+			else if (assistant == 56)
+				Bet(t, Read<NoteMoneyData>(data));
+			else if (assistant == 57)
+				Repeat(t);
+			else if (assistant == 59)
+				Clear(t);
+		}
+
+		// The station record while betting (GameStateData_Note; its head is GameStation_Head).
+		GameStateData_Note Station(WheelTable t)
+		{
+			GameStateData_Note m = DataParse.BytesToStruct<GameStateData_Note>(new byte[DataParse.GetStructLength<GameStateData_Note>()]);
+			m.bStation = t.State;
+			m.bDeskStation = (byte)t.Station;
+			m.iLeftTick = (int)Math.Max(0, (t.Due - UnityEngine.Time.realtimeSinceStartup) * 1000);
+			m.iTick = BetTime * 1000;
+			Array.Copy(t.Bets, m.SelfAreaNotes, Areas);
+			m.SelfTotalNotes = Total(t.Bets);
+			Array.Copy(Chips, m.Chip, Chips.Length);
+			m.Base = (byte[])Base.Clone();
+			for (int i = 0; i < t.Results.Count; i++) m.ResultList[i] = t.Results[i];
+			m.ResultCount = t.Results.Count;
+			return m;
+		}
+
+		static int Total(int[] bets)
+		{
+			int all = 0;
+			foreach (int b in bets) all += b;
+			return all;
+		}
+
+		// One chip more (NoteMoney 1) or less (-1) on an area; State 0 accepted, 1 refused.
+		void Bet(WheelTable t, NoteMoneyData req)
+		{
+			NoteMoneyDataTag m = new NoteMoneyDataTag();
+			m.nDeskStation = t.Station;
+			m.AreaIndex = req.AreaIndex;
+			m.NoteKind = req.NoteKind;
+			m.NoteMoney = req.NoteMoney;
+			m.State = 1;
+			if (t.State == Betting && req.AreaIndex >= 0 && req.AreaIndex < Areas && req.NoteKind >= 0 && req.NoteKind < Chips.Length
+				&& (req.NoteMoney == 1 || req.NoteMoney == -1))
+			{
+				int money = Chips[req.NoteKind] * req.NoteMoney;
+				if (t.Bets[req.AreaIndex] + money >= 0 && Total(t.Bets) + money <= t.S.Account.Money)
+				{
+					t.Bets[req.AreaIndex] += money;
+					m.State = 0;
+				}
+			}
+			Send(t, 56, m);
+		}
+
+		// The last round's bets once more (mState 0), if betting is open and the money covers them.
+		void Repeat(WheelTable t)
+		{
+			ContinueNoteTag m = new ContinueNoteTag();
+			m.nDeskStation = t.Station;
+			m.AreaNoteMoney = new int[Areas];
+			int all = Total(t.LastBets);
+			m.mState = t.State == Betting && all > 0 && Total(t.Bets) + all <= t.S.Account.Money ? 0 : 1;
+			if (m.mState == 0)
+				for (int i = 0; i < Areas; i++)
+				{
+					t.Bets[i] += t.LastBets[i];
+					m.AreaNoteMoney[i] = t.LastBets[i];
+				}
+			Send(t, 57, m);
+		}
+
+		// Every bet of the player back (the amounts refunded, by area).
+		void Clear(WheelTable t)
+		{
+			if (t.State != Betting) return;
+			CancelAllNoteTag m = new CancelAllNoteTag();
+			m.nDeskStation = (byte)t.Station;
+			m.NoteMoney = (int[])t.Bets.Clone();
+			Array.Clear(t.Bets, 0, Areas);
+			Send(t, 59, m);
+		}
+
+		void Open(Table table)
+		{
+			WheelTable t = (WheelTable)table;
+			t.State = Opening;
+			t.Prize = (byte)t.Wheel.Next(Places);
+			t.ZXH = (byte)t.Wheel.Next(3);
+			GameStateUpdate_OpenPrize m = new GameStateUpdate_OpenPrize();
+			m.iState = Opening;
+			m.Tick = OpenTime * 1000;
+			m.PrizeIndex = t.Prize;
+			m.PrizeSpecial = NoSpecial;
+			m.mSpecial = new byte[4];
+			m.PrizeZXH = t.ZXH;
+			m.WinLoseMoney = Return(t.Bets, t.Prize % Logos, t.ZXH);
+			Send(t, 53, m);
+			After(t, OpenTime, Account);
+		}
+
+		void Account(Table table)
+		{
+			WheelTable t = (WheelTable)table;
+			t.State = Accounts;
+			t.S.Account.Money += Return(t.Bets, t.Prize % Logos, t.ZXH) - Total(t.Bets);
+			if (t.Results.Count == 20) t.Results.RemoveAt(0);
+			t.Results.Add(t.Prize % Logos | t.ZXH << 8);
+			Array.Copy(t.Bets, t.LastBets, Areas);
+			Array.Clear(t.Bets, 0, Areas);
+			GameStateUpdate m = new GameStateUpdate();
+			m.iState = Accounts;
+			m.Tick = AccountTime * 1000;
+			Send(t, 53, m);
+			After(t, AccountTime, Begin);
+		}
+
+		void Begin(Table table)
+		{
+			WheelTable t = (WheelTable)table;
+			t.State = Betting;
+			GameStateUpdate_Note m = new GameStateUpdate_Note();
+			m.iState = Betting;
+			m.Tick = BetTime * 1000;
+			m.Base = (byte[])Base.Clone();
+			Send(t, 53, m);
+			After(t, BetTime, Open);
+		}
+
+		/// What the bets return when the wheel stops on the logo (0..11) with banker (0), tie (1) or player (2): the logo's
+		/// area pays Base times its bet, banker and player twice, tie eight times (as the settlement shows: BetRRp).
+		public static int Return(int[] bets, int logo, int zxh)
+		{
+			return bets[logo] * Base[logo] + bets[Logos + zxh] * (zxh == 1 ? 8 : 2);
+		}
+	}
+}

@@ -1,0 +1,106 @@
+using System;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// The table card games: three-card poker (10306600) and the table Niu-Niu games (10900200, 10900500, 10901500).
+	/// The hand rules the rounds rest on, computed by each game's own code.
+	public class Games_TableCardsTests
+	{
+		// A card byte: suit in the high nibble (0-3), rank in the low: 2-10 as 1-9, J Q K as 10-12, the ace as 13.
+		static byte C(int suit, string rank)
+		{
+			int r = rank == "A" ? 13 : rank == "K" ? 12 : rank == "Q" ? 11 : rank == "J" ? 10 : int.Parse(rank) - 1;
+			return (byte)(suit << 4 | r);
+		}
+
+		// "3s 7h 10d": rank and suit (s h d c).
+		static byte[] Hand(string cards)
+		{
+			string[] parts = cards.Split(' ');
+			byte[] hand = new byte[parts.Length];
+			for (int i = 0; i < parts.Length; i++)
+				hand[i] = C("shdc".IndexOf(parts[i][parts[i].Length - 1]), parts[i].Substring(0, parts[i].Length - 1));
+			return hand;
+		}
+
+		/// One game's Niu-Niu rules (its CommonManager).
+		public sealed class NiuRules
+		{
+			public string Game;
+			public Func<byte[], int> Sum;
+			public Func<byte[], bool> GoldBull, HuLu, FourBomb, WuXiao;
+			public override string ToString() { return Game; }
+		}
+
+		public static TheoryData<NiuRules> NiuGames = new TheoryData<NiuRules>
+		{
+			new NiuRules { Game = "10900200", Sum = h => { byte[] i = null; return CommonManager_10900200.CanSum(h, h.Length, ref i); },
+				GoldBull = h => CommonManager_10900200.IsGoldBull(h, h.Length), HuLu = h => CommonManager_10900200.IsHuLu(h, h.Length),
+				FourBomb = h => CommonManager_10900200.IsFourBomb(h, h.Length), WuXiao = h => CommonManager_10900200.IsWuXiaoBull(h, h.Length) },
+			new NiuRules { Game = "10900500", Sum = h => { byte[] i = null; return CommonManager_10900500.CanSum(h, h.Length, ref i); },
+				GoldBull = h => CommonManager_10900500.IsGoldBull(h, h.Length), HuLu = h => CommonManager_10900500.IsHuLu(h, h.Length),
+				FourBomb = h => CommonManager_10900500.IsFourBomb(h, h.Length), WuXiao = h => CommonManager_10900500.IsWuXiaoBull(h, h.Length) },
+			new NiuRules { Game = "10901500", Sum = h => { byte[] i = null; return CommonManager_10901500.CanSum(h, h.Length, ref i); },
+				GoldBull = h => CommonManager_10901500.IsGoldBull(h, h.Length), HuLu = h => CommonManager_10901500.IsHuLu(h, h.Length),
+				FourBomb = h => CommonManager_10901500.IsFourBomb(h, h.Length), WuXiao = h => CommonManager_10901500.IsWuXiaoBull(h, h.Length) },
+		};
+
+		[Theory]
+		[MemberData(nameof(NiuGames))]
+		public void NiuNiu_ThreeCardsMakingTen_GiveTheBullOfTheOtherTwo_AndNoneGiveNoBull(NiuRules rules)
+		{
+			// 3+7+10 = 20: bull of 2+5 = 7.
+			Assert.Equal(7, rules.Sum(Hand("3s 7h 10d 2c 5s")));
+			// J Q K make 30; 5+5 = 10, bull-bull (the remainder modulo ten is 0).
+			Assert.Equal(0, rules.Sum(Hand("Js Qh Kd 5c 5s")) % 10);
+			// The ace counts one: A+9+K = 20, 4+3 = 7.
+			Assert.Equal(7, rules.Sum(Hand("As 9h Kd 4c 3s")));
+			// No three of 9 9 9 8 7 make a multiple of ten.
+			Assert.Equal(-1, rules.Sum(Hand("9s 9h 9d 8c 7s")));
+		}
+
+		[Theory]
+		[MemberData(nameof(NiuGames))]
+		public void NiuNiu_SpecialHands_FiveFaces_FullHouse_FourOfAKind_FiveSmall(NiuRules rules)
+		{
+			Assert.True(rules.GoldBull(Hand("Js Qh Kd Jc Qs")));
+			Assert.False(rules.GoldBull(Hand("Js Qh Kd Jc 10s")));
+			Assert.False(rules.GoldBull(Hand("Js Qh Kd Jc As")));
+
+			Assert.True(rules.HuLu(Hand("7s 7h 7d 2c 2s")));
+			Assert.False(rules.HuLu(Hand("7s 7h 7d 2c 3s")));
+
+			Assert.True(rules.FourBomb(Hand("Ks Kh Kd Kc 3s")));
+			Assert.False(rules.FourBomb(Hand("Ks Kh Kd 3c 3s")));
+
+			// Every card under five and at most ten points in all.
+			Assert.True(rules.WuXiao(Hand("As Ah 2d 2c 3s")));
+			Assert.False(rules.WuXiao(Hand("4s 4h 2d Ac As")));
+			Assert.False(rules.WuXiao(Hand("As Ah 2d 2c 5s")));
+		}
+
+		[Theory]
+		[InlineData("Ks Kh Kd", Game_10306600.Game_Pai_Type.PTYPE_THREE)]
+		[InlineData("5h 6h 7h", Game_10306600.Game_Pai_Type.PTYPE_SAME_HUA_CONTINUE)]
+		[InlineData("2d 9d Kd", Game_10306600.Game_Pai_Type.PTYPE_SAME_HUA)]
+		[InlineData("Qs Jh 10d", Game_10306600.Game_Pai_Type.PTYPE_CONTINUE)]
+		[InlineData("As 3h 2d", Game_10306600.Game_Pai_Type.PTYPE_CONTINUE)]
+		[InlineData("9s 9h Ad", Game_10306600.Game_Pai_Type.PTYPE_DOUBLE)]
+		[InlineData("2s 7h Kd", Game_10306600.Game_Pai_Type.PTYPE_OTHER)]
+		public void ThreeCards_HandTypes(string cards, Game_10306600.Game_Pai_Type type)
+		{
+			Assert.Equal(type, new GameManager_10306600().GetCardShape(Hand(cards)));
+		}
+
+		[Fact]
+		public void ThreeCards_NoCards_IsNoHand_AndAHandComesBackSortedHighFirst()
+		{
+			GameManager_10306600 rules = new GameManager_10306600();
+			Assert.Equal(Game_10306600.Game_Pai_Type.PTYPE_ERROR, rules.GetCardShape(new byte[0]));
+			byte[] hand = Hand("3s Ah 9d");
+			rules.GetCardShape(hand);
+			Assert.Equal(Hand("Ah 9d 3s"), hand);
+		}
+	}
+}
