@@ -7,7 +7,11 @@ using Game_12101100;
 
 namespace Server
 {
-	public sealed class Game_12101100 : TableRound
+	using GameInfo = Game_12101100.GameInfo;
+
+	/// Named Round_12101100, not Game_12101100, so that the class does not hide the game's namespace Game_12101100
+	/// from the other files of namespace Server.
+	public sealed class Round_12101100 : TableRound
 	{
 		public const int Reels = 5, Rows = 3, LineCount = 25;
 		/// The chips a line bet is made of (server units), the chip and the points per line the player starts with.
