@@ -5,11 +5,18 @@ namespace Game_12200100
 {
     public class UIXiaZhu : MonoBehaviour
     {
+        //由GameMainView_12200100添加时设置
+        [HideInInspector]
         public int Index;
+        [HideInInspector]
         public GameMainView_12200100 MainVeiw;
+        [HideInInspector]
         public UILabel LabelBase;       //底分
+        [HideInInspector]
         public UILabel LabelChip;       //自己的下注
+        [HideInInspector]
         public UILabel LabelChipZY;     //所有玩家的下注
+        [HideInInspector]
         public UILabel LabelChipGL;     //概率
 
         /// <summary>

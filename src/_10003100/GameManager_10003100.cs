@@ -2097,11 +2097,11 @@ namespace _10003100
 
 			if (_gameStatus != 0)
 			{ 
-				Debug.Log(_gameStatus + "==断线==" + CommonHelp_10003100.GetEnumTypeByIndex<GAME_STATE>(_gameStatus));
+				Debug.Log(_gameStatus + "==断线==" + CommonHelp_10003100.GetEnumTypeByIndex<GAME_STATE>((int)_gameStatus));
 			}
 			else
 			{
-				Debug.Log(_gameStatus + "==压分==" + CommonHelp_10003100.GetEnumTypeByIndex<GAME_STATE>(_gameStatus));
+				Debug.Log(_gameStatus + "==压分==" + CommonHelp_10003100.GetEnumTypeByIndex<GAME_STATE>((int)_gameStatus));
 			}
 
 			// Leaving is allowed only in the waiting-for-agreement state.

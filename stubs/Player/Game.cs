@@ -129,6 +129,17 @@ namespace Player
 			Frame();
 		}
 
+		/// A finger held down on the object for that long (a long press), then lifted.
+		public void Press(string path, double seconds)
+		{
+			GameObject go = Need(path);
+			UICamera.Notify(go, "OnPress", true);
+			Wait(seconds);
+			UICamera.Notify(go, "OnPress", false);
+			UICamera.Notify(go, "OnClick", null);
+			Frame();
+		}
+
 		public void Type(string path, string text)
 		{
 			GameObject go = Need(path);
@@ -251,11 +262,18 @@ namespace Player
 						}
 					throw new InvalidOperationException("no active object in: " + rest);
 				}
+				case "press":
+				{
+					// PATH SECONDS
+					int cut = rest.LastIndexOf(' ');
+					Press(rest.Substring(0, cut), double.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture));
+					return "";
+				}
 				case "key": Key(rest); return "";
 				case "show": return Show(rest);
 				case "wait": Wait(double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); return "";
 				case "quit": return null;
-				default: throw new InvalidOperationException("commands: click PATH, type PATH TEXT, key CODE, show [PATH], wait SECONDS, quit");
+				default: throw new InvalidOperationException("commands: click PATH, press PATH SECONDS, type PATH TEXT, key CODE, show [PATH], wait SECONDS, quit");
 			}
 		}
 

@@ -109,7 +109,7 @@ namespace UnityEngine.StandIn
 
 		// A component added on a placeholder: null serialized fields of GameObject, Transform or component type get
 		// placeholder children named after the field (not [HideInInspector] ones, which a prefab leaves null); null arrays get the elements a
-		// stand-in bundle names ("Field=N": children Field0..FieldN-1), else none; null lists become empty and null strings "", as a prefab would give.
+		// stand-in bundle names ("Field=N": children Field0..FieldN-1), else none, and so do null lists; null strings become "", as a prefab would give.
 		internal static void FillFields(Component c)
 		{
 			GameObject go = c.gameObject;
@@ -120,7 +120,7 @@ namespace UnityEngine.StandIn
 				Type ft = f.FieldType;
 				if (ft == typeof(string)) { f.SetValue(c, ""); continue; }
 				if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, FillArray(go, c.GetType().Name + "." + f.Name, f.Name, ft.GetElementType())); continue; }
-				if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
+				if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(c, Activator.CreateInstance(ft, FillArray(go, c.GetType().Name + "." + f.Name, f.Name, ft.GetGenericArguments()[0]))); continue; }
 				if (go.fillDepth >= MaxFillDepth || f.IsDefined(typeof(HideInInspector), false)) continue;
 				if (ft == typeof(GameObject) || ft == typeof(Transform) || (typeof(Component).IsAssignableFrom(ft) && Concrete(ft) != null))
 				{

@@ -22,9 +22,11 @@ namespace Server
 		public static readonly int[] Cannons = { 10, 20, 50, 100 };
 		/// The fish kinds a shoal holds; a kind's multiple is its kind + 1.
 		public static readonly byte[] Kinds = { 1, 2, 3, 4, 5, 6 };
-		/// Fish in the sea at a time; each swims across the screen and back, Laps crossings of Crossing seconds.
-		public const int Shoal = 6, Laps = 4;
+		/// Fish in the sea at a time; each swims once across the screen, which takes it about Crossing seconds at
+		/// Speed (the clients move a fish Speed hundredths of half the screen's height a second).
+		public const int Shoal = 6;
 		public const double Crossing = 30;
+		public const short Speed = 12;
 
 		public static int Multiple(int kind) { return kind + 1; }
 
@@ -117,23 +119,22 @@ namespace Server
 			return Pack(c);
 		}
 
-		/// Sends fish until the sea holds a shoal again: each swims from the left edge to the right and back (file
-		/// coordinates 1440×900); one that has had the time to swim its laps counts as gone.
+		/// Sends fish until the sea holds a shoal again: each swims from the left edge to the right (file coordinates
+		/// 1440×900); one that has had the time to cross counts as gone.
 		void TopUp(Table t)
 		{
 			foreach (Fish gone in t.Sea.Values.Where(f => f.Gone <= Now).ToList()) t.Sea.Remove(gone.Id);
 			List<byte> batch = new List<byte>();
 			Type point = T("FishTracePoint");
-			short speed = (short)(1640 * 100 / Crossing);
 			while (t.Sea.Count < Shoal)
 			{
 				uint id = t.NextFish++;
-				Fish f = new Fish { Id = id, Kind = Kinds[(id - 1) % Kinds.Length], Gone = Now + Laps * Crossing };
+				Fish f = new Fish { Id = id, Kind = Kinds[(id - 1) % Kinds.Length], Gone = Now + Crossing };
 				t.Sea[f.Id] = f;
 				int y = 150 + (int)(id % 5) * 150;
-				batch.AddRange(DataParse.StructToBytes(Make("CMD_S_FishTrace", "btFishKind", f.Kind, "dwFishID", f.Id, "iBaseMul", Multiple(f.Kind), "nInitCount", Laps + 1)));
-				for (int i = 0; i <= Laps; i++)
-					batch.AddRange(DataParse.StructToBytes(Make(point, "nInitX", i % 2 == 0 ? -100 : 1540, "nInitY", y, "nSpead", speed)));
+				batch.AddRange(DataParse.StructToBytes(Make("CMD_S_FishTrace", "btFishKind", f.Kind, "dwFishID", f.Id, "iBaseMul", Multiple(f.Kind), "nInitCount", 2)));
+				batch.AddRange(DataParse.StructToBytes(Make(point, "nInitX", -100, "nInitY", y, "nSpead", Speed)));
+				batch.AddRange(DataParse.StructToBytes(Make(point, "nInitX", 1540, "nInitY", y, "nSpead", Speed)));
 			}
 			if (batch.Count > 0) Send(t, TraceS, batch.ToArray());
 		}

@@ -61,7 +61,7 @@ namespace Server
 			G.tagChongLian m = new G.tagChongLian(0);
 			m.m_bGameStation = t.State;
 			m.m_iXiaZhuTime = BetTime; m.m_iKaiPaiTime = OpenTime; m.m_iFreeTime = FreeTime;
-			m.m_iSYTime = Math.Max(0, (int)(t.Due - UnityEngine.Time.realtimeSinceStartup));
+			m.m_iSYTime = Math.Max(0, (int)Left(t));
 			m.m_iNowNtStation = t.Banker;
 			m.m_iNowJuShu = t.BankerRounds; m.m_iZhuangBaShu = t.BankerRounds;
 			m.m_iShangZhuangLimit = BankerLimit;

@@ -68,7 +68,7 @@ namespace Server
 		{
 			GameStation m = new GameStation();
 			m.bStation = t.State;
-			m.iLeaveTime = (int)Math.Max(0, (t.Due - UnityEngine.Time.realtimeSinceStartup) * 1000);
+			m.iLeaveTime = (int)Math.Max(0, Left(t) * 1000);
 			m.byBase = (byte[])Base.Clone();
 			m.byColor = new byte[24];
 			m.byAnimal = new byte[24];

@@ -60,7 +60,7 @@ namespace Server
 			m.iNotePoint = (byte[])Base.Clone();
 			m.bStation = Note;
 			m.bDeskStation = (byte)t.Station;
-			m.iLeftTick = (int)Math.Max(0, (t.Due - UnityEngine.Time.realtimeSinceStartup) * 1000);
+			m.iLeftTick = (int)Math.Max(0, Left(t) * 1000);
 			m.iTick = NoteTime * 1000;
 			m.SelfAreaNotes = (int[])t.MyBets.Clone();
 			m.AreaNotes = (int[])t.MyBets.Clone();

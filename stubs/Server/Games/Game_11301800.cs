@@ -65,7 +65,7 @@ namespace Server
 			m.LinkPrizeHistory = new BYTE_2[19];
 			m.bStation = Note;
 			m.bDeskStation = (byte)t.Station;
-			m.Tick = (int)Math.Max(0, (t.Due - UnityEngine.Time.realtimeSinceStartup) * 1000);
+			m.Tick = (int)Math.Max(0, Left(t) * 1000);
 			Array.Copy(t.MyBets, m.NoteMoney, 3);
 			Array.Copy(t.MyBets, m.AreaNotes, 3);
 			m.PlayAniTick = -1;

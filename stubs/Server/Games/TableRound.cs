@@ -1,5 +1,5 @@
-// Stand-in for the game servers: what the plain rounds of the hundred-player and wheel games share: one table per
-// seated player, whose round phases run on the game clock (UnityEngine.Time of the Player in this process).
+// Stand-in for the game servers: what the plain rounds of the games share: one table per seated player, whose round
+// phases run on the game clock (the Player's heartbeats, sent every 5 seconds of its game time).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -38,6 +38,7 @@ namespace Server
 				{
 					t = Open(s, Seat(s, r));
 					t.S = s; t.Room = r.SrcID; t.Desk = r.DstID;
+					if (t.Next != null) t.Due += Now(t);
 					tables[s] = t;
 				}
 			OnData(t, head.dwMainID, head.dwAssistantID, data);
@@ -70,9 +71,18 @@ namespace Server
 		/// Runs next after that many seconds of game time (one step waits at a time).
 		protected static void After(Table t, double seconds, Action<Table> next)
 		{
-			t.Due = Now + seconds;
+			t.Due = (t.S == null ? 0 : Now(t)) + seconds;
 			t.Next = next;
 		}
+
+		/// The game seconds left before the next step.
+		protected static double Left(Table t) { return Math.Max(0, t.Due - Now(t)); }
+
+		/// The game clock: the game seconds the hall's players have run, counted by their heartbeats (HeartBeat sends one
+		/// every 5 seconds of game time), so that the rounds keep pace with the Player however fast it runs.
+		static double Now(Table t) { return t.S.Hall.Received(E_MSG_ID.MSG_ID_CS_HEARTBEAT) * HeartBeatSeconds; }
+
+		const double HeartBeatSeconds = 5;
 
 		/// Sends a game message (main 180) with the struct's bytes.
 		protected void Send(Table t, uint assistant, object st, uint main = 180)
@@ -127,8 +137,6 @@ namespace Server
 			return DataParse.BytesToStruct<T>(full);
 		}
 
-		static double Now { get { return UnityEngine.Time.realtimeSinceStartup; } }
-
 		void Start()
 		{
 			if (timer == null) timer = new Timer(Tick, null, 20, 20);
@@ -140,11 +148,11 @@ namespace Server
 			List<Table> due = new List<Table>();
 			lock (tables)
 				foreach (Table t in tables.Values)
-					if (!t.Closed && t.Next != null && t.Due <= Now) due.Add(t);
+					if (!t.Closed && t.Next != null && t.Due <= Now(t)) due.Add(t);
 			foreach (Table t in due)
 				lock (t.S.Hall.Server.Gate)
 				{
-					if (t.Closed || t.Next == null || t.Due > Now) continue;
+					if (t.Closed || t.Next == null || t.Due > Now(t)) continue;
 					if (!Seated(t)) { Close(t); continue; }
 					Action<Table> next = t.Next;
 					t.Next = null;
