@@ -72,9 +72,13 @@ public class GamePoolManager_20600400 : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Each copy is named after the prefab with a three-digit count, so that copies can be told apart.
+    /// </summary>
     private GameObject CreateObj(GamePoolInfo info)
     {
         GameObject obj = Instantiate(info.Prefab_Obj) as GameObject;
+        obj.name = info.Prefab_Obj.name + (info.ObjList.size + info.ObjPoolList.size + 1).ToString("000");
         obj.transform.parent = info.Parent_Trans;
         obj.transform.localScale = Vector3.one;
         obj.SetActive(false);

@@ -1,14 +1,137 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 using L = CUpGradeGameLogic;
 using L31 = _10003100.CardLogic_10003100;
 
 namespace Game.Tests
 {
-	/// The landlord games (10003300 in the hall, 10003100): the card rules the rounds rest on, computed by each game's
-	/// own card logic (CUpGradeGameLogic, CardLogic_10003100).
-	public class Games_LandlordTests
+	/// The landlord games (10003300 in the hall, 10003100): a round of each through the Player, from the game list to the
+	/// desk, the call, the play and the settlement, and back; then the card rules the rounds rest on, computed by each
+	/// game's own card logic (CUpGradeGameLogic, CardLogic_10003100).
+	public class Games_LandlordTests : IClassFixture<ServerFixture>
 	{
+		const string Anchor = "UI Root/Camera/UIAnchor/";
+		const string GameList = Anchor + "Hall_GamePanel/Content/";
+		const string MsgBox = Anchor + "Hall_ShowMsgBox/";
+		const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
+		const string Desks = Anchor + "Hall_TablePanel/Content/";
+		const string FirstSeat = Desks + "Scroll View/Grid4/DeskItem_3_Phone/UIDeskSeatArrays0";
+		const string InGame = "GameGroup(Clone)";
+
+		readonly ServerFixture fixture;
+		readonly Server.Server server;
+
+		public Games_LandlordTests(ServerFixture f) { fixture = f; server = f.Server; }
+
+		/// Logged in with an account of its own, the game picked, a room and the first seat of the first desk taken.
+		PlayerRun Seated(string name, long money, uint gameId)
+		{
+			server.Accounts.Add(name, "pw" + name, "N" + name, money);
+			PlayerRun run = new PlayerRun(fixture);
+			run.ToLogin();
+			run.AccountLogin(name, "pw" + name);
+			run.ToHall();
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(Room) != null) return true;
+				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
+				else if (run.Show(GameList + gameId) == null) run.Click(GameList + "Button_Right");
+				else run.Click(GameList + gameId);
+				run.Wait(1);
+				return false;
+			}, 60), "no rooms:\n" + run.Show() + run.Log());
+			run.Click(Room);
+			Assert.True(run.WaitFor(() => run.Show(FirstSeat) != null, 10), "no desks:\n" + run.Show() + run.Log());
+			run.Click(FirstSeat);
+			return run;
+		}
+
+		/// A click on a button that may have gone the moment before (the table runs on between commands).
+		static void ClickIfShown(PlayerRun run, string path)
+		{
+			try { run.Click(path); }
+			catch (Xunit.Sdk.XunitException) { }
+		}
+
+		static void Shows(PlayerRun run, string path, double seconds = 15)
+		{
+			Assert.True(run.WaitFor(() => run.Show(path) != null, seconds), "no " + path + ":\n" + run.Show() + run.Log());
+		}
+
+		[Fact]
+		public void Landlord10003300_CallPlayOnAutoAndSettle_TheMoneyMoves_ThenChangeDeskLeavesToTheDesks()
+		{
+			const string Result = InGame + "/MainUI/Game_JS(Clone)";
+			using (PlayerRun run = Seated("ddz33", 50000, 10003300))
+			{
+				Shows(run, InGame + "/BtnBegin");
+				Assert.Contains("Nddz33", run.Labels(InGame + "/PlayerGroups0"));
+				Assert.Contains("Robot1", run.Labels(InGame));
+				run.Click(InGame + "/BtnBegin");
+				// The player calls first; calling makes the player the landlord, who leads.
+				Shows(run, InGame + "/BtnCall");
+				run.Click(InGame + "/BtnCall");
+				Shows(run, InGame + "/BtnAuto");
+				run.Click(InGame + "/BtnAuto");
+				Shows(run, Result, 240);
+				string gold = run.Label(Result + "/Gold00");
+				long money = server.Accounts.Find("ddz33").Money;
+				Assert.NotEqual(50000, money);
+				Assert.Equal((money > 50000 ? "+" : "") + (money - 50000), gold);
+
+				run.Click(Result + "/ChangeDesk");
+				Assert.True(run.WaitFor(() => run.Show(InGame) == null && run.Show(Desks + "RoomNameBox") != null, 15), run.Show() + run.Log());
+				Assert.Null(Server.Rooms.SeatOf(server.Accounts.Find("ddz33")));
+			}
+		}
+
+		[Fact]
+		public void Landlord10003100_BetPassTheCallPlayAndSettle_TheCreditMoves_ThenEscapeLeaves()
+		{
+			const string Bet = InGame + "/MainUI/UIYafen(Clone)/";
+			using (PlayerRun run = Seated("ddz31", 50000, 10003100))
+			{
+				Shows(run, Bet + "mButtonStartGame");
+				Assert.Equal("50000", run.Label(Bet + "mLabelPlayerTotalScore"));
+				Assert.Equal("50", run.Label(Bet + "mLabelPlayerBetScore"));
+				// The help and the settings open from the bet panel and close again.
+				foreach (string panel in new[] { "Help", "Setting" })
+				{
+					run.Click(Bet + "Btn" + panel);
+					Shows(run, InGame + "/MainUI/UI" + panel + "(Clone)/BtnClose");
+					run.Click(InGame + "/MainUI/UI" + panel + "(Clone)/BtnClose");
+					Assert.True(run.WaitFor(() => run.Show(InGame + "/MainUI/UI" + panel + "(Clone)") == null, 5), run.Show(InGame));
+				}
+				run.Click(Bet + "mButtonStartGame");
+				// Not calling: the computer seat after the player calls and leads.
+				Shows(run, InGame + "/BtnRate0");
+				run.Click(InGame + "/BtnRate0");
+				Server.Account a = server.Accounts.Find("ddz31");
+				Assert.True(run.WaitFor(() =>
+				{
+					if (a.Money != 50000 && run.Show(Bet + "mButtonStartGame") != null) return true;
+					if (run.Show(InGame + "/BtnOutCard") != null && run.Show(InGame + "/BtnAdvise") != null)
+					{
+						ClickIfShown(run, InGame + "/BtnAdvise");
+						ClickIfShown(run, InGame + "/BtnOutCard");
+					}
+					else if (run.Show(InGame + "/BtnPass") != null) ClickIfShown(run, InGame + "/BtnPass");
+					return false;
+				}, 300), "no settlement:\n" + run.Show() + run.Log());
+				// The bet times the multiple (the computer landlord's rate 1, twice per bomb), won or lost.
+				long moved = Math.Abs(a.Money - 50000);
+				Assert.True(moved >= 50 && moved % 50 == 0, "moved " + moved);
+				Assert.Equal(a.Money.ToString(), run.Label(Bet + "mLabelPlayerTotalScore"));
+
+				run.Command("key Escape");
+				Shows(run, MsgBox + "Button_OK");
+				run.Click(MsgBox + "Button_OK");
+				Assert.True(run.WaitFor(() => run.Show(InGame) == null && run.Show(Desks + "RoomNameBox") != null, 15), run.Show() + run.Log());
+			}
+		}
+
 		// A card byte: suit in the high nibble (0-3), rank in the low: 2 as 1, 3-10 as 2-9, J Q K as 10-12, the ace as
 		// 13; the jokers 0x4E and 0x4F.
 		static byte C(string card)

@@ -4,9 +4,104 @@ using Xunit;
 namespace Game.Tests
 {
 	/// The table card games: three-card poker (10306600) and the table Niu-Niu games (10900200, 10900500, 10901500).
-	/// The hand rules the rounds rest on, computed by each game's own code.
-	public class Games_TableCardsTests
+	/// Through the Player: sit down by quick start, play one round against the server's robot, see the result and the
+	/// money change, a quick phrase and the settings, leave back to the desks. Then the hand rules the rounds rest on,
+	/// computed by each game's own code.
+	public class Games_TableCardsTests : IClassFixture<ServerFixture>
 	{
+		const string Anchor = "UI Root/Camera/UIAnchor/";
+		const string GameList = Anchor + "Hall_GamePanel/Content/";
+		const string MsgBox = Anchor + "Hall_ShowMsgBox/";
+		const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
+		const string Desks = Anchor + "Hall_TablePanel/Content/";
+		const string G = "GameGroup(Clone)/";
+
+		readonly ServerFixture fixture;
+		readonly Server.Server server;
+
+		public Games_TableCardsTests(ServerFixture f) { fixture = f; server = f.Server; }
+
+		/// A new account logged in, then the game picked (downloaded on the first pick), its first room, quick start.
+		PlayerRun SeatedAt(uint gameId, string name)
+		{
+			server.Accounts.Add(name, "pw" + name, "N" + name, 100000);
+			PlayerRun run = new PlayerRun(fixture);
+			run.ToLogin();
+			run.AccountLogin(name, "pw" + name);
+			run.ToHall();
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(Room) != null) return true;
+				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
+				else run.Click(GameList + gameId);
+				run.Wait(1);
+				return false;
+			}, 60), "no rooms:\n" + run.Show() + run.Log());
+			run.Click(Room);
+			Assert.True(run.WaitFor(() => run.Show(Desks + "Button_Quick") != null, 10), "no desks:\n" + run.Show() + run.Log());
+			run.Click(Desks + "Button_Quick");
+			Assert.True(run.WaitFor(() => run.Labels(G).Contains("Robot1"), 15), "not at the table:\n" + run.Show() + run.Log());
+			Assert.Contains("N" + name, run.Labels(G + "PlayerGroups0/Label_NickName"));
+			return run;
+		}
+
+		void WaitShown(PlayerRun run, string path, double seconds = 15)
+		{
+			Assert.True(run.WaitFor(() => run.Show(path) != null, seconds), "no " + path + ":\n" + run.Show(G) + run.Log());
+		}
+
+		/// Start, pass on the banker (the robot banks), bet the smallest chip, open: the hands are shown and the bet is
+		/// won or lost against the banker in the account and on the table; a quick phrase shows in the player's bubble;
+		/// the settings open and close; the exit leaves the table.
+		void NiuNiuRound(uint gameId, string name)
+		{
+			using (PlayerRun run = SeatedAt(gameId, name))
+			{
+				run.Click(G + "UIBtn_KS");
+				WaitShown(run, G + "UIBtn_BuQiangZhuang");
+				run.Click(G + "UIBtn_BuQiangZhuang");
+				WaitShown(run, G + "Obj_Bets0/Label_Bets");
+				Assert.Equal(new[] { "100", "200", "400", "800" }, new[] { run.Label(G + "Obj_Bets0/Label_Bets"), run.Label(G + "Obj_Bets1/Label_Bets"),
+					run.Label(G + "Obj_Bets2/Label_Bets"), run.Label(G + "Obj_Bets3/Label_Bets") });
+				Assert.NotNull(run.Show(G + "PlayerGroups1/Obj_Zhuang"));
+				run.Click(G + "Obj_Bets0");
+				WaitShown(run, G + "UIBtn_QuickOpen", 20);
+				run.Click(G + "UIBtn_QuickOpen");
+				WaitShown(run, G + "UIBtn_Continue", 20);
+
+				long money = server.Accounts.Find(name).Money;
+				Assert.Contains(money, new long[] { 100000 - 100, 100000 + 100 });
+				Assert.Equal(money.ToString(), run.Label(G + "PlayerGroups0/Label_Money"));
+				Assert.Equal((200000 - money).ToString(), run.Label(G + "PlayerGroups1/Label_Money"));
+				Assert.Equal((money - 100000).ToString(), run.Label(G + "PlayerGroups0/Obj_BetChouMa/Label"));
+				Assert.NotNull(run.Show(G + "PlayerGroups0/Obj_NiuNiuTishi"));
+				Assert.NotNull(run.Show(G + "PlayerGroups1/Obj_NiuNiuTishi"));
+
+				run.Click(G + "UIBtn_GameChat");
+				WaitShown(run, "Game_Chat(Clone)", 5);
+				run.Click("Game_Chat(Clone)");
+				WaitShown(run, G + "PlayerGroups0/ChatBox", 5);
+				Assert.Null(run.Show("Game_Chat(Clone)"));
+
+				run.Click(G + "UIBtn_GameSet");
+				WaitShown(run, G + "Parent_GameUI/Game_Set/UIBtn_Ok", 5);
+				run.Click(G + "Parent_GameUI/Game_Set/UIBtn_Ok");
+				Assert.True(run.WaitFor(() => run.Show(G + "Parent_GameUI/Game_Set") == null, 5), run.Show(G) + run.Log());
+
+				run.Click(G + "UIBtn_GameExit");
+				Assert.True(run.WaitFor(() => run.Show("GameGroup(Clone)") == null && run.Show(Desks + "Button_Quick") != null, 10), run.Show() + run.Log());
+				Assert.Null(Server.Rooms.SeatOf(server.Accounts.Find(name)));
+			}
+		}
+
+		[Theory]
+		[InlineData(10900500u, "nn05")]
+		[InlineData(10901500u, "nn15")]
+		[InlineData(10900200u, "nn02")]
+		public void NiuNiu_OneRoundAgainstTheRobotBanker_ThenChatSettingsAndLeave(uint gameId, string name)
+		{
+			NiuNiuRound(gameId, name);
+		}
 		// A card byte: suit in the high nibble (0-3), rank in the low: 2-10 as 1-9, J Q K as 10-12, the ace as 13.
 		static byte C(int suit, string rank)
 		{

@@ -19,6 +19,12 @@ namespace Game.Tests
 		const string Friends = Anchor + "Hall_FriendPanel/Content/FriendPart/";
 		const string Requests = Friends + "FriendRequestPart/";
 		const string Contacts = Friends + "ContactPart/ContactPanel/Grid";
+		const string Chat = Friends + "ChatPart/";
+		const string ChatInput = Chat + "RightPart/DownPanel/Down/MessageInput/";
+		const string GameList = Anchor + "Hall_GamePanel/Content/";
+		const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
+		const string Desks = Anchor + "Hall_TablePanel/Content/";
+		const string InGame = "GameGroup(Clone)";
 
 		readonly ServerFixture fixture;
 		readonly Server.Server server;
@@ -164,6 +170,129 @@ namespace Game.Tests
 				Assert.True(dave.WaitFor(() => Rows(dave, Contacts).Count == 0, 5), dave.Show(Friends + "ContactPart") + dave.Log());
 				Assert.Empty(server.Accounts.Find("frc").Friends);
 				Assert.Empty(server.Accounts.Find("frd").Friends);
+			}
+		}
+
+		/// Picks the game in the hall's list (a first pick downloads it) until its rooms show.
+		static void ToRooms(PlayerRun run, uint gameId)
+		{
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(Room) != null) return true;
+				if (run.Show(Anchor + "Hall_ShowMsgBox/Button_OK") != null) run.Click(Anchor + "Hall_ShowMsgBox/Button_OK");
+				else if (run.Show(GameList + gameId) == null) run.Click(GameList + "Button_Right");
+				else run.Click(GameList + gameId);
+				run.Wait(1);
+				return false;
+			}, 60), "no rooms:\n" + run.Show() + run.Log());
+		}
+
+		[Fact]
+		public void Friends_TrackAFriend_TakesThePlayerToTheFriendsRoomAndDesk()
+		{
+			server.Accounts.Add("fre", "pwfre", "Erin", 100000);
+			server.Accounts.Add("frf", "pwfrf", "Frank", 100000);
+			Befriend("fre", "frf");
+			using (PlayerRun frank = LoggedIn("frf"))
+			using (PlayerRun erin = LoggedIn("fre"))
+			{
+				// Frank sits at a desk of a game.
+				ToRooms(frank, 10900200);
+				frank.Click(Room);
+				Assert.True(frank.WaitFor(() => frank.Show(Desks + "RoomNameBox") != null, 10), frank.Show() + frank.Log());
+				frank.Click(Desks + "Scroll View/Grid6/DeskItem_6_Phone/UIDeskSeatArrays1");
+				Assert.True(frank.WaitFor(() => frank.Labels(InGame).Contains("Frank"), 15), frank.Show() + frank.Log());
+				Server.Rooms.Seat his = Server.Rooms.SeatOf(server.Accounts.Find("frf"));
+
+				// Erin has the game (a first look at its rooms downloads it), goes back to the hall and tracks him.
+				ToRooms(erin, 10900200);
+				erin.Command("key Escape");
+				Assert.True(erin.WaitFor(() => erin.Show(Room) == null, 10), erin.Show() + erin.Log());
+				ToContact(erin, "Frank");
+				erin.Click(Contacts + "/UI_FriendInfoGrid");
+				Assert.Equal("Frank", erin.Label(Chat + "RightPart/Title/Label_Title"));
+				erin.Click(ChatInput + "Button_Plus");
+				erin.Click(ChatInput + "FuncList/Grid/Button_Track");
+				Assert.True(erin.WaitFor(() => erin.Labels(InGame).Contains("Erin"), 20), erin.Show() + erin.Log());
+				Server.Rooms.Seat hers = Server.Rooms.SeatOf(server.Accounts.Find("fre"));
+				Assert.Equal((his.FE, his.Room, his.Desk), (hers.FE, hers.Room, hers.Desk));
+				Assert.NotEqual(his.Station, hers.Station);
+			}
+		}
+
+		/// Opens the chat with the friend: the contacts page, then a tap on the friend's row.
+		static void ToChat(PlayerRun run, string nick)
+		{
+			ToContact(run, nick);
+			run.Click(Contacts + "/UI_FriendInfoGrid");
+			Assert.Equal(nick, run.Label(Chat + "RightPart/Title/Label_Title"));
+		}
+
+		/// The texts of the chat with the friend (uin): what the friend said, what the player said.
+		static (List<string>, List<string>) Said(PlayerRun run, int uin)
+		{
+			string view = Chat + "ChatParentContent/" + uin + "/ChatContent/Grid/";
+			return (run.Labels(view + "Left").Where(t => t.Length > 0).ToList(), run.Labels(view + "Right").Where(t => t.Length > 0).ToList());
+		}
+
+		[Fact]
+		public void Chat_TextAndQuickPhrase_GoBetweenTwoAccounts()
+		{
+			server.Accounts.Add("cha", "pwcha", "Gina", 1000);
+			server.Accounts.Add("chb", "pwchb", "Hank", 1000);
+			Befriend("cha", "chb");
+			int gina = server.Accounts.Find("cha").Uin, hank = server.Accounts.Find("chb").Uin;
+			using (PlayerRun g = LoggedIn("cha"))
+			using (PlayerRun h = LoggedIn("chb"))
+			{
+				ToChat(g, "Hank");
+				g.Type(ChatInput + "Input_Chat", "hello Hank");
+				g.Click(ChatInput + "Button_Send");
+				Assert.Contains("hello Hank", Said(g, hank).Item2);
+				HallButton(h, "Button_Friend");
+				Assert.True(h.WaitFor(() => Said(h, gina).Item1.Contains("hello Hank"), 5), h.Show(Friends + "ChatPart") + h.Log());
+
+				// Hank answers with a quick phrase of his.
+				h.Click(ChatInput + "Button_Phrase");
+				string phrase = ChatInput + "QuickPharsesContentPanel/QuickPharsesPanel/Grid/UI_QuickPharsesGrid(Clone)/";
+				h.Type(phrase + "Input", "on my way");
+				h.Click(phrase + "Button_Send");
+				Assert.Contains("on my way", Said(h, gina).Item2);
+				Assert.True(g.WaitFor(() => Said(g, hank).Item1.Contains("on my way"), 5), g.Show(Friends + "ChatPart") + g.Log());
+			}
+		}
+
+		[Fact]
+		public void Chat_RedPacket_GoesToTheFriend_WhoseAnswerMovesTheMoney()
+		{
+			Server.Account ivy = server.Accounts.Add("rpa", "pwrpa", "Ivy", 5000);
+			Server.Account jack = server.Accounts.Add("rpb", "pwrpb", "Jack", 1000);
+			ivy.BankPassword = CommonManager.GenMd5StaticPasswd(ivy.Uin, "112233", CommonManager.mstate);
+			// The form offers the bank's money (ConfigInfo.RedPackageTranslateFrom 0); the transfer of type 0 moves coins.
+			ivy.Bank = 2000;
+			Befriend("rpa", "rpb");
+			using (PlayerRun i = LoggedIn("rpa"))
+			using (PlayerRun j = LoggedIn("rpb"))
+			{
+				HallButton(j, "Button_Friend");
+				ToChat(i, "Jack");
+				i.Click(ChatInput + "Button_Plus");
+				i.Click(ChatInput + "FuncList/Grid/Button_RedPacket");
+				const string Packet = "Hall_FriendPanel/Content/RedPacket/Content/";
+				i.Type(Packet + "MoneyInput/Input", "300");
+				Assert.Equal("1700", i.Label(Packet + "SurplusMoney/Label_Money"));
+				i.Click(Packet + "Button_Send");
+				// The bank password first.
+				const string Password = "Hall_BankPassWordPanel/Content/";
+				Assert.True(i.WaitFor(() => i.Show(Password + "BankPassword/Input") != null, 5), i.Show() + i.Log());
+				i.Type(Password + "BankPassword/Input", "112233");
+				i.Click(Password + "Btn_OK");
+
+				// Jack's side takes the packet, the transfer goes through, and both chats show it.
+				Assert.True(j.WaitFor(() => j.Labels(Chat + "ChatParentContent/" + ivy.Uin).Contains("300游戏币"), 10), j.Show(Friends + "ChatPart") + j.Log());
+				Assert.Equal((4700L, 1300L), (ivy.Money, jack.Money));
+				Assert.True(i.WaitFor(() => i.Label(PlayerRun.HallMoney) == "4700", 5), i.Show(PlayerRun.Hall) + i.Log());
+				Assert.Contains("300游戏币", i.Labels(Chat + "ChatParentContent/" + jack.Uin));
 			}
 		}
 	}

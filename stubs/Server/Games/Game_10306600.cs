@@ -136,8 +136,8 @@ namespace Server
 					break;
 				case (int)G.PlayType.XiaZhu:
 				case (int)G.PlayType.JiaZhu:
-					// A first bet only before any, a raise only after one; more than the bet to call, at most the cap.
-					if ((a.iFlag == (int)G.PlayType.XiaZhu) != (t.CurBet == 0) || a.iXiaZhuNum <= t.CurBet || a.iXiaZhuNum > Cap) return;
+					// A bet or a raise: more than the bet to call, at most the cap.
+					if (a.iXiaZhuNum <= t.CurBet || a.iXiaZhuNum > Cap) return;
 					if (!Stake(t, a.iFlag, a.iXiaZhuNum)) return;
 					Turn(t);
 					break;

@@ -65,7 +65,7 @@ namespace Server
 			Send(t, AgreeS, DataParse.StructToBytes(new MSG_GR_R_UserAgree { bDeskNO = (byte)t.Desk, bDeskStation = (byte)t.Station, bAgreeGame = 1 }));
 			t.Round++;
 			t.Playing = true;
-			t.Wall = Shuffled(new Random(t.S.Account.Uin * 31 + t.Round));
+			t.Wall = Shuffled(new Random(Seed(t.S.Account.Name, t.Round)));
 			for (int seat = 0; seat < Seats; seat++)
 			{
 				t.Hands[seat] = t.Wall.Take(13).ToList();
@@ -78,6 +78,14 @@ namespace Server
 			t.Hands[t.Station].CopyTo(mjs);
 			Send(t, SendMjS, DataParse.StructToBytes(new CMD_S_SendMj { byMjs = mjs, byMjCount = 13, byBankerSeatNo = (byte)t.Station, iLeftMjCount = t.Wall.Count }));
 			PlayerDraws(t);
+		}
+
+		/// The shuffle of the account's round: the same name and round give the same wall.
+		public static int Seed(string name, int round)
+		{
+			uint h = 2166136261;
+			foreach (char c in name) h = (h ^ c) * 16777619;
+			return (int)(h ^ (uint)round * 7919);
 		}
 
 		/// All 136 tiles: 1-9 of the three suits (0x01, 0x11, 0x21 up) and the seven honours (0x31-0x37), four each.

@@ -1,0 +1,181 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// The way from the login to a seat that the fish and mahjong tests share: an account of the test's own,
+	/// the game list (paged to the game), its first room, a desk.
+	public static class GameSeat
+	{
+		const string Anchor = "UI Root/Camera/UIAnchor/";
+		public const string GameList = Anchor + "Hall_GamePanel/Content/";
+		public const string MsgBox = Anchor + "Hall_ShowMsgBox/";
+		public const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
+		public const string Desks = Anchor + "Hall_TablePanel/Content/";
+
+		public static PlayerRun LoggedIn(ServerFixture fixture, string name, long money)
+		{
+			if (fixture.Server.Accounts.Find(name) == null) fixture.Server.Accounts.Add(name, "pw" + name, "N" + name, money);
+			PlayerRun run = new PlayerRun(fixture);
+			run.ToLogin();
+			run.AccountLogin(name, "pw" + name);
+			run.ToHall();
+			return run;
+		}
+
+		/// Turns the game list until the game shows, picks it (a first pick downloads it), its first room, then the
+		/// seat of the first desk (the desk item's path below the desk list).
+		public static void Sit(PlayerRun run, uint gameId, string seat)
+		{
+			for (int i = 0; i < 25 && run.Show(GameList + gameId) == null; i++)
+			{
+				run.Click(GameList + "Button_Right");
+				run.Wait(0.5);
+			}
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(Room) != null) return true;
+				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
+				else run.Click(GameList + gameId);
+				run.Wait(1);
+				return false;
+			}, 60), "no rooms:\n" + run.Show() + run.Log());
+			run.Click(Room);
+			Assert.True(run.WaitFor(() => run.Show(Desks + "RoomNameBox") != null, 10), "no desks:\n" + run.Show() + run.Log());
+			run.Click(Desks + "Scroll View/" + seat);
+		}
+	}
+
+	/// The fish games (40000108, 40000112, 40000118, 42000106, 42000116) through the Player: sit down, the sea
+	/// fills with the server's shoal, shots cost the cannon's value, settlement, leave; and the rules the round
+	/// rests on (the cannon level, no shot without the money, the settings).
+	public class Games_FishTests : IClassFixture<ServerFixture>
+	{
+		const string Seat = "Grid6/DeskItem_6_Phone/UIDeskSeatArrays2";
+		const string Buttons = "Parent_GameUI/FishGameButton/";
+		const string Settlement = "Fish_JS(Clone)/Offset/";
+
+		readonly ServerFixture fixture;
+
+		public Games_FishTests(ServerFixture f) { fixture = f; }
+
+		PlayerRun Seated(string name, long money, uint gameId)
+		{
+			PlayerRun run = GameSeat.LoggedIn(fixture, name, money);
+			GameSeat.Sit(run, gameId, Seat);
+			// The loading bar goes and the fish of the server's shoal swim in.
+			Assert.True(run.WaitFor(() => (run.Show("Parent_Fish") ?? "").Contains("Fish_1_1"), 30), "no fish:\n" + run.Show() + run.Log());
+			return run;
+		}
+
+		/// The money the player's seat shows.
+		static long Money(PlayerRun run)
+		{
+			return long.Parse(Regex.Match(run.Show("Parent_GameUI") ?? "", "UILbl_LeftBullet \\[label \"(-?\\d+)\"\\]").Groups[1].Value);
+		}
+
+		static string GunLevel(PlayerRun run)
+		{
+			return Regex.Match(run.Show("Parent_GameUI") ?? "", "UILbl_GunLevel \\[label \"(\\d+)\"\\]").Groups[1].Value;
+		}
+
+		/// Auto fire on (the button that shows is "cancel auto": it switches auto fire on), a second, off.
+		static void Fire(PlayerRun run)
+		{
+			run.Click(Buttons + "Right/RT/Button_CancelAuto");
+			run.Wait(1);
+			run.Click(Buttons + "Right/RT/Button_Auto");
+			run.Wait(1);
+		}
+
+		[Theory]
+		[InlineData(40000108u)]
+		[InlineData(40000112u)]
+		[InlineData(40000118u)]
+		[InlineData(42000106u)]
+		[InlineData(42000116u)]
+		public void Round_SitDown_ShotsCostTheCannon_Settlement_ThenLeave(uint gameId)
+		{
+			string name = "fish" + gameId;
+			using (PlayerRun run = Seated(name, 100000, gameId))
+			{
+				Server.Account account = fixture.Server.Accounts.Find(name);
+				Assert.Equal(100000, Money(run));
+				Assert.Equal("10", GunLevel(run));
+
+				Fire(run);
+				long left = Money(run);
+				Assert.True(left < 100000 && (100000 - left) % 10 == 0, "money shown: " + left);
+				Assert.Equal(left, account.Money);
+
+				run.Click(Buttons + "Left/LF/Button_Return");
+				Assert.True(run.WaitFor(() => run.Label(Settlement + "Label_MyMoney") == left.ToString(), 10), run.Show() + run.Log());
+				Assert.Equal("0", run.Label(Settlement + "Label_WinMoney"));
+
+				run.Click(Settlement + "Button_Exit");
+				Assert.True(run.WaitFor(() => run.Show("Parent_GameUI") == null && run.Show(GameSeat.Desks + "RoomNameBox") != null, 15), run.Show() + run.Log());
+				Assert.Null(Server.Rooms.SeatOf(account));
+				Assert.Equal(left, account.Money);
+			}
+		}
+
+		[Fact]
+		public void CannonLevel_KeysStepItUpAndDownAndWrapAround_AndAShotCostsTheLevelShown()
+		{
+			using (PlayerRun run = Seated("fishlevel", 100000, 42000116))
+			{
+				run.Command("key Period");
+				Assert.Equal("20", GunLevel(run));
+				run.Command("key Period");
+				run.Command("key Period");
+				Assert.Equal("100", GunLevel(run));
+				run.Command("key Period");
+				Assert.Equal("10", GunLevel(run));
+				run.Command("key Comma");
+				Assert.Equal("100", GunLevel(run));
+
+				Fire(run);
+				long left = Money(run);
+				Assert.True(left < 100000 && (100000 - left) % 100 == 0, "money shown: " + left);
+				Assert.Equal(left, fixture.Server.Accounts.Find("fishlevel").Money);
+			}
+		}
+
+		[Fact]
+		public void NotEnoughMoneyForTheCannon_NoShotIsFired_AndTheNoteSaysSo()
+		{
+			using (PlayerRun run = Seated("fishpoor", 5, 40000118))
+			{
+				run.Click(Buttons + "Right/RT/Button_CancelAuto");
+				Assert.Equal("金币不足", run.NoteText());
+				// Auto fire switched itself off again.
+				Assert.NotNull(run.Show(Buttons + "Right/RT/Button_CancelAuto"));
+				Assert.Equal(5, Money(run));
+				Assert.Equal(5, fixture.Server.Accounts.Find("fishpoor").Money);
+			}
+		}
+
+		[Fact]
+		public void Settings_MusicAndSoundSwitches_TurnOffAndStaySo()
+		{
+			using (PlayerRun run = Seated("fishset", 100000, 40000112))
+			{
+				const string Set = "Parent_GameUI/FishGameSet/content/";
+				run.Click(Buttons + "Left/LF/Button_Set");
+				Assert.Contains("Button_Switch_0", run.Show(Set + "yingyue/Sprite_Btn"));
+				run.Click(Set + "yingyue");
+				run.Click(Set + "yingxiao");
+				Assert.Contains("Button_Switch_1", run.Show(Set + "yingyue/Sprite_Btn"));
+				Assert.Contains("Button_Switch_1", run.Show(Set + "yingxiao/Sprite_Btn"));
+				run.Click(Set + "Sprite_close");
+				run.Wait(0.5);
+				Assert.Null(run.Show("Parent_GameUI/FishGameSet"));
+
+				run.Click(Buttons + "Left/LF/Button_Set");
+				Assert.Contains("Button_Switch_1", run.Show(Set + "yingyue/Sprite_Btn"));
+				run.Click(Set + "yingyue");
+				Assert.Contains("Button_Switch_0", run.Show(Set + "yingyue/Sprite_Btn"));
+			}
+		}
+	}
+}

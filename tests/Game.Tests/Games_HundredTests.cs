@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using Xunit;
+using UnityEngine;
+
+namespace Game.Tests
+{
+	/// The hundred-player and wheel games: baccarat (10301800), Niu-Niu (10901800), Er-Ba-Gang (10903800), the Guan-Qin
+	/// duel (11301800), the animal wheel (10905800) and the shark wheel (11000800). Through the Player: pick the game, sit
+	/// down, bet when betting opens, see the result and the money change (also in the server's account), leave back to
+	/// the hall. Then the rules of the games' own code the rounds rest on.
+	public class Games_HundredTests : IClassFixture<ServerFixture>
+	{
+		const string Anchor = "UI Root/Camera/UIAnchor/";
+		const string GameList = Anchor + "Hall_GamePanel/Content/";
+		const string MsgBox = Anchor + "Hall_ShowMsgBox/";
+		const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
+		const string Desks = Anchor + "Hall_TablePanel/Content/";
+		const string G = "GameGroup(Clone)/";
+		const long Start = 100000;
+
+		readonly ServerFixture fixture;
+		readonly Server.Server server;
+
+		public Games_HundredTests(ServerFixture f) { fixture = f; server = f.Server; }
+
+		/// A new account logged in; the game picked in the list (downloaded on the first pick), its first room entered
+		/// (the hundred-player games seat the player at once; the wheels by quick start).
+		PlayerRun Seated(uint gameId, string name)
+		{
+			server.Accounts.Add(name, "pw" + name, "N" + name, Start);
+			PlayerRun run = new PlayerRun(fixture);
+			run.ToLogin();
+			run.AccountLogin(name, "pw" + name);
+			run.ToHall();
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(Room) != null) return true;
+				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
+				else if (run.Show(GameList + gameId) == null) run.Click(GameList + "Button_Right");
+				else run.Click(GameList + gameId);
+				run.Wait(1);
+				return false;
+			}, 90), "no rooms:\n" + run.Show() + run.Log());
+			run.Click(Room);
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(G) != null) return true;
+				if (run.Show(Desks + "Button_Quick") != null) run.Click(Desks + "Button_Quick");
+				return false;
+			}, 20), "not in the game:\n" + run.Show() + run.Log());
+			return run;
+		}
+
+		static void WaitShown(PlayerRun run, string path, double seconds = 30)
+		{
+			Assert.True(run.WaitFor(() => run.Show(path) != null, seconds), "no " + path + ":\n" + run.Show(G) + run.Log());
+		}
+
+		static void WaitLabel(PlayerRun run, string path, string text, double seconds = 30)
+		{
+			Assert.True(run.WaitFor(() => run.Label(path) == text, seconds), path + " is not " + text + " but " + run.Label(path) + ":\n" + run.Show(G) + run.Log());
+		}
+
+		/// The account's money now; the player's money label shows it.
+		long Money(PlayerRun run, string name, string label, double seconds = 30)
+		{
+			long money = server.Accounts.Find(name).Money;
+			WaitLabel(run, label, money.ToString(), seconds);
+			return money;
+		}
+
+		/// The exit button, confirmed in the message box (a player with bets on the table waits for the next round):
+		/// back in the hall, which shows the account's money.
+		void Leave(PlayerRun run, string name, string exit)
+		{
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(G) == null) return true;
+				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
+				else run.Click(G + exit);
+				run.Wait(1);
+				return false;
+			}, 90), "still in the game:\n" + run.Show() + run.Log());
+			Assert.Null(Server.Rooms.SeatOf(server.Accounts.Find(name)));
+			WaitLabel(run, PlayerRun.HallMoney, server.Accounts.Find(name).Money.ToString(), 15);
+		}
+
+		/// "+N" / "-N" on a win label and a loss label as the result panels show them.
+		static long Net(string win, string lost)
+		{
+			string s = string.IsNullOrEmpty(win) ? lost : win;
+			return long.Parse(s.TrimStart('+'));
+		}
+
+		[Fact]
+		public void Baccarat_10301800_ABetOnTheBankerIsSettledByTheDeal_AndLeavingWaitsForTheNextRound()
+		{
+			using (PlayerRun run = Seated(10301800, "hb1"))
+			{
+				WaitLabel(run, G + "UIBets2/BetNum", "1万");
+				WaitLabel(run, G + "UILbl_ZhuangNickName", "Banker");
+				WaitShown(run, G + "Team_Zhuang");
+				run.Click(G + "UIBets2");
+				run.Click(G + "Team_Zhuang");
+				WaitLabel(run, G + "Team_Zhuang/LabelMe_0", "10000", 10);
+				run.Click(G + "UIBtn_GameExit");
+				Assert.Equal("已下注，无法退出", run.NoteText());
+
+				WaitShown(run, G + "UI_JS", 90);
+				long net = Net(run.Label(G + "UI_JS/UILbl_MyWin"), run.Label(G + "UI_JS/UILbl_MyLost"));
+				Assert.NotEqual(0, net);
+				Assert.Equal(Start + net, Money(run, "hb1", G + "UILbl_MyWalletMoney"));
+				Leave(run, "hb1", "UIBtn_GameExit");
+			}
+		}
+
+		[Fact]
+		public void NiuNiu_10901800_ABetOnAnAreaPaysByItsHand_TheResultShowsIt_AndTheMoneyFollows()
+		{
+			using (PlayerRun run = Seated(10901800, "hb2"))
+			{
+				WaitLabel(run, G + "UILbl_NoteTime", "下注时间", 60);
+				run.Click(G + "UIBets1");
+				run.Click(G + "UIPlayerGroups1/UIBtn_Bet");
+				WaitLabel(run, G + "UIPlayerGroups1/UILbl_MyBet", "1000", 10);
+
+				WaitShown(run, G + "Parent_Second/Game_JS(Clone)", 90);
+				long net = Net(run.Label(G + "Parent_Second/Game_JS(Clone)/UILbl_MyWin"), run.Label(G + "Parent_Second/Game_JS(Clone)/UILbl_MyLost"));
+				Assert.NotEqual(0, net);
+				Assert.Equal(Start + net, Money(run, "hb2", G + "UILbl_MyWalletMoney", 60));
+				Leave(run, "hb2", "UIBtn_GameExit");
+			}
+		}
+
+		[Fact]
+		public void ErBaGang_10903800_ABetOnADoorIsWonOrLostAgainstTheBanker_AndTheMoneyFollows()
+		{
+			using (PlayerRun run = Seated(10903800, "hb3"))
+			{
+				WaitLabel(run, G + "UILbl_NoteTime", "下注时间", 60);
+				run.Click(G + "UIBets1");
+				run.Click(G + "Team_TianMen");
+				WaitLabel(run, G + "Team_TianMen/LabelSelf_0", "1000", 10);
+
+				WaitLabel(run, G + "UILbl_NoteTime", "空闲时间", 90);
+				long money = Money(run, "hb3", G + "UILbl_MyWalletMoney", 60);
+				Assert.NotEqual(Start, money);
+				Leave(run, "hb3", "UIBtn_GameExit");
+			}
+		}
+
+		[Fact]
+		public void GuanQin_11301800_ABetOnGuanIsPaidByTheCards_AndTheMoneyFollows()
+		{
+			using (PlayerRun run = Seated(11301800, "hb4"))
+			{
+				WaitLabel(run, G + "ChouMa_Label_11", "1000");
+				run.Click(G + "Obj_Chips1");
+				WaitShown(run, G + "Obj_Chips1/Check");
+				run.Click(G + "Table_Guan");
+				WaitLabel(run, G + "UILabel_MyBets0", "1000", 10);
+				Assert.Equal((Start - 1000).ToString(), run.Label(G + "UILabel_Money"));
+
+				WaitLabel(run, G + "UILabel_Chang", "2", 90);
+				Assert.NotEqual(Start, Money(run, "hb4", G + "UILabel_Money"));
+				Leave(run, "hb4", "UIBtn_GameExit");
+			}
+		}
+
+		[Fact]
+		public void AnimalWheel_10905800_BetsOnAnAnimalAndOnTheBanker_TheWheelSettlesThem_AndTheMoneyFollows()
+		{
+			using (PlayerRun run = Seated(10905800, "hb5"))
+			{
+				const string Bets = G + "UIBetGroup/";
+				WaitLabel(run, Bets + "mBetIterm0/Label_Base", "46");
+				run.Click(Bets + "mBetIterm0");
+				run.Click(Bets + "mBetIterm12");
+				WaitLabel(run, Bets + "mBetIterm0/Label_Num", "100", 10);
+				WaitLabel(run, Bets + "mBetIterm12/Label_Num", "100", 10);
+				Assert.Equal((Start - 200).ToString(), run.Label(G + "Label_Money"));
+
+				WaitShown(run, G + "UIRecord/UIGird_1/iterm0", 90);
+				Assert.NotEqual(Start, Money(run, "hb5", G + "Label_Money"));
+				Leave(run, "hb5", "UIBtn_Exit");
+			}
+		}
+
+		[Fact]
+		public void SharkWheel_11000800_ABetOnTheBeastsIsPaidWhenTheLampStopsOnOne_AndTheMoneyFollows()
+		{
+			using (PlayerRun run = Seated(11000800, "hb6"))
+			{
+				WaitLabel(run, G + "UIBtn_SwitchBet", "100");
+				run.Click(G + "Obj_Bets3");
+				WaitLabel(run, G + "UILb_MyBets3", "100", 10);
+				Assert.Equal((Start - 100).ToString(), run.Label(G + "UILb_MyMoney"));
+
+				Assert.True(run.WaitFor(() => server.Accounts.Find("hb6").Money != Start, 90), run.Log());
+				Money(run, "hb6", G + "UILb_MyMoney");
+				Leave(run, "hb6", "UIBtn_Exit");
+			}
+		}
+	}
+}
