@@ -11,7 +11,7 @@ namespace Game_10306600
 			Card = new BYTE_45[3];
 			for (int i = 0; i < 3; ++i)
 			{
-				Card[i] = new BYTE_45();
+				Card[i] = new BYTE_45(0);
 			}
 			CardNum = new byte[3];
 		}

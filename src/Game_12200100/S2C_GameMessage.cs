@@ -45,11 +45,13 @@ namespace Game_12200100
 	/// <summary>
 	///<para>服务器广播状态切换通知</para>
 	/// </summary>
-	[StructLayout(LayoutKind.Sequential, Pack=1)]
+	// Not Pack=1: DataParse sets the fields by reflection, and an int packed at offset 1 stops the .NET runtime on
+	// ARM64 (bus error). DataParse reads by field order, so the message stays 5 bytes.
+	[StructLayout(LayoutKind.Sequential)]
 	public struct GameStateUpdate
 	{
 	    /// <summary>
-	    /// Under Pack=1 this message is 5 bytes: one state byte, then a 4-byte tick at offset 1.
+	    /// This message is 5 bytes: one state byte, then a 4-byte tick at offset 1.
 	    /// </summary>
 	    public byte iState;
 		public int Tick;

@@ -95,7 +95,11 @@ namespace UnityEngine
 			Object o;
 			if (cache.TryGetValue(key, out o) && Object.Alive(o)) return o;
 			string file = TextFile(path);
-			if (file != null && (type == null || type == typeof(Object) || type == typeof(TextAsset)))
+			// A prefab under Resources is a stand-in bundle file "<path>.prefab" holding the one asset.
+			string prefab = Path.Combine(Application.dataPath, "Resources", path + ".prefab");
+			if (File.Exists(prefab) && (type == null || type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+				o = AssetBundle.FromBytes(File.ReadAllBytes(prefab), path).LoadAsset(Path.GetFileName(path), type ?? typeof(GameObject));
+			else if (file != null && (type == null || type == typeof(Object) || type == typeof(TextAsset)))
 				o = new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
 			else
 				o = StandInBundle.Blank(type == null || type == typeof(Object) ? typeof(GameObject) : type, Path.GetFileName(path));

@@ -91,6 +91,8 @@ namespace UnityEngine.StandIn
 		/// Array sizes that stand-in bundles give ("Class.Field" or "Field" → elements the prefab set).
 		public static readonly Dictionary<string, int> ArraySizes = new Dictionary<string, int>();
 
+		static bool AllNull(Array a) { foreach (object e in a) if (e != null) return false; return true; }
+
 		static Array FillArray(GameObject go, string key, string field, Type et)
 		{
 			int n;
@@ -115,7 +117,8 @@ namespace UnityEngine.StandIn
 			GameObject go = c.gameObject;
 			foreach (FieldInfo f in ScriptFields(c.GetType()))
 			{
-				if (!IsSerialized(f) || f.GetValue(c) != null) continue;
+				// An array the script initialises with no element set is replaced by the prefab's, when a bundle gives its size.
+				if (!IsSerialized(f) || (f.GetValue(c) != null && !(f.FieldType.IsArray && ArraySizes.ContainsKey(c.GetType().Name + "." + f.Name) && AllNull((Array)f.GetValue(c))))) continue;
 				if (f.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false) || f.DeclaringType.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false)) continue;
 				Type ft = f.FieldType;
 				if (ft == typeof(string)) { f.SetValue(c, ""); continue; }

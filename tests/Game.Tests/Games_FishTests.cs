@@ -23,21 +23,17 @@ namespace Game.Tests
 			return run;
 		}
 
-		/// Turns the game list until the game shows, picks it (a first pick downloads it), its first room, then the
-		/// seat of the first desk (the desk item's path below the desk list).
+		/// Turns the game list until the game shows and picks it (a first pick downloads it, and the list starts
+		/// over), then its first room, then the seat of the first desk (the desk item's path below the desk list).
 		public static void Sit(PlayerRun run, uint gameId, string seat)
 		{
-			for (int i = 0; i < 25 && run.Show(GameList + gameId) == null; i++)
-			{
-				run.Click(GameList + "Button_Right");
-				run.Wait(0.5);
-			}
 			Assert.True(run.WaitFor(() =>
 			{
 				if (run.Show(Room) != null) return true;
 				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
-				else run.Click(GameList + gameId);
-				run.Wait(1);
+				else if (run.Show(GameList + gameId) != null) run.Click(GameList + gameId);
+				else run.Click(GameList + "Button_Right");
+				run.Wait(0.5);
 				return false;
 			}, 60), "no rooms:\n" + run.Show() + run.Log());
 			run.Click(Room);
@@ -51,7 +47,7 @@ namespace Game.Tests
 	/// rests on (the cannon level, no shot without the money, the settings).
 	public class Games_FishTests : IClassFixture<ServerFixture>
 	{
-		const string Seat = "Grid6/DeskItem_6_Phone/UIDeskSeatArrays2";
+		const string Desk = "Grid6/DeskItem_6_Phone/UIDeskSeatArrays";
 		const string Buttons = "Parent_GameUI/FishGameButton/";
 		const string Settlement = "Fish_JS(Clone)/Offset/";
 
@@ -59,10 +55,11 @@ namespace Game.Tests
 
 		public Games_FishTests(ServerFixture f) { fixture = f; }
 
-		PlayerRun Seated(string name, long money, uint gameId)
+		/// Each test of a game sits at a station of its own at the first desk (a player who just quits keeps the seat).
+		PlayerRun Seated(string name, long money, uint gameId, int station)
 		{
 			PlayerRun run = GameSeat.LoggedIn(fixture, name, money);
-			GameSeat.Sit(run, gameId, Seat);
+			GameSeat.Sit(run, gameId, Desk + station);
 			// The loading bar goes and the fish of the server's shoal swim in.
 			Assert.True(run.WaitFor(() => (run.Show("Parent_Fish") ?? "").Contains("Fish_1_1"), 30), "no fish:\n" + run.Show() + run.Log());
 			return run;
@@ -97,7 +94,7 @@ namespace Game.Tests
 		public void Round_SitDown_ShotsCostTheCannon_Settlement_ThenLeave(uint gameId)
 		{
 			string name = "fish" + gameId;
-			using (PlayerRun run = Seated(name, 100000, gameId))
+			using (PlayerRun run = Seated(name, 100000, gameId, 2))
 			{
 				Server.Account account = fixture.Server.Accounts.Find(name);
 				Assert.Equal(100000, Money(run));
@@ -122,7 +119,7 @@ namespace Game.Tests
 		[Fact]
 		public void CannonLevel_KeysStepItUpAndDownAndWrapAround_AndAShotCostsTheLevelShown()
 		{
-			using (PlayerRun run = Seated("fishlevel", 100000, 42000116))
+			using (PlayerRun run = Seated("fishlevel", 100000, 42000116, 3))
 			{
 				run.Command("key Period");
 				Assert.Equal("20", GunLevel(run));
@@ -144,7 +141,7 @@ namespace Game.Tests
 		[Fact]
 		public void NotEnoughMoneyForTheCannon_NoShotIsFired_AndTheNoteSaysSo()
 		{
-			using (PlayerRun run = Seated("fishpoor", 5, 40000118))
+			using (PlayerRun run = Seated("fishpoor", 5, 40000118, 3))
 			{
 				run.Click(Buttons + "Right/RT/Button_CancelAuto");
 				Assert.Equal("金币不足", run.NoteText());
@@ -158,7 +155,7 @@ namespace Game.Tests
 		[Fact]
 		public void Settings_MusicAndSoundSwitches_TurnOffAndStaySo()
 		{
-			using (PlayerRun run = Seated("fishset", 100000, 40000112))
+			using (PlayerRun run = Seated("fishset", 100000, 40000112, 3))
 			{
 				const string Set = "Parent_GameUI/FishGameSet/content/";
 				run.Click(Buttons + "Left/LF/Button_Set");

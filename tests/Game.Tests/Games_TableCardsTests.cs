@@ -102,6 +102,55 @@ namespace Game.Tests
 		{
 			NiuNiuRound(gameId, name);
 		}
+		/// Start (antes of 10), look at the cards, bet 10 (the robot calls), compare: the winner takes the pot of 50 (the
+		/// player's 30 with the compare, the robot's 20) in the account and on the result panel; the chat and help
+		/// panels open and close; the exit leaves the table.
+		[Fact]
+		public void ThreeCards_10306600_OneRound_LookBetCompare_ThenChatHelpAndLeave()
+		{
+			const string name = "zjh1";
+			using (PlayerRun run = SeatedAt(10306600, name))
+			{
+				run.Click(G + "UIBtn_KS");
+				WaitShown(run, G + "JiaZhuBox/Button_CM3");
+				Assert.Equal(new[] { "40", "20", "10" }, new[] { run.Label(G + "JiaZhuBox/Button_CM1/Label"),
+					run.Label(G + "JiaZhuBox/Button_CM2/Label"), run.Label(G + "JiaZhuBox/Button_CM3/Label") });
+				Assert.Equal("20", run.Label(G + "ZhongXiaZhu/Label"));
+
+				run.Click(G + "UIBtn_Look");
+				Assert.True(run.WaitFor(() => (run.Show(G + "PlayerGroups0/PaiXingTarget") ?? "").Split('\n').Length > 2, 5), run.Show(G) + run.Log());
+				Assert.DoesNotContain("\"0_0\"", run.Show(G + "PlayerGroups0/CardGroup0"));
+
+				run.Click(G + "JiaZhuBox/Button_CM3");
+				// The player's turn again: the buttons of a later turn (follow to the cap instead of the raise box).
+				WaitShown(run, G + "UIBtn_AndMax0", 5);
+				Assert.Equal("40", run.Label(G + "ZhongXiaZhu/Label"));
+				Assert.Equal("10", run.Label(G + "PlayerGroups4/XZLX/Lable_zhu"));
+
+				run.Click(G + "UIBtn_Compare");
+				string won = null, lost = null;
+				Assert.True(run.WaitFor(() => (won = run.Label(G + "Game_JS/Label_JS_W_0")) != null | (lost = run.Label(G + "Game_JS/Label_JS_L_0")) != null, 5), run.Show(G) + run.Log());
+				long money = server.Accounts.Find(name).Money;
+				if (won != null) Assert.Equal(("+20", 100020L), (won, money));
+				else Assert.Equal(("-30", 99970L), (lost, money));
+				Assert.Contains(money.ToString(), run.Label(G + "PlayerGroups0/Label_Money"));
+				WaitShown(run, G + "UIBtn_Continue", 5);
+
+				run.Click(G + "UIBtn_GameChat");
+				WaitShown(run, G + "Game_Chat/Team_QuickChat", 5);
+				run.Click(G + "Game_Chat/UIBtn_Close");
+				Assert.Null(run.Show(G + "Game_Chat"));
+				run.Click(G + "UIBtn_GameHelp");
+				WaitShown(run, G + "Game_Help", 5);
+				run.Click(G + "UIBtn_GameHelp");
+				Assert.Null(run.Show(G + "Game_Help"));
+
+				run.Click(G + "UIBtn_GameExit");
+				Assert.True(run.WaitFor(() => run.Show("GameGroup(Clone)") == null && run.Show(Desks + "Button_Quick") != null, 10), run.Show() + run.Log());
+				Assert.Null(Server.Rooms.SeatOf(server.Accounts.Find(name)));
+			}
+		}
+
 		// A card byte: suit in the high nibble (0-3), rank in the low: 2-10 as 1-9, J Q K as 10-12, the ace as 13.
 		static byte C(int suit, string rank)
 		{

@@ -75,9 +75,12 @@ namespace Game.Tests
 				Server.Rooms.Seat seat = Server.Rooms.SeatOf(server.Accounts.Find("sit1"));
 				Assert.Equal((0, 2), (seat.Desk, seat.Station));
 
+				// The game changed the player's money on the server; back from it, the hall asks for the balance.
+				lock (server.Gate) server.Accounts.Find("sit1").Money = 123456;
 				run.Click(InGame + "/UIBtn_GameExit");
 				Assert.True(run.WaitFor(() => run.Show(InGame) == null && run.Show(Desks + "RoomNameBox") != null, 10), run.Show() + run.Log());
 				Assert.Null(Server.Rooms.SeatOf(server.Accounts.Find("sit1")));
+				Assert.True(run.WaitFor(() => run.Label(PlayerRun.HallMoney) == "123456", 5), run.Show(PlayerRun.Hall));
 
 				run.Command("key Escape");
 				Assert.True(run.WaitFor(() => run.Show(Room) != null, 10), run.Show() + run.Log());
@@ -215,6 +218,55 @@ namespace Game.Tests
 				Assert.Equal(("6000", "1000", "6000"), Balances(run));
 				Assert.Equal((6000L, 1000L), (a.Money, a.Bank));
 			}
+		}
+
+		[Fact]
+		public void Transfer_ToAnOfflineFriend_MovesTheCoins_AfterTheBankPassword_AndAWrongOneMovesNothing()
+		{
+			Server.Account a = server.Accounts.Add("tra", "pwtra", "Ntra", 5000);
+			Server.Account b = server.Accounts.Add("trb", "pwtrb", "Ntrb", 1000);
+			a.BankPassword = Client.StaticBankPassword(a.Uin, "445566");
+			a.Friends.Add(b.Uin);
+			b.Friends.Add(a.Uin);
+			const string Friends = Anchor + "Hall_FriendPanel/Content/FriendPart/";
+			const string Packet = Anchor + "Hall_FriendPanel/Content/RedPacket/Content/";
+			const string Password = Anchor + "Hall_BankPassWordPanel/Content/";
+			using (PlayerRun run = LoggedIn("tra"))
+			{
+				run.Click(HallButtons + "Down/Grid/Button_Friend");
+				run.Click(Friends + "Pages/Button_Contacts");
+				// The contacts show the online friends first; the sort button turns to the offline ones.
+				Assert.True(run.WaitFor(() =>
+				{
+					if (run.Show(Friends + "ContactPart/ContactPanel/Grid/UI_FriendInfoGrid") != null) return true;
+					run.Click(Friends + "ContactPart/Title/Search/Button_Sort");
+					return false;
+				}, 5), run.Show(Friends) + run.Log());
+				run.Click(Friends + "ContactPart/ContactPanel/Grid/UI_FriendInfoGrid");
+				Assert.Equal("Ntrb", run.Label(Friends + "ChatPart/RightPart/Title/Label_Title"));
+
+				foreach (string password in new[] { "111111", "445566" })
+				{
+					run.Click(Friends + "ChatPart/RightPart/DownPanel/Down/MessageInput/Button_Plus");
+					run.Click(Friends + "ChatPart/RightPart/DownPanel/Down/MessageInput/FuncList/Grid/Button_RedPacket");
+					run.Type(Packet + "MoneyInput/Input", "300");
+					run.Click(Packet + "Button_Send");
+					Assert.True(run.WaitFor(() => run.Show(Password) != null, 5), run.Show() + run.Log());
+					run.Type(Password + "BankPassword/Input", password);
+					run.Click(Password + "Btn_OK");
+					if (password == "111111")
+					{
+						Assert.Equal("密码错误", run.NoteText());
+						Assert.Equal((5000L, 1000L), (a.Money, b.Money));
+						run.Click(Packet + "Title/Button_Close");
+					}
+				}
+				Assert.Equal("红包发送成功", run.NoteText());
+				Assert.Equal((4700L, 1300L), (a.Money, b.Money));
+				Assert.Equal("4700", run.Label(PlayerRun.HallMoney));
+			}
+			using (PlayerRun run = LoggedIn("trb"))
+				Assert.Equal("1300", run.Label(PlayerRun.HallMoney));
 		}
 
 		[Fact]

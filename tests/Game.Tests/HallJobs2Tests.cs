@@ -295,5 +295,333 @@ namespace Game.Tests
 				Assert.Contains("300游戏币", i.Labels(Chat + "ChatParentContent/" + jack.Uin));
 			}
 		}
+
+		[Fact]
+		public void Chat_Voice_PackedByUSpeak_ComesOutAsTheSameClipOnTheOtherSide()
+		{
+			server.Accounts.Add("voa", "pwvoa", "Kim", 1000);
+			server.Accounts.Add("vob", "pwvob", "Lee", 1000);
+			Befriend("voa", "vob");
+			int kim = server.Accounts.Find("voa").Uin, lee = server.Accounts.Find("vob").Uin;
+			// Kim's side is a chat client of the test's own (a Player has no microphone to record from).
+			float[] samples = new float[8000 * 5 / 2];
+			for (int i = 0; i < samples.Length; i++) samples[i] = 0.5f * (float)Math.Sin(i * 0.05);
+			UnityEngine.AudioClip clip = UnityEngine.AudioClip.Create("said", samples.Length, 1, 8000, false, false);
+			clip.SetData(samples, 0);
+			int ignored;
+			byte[] voice = MoPhoGames.USpeak.Core.USpeakAudioClipCompressor.CompressAudioClip(clip, out ignored, MoPhoGames.USpeak.Core.BandMode.Narrow, 1f);
+			using (PlayerRun l = LoggedIn("vob"))
+			using (ChatPeer k = new ChatPeer(fixture, kim))
+			{
+				HallButton(l, "Button_Friend");
+				Assert.True(k.SendInPackages(1, lee, voice, 77).All(back => back.m_nResult == 0));
+				string view = Chat + "ChatParentContent/" + kim + "/ChatContent/Grid/Left/";
+				// The voice item shows the clip's length (whole seconds, plus one) and plays it when tapped.
+				Assert.True(l.WaitFor(() => l.Label(view + "FriendVoiceItem0/Label") == "3", 10), l.Show(Friends + "ChatPart") + l.Log());
+				Assert.NotNull(l.Show(view + "FriendVoiceItem0/Sprite_Check"));
+				l.Click(view + "FriendVoiceItem0/Sprite_Labbk");
+				Assert.Null(l.Show(view + "FriendVoiceItem0/Sprite_Check"));
+			}
+		}
+
+		[Fact]
+		public void Rank_ListsTheRichest_AndThePlayersOwnPlace()
+		{
+			using (PlayerRun run = LoggedIn("rank1", "Rich", 90000000))
+			{
+				Server.Account second = server.Accounts.Add("rank2", "pwrank2", "Runner", 80000000);
+				HallButton(run, "Button_Rank");
+				const string Rank = Anchor + "Hall_RankPanel/Content/";
+				List<string> rows = null;
+				Assert.True(run.WaitFor(() => (rows = Rows(run, Rank + "Rank/RankPanel/Grid").Where(r => r.StartsWith("UI_RankGrid")).ToList()).Count > 0, 5), run.Show() + run.Log());
+				Assert.Equal(Math.Min(10, server.Accounts.All().Length), rows.Count);
+				Assert.Equal(new[] { "Rich", "Runner" }, rows.Take(2).Select(r => In(r, "Label_Name")));
+				Assert.Equal(new[] { "90000000", "80000000" }, rows.Take(2).Select(r => In(r, "Label_Money")));
+				Assert.Equal("第1排名", run.Label(Rank + "MyRank/Label_MyRank"));
+			}
+		}
+
+		[Fact]
+		public void Notices_PushedByTheServer_ScrollAcrossTheHallOneAfterAnother()
+		{
+			using (PlayerRun run = LoggedIn("note1"))
+			{
+				Assert.True(Server.Notices.Push(server.Hall, "first notice") >= 1);
+				Server.Notices.Push(server.Hall, "second notice");
+				const string Bar = Anchor + "Hall_NotifyPanel/Content/NotifyPanel/Label_Notify";
+				Assert.True(run.WaitFor(() => run.Label(Bar) == "first notice", 5), run.Show() + run.Log());
+				// The text moves off to the left, then the next one comes.
+				Assert.True(run.WaitFor(() => run.Label(Bar) == "second notice", 30), run.Show() + run.Log());
+				Assert.True(run.WaitFor(() => run.Show(Bar) == null, 30), run.Show() + run.Log());
+			}
+		}
+
+		[Fact]
+		public void Lottery_TheDaysQueryShowsTheWheel_TheSpinPaysWhatTheServerPicked_OnceADay()
+		{
+			Server.Account a = server.Accounts.Add("lot1", "pwlot1", "Nlot1", 1000);
+			int award = Server.Lottery.AwardOf(a.Uin, DateTime.Today);
+			using (PlayerRun run = new PlayerRun(fixture))
+			{
+				run.ToLogin();
+				run.AccountLogin("lot1", "pwlot1");
+				run.ToHall();
+				Assert.True(run.WaitFor(() => run.Show(CJ + "UI_Btn_Open") != null, 5), run.Show() + run.Log());
+				Assert.Equal(Server.Lottery.Amounts.Select(m => m.ToString()), run.Labels(CJ).Take(Server.Lottery.Amounts.Length));
+				run.Click(CJ + "UI_Btn_Open");
+				Assert.True(run.WaitFor(() => a.Money == 1000 + Server.Lottery.Amounts[award - 1], 5), run.Log());
+				// The wheel turns, slows down and stops on the award, which the note names.
+				Assert.True(run.WaitFor(() => run.Label(PlayerRun.Note) == Server.Lottery.Note(award), 40), run.Show(CJ) + run.Log());
+				Assert.True(run.WaitFor(() => run.Label(PlayerRun.HallMoney) == a.Money.ToString(), 5), run.Show(PlayerRun.Hall) + run.Log());
+			}
+			// The same day the wheel doesn't come again.
+			using (PlayerRun run = new PlayerRun(fixture))
+			{
+				run.ToLogin();
+				run.AccountLogin("lot1", "pwlot1");
+				run.ToHall();
+				run.Wait(2);
+				Assert.Null(run.Show(CJ + "UI_Btn_Open"));
+			}
+		}
+
+		[Fact]
+		public void Share_TheLinkComesFromTheWebCall_AndGoesToWeChat_AndTheExperienceTimeIsKept()
+		{
+			using (PlayerRun run = LoggedIn("share1"))
+			{
+				Assert.Contains(server.Web.Served.ToArray(), p => p.StartsWith("API/get_extend_link/areaid/1/agentid/1/"));
+				HallButton(run, "Button_Share");
+				run.Click(Anchor + "Hall_SharePanel/Content/Shares/UI_Share_WeChat");
+				string link = Server.Share.Page(server.Web, "1", "1");
+				Assert.True(run.WaitFor(() => run.Log().Contains("title : " + Server.Share.Title) && run.Log().Contains("webUrl : " + link), 5), run.Log());
+				// The experience rooms' minutes, asked for at login.
+				Assert.Contains("体验场时间为 == " + Server.Experience.Minutes, run.Log());
+			}
+		}
+
+		const string Info = Anchor + "Hall_PlayerInfoPanel/Content/";
+
+		static void ToPlayerInfo(PlayerRun run)
+		{
+			run.Click(PlayerRun.Hall + "/Content/Info_Team/Content/HeadPortait");
+			Assert.True(run.WaitFor(() => run.Show(Info + "PlayerName/Input") != null, 5), run.Show() + run.Log());
+		}
+
+		[Fact]
+		public void Profile_NameAndHeadChange_ReachTheServerAndTheHall_ATooLongNameIsRefused()
+		{
+			Server.Account a = server.Accounts.Add("pro1", "pwpro1", "Olga", 1000);
+			using (PlayerRun run = LoggedIn("pro1"))
+			{
+				ToPlayerInfo(run);
+				Assert.Equal("Olga", Regex.Match(run.Show(Info + "PlayerName/Input"), "\\[input \"(.*?)\"\\]").Groups[1].Value);
+				run.Type(Info + "PlayerName/Input", "Olga the Great");
+				run.Click(Info + "Buttons/Button_Update");
+				Assert.Equal("昵称长度超出上限", run.NoteText());
+				Assert.Equal("Olga", a.NickName);
+
+				run.Type(Info + "PlayerName/Input", "Olivia");
+				run.Click(Info + "Buttons/Button_Update");
+				Assert.Equal("资料修改成功", run.NoteText());
+				Assert.Equal("Olivia", a.NickName);
+				Assert.Equal("Olivia", run.Label(PlayerRun.HallName));
+
+				run.Click(Info + "Buttons/Button_ChangePortait");
+				run.Click(Info + "Hall_PlayerHeadPortaitPanel/Content/HeadPortait/HeadPortaitPanel/Grid/3");
+				Assert.True(run.WaitFor(() => a.ImageNo == 3, 5), run.Log());
+				Assert.True(run.WaitFor(() => run.Show(PlayerRun.Hall + "/Content/Info_Team/Content/HeadPortait/Sprite_HeadPortait").Contains("[sprite \"touxiang_003\"]"), 5), run.Show(PlayerRun.Hall) + run.Log());
+				Assert.Null(run.Show(Info + "Hall_PlayerHeadPortaitPanel"));
+			}
+		}
+
+		[Fact]
+		public void Account_AGuestBindsANameAndPassword_ThenLogsInWithThem_ATakenNameIsRefused()
+		{
+			const string Bind = Anchor + "Hall_BindAccountPanel/Content/";
+			server.Accounts.Add("takenname", "pwtaken", "Taken", 1000);
+			using (PlayerRun run = new PlayerRun(fixture))
+			{
+				run.ToLogin();
+				run.Click(PlayerRun.LoginTypes + "Button_Guest");
+				run.ToHall();
+				// Putting the day's wheel away, the guest is asked to bind an account.
+				if (run.WaitFor(() => run.Show(CJ + "UI_Btn_Close") != null, 3)) run.Click(CJ + "UI_Btn_Close");
+				Assert.True(run.WaitFor(() => run.Label(Anchor + "Hall_ShowMsgBox/Label_Msg") == "为了账号安全，请绑定账号", 5), run.Show() + run.Log());
+				run.Click(Anchor + "Hall_ShowMsgBox/Button_OK");
+				Assert.True(run.WaitFor(() => run.Show(Bind + "Button_Sure") != null, 5), run.Show() + run.Log());
+
+				foreach (string name in new[] { "takenname", "boundguest" })
+				{
+					run.Type(Bind + "Account/Input", name);
+					run.Type(Bind + "Password/Input", "secret9");
+					run.Type(Bind + "SurePassword/Input", "secret9");
+					run.Click(Bind + "Button_Sure");
+					Assert.Equal(name == "takenname" ? "账号已被使用" : "账号设置成功", run.NoteText());
+				}
+				Assert.Null(run.Show(Bind + "Button_Sure"));
+			}
+			Server.Account guest = server.Accounts.Find("boundguest");
+			Assert.Equal("boundguest", guest.AccountName);
+			Assert.NotEqual("boundguest", guest.Name);
+			using (PlayerRun run = new PlayerRun(fixture))
+			{
+				run.ToLogin();
+				run.AccountLogin("boundguest", "secret9");
+				run.ToHall();
+				Assert.Equal(guest.NickName, run.Label(PlayerRun.HallName));
+				Assert.Equal(guest.Uin.ToString(), run.Label(PlayerRun.Hall + "/Content/Info_Team/Content/PlayerID/Label_Value"));
+			}
+		}
+
+		[Fact]
+		public void Account_ChangeTheLoginPassword_AWrongOldOneIsRefused_TheNewOneLogsIn()
+		{
+			const string Modify = Anchor + "Hall_ModifyUserPasswordPanel/Content/";
+			using (PlayerRun run = LoggedIn("pwc1"))
+			{
+				ToPlayerInfo(run);
+				Assert.Equal("修改密码", run.Label(Info + "Buttons/Button_BindAccount/Label"));
+				run.Click(Info + "Buttons/Button_BindAccount");
+				Assert.True(run.WaitFor(() => run.Show(Modify + "Button_Sure") != null, 5), run.Show() + run.Log());
+				Assert.Equal("pwc1", run.Label(Modify + "Account/Input/Label"));
+				foreach (string old in new[] { "notmine", "pwpwc1" })
+				{
+					run.Type(Modify + "OldPassword/Input", old);
+					run.Type(Modify + "NewPassword/Input", "fresh77");
+					run.Type(Modify + "SurePassword/Input", "fresh77");
+					run.Click(Modify + "Button_Sure");
+					Assert.Equal(old == "notmine" ? "密码错误" : "登录密码修改成功", run.NoteText());
+				}
+			}
+			using (PlayerRun run = new PlayerRun(fixture))
+			{
+				run.ToLogin();
+				run.AccountLogin("pwc1", "pwpwc1");
+				Assert.Equal("密码错误", run.NoteText());
+				run.AccountLogin("pwc1", "fresh77");
+				run.ToHall();
+				Assert.Equal("Npwc1", run.Label(PlayerRun.HallName));
+			}
+		}
+	}
+
+	/// The recommend code (customerInfo.xml RecommentLogin on): asked for before the first login, kept, and sent with every login.
+	public class HallJobs2RecommendTests : IClassFixture<ServerFixture>
+	{
+		const string Code = "UI Root/Camera/UIAnchor/Hall_RecommendCode/Content/";
+		readonly ServerFixture fixture;
+		readonly Server.Server server;
+
+		public HallJobs2RecommendTests(ServerFixture f)
+		{
+			fixture = f;
+			server = f.Server;
+			string settings = System.IO.Path.Combine(f.Assets, "StreamingAssets", "customerInfo.xml");
+			System.IO.File.WriteAllText(settings, System.IO.File.ReadAllText(settings).Replace("<RecommentLogin item=\"0\" />", "<RecommentLogin item=\"1\" />"));
+		}
+
+		[Fact]
+		public void RecommendCode_AskedBeforeTheFirstLogin_ThenSentWithThatLoginAndTheNext()
+		{
+			string device = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "player-test-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				using (PlayerRun run = new PlayerRun(fixture, "--data", device))
+				{
+					run.ToLogin();
+					// Account login waits for a code.
+					run.Click(PlayerRun.Login + "/Content/LoginType/Buton_Account");
+					Assert.Equal("请使用游客登录", run.NoteText());
+					run.Click(PlayerRun.LoginTypes + "Button_Guest");
+					Assert.True(run.WaitFor(() => run.Show(Code + "Btn_OK") != null, 5), run.Show() + run.Log());
+					run.Type(Code + "BankPassword/Input", "abc");
+					run.Click(Code + "Btn_OK");
+					Assert.Equal("推荐码错误", run.NoteText());
+					run.Type(Code + "BankPassword/Input", "8866");
+					run.Click(Code + "Btn_OK");
+					run.ToHall();
+				}
+				Server.Account guest = server.Accounts.Find(UnityEngine.SystemInfo.deviceUniqueIdentifier);
+				Assert.Equal(8866, guest.RecommendCode);
+				guest.RecommendCode = 0;
+				using (PlayerRun run = new PlayerRun(fixture, "--data", device))
+				{
+					run.ToLogin();
+					run.Click(PlayerRun.LoginTypes + "Button_Guest");
+					run.ToHall();
+					Assert.Null(run.Show(Code + "Btn_OK"));
+					Assert.Equal(8866, guest.RecommendCode);
+				}
+			}
+			finally
+			{
+				try { System.IO.Directory.Delete(device, true); } catch (System.IO.IOException) { }
+			}
+		}
+	}
+
+	/// A chat client of the test's own on the chat server stand-in (ChatMsg frames, as ChatSocket sends them).
+	sealed class ChatPeer : IDisposable
+	{
+		readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient();
+		readonly System.Net.Sockets.NetworkStream stream;
+		readonly int uin;
+
+		public ChatPeer(ServerFixture fixture, int uin)
+		{
+			this.uin = uin;
+			string settings = System.IO.File.ReadAllText(System.IO.Path.Combine(fixture.Assets, "StreamingAssets", "customerInfo.xml"));
+			string host = new Uri(Regex.Match(settings, "xmlLoadUrl item=\"([^\"]+)\"").Groups[1].Value).Host;
+			tcp.Connect(host, Server.ChatServer.Port);
+			stream = tcp.GetStream();
+			Send(new ChatMsg { m_unStart = 0x68689988, m_unMsgID = 2301, m_unSrcUin = uin });
+			Assert.Equal(2301, Next().m_unMsgID);
+		}
+
+		void Send(ChatMsg m)
+		{
+			m.m_unTotalLen = m.GetLength();
+			byte[] frame = m.Encode();
+			stream.Write(frame, 0, frame.Length);
+		}
+
+		/// The next frame from the server.
+		ChatMsg Next()
+		{
+			byte[] head = Read(8);
+			int total = System.Net.IPAddress.NetworkToHostOrder(BitConverter.ToInt32(head, 4));
+			byte[] frame = new byte[total];
+			head.CopyTo(frame, 0);
+			Read(total - 8).CopyTo(frame, 8);
+			ChatMsg m = new ChatMsg();
+			m.Decode(frame);
+			return m;
+		}
+
+		byte[] Read(int n)
+		{
+			byte[] b = new byte[n];
+			stream.ReadTimeout = 10000;
+			for (int at = 0; at < n; ) { int got = stream.Read(b, at, n - at); if (got <= 0) throw new System.IO.EndOfStreamException(); at += got; }
+			return b;
+		}
+
+		/// A chat message in packages of at most 500 bytes, as ChatController sends a long one; the server's answer to each.
+		public List<ChatMsg> SendInPackages(int type, int to, byte[] body, int packId)
+		{
+			List<ChatMsg> backs = new List<ChatMsg>();
+			for (int at = 0; at < body.Length; at += 500)
+			{
+				byte[] part = new byte[Math.Min(500, body.Length - at)];
+				Array.Copy(body, at, part, 0, part.Length);
+				Send(new ChatMsg { m_unStart = 0x68689988, m_unMsgID = 2302, m_unMsgType = type, m_unSrcUin = uin, m_unDstInfo = to,
+					m_szMesage = part, m_unPackID = packId, m_unPackTotalLen = body.Length, m_unCurrentOffSet = at });
+				backs.Add(Next());
+			}
+			return backs;
+		}
+
+		public void Dispose() { tcp.Dispose(); }
 	}
 }

@@ -34,8 +34,7 @@ namespace Server
 
 		protected override Table Open(Session s, int station)
 		{
-			Rooms.Seat seat = Rooms.SeatOf(s.Account);
-			return new WheelTable { Station = seat == null ? station : seat.Station, Wheel = new Random((int)GameId) };
+			return new WheelTable { Station = station, Wheel = new Random((int)GameId) };
 		}
 
 		protected override void OnData(Table table, uint main, uint assistant, byte[] data)
@@ -61,7 +60,7 @@ namespace Server
 			GameStateData_Note m = DataParse.BytesToStruct<GameStateData_Note>(new byte[DataParse.GetStructLength<GameStateData_Note>()]);
 			m.bStation = t.State;
 			m.bDeskStation = (byte)t.Station;
-			m.iLeftTick = (int)Math.Max(0, (t.Due - UnityEngine.Time.realtimeSinceStartup) * 1000);
+			m.iLeftTick = (int)(Left(t) * 1000);
 			m.iTick = BetTime * 1000;
 			Array.Copy(t.Bets, m.SelfAreaNotes, Areas);
 			m.SelfTotalNotes = Total(t.Bets);

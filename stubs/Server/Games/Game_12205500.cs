@@ -34,8 +34,7 @@ namespace Server
 
 		protected override Table Open(Session s, int station)
 		{
-			Rooms.Seat seat = Rooms.SeatOf(s.Account);
-			return new SuitTable { Station = seat == null ? station : seat.Station, Deck = new Random((int)GameId) };
+			return new SuitTable { Station = station, Deck = new Random((int)GameId) };
 		}
 
 		protected override void OnData(Table table, uint main, uint assistant, byte[] data)
@@ -79,7 +78,7 @@ namespace Server
 			m.nMax64AreaBet = AreaCap;
 			m.nGameStageCount = Series;
 			m.nGameCount = t.Round;
-			m.nRemainTimeSec = (int)Math.Max(0, t.Due - UnityEngine.Time.realtimeSinceStartup);
+			m.nRemainTimeSec = (int)Left(t);
 			m.nFreeTime = FreeTime;
 			m.nBetTime = BetTime;
 			m.nOpenPrizeTime = OpenTime;

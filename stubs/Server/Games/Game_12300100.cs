@@ -52,8 +52,7 @@ namespace Server
 
 		protected override Table Open(Session s, int station)
 		{
-			Rooms.Seat seat = Rooms.SeatOf(s.Account);
-			LineTable t = new LineTable { Station = seat == null ? station : seat.Station, Draw = new Random((int)GameId) };
+			LineTable t = new LineTable { Station = station, Draw = new Random((int)GameId) };
 			for (int i = 0; i < t.Icons.Length; i++) t.Icons[i] = (byte)(1 + t.Draw.Next(9));
 			return t;
 		}

@@ -1,8 +1,8 @@
 // Stand-in for the server of game 20600400, mahjong: a plain round of four seats, the player's and three played by the
-// server itself (not seated in the hall, so the table shows only the player). The player is the banker: 13 tiles and the
-// first draw; each turn the player draws, may win on a self-drawn hand (four sets and a pair) or discard; the other
-// seats draw and discard in turn, unseen, and win the same way. A win takes the stake from each other seat; an empty
-// wall ends the round drawn. Claims (pung, kong, win on a discard) are not offered.
+// server itself (not seated in the hall, so the table shows only the player). The player is the banker, dealt first:
+// 13 tiles and the first draw. Each turn the player draws, may win on a self-drawn hand (four sets and a pair) or
+// discards; the other seats draw and discard in turn, unseen, and win the same way. A win takes the stake from each
+// other seat; an empty wall ends the round drawn. Claims (pung, kong, win on a discard) are not offered.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,9 +66,9 @@ namespace Server
 			t.Round++;
 			t.Playing = true;
 			t.Wall = Shuffled(new Random(Seed(t.S.Account.Name, t.Round)));
-			for (int seat = 0; seat < Seats; seat++)
+			for (int i = 0; i < Seats; i++)
 			{
-				t.Hands[seat] = t.Wall.Take(13).ToList();
+				t.Hands[(t.Station + i) % Seats] = t.Wall.Take(13).ToList();
 				t.Wall.RemoveRange(0, 13);
 			}
 			byte[] dice = { (byte)(t.Round % 6 + 1), (byte)((t.Round + 2) % 6 + 1) };
