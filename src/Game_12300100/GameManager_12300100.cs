@@ -1565,7 +1565,7 @@ namespace Game_12300100
             // The first byte of every scene message is the table state. It decides which struct
             // the rest of the message is read as.
             byte bState = dataMsg[0];
-            GameState tempEnum = CommonHelp.GetEnumTypeByIndex<GameState>(bState);
+            GameState tempEnum = CommonHelp.GetEnumTypeByIndex<GameState>((int)bState);
             if ((int) tempEnum >= Byte.MaxValue)
             {
                 Debuger.LogError("bState is Error bState=" + bState);

@@ -44,7 +44,7 @@ namespace Game.Tests
 
 	/// The fish games (40000108, 40000112, 40000118, 42000106, 42000116) through the Player: sit down, the sea
 	/// fills with the server's shoal, shots cost the cannon's value, settlement, leave; and the rules the round
-	/// rests on (the cannon level, no shot without the money, the settings).
+	/// rests on (the cannon level, no shot without the money), the settings and the recharge button.
 	public class Games_FishTests : IClassFixture<ServerFixture>
 	{
 		const string Desk = "Grid6/DeskItem_6_Phone/UIDeskSeatArrays";
@@ -153,7 +153,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Settings_MusicAndSoundSwitches_TurnOffAndStaySo()
+		public void SettingsAndRecharge_TheSwitchesTurnOffAndStaySo_AndARechargeOrderAnswersUnpaid()
 		{
 			using (PlayerRun run = Seated("fishset", 100000, 40000112, 3))
 			{
@@ -172,6 +172,19 @@ namespace Game.Tests
 				Assert.Contains("Button_Switch_1", run.Show(Set + "yingyue/Sprite_Btn"));
 				run.Click(Set + "yingyue");
 				Assert.Contains("Button_Switch_0", run.Show(Set + "yingyue/Sprite_Btn"));
+				run.Click(Set + "Sprite_close");
+
+				// The recharge button opens the hall's recharge panel over the game; an order answers unpaid.
+				const string Recharge = "UI Root/Camera/UIAnchor/ReChargePanel/";
+				const string Amount = Recharge + "ReChargeMain/ChargeScroll/Scroll View/Grid/UI_ChargeGrid(Clone)";
+				run.Click(Buttons + "Left/LF/Button_Recharge");
+				Assert.True(run.WaitFor(() => run.Show(Amount) != null, 5), run.Show() + run.Log());
+				Assert.Equal("100000", run.Label(Recharge + "ReChargeMain/Label_AllMoney"));
+				run.Click(Amount);
+				run.Click(Recharge + "PayItem/PayTypes/WeiXin");
+				Assert.Equal("订单请求错误未支付", run.NoteText());
+				Assert.Equal(100000, fixture.Server.Accounts.Find("fishset").Money);
+				Assert.Equal(100000, Money(run));
 			}
 		}
 	}

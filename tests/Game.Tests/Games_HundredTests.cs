@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Game_11301800;
 using Xunit;
-using UnityEngine;
 
 namespace Game.Tests
 {
@@ -111,6 +112,11 @@ namespace Game.Tests
 				long net = Net(run.Label(G + "UI_JS/UILbl_MyWin"), run.Label(G + "UI_JS/UILbl_MyLost"));
 				Assert.NotEqual(0, net);
 				Assert.Equal(Start + net, Money(run, "hb1", G + "UILbl_MyWalletMoney"));
+
+				run.Click(G + "UIBtn_GameSet");
+				WaitShown(run, G + "Parent_Second/Game_Set(Clone)");
+				run.Click(G + "Parent_Second/Game_Set(Clone)/UIBtn_Close");
+				Assert.True(run.WaitFor(() => run.Show(G + "Parent_Second/Game_Set(Clone)") == null, 5), run.Show(G));
 				Leave(run, "hb1", "UIBtn_GameExit");
 			}
 		}
@@ -183,6 +189,13 @@ namespace Game.Tests
 
 				WaitShown(run, G + "UIRecord/UIGird_1/iterm0", 90);
 				Assert.NotEqual(Start, Money(run, "hb5", G + "Label_Money"));
+
+				run.Click(G + "UIBtn_Help");
+				WaitShown(run, G + "PanelSecond/Game_Help(Clone)");
+				run.Click(G + "UIBtn_GameSet");
+				WaitShown(run, G + "PanelSecond/Game_Set(Clone)");
+				run.Click(G + "PanelSecond/Game_Set(Clone)/UIBtn_Close");
+				Assert.True(run.WaitFor(() => run.Show(G + "PanelSecond/Game_Set(Clone)") == null, 5), run.Show(G));
 				Leave(run, "hb5", "UIBtn_Exit");
 			}
 		}
@@ -201,6 +214,84 @@ namespace Game.Tests
 				Money(run, "hb6", G + "UILb_MyMoney");
 				Leave(run, "hb6", "UIBtn_Exit");
 			}
+		}
+	
+		// ---- the rules of the games' own code ----
+
+		/// A component of the game's as its prefab carries it, not woken (its Awake looks for the rest of the game).
+		static T Part<T>() where T : UnityEngine.Component
+		{
+			UnityEngine.GameObject go = new UnityEngine.GameObject(typeof(T).Name);
+			go.SetActive(false);
+			return go.AddComponent<T>();
+		}
+
+		[Fact]
+		public void Baccarat_ABetIsDrawnLargestChipsFirst_AndTheBigRoadStacksARepeatAndTurnsOnAChange_TiesLeftOut()
+		{
+			GameManager_10301800 game = Part<GameManager_10301800>();
+			game.ChouMa = new long[] { 100, 1000, 10000, 100000, 1000000 };
+			List<string> chips = new List<string>();
+			game.GetBetNumPrefabNameList(21150, chips);
+			Assert.Equal(new[] { "10000", "10000", "1000", "100" }, chips);
+			chips.Clear();
+			game.GetBetNumPrefabNameList(99, chips);
+			Assert.Empty(chips);
+
+			foreach (int winner in new[] { 1, 1, 3, 2, 2, 2, 1 }) game.AddRet2BigRoad(winner);
+			int[] road = game.m_arryBigRoadInfo;
+			Assert.Equal(new[] { 1, 1, 0 }, road.Skip(0).Take(3));
+			Assert.Equal(new[] { 2, 2, 2, 0 }, road.Skip(56).Take(4));
+			Assert.Equal(new[] { 1, 0 }, road.Skip(112).Take(2));
+			Assert.Equal((2, 0), (game.m_iIndexBRX, game.m_iIndexBRY));
+		}
+
+		static BYTE_2[] Runs(params (int side, int count)[] runs)
+		{
+			BYTE_2[] ring = new BYTE_2[19];
+			for (int i = 0; i < ring.Length; i++)
+			{
+				ring[i].data = new byte[2];
+				if (i < runs.Length) ring[i].Init((byte)runs[i].side, (byte)runs[i].count);
+			}
+			return ring;
+		}
+
+		[Fact]
+		public void GuanQin_TheRoadMaps_MergeARunBrokenByATie_AndMarkTheTieOnTheBigRoad()
+		{
+			UIRecordPath_11301800 path = Part<UIRecordPath_11301800>();
+			// Guan twice, a tie, Guan, Qin three times (1 Guan, 2 Qin, 3 tie; the newest run at index 3).
+			BYTE_2[] ring = Runs((1, 2), (3, 1), (1, 1), (2, 3));
+
+			BYTE_2[] columns = Runs();
+			Assert.Equal(2, path.GetWallBillData(ring, 3, ref columns));
+			Assert.Equal(new byte[] { 1, 3 }, columns[0].data);
+			Assert.Equal(new byte[] { 2, 3 }, columns[1].data);
+
+			BYTE_20[] big = new BYTE_20[19];
+			for (int i = 0; i < big.Length; i++) big[i].data = new byte[20];
+			Assert.Equal(2, path.GetBigWallBillData(ring, 3, ref big));
+			Assert.Equal(new byte[] { 1, 3, 1, 0 }, big[0].data.Take(4));
+			Assert.Equal(new byte[] { 2, 2, 2, 0 }, big[1].data.Take(4));
+
+			Assert.Equal(0, path.GetWallBillData(Runs(), 0, ref columns));
+		}
+
+		[Fact]
+		public void SharkWheel_ALampOnABirdOrABeastAlsoCountsForAllBirdsOrAllBeasts_ASharkOnlyForItself()
+		{
+			Game_11000800.GameUIManager_11000800 ui = Part<Game_11000800.GameUIManager_11000800>();
+			Assert.Equal(1, ui.UnChangePrize(0));
+			Assert.Equal(8, ui.UnChangePrize(3));
+			Assert.Equal(4, ui.UnChangePrize(15));
+			Assert.Equal(-1, ui.UnChangePrize(28));
+
+			ui.m_PrizesCount = new int[12];
+			ui.NoteMoneyStatisticsCount(ui.UnChangePrize(3));
+			ui.NoteMoneyStatisticsCount(ui.UnChangePrize(15));
+			ui.NoteMoneyStatisticsCount(ui.UnChangePrize(0));
+			Assert.Equal(new[] { 1, 1, 0, 1, 1, 0, 0, 0, 1, 0, 0, 0 }, ui.m_PrizesCount);
 		}
 	}
 }

@@ -131,7 +131,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void OfferedWin_ComesWithPassFirst_AndAfterPassingTheDiscardIsAllowed()
+		public void OfferedWin_ComesWithPassFirst_AndAfterPassingTheDiscardIsAllowed_HelpOpensAndCloses()
 		{
 			using (PlayerRun run = Seated("mj83", 3))
 			{
@@ -142,6 +142,12 @@ namespace Game.Tests
 				Assert.True(run.WaitFor(() => ActionButton(run, "UI_BT_Hu") == null, 10), run.Show(Buttons));
 				Discard(run);
 				Assert.Equal(100000, fixture.Server.Accounts.Find("mj83").Money);
+
+				// The help panel opens over the table and closes again.
+				run.Click(Game + "Button_Help");
+				Assert.NotNull(run.Show(Game + "GameHelp"));
+				run.Click(Game + "GameHelp/Content/Button_Close");
+				Assert.Null(run.Show(Game + "GameHelp"));
 			}
 		}
 

@@ -45,6 +45,19 @@ namespace Game.Tests
 			return run;
 		}
 
+		/// The exit leaves the table for the desks; back twice is the hall, which shows the account's money.
+		void LeaveToTheHall(PlayerRun run, string name)
+		{
+			run.Click(G + "UIBtn_GameExit");
+			Assert.True(run.WaitFor(() => run.Show("GameGroup(Clone)") == null && run.Show(Desks + "Button_Quick") != null, 10), run.Show() + run.Log());
+			Assert.Null(Server.Rooms.SeatOf(server.Accounts.Find(name)));
+			run.Command("key Escape");
+			Assert.True(run.WaitFor(() => run.Show(Room) != null, 10), run.Show() + run.Log());
+			run.Command("key Escape");
+			Assert.True(run.WaitFor(() => run.Show(Room) == null && run.Show(PlayerRun.HallMoney) != null, 10), run.Show() + run.Log());
+			Assert.Equal(server.Accounts.Find(name).Money.ToString(), run.Label(PlayerRun.HallMoney));
+		}
+
 		void WaitShown(PlayerRun run, string path, double seconds = 15)
 		{
 			Assert.True(run.WaitFor(() => run.Show(path) != null, seconds), "no " + path + ":\n" + run.Show(G) + run.Log());
@@ -52,8 +65,8 @@ namespace Game.Tests
 
 		/// Start, pass on the banker (the robot banks), bet the smallest chip, open: the hands are shown and the bet is
 		/// won or lost against the banker in the account and on the table; a quick phrase shows in the player's bubble;
-		/// the settings open and close; the exit leaves the table.
-		void NiuNiuRound(uint gameId, string name)
+		/// the settings open and close; the bank button (10900500's) opens the hall's bank; the player leaves to the hall.
+		void NiuNiuRound(uint gameId, string name, bool bank)
 		{
 			using (PlayerRun run = SeatedAt(gameId, name))
 			{
@@ -88,23 +101,30 @@ namespace Game.Tests
 				run.Click(G + "Parent_GameUI/Game_Set/UIBtn_Ok");
 				Assert.True(run.WaitFor(() => run.Show(G + "Parent_GameUI/Game_Set") == null, 5), run.Show(G) + run.Log());
 
-				run.Click(G + "UIBtn_GameExit");
-				Assert.True(run.WaitFor(() => run.Show("GameGroup(Clone)") == null && run.Show(Desks + "Button_Quick") != null, 10), run.Show() + run.Log());
-				Assert.Null(Server.Rooms.SeatOf(server.Accounts.Find(name)));
+				if (bank)
+				{
+					// The bank button opens the hall's bank, first asking for a bank password to be set.
+					run.Click(G + "UIBtn_Bank");
+					WaitShown(run, Anchor + "Hall_BanlSetPasswordPanel/Content/Btn_OK", 5);
+					run.Click(Anchor + "Hall_BanlSetPasswordPanel/Content/Btn_Close");
+					Assert.True(run.WaitFor(() => run.Show(Anchor + "Hall_BanlSetPasswordPanel") == null, 5), run.Show() + run.Log());
+				}
+
+				LeaveToTheHall(run, name);
 			}
 		}
 
 		[Theory]
-		[InlineData(10900500u, "nn05")]
-		[InlineData(10901500u, "nn15")]
-		[InlineData(10900200u, "nn02")]
-		public void NiuNiu_OneRoundAgainstTheRobotBanker_ThenChatSettingsAndLeave(uint gameId, string name)
+		[InlineData(10900500u, "nn05", true)]
+		[InlineData(10901500u, "nn15", false)]
+		[InlineData(10900200u, "nn02", false)]
+		public void NiuNiu_OneRoundAgainstTheRobotBanker_ThenChatSettingsAndLeave(uint gameId, string name, bool bank)
 		{
-			NiuNiuRound(gameId, name);
+			NiuNiuRound(gameId, name, bank);
 		}
 		/// Start (antes of 10), look at the cards, bet 10 (the robot calls), compare: the winner takes the pot of 50 (the
 		/// player's 30 with the compare, the robot's 20) in the account and on the result panel; the chat and help
-		/// panels open and close; the exit leaves the table.
+		/// panels open and close, the settings open; the player leaves to the hall.
 		[Fact]
 		public void ThreeCards_10306600_OneRound_LookBetCompare_ThenChatHelpAndLeave()
 		{
@@ -144,10 +164,10 @@ namespace Game.Tests
 				WaitShown(run, G + "Game_Help", 5);
 				run.Click(G + "UIBtn_GameHelp");
 				Assert.Null(run.Show(G + "Game_Help"));
+				run.Click(G + "UIBtn_GameSet");
+				WaitShown(run, G + "Parent_GameLoading/Game_Set(Clone)", 5);
 
-				run.Click(G + "UIBtn_GameExit");
-				Assert.True(run.WaitFor(() => run.Show("GameGroup(Clone)") == null && run.Show(Desks + "Button_Quick") != null, 10), run.Show() + run.Log());
-				Assert.Null(Server.Rooms.SeatOf(server.Accounts.Find(name)));
+				LeaveToTheHall(run, name);
 			}
 		}
 

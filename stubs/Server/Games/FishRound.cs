@@ -54,14 +54,11 @@ namespace Server
 
 		public abstract uint GameId { get; }
 
-		/// The game's namespace; its struct types are taken from there, else from Game_Fish (as the game's own code binds them).
-		protected virtual string Namespace { get { return "Game_" + GameId; } }
-
-		/// The game's struct type of that name.
+		/// The game's struct type of that name: from the game's namespace, else from Game_Fish (as the game's own code binds them).
 		protected virtual Type T(string name)
 		{
 			Assembly a = typeof(DataParse).Assembly;
-			return a.GetType(Namespace + "." + name) ?? a.GetType("Game_Fish." + name);
+			return a.GetType("Game_" + GameId + "." + name) ?? a.GetType("Game_Fish." + name);
 		}
 
 		/// The player's table, if the player sits in this game.
@@ -208,12 +205,14 @@ namespace Server
 			Send(t, LuckBombS, DataParse.StructToBytes(new CMD_S_LUCK_BOMB_RES_OPERATE { byOpType = req.byOpType, byCode = 1 }));
 		}
 
-		/// The other players seated at the same desk of this game.
+		/// The other players seated at the same desk of this game (still connected and still in their seat).
 		IEnumerable<Table> Others(Table t)
 		{
 			Session[] open = t.S.Hall.Sessions;
+			int fe = Games.FE(GameId);
 			lock (tables)
-				return tables.Values.Where(o => o != t && o.Room == t.Room && o.Desk == t.Desk && Array.IndexOf(open, o.S) >= 0).ToList();
+				return tables.Values.Where(o => o != t && o.Room == t.Room && o.Desk == t.Desk && Array.IndexOf(open, o.S) >= 0
+					&& Rooms.SeatOf(o.S.Account) is Rooms.Seat seat && seat.FE == fe && seat.Room == o.Room && seat.Desk == o.Desk).ToList();
 		}
 
 		void Send(Table t, uint assistant, object st)

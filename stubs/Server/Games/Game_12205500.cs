@@ -224,11 +224,11 @@ namespace Server
 			After(t, FreeTime, Begin);
 		}
 
-		/// A card of the 54: suit (the area: diamonds 0, clubs 1, hearts 2, spades 3) * 16 + rank 1..13, or a king 0x41, 0x42.
+		/// A card of the 54: suit (the area: diamonds 0, clubs 1, hearts 2, spades 3) * 16 + rank 1..13, or a king 0x40, 0x41.
 		public static byte Draw(Random deck)
 		{
 			int n = deck.Next(54);
-			return n >= 52 ? (byte)(0x41 + n - 52) : (byte)(n / 13 * 16 + n % 13 + 1);
+			return n >= 52 ? (byte)(0x40 + n - 52) : (byte)(n / 13 * 16 + n % 13 + 1);
 		}
 
 		/// The area a card wins.
