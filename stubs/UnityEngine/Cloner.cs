@@ -101,7 +101,7 @@ namespace UnityEngine.StandIn
 			if (v == null) return null;
 			if (v is Object) return Remap(v, map);
 			Type t = v.GetType();
-			if (t.IsPrimitive || t.IsEnum || v is string || Placeholders.IsEngine(t)) return v;
+			if (t.IsPrimitive || t.IsEnum || v is string || (Placeholders.IsEngine(t) && !t.IsArray)) return v;
 			if (depth > 7) return null;
 			if (t.IsArray)
 			{

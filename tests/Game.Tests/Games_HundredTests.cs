@@ -87,6 +87,15 @@ namespace Game.Tests
 			WaitLabel(run, PlayerRun.HallMoney, server.Accounts.Find(name).Money.ToString(), 15);
 		}
 
+		/// The settings panel opens from its button and closes from its own.
+		static void Settings(PlayerRun run, string button, string panel, string close)
+		{
+			run.Click(G + button);
+			WaitShown(run, G + panel);
+			run.Click(G + panel + "/" + close);
+			Assert.True(run.WaitFor(() => run.Show(G + panel) == null, 10), "the settings stay:\n" + run.Show(G));
+		}
+
 		/// "+N" / "-N" on a win label and a loss label as the result panels show them.
 		static long Net(string win, string lost)
 		{
@@ -113,10 +122,7 @@ namespace Game.Tests
 				Assert.NotEqual(0, net);
 				Assert.Equal(Start + net, Money(run, "hb1", G + "UILbl_MyWalletMoney"));
 
-				run.Click(G + "UIBtn_GameSet");
-				WaitShown(run, G + "Parent_Second/Game_Set(Clone)");
-				run.Click(G + "Parent_Second/Game_Set(Clone)/UIBtn_Close");
-				Assert.True(run.WaitFor(() => run.Show(G + "Parent_Second/Game_Set(Clone)") == null, 5), run.Show(G));
+				Settings(run, "UIBtn_GameSet", "Parent_Second/Game_Set(Clone)", "UIBtn_Close");
 				Leave(run, "hb1", "UIBtn_GameExit");
 			}
 		}
@@ -135,6 +141,7 @@ namespace Game.Tests
 				long net = Net(run.Label(G + "Parent_Second/Game_JS(Clone)/UILbl_MyWin"), run.Label(G + "Parent_Second/Game_JS(Clone)/UILbl_MyLost"));
 				Assert.NotEqual(0, net);
 				Assert.Equal(Start + net, Money(run, "hb2", G + "UILbl_MyWalletMoney", 60));
+				Settings(run, "UIBtn_GameSet", "Parent_Second/Game_Set(Clone)", "UIBtn_Ok");
 				Leave(run, "hb2", "UIBtn_GameExit");
 			}
 		}
@@ -152,6 +159,7 @@ namespace Game.Tests
 				WaitLabel(run, G + "UILbl_NoteTime", "空闲时间", 90);
 				long money = Money(run, "hb3", G + "UILbl_MyWalletMoney", 60);
 				Assert.NotEqual(Start, money);
+				Settings(run, "UIBtn_GameSet", "Parent_Second/Game_Set(Clone)", "UIBtn_Ok");
 				Leave(run, "hb3", "UIBtn_GameExit");
 			}
 		}
@@ -170,6 +178,7 @@ namespace Game.Tests
 
 				WaitLabel(run, G + "UILabel_Chang", "2", 90);
 				Assert.NotEqual(Start, Money(run, "hb4", G + "UILabel_Money"));
+				Settings(run, "UIBtn_GameSet", "PanelSecond/Game_Set(Clone)", "UIBtn_Ok");
 				Leave(run, "hb4", "UIBtn_GameExit");
 			}
 		}
@@ -192,10 +201,7 @@ namespace Game.Tests
 
 				run.Click(G + "UIBtn_Help");
 				WaitShown(run, G + "PanelSecond/Game_Help(Clone)");
-				run.Click(G + "UIBtn_GameSet");
-				WaitShown(run, G + "PanelSecond/Game_Set(Clone)");
-				run.Click(G + "PanelSecond/Game_Set(Clone)/UIBtn_Close");
-				Assert.True(run.WaitFor(() => run.Show(G + "PanelSecond/Game_Set(Clone)") == null, 5), run.Show(G));
+				Settings(run, "UIBtn_GameSet", "PanelSecond/Game_Set(Clone)", "UIBtn_Close");
 				Leave(run, "hb5", "UIBtn_Exit");
 			}
 		}
@@ -212,6 +218,10 @@ namespace Game.Tests
 
 				Assert.True(run.WaitFor(() => server.Accounts.Find("hb6").Money != Start, 90), run.Log());
 				Money(run, "hb6", G + "UILb_MyMoney");
+				const string Second = "UI_Game/PanelSecond/UIStretch/Group/";
+				Settings(run, "UIBtn_Set", Second + "Game_Set(Clone)", "UIBtn_Ok");
+				run.Click(G + "UIBtn_Help");
+				WaitShown(run, G + Second + "Game_Help(Clone)");
 				Leave(run, "hb6", "UIBtn_Exit");
 			}
 		}

@@ -5,8 +5,8 @@ namespace Game.Tests
 {
 	/// The table card games: three-card poker (10306600) and the table Niu-Niu games (10900200, 10900500, 10901500).
 	/// Through the Player: sit down by quick start, play one round against the server's robot, see the result and the
-	/// money change, a quick phrase and the settings, leave back to the desks. Then the hand rules the rounds rest on,
-	/// computed by each game's own code.
+	/// money change, the in-game panels (quick phrase, settings, help, bank), leave back to the hall. Then the hand rules
+	/// the rounds rest on, computed by each game's own code.
 	public class Games_TableCardsTests : IClassFixture<ServerFixture>
 	{
 		const string Anchor = "UI Root/Camera/UIAnchor/";
@@ -122,6 +122,7 @@ namespace Game.Tests
 		{
 			NiuNiuRound(gameId, name, bank);
 		}
+
 		/// Start (antes of 10), look at the cards, bet 10 (the robot calls), compare: the winner takes the pot of 50 (the
 		/// player's 30 with the compare, the robot's 20) in the account and on the result panel; the chat and help
 		/// panels open and close, the settings open; the player leaves to the hall.

@@ -1,0 +1,325 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// The slots and betting games: gem elimination (12000100), the reel slot (12101100), the car-logo wheel (12200100),
+	/// five-suit betting (12205500) and the line slot (12300100). Through the Player: pick the game, sit down by quick
+	/// start, play a round, see the result and the money change (also in the server's account), leave back to the
+	/// hall. Then the rules of the games' own code the rounds rest on.
+	public class Games_SlotsTests : IClassFixture<ServerFixture>
+	{
+		const string Anchor = "UI Root/Camera/UIAnchor/";
+		const string GameList = Anchor + "Hall_GamePanel/Content/";
+		const string MsgBox = Anchor + "Hall_ShowMsgBox/";
+		const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
+		const string Desks = Anchor + "Hall_TablePanel/Content/";
+		const string G = "GameGroup(Clone)/";
+		const long Start = 100000;
+
+		readonly ServerFixture fixture;
+		readonly Server.Server server;
+
+		public Games_SlotsTests(ServerFixture f) { fixture = f; server = f.Server; }
+
+		/// A new account logged in; the game picked in the list (downloaded on the first pick), its first room entered
+		/// and a seat taken by quick start.
+		PlayerRun Seated(uint gameId, string name)
+		{
+			server.Accounts.Add(name, "pw" + name, "N" + name, Start);
+			PlayerRun run = new PlayerRun(fixture);
+			run.ToLogin();
+			run.AccountLogin(name, "pw" + name);
+			run.ToHall();
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(Room) != null) return true;
+				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
+				else if (run.Show(GameList + gameId) == null) run.Click(GameList + "Button_Right");
+				else run.Click(GameList + gameId);
+				run.Wait(1);
+				return false;
+			}, 90), "no rooms:\n" + run.Show() + run.Log());
+			run.Click(Room);
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(G) != null) return true;
+				if (run.Show(Desks + "Button_Quick") != null) run.Click(Desks + "Button_Quick");
+				return false;
+			}, 20), "not in the game:\n" + run.Show() + run.Log());
+			return run;
+		}
+
+		static void WaitLabel(PlayerRun run, string path, string text, double seconds = 30)
+		{
+			Assert.True(run.WaitFor(() => run.Label(path) == text, seconds), path + " is not " + text + " but " + run.Label(path) + ":\n" + run.Show(G) + run.Log());
+		}
+
+		static void WaitShown(PlayerRun run, string path, double seconds = 15)
+		{
+			Assert.True(run.WaitFor(() => run.Show(path) != null, seconds), "no " + path + ":\n" + run.Show(G) + run.Log());
+		}
+
+		long Money(string name) { return server.Accounts.Find(name).Money; }
+
+		/// Back in the hall after leaving: no game, no seat, and the hall shows the account's money.
+		void InTheHall(PlayerRun run, string name)
+		{
+			Assert.True(run.WaitFor(() => run.Show(G) == null, 20), "still in the game:\n" + run.Show(G) + run.Log());
+			Assert.Null(Server.Rooms.SeatOf(server.Accounts.Find(name)));
+			WaitLabel(run, PlayerRun.HallMoney, Money(name).ToString());
+		}
+
+		[Fact]
+		public void GemElimination_ARoundTakesTheStakeAndPaysTheClears_SettingsAndRulesOpen_ThenLeave()
+		{
+			using (PlayerRun run = Seated(12000100, "gem1"))
+			{
+				WaitLabel(run, G + "Label_All", "100000");
+				WaitLabel(run, G + "Label_DS", Server.Game_12000100.RoomBase.ToString());
+				run.Click(G + "SecondPanel/Start_Group(Clone)/UIBtn_Confirm");
+				run.Click(G + "UIBtn_GameConfirm");
+				// The round ends with the client's 56; the server's 61 then sets the coins to the account's.
+				Assert.True(run.WaitFor(() => Money("gem1") != Start && run.Label(G + "Label_All") == Money("gem1").ToString(), 30), run.Show(G) + run.Log());
+				// The score the client adds up from its own table is what the server paid: stake 10 on one line.
+				long score = long.Parse(run.Label(G + "Label_Score"));
+				Assert.Equal(Start - Server.Game_12000100.RoomBase + score, Money("gem1"));
+
+				run.Click(G + "UIBtn_GameSet");
+				WaitShown(run, G + "SecondPanel/Set_group(Clone)");
+				run.Click(G + "UIBtn_GameRule");
+				WaitShown(run, G + "SecondPanel/Rule_Group(Clone)");
+
+				run.Click(G + "UIBtn_GameExit");
+				WaitShown(run, G + "SecondPanel/Exit_Group(Clone)/UIBtn_Exit");
+				Assert.Equal(Money("gem1").ToString(), run.Label(G + "SecondPanel/Exit_Group(Clone)/Label_All"));
+				run.Click(G + "SecondPanel/Exit_Group(Clone)/UIBtn_Exit");
+				InTheHall(run, "gem1");
+			}
+		}
+
+		[Fact]
+		public void ReelSlot_ASpinCostsPointsTimesLinesTimesChip_AWinIsShownThenMovedIn_ThenLeave()
+		{
+			using (PlayerRun run = Seated(12101100, "reel1"))
+			{
+				WaitLabel(run, G + "UILb_MyMoney", "100000");
+				// 1 point a line on 25 lines with the chip of 10.
+				WaitLabel(run, G + "UILb_AllNoteMoney", "250");
+				long before = Start;
+				for (int spin = 0; spin < 6; spin++)
+				{
+					run.Click(G + "UIBtn_Go");
+					Assert.True(run.WaitFor(() => Money("reel1") != before, 10), run.Show(G) + run.Log());
+					run.Wait(8);
+					long win = long.Parse(run.Label(G + "UILb_WinMoney"));
+					Assert.Equal(before - 250 + win, Money("reel1"));
+					// The coins show the cost taken; a win waits beside them until the next Go moves it in.
+					Assert.Equal((before - 250).ToString(), run.Label(G + "UILb_MyMoney"));
+					before = Money("reel1");
+					if (win > 0) break;
+				}
+
+				run.Click(G + "UIBtn_Exit");
+				WaitShown(run, G + "PanelSecond/ShowMsgBox(Clone)/NGUIBtn_OK");
+				run.Click(G + "PanelSecond/ShowMsgBox(Clone)/NGUIBtn_OK");
+				InTheHall(run, "reel1");
+			}
+		}
+
+		[Fact]
+		public void CarWheel_BetsOnALogoAndOnBanker_TheWheelStops_TheSettlementPaysTheBase_ThenLeave()
+		{
+			const string Areas = G + "PannelSecond_Game_Group/Xiazhu_Control/";
+			const string Coins = G + "PannelFirst_Game_Group/Game_Group/Label_Money";
+			using (PlayerRun run = Seated(12200100, "car1"))
+			{
+				WaitLabel(run, Coins, "100000");
+				// One chip of 100 on the first logo and one on banker, while betting is open.
+				Assert.True(run.WaitFor(() =>
+				{
+					if (run.Label(Areas + "Area_0/Label_Chip") != "100") run.Click(Areas + "Area_0");
+					return run.Label(Areas + "Area_0/Label_Chip") == "100";
+				}, 60), run.Show(G) + run.Log());
+				run.Click(Areas + "Area_12");
+				WaitLabel(run, Areas + "Area_12/Label_Chip", "100");
+				WaitLabel(run, Coins, "99800");
+				Assert.Equal(Start, Money("car1"));
+
+				// The settlement shows what the bets returned; the account and the coins show the money after it.
+				WaitShown(run, G + "Win_Chips_Bg", 90);
+				long back = long.Parse(run.Label(G + "Win_Chips"));
+				Assert.Equal(Start - 200 + back, Money("car1"));
+				WaitLabel(run, Coins, Money("car1").ToString());
+
+				run.Click(G + "PannelFirst_Game_Group/Game_Group/Button_Exit");
+				WaitShown(run, MsgBox + "Button_OK");
+				Assert.Equal("是否退出游戏？", run.Label(MsgBox + "Label_Msg"));
+				run.Click(MsgBox + "Button_OK");
+				InTheHall(run, "car1");
+			}
+		}
+
+		[Fact]
+		public void FiveSuits_ABetOnSpades_TheCardIsDrawn_SpadesPay38Tenths_ThenLeave()
+		{
+			using (PlayerRun run = Seated(12205500, "suit1"))
+			{
+				WaitLabel(run, G + "LblBank", "100000");
+				// The first chip is 100; a click counts only while betting is open.
+				Assert.True(run.WaitFor(() =>
+				{
+					if (run.Label(G + "LblSelfHeitao") == "0") run.Click(G + "BtnHeitao");
+					return run.Label(G + "LblSelfHeitao") == "100";
+				}, 60), run.Show(G) + run.Log());
+				WaitLabel(run, G + "LblBank", "99900");
+
+				// After the settlement the bet is gone and the bank rolls to the account's money.
+				Assert.True(run.WaitFor(() => Money("suit1") != Start && run.Label(G + "LblBank") == Money("suit1").ToString(), 90), run.Show(G) + run.Log());
+				string card = Regex.Match(run.Show(G + "IconCard"), "\\[sprite \"(\\d)_").Groups[1].Value;
+				// Sprite "4_n" is a spade (suit 3 + 1).
+				Assert.Equal(Start - 100 + (card == "4" ? 380 : 0), Money("suit1"));
+
+				run.Click(G + "BtnExit");
+				WaitShown(run, MsgBox + "Button_OK");
+				run.Click(MsgBox + "Button_OK");
+				InTheHall(run, "suit1");
+			}
+		}
+
+		[Fact]
+		public void LineSlot_ASpinOfNineLines_AWinIsTakenWithScore_ThenLeave()
+		{
+			using (PlayerRun run = Seated(12300100, "line1"))
+			{
+				WaitLabel(run, G + "LblBank", "100000");
+				WaitLabel(run, G + "LblBetAll", "900");
+				long before = Start;
+				for (int spin = 0; spin < 6; spin++)
+				{
+					run.Click(G + "BtnStart");
+					Assert.True(run.WaitFor(() => Money("line1") != before, 10), run.Show(G) + run.Log());
+					run.Wait(12);
+					long win = long.Parse(run.Label(G + "LblWin"));
+					Assert.Equal(before - 900 + win, Money("line1"));
+					before = Money("line1");
+					if (win == 0) continue;
+					// Score takes the win: the bank rolls to the account's money and the win goes back to 0.
+					run.Click(G + "BtnScore");
+					WaitLabel(run, G + "LblBank", Money("line1").ToString());
+					WaitLabel(run, G + "LblWin", "0");
+					break;
+				}
+
+				run.Click(G + "BtnExit");
+				WaitShown(run, MsgBox + "Button_OK");
+				run.Click(MsgBox + "Button_OK");
+				InTheHall(run, "line1");
+			}
+		}
+
+		[Fact]
+		public void GemElimination_ScoreTable_ClearCountsAndStones_CellsAndDrill()
+		{
+			GameUIManager_12000100 ui = new GameUIManager_12000100();
+			ui.InitScoreTable();
+			// Level 1 starts at 4 gems of a kind: 4 white jades (stone 1) score 2, 4 stones of kind 5 score 20.
+			Assert.Equal(2, ui.GetClearGemSocre(4, 1, 1));
+			Assert.Equal(20, ui.GetClearGemSocre(4, 5, 1));
+			// Level 2 starts at 5: 7 gems of kind 2 are its third row.
+			Assert.Equal(10, ui.GetClearGemSocre(7, 2, 2));
+			// More than 13 + level gems count as 13 + level: 20 of kind 5 on level 3 is the last row.
+			Assert.Equal(ui.GetClearGemSocre(16, 5, 3), ui.GetClearGemSocre(20, 5, 3));
+			Assert.Equal(100000, ui.GetClearGemSocre(20, 5, 3));
+
+			// A cell index runs row by row across a wall of level + 3; levels 1 and 2 sit one column in.
+			UnityEngine.Vector2 at = UnityEngine.Vector2.zero;
+			ui.GetArrayPosition(9, ref at, 1);
+			Assert.Equal((2f, 2f), (at.x, at.y));
+			ui.GetArrayPosition(9, ref at, 3);
+			Assert.Equal((3f, 1f), (at.x, at.y));
+
+			// Stones 1..5 are the level's five gems; 6 and up is the drill.
+			Assert.Equal(1, ui.GetGemType(1, 1));
+			Assert.Equal(15, ui.GetGemType(5, 3));
+			Assert.Equal(16, ui.GetGemType(6, 2));
+		}
+
+		[Fact]
+		public void CarWheel_SpecialPrizes_LightTheirAreas_AndTheWheelPlacesMapToLogos()
+		{
+			// Big three: the three colours of the result's car; big four: the result's colour on the four cars.
+			GameMainView_12200100 view = new GameMainView_12200100();
+			Assert.Equal(6, view.GetDaSanYuan(7));
+			Assert.Equal(9, view.GetDaSanYuan(11));
+			Assert.Equal(0, view.GetDaSanYuan(2));
+			Assert.Equal(new[] { 6, 7, 8 }, Game_12200100.CommonTool.GetBlinkListBySpecialIndex((int)Game_12200100.PRIZE_SPECIAL_TYPE.CARD_SPECIAL_AIRPLANE, 7));
+			Assert.Equal(new[] { 1, 4, 7, 10 }, Game_12200100.CommonTool.GetBlinkListBySpecialIndex((int)Game_12200100.PRIZE_SPECIAL_TYPE.CARD_SPECIAL_BOMB, 7));
+			Assert.Equal(new[] { 7 }, Game_12200100.CommonTool.GetBlinkListBySpecialIndex((int)Game_12200100.PRIZE_SPECIAL_TYPE.CARD_SPECIAL_MAX, 7));
+			// Each logo stands twice on the ring of 24.
+			Assert.Equal(5, Game_12200100.CommonTool.GetResultIndexBySprizeIndex(17));
+		}
+
+		[Fact]
+		public void ReelSlot_MoneyIsShownInGroupsOfThousands()
+		{
+			Game_12101100.GameUIManager_12101100 ui = new Game_12101100.GameUIManager_12101100();
+			Assert.Equal("0", ui.FormatNumber(0));
+			Assert.Equal("999", ui.FormatNumber(999));
+			Assert.Equal("1,000", ui.FormatNumber(1000));
+			Assert.Equal("1,234,567", ui.FormatNumber(1234567));
+			Assert.Equal("-12,345", ui.FormatNumber(-12345));
+		}
+
+		[Fact]
+		public void LineSlot_TheNineLines_RunThroughOneCellOfEachReel_AndTheSceneStateIsReadFromItsByte()
+		{
+			Game_12300100.GameUIManager_12300100 ui = new Game_12300100.GameUIManager_12300100();
+			// Cells are numbered reel * 3 + row: line 0 is the middle row, 1 the top, 2 the bottom, 3 a V.
+			Assert.Equal(new[] { 1, 4, 7, 10, 13 }, Cells(ui, 0));
+			Assert.Equal(new[] { 0, 3, 6, 9, 12 }, Cells(ui, 1));
+			Assert.Equal(new[] { 2, 5, 8, 11, 14 }, Cells(ui, 2));
+			Assert.Equal(new[] { 0, 4, 8, 10, 12 }, Cells(ui, 3));
+			for (int line = 0; line < 9; line++)
+			{
+				int[] cells = Cells(ui, line);
+				for (int reel = 0; reel < 5; reel++) Assert.Equal(reel, cells[reel] / 3);
+			}
+			// The scene's first byte names the table's state; an unknown one falls back to the default.
+			Assert.Equal(Game_12300100.GameState.GAMESTATION_GAMBLE, TorriZa_Shuihu.CommonHelp.GetEnumTypeByIndex<Game_12300100.GameState>((int)(byte)3));
+			Assert.Equal(default(Game_12300100.GameState), TorriZa_Shuihu.CommonHelp.GetEnumTypeByIndex<Game_12300100.GameState>((int)(byte)9));
+		}
+
+		static int[] Cells(Game_12300100.GameUIManager_12300100 ui, int line)
+		{
+			BetterList<Game_12300100.GameUIManager_12300100.ItemData> items = ui.GameUIGetItemData(line, new byte[5]);
+			int[] cells = new int[items.size];
+			for (int i = 0; i < cells.Length; i++) cells[i] = items[i].Index;
+			return cells;
+		}
+
+		/// The five-suit game with the chip values a scene message would set.
+		sealed class Suits : Game_12205500.GameManager_12205500
+		{
+			public Suits(params int[] chips) { BetNumTemp = chips; }
+		}
+
+		[Fact]
+		public void FiveSuits_TheBetGridCostsItsChips_AndAnUnknownStateByteIsTheMaxState()
+		{
+			Suits game = new Suits(100, 1000, 10000, 50000, 100000);
+			Assert.False(game.IsSetBetInfo());
+			// Two chips of 1000 on spades (area 3), one of 100 on the king (area 4).
+			game.SetBetInfo(3, 1, 2);
+			game.SetBetInfo(4, 0, 1);
+			Assert.True(game.IsSetBetInfo());
+			Assert.Equal(2100, game.GetAllMoneyBetInfo());
+			game.ResetBetInfo();
+			Assert.Equal(0, game.GetAllMoneyBetInfo());
+			Assert.False(game.IsSetBetInfo());
+
+			Assert.Equal(Game_12205500.GameState.STATE_BET, Game_12205500.CommonHelp.GetEnumTypeByIndex<Game_12205500.GameState>((byte)1));
+			Assert.Equal(Game_12205500.GameState.Max, Game_12205500.CommonHelp.GetEnumTypeByIndex<Game_12205500.GameState>((byte)9));
+		}
+	}
+}
