@@ -219,7 +219,7 @@ namespace Game.Tests
 				Assert.True(run.WaitFor(() => server.Accounts.Find("hb6").Money != Start, 90), run.Log());
 				Money(run, "hb6", G + "UILb_MyMoney");
 				const string Second = "UI_Game/PanelSecond/UIStretch/Group/";
-				Settings(run, "UIBtn_Set", Second + "Game_Set(Clone)", "UIBtn_Ok");
+				Settings(run, "UIBtn_Set", Second + "Game_Set", "UIBtn_Ok");
 				run.Click(G + "UIBtn_Help");
 				WaitShown(run, G + Second + "Game_Help(Clone)");
 				Leave(run, "hb6", "UIBtn_Exit");

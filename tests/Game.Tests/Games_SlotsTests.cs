@@ -151,6 +151,8 @@ namespace Game.Tests
 				long back = long.Parse(run.Label(G + "Win_Chips"));
 				Assert.Equal(Start - 200 + back, Money("car1"));
 				WaitLabel(run, Coins, Money("car1").ToString());
+				// The next round's betting clears the table; a player with no bets may leave.
+				WaitLabel(run, Areas + "Area_0/Label_Chip", "0");
 
 				run.Click(G + "PannelFirst_Game_Group/Game_Group/Button_Exit");
 				WaitShown(run, MsgBox + "Button_OK");
@@ -174,11 +176,13 @@ namespace Game.Tests
 				}, 60), run.Show(G) + run.Log());
 				WaitLabel(run, G + "LblBank", "99900");
 
-				// After the settlement the bet is gone and the bank rolls to the account's money.
-				Assert.True(run.WaitFor(() => Money("suit1") != Start && run.Label(G + "LblBank") == Money("suit1").ToString(), 90), run.Show(G) + run.Log());
-				string card = Regex.Match(run.Show(G + "IconCard"), "\\[sprite \"(\\d)_").Groups[1].Value;
+				// The settlement comes after the card; then the bank rolls to the account's money.
+				Assert.True(run.WaitFor(() => Money("suit1") != Start, 90), run.Show(G) + run.Log());
+				string shown = run.Show(G + "IconCard");
+				string card = Regex.Match(shown, "\\[sprite \"(\\d)_").Groups[1].Value;
 				// Sprite "4_n" is a spade (suit 3 + 1).
-				Assert.Equal(Start - 100 + (card == "4" ? 380 : 0), Money("suit1"));
+				Assert.True(Start - 100 + (card == "4" ? 380 : 0) == Money("suit1"), shown);
+				WaitLabel(run, G + "LblBank", Money("suit1").ToString());
 
 				run.Click(G + "BtnExit");
 				WaitShown(run, MsgBox + "Button_OK");

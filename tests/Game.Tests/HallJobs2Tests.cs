@@ -98,6 +98,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Mail_OneGoneFromTheServer_IsDroppedWhenOpened()
+		{
+			Server.Account a = server.Accounts.Add("mail2", "pwmail2", "Nmail2", 1000);
+			a.Mails.Add(new Server.Mail { Id = 21, Title = "Gone soon", Text = "-" });
+			using (PlayerRun run = LoggedIn("mail2"))
+			{
+				HallButton(run, "Button_Mail");
+				Assert.True(run.WaitFor(() => Rows(run, MailRows).Count == 1, 5), run.Show() + run.Log());
+				a.Mails.Clear();
+				run.Click(MailRows + "/UI_MailGrid(Clone)");
+				Assert.Equal("邮件不存在", run.NoteText());
+				Assert.Empty(Rows(run, MailRows));
+			}
+		}
+
+		[Fact]
 		public void Friends_SearchByName_Add_ConfirmOnTheOtherAccount_ThenBothListEachOther()
 		{
 			using (PlayerRun alice = LoggedIn("fra", "Alice"))
@@ -259,6 +275,26 @@ namespace Game.Tests
 				h.Click(phrase + "Button_Send");
 				Assert.Contains("on my way", Said(h, gina).Item2);
 				Assert.True(g.WaitFor(() => Said(g, hank).Item1.Contains("on my way"), 5), g.Show(Friends + "ChatPart") + g.Log());
+			}
+		}
+
+		[Fact]
+		public void Chat_ToAFriendWhoLeftTheChatServer_IsRefused_AndTheMessageMarkedUnsent()
+		{
+			server.Accounts.Add("cxa", "pwcxa", "Mia", 1000);
+			server.Accounts.Add("cxb", "pwcxb", "Ned", 1000);
+			Befriend("cxa", "cxb");
+			int ned = server.Accounts.Find("cxb").Uin;
+			using (PlayerRun m = LoggedIn("cxa"))
+			{
+				// Ned is online on the chat server when the friend list comes, then leaves it.
+				using (new ChatPeer(fixture, ned))
+					ToChat(m, "Ned");
+				Assert.True(m.WaitFor(() => !server.Chat.IsOnline(ned), 5));
+				m.Type(ChatInput + "Input_Chat", "still there?");
+				m.Click(ChatInput + "Button_Send");
+				Assert.Equal("发送消息失败", m.NoteText());
+				Assert.NotNull(m.Show(Chat + "ChatParentContent/" + ned + "/ChatContent/Grid/Right/SelfTextItem0/Sprite_Fail"));
 			}
 		}
 
