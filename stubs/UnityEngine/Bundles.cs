@@ -126,13 +126,17 @@ namespace UnityEngine.StandIn
 {
 	/// The stand-in bundle: line 1 is a pad (64 '#', perhaps changed by the code's own head scramble: skipped, never undone);
 	/// then one asset a line: "name type [component ...]"; for TextAsset the rest of the line is its text (\n and \\ escapes).
-	/// A component token "Field=N" or "Class.Field=N" says how many elements the prefab set in that array field.
+	/// A component token "Field=N" or "Class.Field=N" says how many elements the prefab set in that array field;
+	/// "Field=a,b,c" names them (children a, b, c). A line "asset/child/path [component ...] [field=value ...]" describes
+	/// a child of an asset above it: its components and the values its prefab gives their fields.
 	public static class StandInBundle
 	{
 		public sealed class Entry
 		{
 			public string Name, Type, Text;
 			public string[] Components;
+			/// The children the prefab describes ("asset/child" lines).
+			public readonly List<Entry> Children = new List<Entry>();
 		}
 
 		public static List<Entry> Parse(byte[] bytes)
@@ -151,7 +155,12 @@ namespace UnityEngine.StandIn
 				string rest = head.Length > 2 ? head[2] : "";
 				if (e.Type == "TextAsset") e.Text = Unescape(rest);
 				else e.Components = rest.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-				list.Add(e);
+				int slash = e.Name.IndexOf('/');
+				Entry owner = slash > 0 ? list.Find(x => x.Name == e.Name.Substring(0, slash)) : null;
+				if (owner == null) { list.Add(e); continue; }
+				e.Name = e.Name.Substring(slash + 1);
+				if (head.Length > 1 && head[1] != "GameObject") e.Components = (head[1] + " " + rest).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+				owner.Children.Add(e);
 			}
 			return list;
 		}
@@ -174,15 +183,51 @@ namespace UnityEngine.StandIn
 			Object o = Blank(t, e.Name);
 			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
 			if (go != null)
-				foreach (string c in e.Components)
-				{
-					int eq = c.IndexOf('=');
-					if (eq > 0) { Placeholders.ArraySizes[c.Substring(0, eq)] = int.Parse(c.Substring(eq + 1)); continue; }
-					Type ct = Placeholders.FindType(c);
-					if (ct == null) Debug.LogWarning("Stand-in bundle: unknown component '" + c + "' on '" + e.Name + "'");
-					else if (go.Own(ct) == null) Engine.AddComponent(go, ct);
-				}
+			{
+				AddComponents(go, e, false);
+				foreach (Entry c in e.Children) AddComponents(go.transform.Find(c.Name).gameObject, c, true);
+			}
 			return t == typeof(GameObject) || go == null ? o : go;
+		}
+		static void AddComponents(GameObject go, Entry e, bool child)
+		{
+			foreach (string c in e.Components)
+			{
+				int eq = c.IndexOf('=');
+				if (eq > 0 && child) { SetField(go, c.Substring(0, eq), c.Substring(eq + 1)); continue; }
+				if (eq > 0)
+				{
+					string v = c.Substring(eq + 1);
+					int n;
+					if (int.TryParse(v, out n)) Placeholders.ArraySizes[c.Substring(0, eq)] = n;
+					else Placeholders.ArrayNames[c.Substring(0, eq)] = v.Split(',');
+					continue;
+				}
+				Type ct = Placeholders.FindType(c);
+				if (ct == null) Debug.LogWarning("Stand-in bundle: unknown component '" + c + "' on '" + e.Name + "'");
+				else if (go.Own(ct) == null) Engine.AddComponent(go, ct);
+			}
+		}
+		// A value the prefab gives a plain field (number, word, enum) of one of the object's components ("field" or
+		// "Class.field"); "Class.enabled=false" leaves that component disabled.
+		static void SetField(GameObject go, string name, string value)
+		{
+			int dot = name.LastIndexOf('.');
+			string cls = dot < 0 ? null : name.Substring(0, dot);
+			if (dot >= 0) name = name.Substring(dot + 1);
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				if (cls != null && c.GetType().Name != cls && c.GetType().FullName != cls) continue;
+				if (name == "enabled" && c is Behaviour b) { b.enabled = bool.Parse(value); return; }
+				foreach (System.Reflection.FieldInfo f in Placeholders.ScriptFields(c.GetType()))
+					if (f.Name == name && Placeholders.IsSerialized(f))
+					{
+						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : f.FieldType == typeof(string) ? value
+							: Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						return;
+					}
+			}
+			Debug.LogWarning("Stand-in bundle: no field '" + name + "' on '" + go.name + "'");
 		}
 		static Type UnityType(string name)
 		{

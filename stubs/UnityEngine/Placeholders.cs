@@ -90,18 +90,24 @@ namespace UnityEngine.StandIn
 
 		/// Array sizes that stand-in bundles give ("Class.Field" or "Field" → elements the prefab set).
 		public static readonly Dictionary<string, int> ArraySizes = new Dictionary<string, int>();
+		/// Names of the elements a stand-in bundle gives ("Field=a,b,c": children a, b, c).
+		public static readonly Dictionary<string, string[]> ArrayNames = new Dictionary<string, string[]>();
+		static bool Given(string key) { return ArraySizes.ContainsKey(key) || ArrayNames.ContainsKey(key); }
 
 		static bool AllNull(Array a) { foreach (object e in a) if (e != null) return false; return true; }
 
 		static Array FillArray(GameObject go, string key, string field, Type et)
 		{
 			int n;
-			if (!ArraySizes.TryGetValue(key, out n) && !ArraySizes.TryGetValue(field, out n)) n = 0;
+			string[] names;
+			if (!ArrayNames.TryGetValue(key, out names)) ArrayNames.TryGetValue(field, out names);
+			if (names != null) n = names.Length;
+			else if (!ArraySizes.TryGetValue(key, out n) && !ArraySizes.TryGetValue(field, out n)) n = 0;
 			Array a = Array.CreateInstance(et, n);
 			if (et == typeof(GameObject) || et == typeof(Transform) || (typeof(Component).IsAssignableFrom(et) && Concrete(et) != null))
 				for (int i = 0; i < n; i++)
 				{
-					Transform child = go.transform.Find(field + i);
+					Transform child = go.transform.Find(names != null ? names[i] : field + i);
 					if (child == null) continue;
 					if (child.gameObject.fillDepth <= go.fillDepth) child.gameObject.fillDepth = go.fillDepth + 1;
 					a.SetValue(et == typeof(GameObject) ? child.gameObject : et == typeof(Transform) ? (object)child : child.gameObject.GetComponent(et), i);
@@ -118,7 +124,7 @@ namespace UnityEngine.StandIn
 			foreach (FieldInfo f in ScriptFields(c.GetType()))
 			{
 				// An array the script initialises with no element set is replaced by the prefab's, when a bundle gives its size.
-				if (!IsSerialized(f) || (f.GetValue(c) != null && !(f.FieldType.IsArray && ArraySizes.ContainsKey(c.GetType().Name + "." + f.Name) && AllNull((Array)f.GetValue(c))))) continue;
+				if (!IsSerialized(f) || (f.GetValue(c) != null && !(f.FieldType.IsArray && Given(c.GetType().Name + "." + f.Name) && AllNull((Array)f.GetValue(c))))) continue;
 				if (f.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false) || f.DeclaringType.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false)) continue;
 				Type ft = f.FieldType;
 				if (ft == typeof(string)) { f.SetValue(c, ""); continue; }

@@ -106,19 +106,26 @@ namespace Game.Tests
 				WaitLabel(run, G + "UILb_MyMoney", "100000");
 				// 1 point a line on 25 lines with the chip of 10.
 				WaitLabel(run, G + "UILb_AllNoteMoney", "250");
-				long before = Start;
-				for (int spin = 0; spin < 6; spin++)
+				// The help's pay table stays open while the reels spin: it lights the kind and count of each line won.
+				const string Help = G + "PanelSecond/Game_Help(Clone)/";
+				run.Click(G + "UIBtn_StartHelp");
+				WaitShown(run, Help + "Page_1");
+				long before = Start, win = 0;
+				for (int spin = 0; spin < 6 && win == 0; spin++)
 				{
 					run.Click(G + "UIBtn_Go");
 					Assert.True(run.WaitFor(() => Money("reel1") != before, 10), run.Show(G) + run.Log());
 					run.Wait(8);
-					long win = long.Parse(run.Label(G + "UILb_WinMoney"));
+					win = long.Parse(run.Label(G + "UILb_WinMoney"));
 					Assert.Equal(before - 250 + win, Money("reel1"));
 					// The coins show the cost taken; a win waits beside them until the next Go moves it in.
 					Assert.Equal((before - 250).ToString(), run.Label(G + "UILb_MyMoney"));
 					before = Money("reel1");
-					if (win > 0) break;
 				}
+				Assert.True(win > 0, "no win in six spins");
+				Assert.Matches("Label_[A-Za-z]+_1_[2-5]", run.Show(Help + "Page_1"));
+				run.Click(Help + "UIBtn_BackMain");
+				Assert.Null(run.Show(Help));
 
 				run.Click(G + "UIBtn_Exit");
 				WaitShown(run, G + "PanelSecond/ShowMsgBox(Clone)/NGUIBtn_OK");
@@ -184,6 +191,27 @@ namespace Game.Tests
 				Assert.True(Start - 100 + (card == "4" ? 380 : 0) == Money("suit1"), shown);
 				WaitLabel(run, G + "LblBank", Money("suit1").ToString());
 
+				// Help, the music switch of the settings, and the bank's recharge, whose order the pay stand-in leaves unpaid.
+				run.Click(G + "BtnHelp");
+				WaitShown(run, G + "Layers1/UIGameHelp(Clone)/BtnClose");
+				run.Click(G + "Layers1/UIGameHelp(Clone)/BtnClose");
+				Assert.Null(run.Show(G + "Layers1/UIGameHelp(Clone)"));
+				run.Click(G + "BtnSetting");
+				WaitShown(run, G + "Layers1/UIGameSet(Clone)/BtnMusicBg");
+				Assert.Contains("UI_Set_ON", run.Show(G + "Layers1/UIGameSet(Clone)/BtnMusicBg"));
+				run.Click(G + "Layers1/UIGameSet(Clone)/BtnMusicBg");
+				Assert.Contains("UI_Set_OFF", run.Show(G + "Layers1/UIGameSet(Clone)/BtnMusicBg"));
+				run.Click(G + "Layers1/UIGameSet(Clone)/BtnClose");
+				run.Click(G + "BtnBank");
+				const string Charge = Anchor + "ReChargePanel/";
+				WaitShown(run, Charge + "ReChargeMain/ChargeScroll/Scroll View/Grid/UI_ChargeGrid(Clone)");
+				run.Click(Charge + "ReChargeMain/ChargeScroll/Scroll View/Grid/UI_ChargeGrid(Clone)");
+				run.Click(Charge + "PayItem/PayTypes/WeiXin");
+				Assert.Equal("订单请求错误未支付", run.NoteText());
+				run.Click(Charge + "PayItem/Btn_Close");
+				run.Click(Charge + "ReChargeMain/Btn_Close");
+				Assert.Equal(Start - 100 + (card == "4" ? 380 : 0), Money("suit1"));
+
 				run.Click(G + "BtnExit");
 				WaitShown(run, MsgBox + "Button_OK");
 				run.Click(MsgBox + "Button_OK");
@@ -198,6 +226,13 @@ namespace Game.Tests
 			{
 				WaitLabel(run, G + "LblBank", "100000");
 				WaitLabel(run, G + "LblBetAll", "900");
+				// The help's pages.
+				run.Click(G + "BtnHelp");
+				WaitShown(run, G + "Layers2/Game_Help(Clone)/Page_1");
+				run.Click(G + "Layers2/Game_Help(Clone)/UIBtn_NextPage");
+				WaitShown(run, G + "Layers2/Game_Help(Clone)/Page_2");
+				run.Click(G + "Layers2/Game_Help(Clone)/UIBtn_BackMain");
+				Assert.True(run.WaitFor(() => run.Show(G + "Layers2/Game_Help(Clone)") == null, 5), run.Show(G));
 				long before = Start;
 				for (int spin = 0; spin < 6; spin++)
 				{

@@ -8,8 +8,9 @@ namespace Server
 {
 	public sealed class Game_12205500 : TableRound
 	{
-		/// Phase lengths in game seconds.
-		public const int FreeTime = 3, BetTime = 15, OpenTime = 6, AccountTime = 5;
+		/// Phase lengths in game seconds (the game clock moves by heartbeats, so a phase may end up to 5 seconds early:
+		/// the settlement's countdown, whose end rolls the bank to the new money, is shown 5 seconds shorter).
+		public const int FreeTime = 3, BetTime = 15, OpenTime = 6, AccountTime = 10;
 		/// The chip values of the chip button (server units), an area's cap, the rounds of a series.
 		public static readonly int[] Chips = { 100, 1000, 10000, 50000, 100000 };
 		public const long AreaCap = 1000000;
@@ -197,7 +198,7 @@ namespace Server
 			t.Records.Add(t.Card);
 			CMD_S_State_Update_Account m = New<CMD_S_State_Update_Account>();
 			m.byState = (byte)t.State;
-			m.nTime = AccountTime;
+			m.nTime = AccountTime - 5;
 			m.nPrizeIndex = Area(t.Card);
 			m.n64PlayerAreaBet = bets;
 			m.n64PlayerAreaWin = wins;
