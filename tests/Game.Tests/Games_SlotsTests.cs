@@ -220,7 +220,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void LineSlot_ASpinOfNineLines_AWinIsTakenWithScore_ThenLeave()
+		public void LineSlot_ASpinOfNineLines_AWinIsTakenWithScore_TheNextIsGambledOnTheDice_ThenLeave()
 		{
 			using (PlayerRun run = Seated(12300100, "line1"))
 			{
@@ -234,7 +234,8 @@ namespace Game.Tests
 				run.Click(G + "Layers2/Game_Help(Clone)/UIBtn_BackMain");
 				Assert.True(run.WaitFor(() => run.Show(G + "Layers2/Game_Help(Clone)") == null, 5), run.Show(G));
 				long before = Start;
-				for (int spin = 0; spin < 6; spin++)
+				int wins = 0;
+				for (int spin = 0; spin < 10 && wins < 2; spin++)
 				{
 					run.Click(G + "BtnStart");
 					Assert.True(run.WaitFor(() => Money("line1") != before, 10), run.Show(G) + run.Log());
@@ -243,12 +244,31 @@ namespace Game.Tests
 					Assert.Equal(before - 900 + win, Money("line1"));
 					before = Money("line1");
 					if (win == 0) continue;
-					// Score takes the win: the bank rolls to the account's money and the win goes back to 0.
-					run.Click(G + "BtnScore");
+					if (++wins == 1)
+					{
+						// Score takes the win: the bank rolls to the account's money and the win goes back to 0.
+						run.Click(G + "BtnScore");
+						WaitLabel(run, G + "LblBank", Money("line1").ToString());
+						WaitLabel(run, G + "LblWin", "0");
+						continue;
+					}
+					// The gamble of the whole win on "big": two dice win or lose it; turning back (or a loss) ends it.
+					const string Dice = G + "Layers2/Game_Daxiao(Clone)/";
+					run.Click(G + "BtnRate1_0");
+					WaitLabel(run, Dice + "LblScore", win.ToString());
+					// The choices open once the dealer is ready; a won guess may be taken back with BetSocre.
+					Assert.True(run.WaitFor(() =>
+					{
+						if (run.Show(Dice) == null) return true;
+						if (Money("line1") == before) run.Click(Dice + "Bet3");
+						else if (run.Show(Dice + "BetSocre") != null) run.Click(Dice + "BetSocre");
+						return false;
+					}, 40), run.Show(G) + run.Log());
+					Assert.Contains(Money("line1"), new[] { before - win, before + win, before + 4 * win });
 					WaitLabel(run, G + "LblBank", Money("line1").ToString());
 					WaitLabel(run, G + "LblWin", "0");
-					break;
 				}
+				Assert.Equal(2, wins);
 
 				run.Click(G + "BtnExit");
 				WaitShown(run, MsgBox + "Button_OK");

@@ -221,52 +221,50 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Transfer_ToAnOfflineFriend_MovesTheCoins_AfterTheBankPassword_AndAWrongOneMovesNothing()
+		public void Transfer_ARedPacketToAFriend_IsRefusedWithAWrongBankPassword_ThenMovesTheCoins_AndBothHallsShowThem()
 		{
 			Server.Account a = server.Accounts.Add("tra", "pwtra", "Ntra", 5000);
 			Server.Account b = server.Accounts.Add("trb", "pwtrb", "Ntrb", 1000);
 			a.BankPassword = Client.StaticBankPassword(a.Uin, "445566");
+			// The form offers up to the bank's money (ConfigInfo.RedPackageTranslateFrom 0); the transfer of type 0 moves coins.
+			a.Bank = 2000;
 			a.Friends.Add(b.Uin);
 			b.Friends.Add(a.Uin);
 			const string Friends = Anchor + "Hall_FriendPanel/Content/FriendPart/";
+			const string Input = Friends + "ChatPart/RightPart/DownPanel/Down/MessageInput/";
 			const string Packet = Anchor + "Hall_FriendPanel/Content/RedPacket/Content/";
 			const string Password = Anchor + "Hall_BankPassWordPanel/Content/";
-			using (PlayerRun run = LoggedIn("tra"))
+			using (PlayerRun sender = LoggedIn("tra"))
+			using (PlayerRun receiver = LoggedIn("trb"))
 			{
-				run.Click(HallButtons + "Down/Grid/Button_Friend");
-				run.Click(Friends + "Pages/Button_Contacts");
-				// The contacts show the online friends first; the sort button turns to the offline ones.
-				Assert.True(run.WaitFor(() =>
-				{
-					if (run.Show(Friends + "ContactPart/ContactPanel/Grid/UI_FriendInfoGrid") != null) return true;
-					run.Click(Friends + "ContactPart/Title/Search/Button_Sort");
-					return false;
-				}, 5), run.Show(Friends) + run.Log());
-				run.Click(Friends + "ContactPart/ContactPanel/Grid/UI_FriendInfoGrid");
-				Assert.Equal("Ntrb", run.Label(Friends + "ChatPart/RightPart/Title/Label_Title"));
+				receiver.Click(HallButtons + "Down/Grid/Button_Friend");
+				sender.Click(HallButtons + "Down/Grid/Button_Friend");
+				sender.Click(Friends + "Pages/Button_Contacts");
+				Assert.True(sender.WaitFor(() => sender.Show(Friends + "ContactPart/ContactPanel/Grid/UI_FriendInfoGrid") != null, 5), sender.Show(Friends) + sender.Log());
+				sender.Click(Friends + "ContactPart/ContactPanel/Grid/UI_FriendInfoGrid");
+				Assert.Equal("Ntrb", sender.Label(Friends + "ChatPart/RightPart/Title/Label_Title"));
 
 				foreach (string password in new[] { "111111", "445566" })
 				{
-					run.Click(Friends + "ChatPart/RightPart/DownPanel/Down/MessageInput/Button_Plus");
-					run.Click(Friends + "ChatPart/RightPart/DownPanel/Down/MessageInput/FuncList/Grid/Button_RedPacket");
-					run.Type(Packet + "MoneyInput/Input", "300");
-					run.Click(Packet + "Button_Send");
-					Assert.True(run.WaitFor(() => run.Show(Password) != null, 5), run.Show() + run.Log());
-					run.Type(Password + "BankPassword/Input", password);
-					run.Click(Password + "Btn_OK");
+					sender.Click(Input + "Button_Plus");
+					sender.Click(Input + "FuncList/Grid/Button_RedPacket");
+					sender.Type(Packet + "MoneyInput/Input", "300");
+					sender.Click(Packet + "Button_Send");
+					Assert.True(sender.WaitFor(() => sender.Show(Password) != null, 5), sender.Show() + sender.Log());
+					sender.Type(Password + "BankPassword/Input", password);
+					sender.Click(Password + "Btn_OK");
 					if (password == "111111")
 					{
-						Assert.Equal("密码错误", run.NoteText());
+						// The friend takes the packet; the transfer it starts is refused: nothing moves.
+						Assert.Equal("密码错误", sender.NoteText());
 						Assert.Equal((5000L, 1000L), (a.Money, b.Money));
-						run.Click(Packet + "Title/Button_Close");
 					}
 				}
-				Assert.Equal("红包发送成功", run.NoteText());
+				Assert.True(sender.WaitFor(() => sender.Label(PlayerRun.HallMoney) == "4700", 10), sender.Show(PlayerRun.Hall) + sender.Log());
 				Assert.Equal((4700L, 1300L), (a.Money, b.Money));
-				Assert.Equal("4700", run.Label(PlayerRun.HallMoney));
+				// The server tells the friend's hall its new balance.
+				Assert.True(receiver.WaitFor(() => receiver.Label(PlayerRun.HallMoney) == "1300", 5), receiver.Show(PlayerRun.Hall) + receiver.Log());
 			}
-			using (PlayerRun run = LoggedIn("trb"))
-				Assert.Equal("1300", run.Label(PlayerRun.HallMoney));
 		}
 
 		[Fact]

@@ -172,8 +172,8 @@ namespace Server
 			Send(t, (uint)ASS_GAME_TYPE.CMD_S_INTO_GAMBLE, m);
 		}
 
-		// Two dice: a right guess wins the stake (even: four times), a wrong one loses it; the gamble ends when the win is
-		// gone or the player turns back (the win left is the player's).
+		// Two dice: a right guess wins the stake (even: four times), a wrong one loses it; the gamble ends when the player
+		// turns back (after a loss the client does so itself): the win left is the player's.
 		void Gamble(LineTable t, byte choice)
 		{
 			if (choice == (byte)EBetGambleChoose.RETURN || t.Stake <= 0)
@@ -200,7 +200,6 @@ namespace Server
 			m.byPlayerChooseType = choice;
 			t.History.CopyTo(m.byHistory);
 			Send(t, (uint)ASS_GAME_TYPE.CMD_S_GAMBLE_RESULT, m);
-			if (t.Stake <= 0) After(t, 2, x => Finish((LineTable)x));
 		}
 
 		/// What two dice show: big over 7, even at 7, small under 7.

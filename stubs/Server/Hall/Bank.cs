@@ -115,7 +115,7 @@ namespace Server
 			s.Send((int)E_MSG_ID.MSG_ID_CHANGE_PASSWORD, new Writer().Int(10).Short(result).Int(a == null ? 0 : a.Uin).ToArray());
 		}
 
-		/// CReqTransferMoneyToOtherMsgPara: from the sender's bank (type 2) or coins (else) to the same of the receiver.
+		/// CReqTransferMoneyToOtherMsgPara: from the sender's bank (type 2), lucky bombs (type 3) or coins (else) to the same of the receiver.
 		void Transfer(Session s, Request r)
 		{
 			Reader b = r.Body();
@@ -130,11 +130,12 @@ namespace Server
 			int time = b.Int();
 			string password = b.Text(32);
 			Account other = accounts.Find(to);
-			short result = Check(a, password, time, count, a == null ? 0 : type == Safe ? a.Bank : a.Money);
+			short result = Check(a, password, time, count, a == null ? 0 : type == Safe ? a.Bank : type == LuckyBombs ? LuckyBombsOf(a) : a.Money);
 			if (result == 0 && (other == null || other == a)) result = HallLogin.NoSuchAccount;
 			if (result == 0)
 			{
 				if (type == Safe) { a.Bank -= count; other.Bank += count; }
+				else if (type == LuckyBombs) { AddLuckyBombs(a, -count); AddLuckyBombs(other, count); }
 				else { a.Money -= count; other.Money += count; }
 				foreach (Session o in s.Hall.Sessions)
 					if (o.Account == other) o.Send((int)E_MSG_ID.MSG_ID_MONEY_REQUEST_CHANGE, Refresh(0, other));

@@ -69,7 +69,8 @@ namespace Server
 		void Add(Session s, Request r)
 		{
 			Reader b = r.Body();
-			int from = b.Int(), to = b.Int();
+			b.Int();
+			int to = b.Int();
 			b.Int();
 			int type = b.Byte();
 			Account me = s.Account, other = hall.Server.Accounts.Find(to);

@@ -29,32 +29,35 @@ namespace Server
 			List<int> bits = new List<int>();
 			for (int bit = 1; bit != 0; bit <<= 1)
 				if ((q.m_unFieldTypeBits & bit) != 0) bits.Add(bit);
-			short result = (short)(a == null || bits.Count != values.Length ? BadValue : 0);
-			for (int i = 0; result == 0 && i < bits.Count; i++)
+			// Every value is checked before any is taken.
+			bool ok = a != null && bits.Count == values.Length;
+			for (int i = 0; ok && i < bits.Count; i++)
+				ok = Valid((E_ACCOUNT_TABLE_FIELD_BIT)bits[i], values[i]);
+			for (int i = 0; ok && i < bits.Count; i++)
 			{
-				string v = values[i];
-				int n;
-				switch ((E_ACCOUNT_TABLE_FIELD_BIT)bits[i])
-				{
-					case E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_NickName:
-						if (v.Trim().Length == 0) result = BadValue; else a.NickName = v;
-						break;
-					case E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_Sex:
-						if (v != "0" && v != "1") result = BadValue; else a.Sex = byte.Parse(v);
-						break;
-					case E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_ImageNo:
-						if (!int.TryParse(v, out n) || n < 1 || n > 255) result = BadValue; else a.ImageNo = n;
-						break;
-					case E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_Signature:
-						break;
-					default:
-						result = BadValue;
-						break;
-				}
+				E_ACCOUNT_TABLE_FIELD_BIT field = (E_ACCOUNT_TABLE_FIELD_BIT)bits[i];
+				if (field == E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_NickName) a.NickName = values[i];
+				else if (field == E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_Sex) a.Sex = byte.Parse(values[i]);
+				else if (field == E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_ImageNo) a.ImageNo = int.Parse(values[i]);
 			}
+			short result = ok ? (short)0 : BadValue;
 			byte[] info = new byte[q.m_usInfoLen];
 			System.Array.Copy(q.m_szInfo, info, info.Length);
 			s.Send((int)E_MSG_ID.MSG_ID_UPDATE_USERINFO, new Writer().Short(result).Int(q.m_unFieldTypeBits).Short(info.Length).Bytes(info).ToArray());
+		}
+
+		// The fields a player may change: a nickname not blank, sex 0 or 1, a head picture 1-255, a signature (not kept).
+		static bool Valid(E_ACCOUNT_TABLE_FIELD_BIT field, string v)
+		{
+			int n;
+			switch (field)
+			{
+				case E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_NickName: return v.Trim().Length > 0;
+				case E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_Sex: return v == "0" || v == "1";
+				case E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_ImageNo: return int.TryParse(v, out n) && n >= 1 && n <= 255;
+				case E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_Signature: return true;
+				default: return false;
+			}
 		}
 
 		// CReqAutoUserSetAccountInfo: the account name and the password's static digest, for an account made without
