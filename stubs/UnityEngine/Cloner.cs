@@ -89,8 +89,8 @@ namespace UnityEngine.StandIn
 		static bool Serializable(Type t)
 		{
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
-			if (Placeholders.IsEngine(t)) return true;
 			if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
+			if (Placeholders.IsEngine(t)) return true;
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
 			if (t.IsGenericType || t.IsAbstract || t.IsInterface || typeof(Delegate).IsAssignableFrom(t)) return false;
 			return t.IsSerializable;

@@ -123,8 +123,10 @@ namespace UnityEngine.StandIn
 			GameObject go = c.gameObject;
 			foreach (FieldInfo f in ScriptFields(c.GetType()))
 			{
-				// An array the script initialises with no element set is replaced by the prefab's, when a bundle gives its size.
-				if (!IsSerialized(f) || (f.GetValue(c) != null && !(f.FieldType.IsArray && Given(c.GetType().Name + "." + f.Name) && AllNull((Array)f.GetValue(c))))) continue;
+				// An array the script initialises with no element set, or a list it starts empty, is replaced by the prefab's,
+				// when a bundle gives its size.
+				object given = IsSerialized(f) ? f.GetValue(c) : null;
+				if (!IsSerialized(f) || (given != null && !(Given(c.GetType().Name + "." + f.Name) && (given is Array a ? AllNull(a) : given is IList l && l.Count == 0)))) continue;
 				if (f.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false) || f.DeclaringType.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false)) continue;
 				Type ft = f.FieldType;
 				if (ft == typeof(string)) { f.SetValue(c, ""); continue; }

@@ -99,7 +99,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ReelSlot_ASpinCostsPointsTimesLinesTimesChip_AWinIsShownThenMovedIn_ThenLeave()
+		public void ReelSlot_ASpinCostsPointsTimesLinesTimesChip_AWinLightsTheHelpsPayTable_AndIsDoubledUpOnACard_ThenLeave()
 		{
 			using (PlayerRun run = Seated(12101100, "reel1"))
 			{
@@ -126,6 +126,25 @@ namespace Game.Tests
 				Assert.Matches("Label_[A-Za-z]+_1_[2-5]", run.Show(Help + "Page_1"));
 				run.Click(Help + "UIBtn_BackMain");
 				Assert.Null(run.Show(Help));
+
+				// The win's double-up on "big": a card wins or loses it; a won guess is taken with Get.
+				const string Guess = G + "PanelSecond/Game_DaXiao(Clone)/";
+				// The guess opens once the win has been shown.
+				Assert.True(run.WaitFor(() =>
+				{
+					if (run.Show(Guess) == null) run.Click(G + "UIBtn_GuessCardColor");
+					return run.Label(Guess + "UILb_TotalScore") == win.ToString();
+				}, 30), run.Show(G) + run.Log());
+				run.Click(Guess + "UIBtn_Da");
+				Assert.True(run.WaitFor(() =>
+				{
+					if (run.Show(G + "PanelSecond/ShowMsgBox(Clone)/NGUIBtn_OK") != null) run.Click(G + "PanelSecond/ShowMsgBox(Clone)/NGUIBtn_OK");
+					else if (run.Show(Guess) == null) return true;
+					else if (Money("reel1") > before) run.Click(Guess + "UIBtn_Get");
+					return false;
+				}, 30), run.Show(G) + run.Log());
+				Assert.Contains(Money("reel1"), new[] { before - win, before + win, before + 5 * win });
+				WaitLabel(run, G + "UILb_MyMoney", Money("reel1").ToString());
 
 				run.Click(G + "UIBtn_Exit");
 				WaitShown(run, G + "PanelSecond/ShowMsgBox(Clone)/NGUIBtn_OK");
