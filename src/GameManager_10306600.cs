@@ -1660,13 +1660,12 @@ public class GameManager_10306600 : GameBase
             int sum = 0;
             for (int i = 0; i < 3; i++)
             {
-                // Compares raw card bytes, not ranks, so only one exact byte per value counts. Sum
-                // reaches 10 only when 0x02, 0x03 and 0x05 are all present (2+3+5). Because the
-                // sum is checked inside the loop, the result depends only on the bytes seen so
-                // far.
-                if (iCardList[i] == 0x02 || iCardList[i] == 0x03 || iCardList[i] == 0x05)
+                // The ranks 2, 3 and 5 (GetCardNum), in any suits: only 2+3+5 reaches 10 without a
+                // pair. (Raw bytes 0x02, 0x03, 0x05 were 3, 4 and 6 of one suit: a flush, never here.)
+                int num = GetCardNum(iCardList[i]);
+                if (num == 2 || num == 3 || num == 5)
                 {
-                    sum += iCardList[i];
+                    sum += num;
                 }
                 if (sum == 10)
                 {

@@ -34,7 +34,7 @@ public class UIShop_100003300 : MonoBehaviour
         Loading_100003300.Instance.ShowLoadingMsg("正在获取商城信息", "获取超时！");
         // A random query value makes each request URL different, so a cached copy of the list is
         // not reused.
-        WWW www = new WWW(ConfigInfo.WEB_SERVER_URL + "/Phone/Prop/prop.xml?xRand=" + UnityEngine.Random.Range(1, 999999));
+        WWW www = new WWW(Library_100003300.ConfigInfo.WEB_SERVER_URL + "/Phone/Prop/prop.xml?xRand=" + UnityEngine.Random.Range(1, 999999));
         yield return www;
         // The loading message is hidden before the error check, so it closes on both success and
         // failure.
@@ -114,7 +114,7 @@ public class UIShop_100003300 : MonoBehaviour
 
     void OnBtnPayPress()
     {
-        JavaManager_100003300.Instance.StartWebView(ConfigInfo.WEB_SERVER_URL + @"/pay/?userName=" + HallManager_100003300.Instance.MyUserInfo.szLoginID);
+        JavaManager_100003300.Instance.StartWebView(Library_100003300.ConfigInfo.WEB_SERVER_URL + @"/pay/?userName=" + HallManager_100003300.Instance.MyUserInfo.szLoginID);
     }
 
     void OnBtnReturnPress()

@@ -26,6 +26,7 @@ namespace Player
 		static void Loader()
 		{
 			Extras();
+			WebHosts();
 			Install();
 			GameObject root = Host.Placeholder("UI Root");
 			root.layer = 5;
@@ -72,6 +73,12 @@ namespace Player
 			string ip = AppServers.Address(Application.dataPath).ToString();
 			Host.IntentExtras[JavaManager_100003300.Key_PhoneHallExtras] = "&" + ip + "%" + AppServers.WPort + "&0&0&" + Host.BundleIdentifier;
 			Host.IntentExtras[JavaManager_100003300.Key_BServerAddress] = ip + ":" + AppServers.BPort;
+		}
+
+		// The app's web site, a fixed host name in its ConfigInfo, is the server stand-in's web site on this machine.
+		static void WebHosts()
+		{
+			WWW.Hosts[new Uri(Library_100003300.ConfigInfo.WEB_SERVER_URL).Host] = AppServers.Web(Application.dataPath);
 		}
 
 		// The app's bundles (Assets/Bundles/10003300) where CommonManager.UnPackFile reads them, laid out as the game's

@@ -11,6 +11,11 @@ namespace UnityEngine.StandIn
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Field, Inherited = true)]
 	public sealed class KeepNullOnPlaceholderAttribute : Attribute { }
 
+	/// On a string field of a stand-in (plugin) component: a placeholder gives it its object's name, where a prefab
+	/// always gives a name (a sprite's, for example).
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class NameOnPlaceholderAttribute : Attribute { }
+
 	internal static class Placeholders
 	{
 		const int MaxFillDepth = 3;
@@ -129,7 +134,7 @@ namespace UnityEngine.StandIn
 				if (!IsSerialized(f) || (given != null && !(Given(c.GetType().Name + "." + f.Name) && (given is Array a ? AllNull(a) : given is IList l && l.Count == 0)))) continue;
 				if (f.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false) || f.DeclaringType.IsDefined(typeof(KeepNullOnPlaceholderAttribute), false)) continue;
 				Type ft = f.FieldType;
-				if (ft == typeof(string)) { f.SetValue(c, ""); continue; }
+				if (ft == typeof(string)) { f.SetValue(c, f.IsDefined(typeof(NameOnPlaceholderAttribute), false) ? go.name : ""); continue; }
 				if (ft.IsArray && ft.GetArrayRank() == 1) { f.SetValue(c, FillArray(go, c.GetType().Name + "." + f.Name, f.Name, ft.GetElementType())); continue; }
 				if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(c, Activator.CreateInstance(ft, FillArray(go, c.GetType().Name + "." + f.Name, f.Name, ft.GetGenericArguments()[0]))); continue; }
 				if (go.fillDepth >= MaxFillDepth || f.IsDefined(typeof(HideInInspector), false)) continue;

@@ -1,5 +1,6 @@
 // Stand-in for Unity: WWW over real HTTP (HttpClient) and local paths / file:// read from disk, in the background.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
@@ -11,6 +12,9 @@ namespace UnityEngine
 	public sealed class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient();
+		/// Stand-in setting (the Player's): a host name the code names, mapped to the "host:port" on this machine that
+		/// answers for it; the request goes there instead.
+		public static readonly Dictionary<string, string> Hosts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		readonly CancellationTokenSource cancel = new CancellationTokenSource();
 		volatile bool done;
 		byte[] data = new byte[0];
@@ -30,7 +34,7 @@ namespace UnityEngine
 			{
 				if (u.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || u.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
 				{
-					using (HttpResponseMessage r = await client.GetAsync(u, cancel.Token))
+					using (HttpResponseMessage r = await client.GetAsync(Mapped(u), cancel.Token))
 					{
 						data = await r.Content.ReadAsByteArrayAsync();
 						if (!r.IsSuccessStatusCode) err = (int)r.StatusCode + " " + r.ReasonPhrase;
@@ -45,6 +49,13 @@ namespace UnityEngine
 			}
 			catch (Exception e) { err = e is TaskCanceledException ? "Aborted" : e.Message; }
 			done = true;
+		}
+		static string Mapped(string u)
+		{
+			Uri uri;
+			string to;
+			if (!Uri.TryCreate(u, UriKind.Absolute, out uri) || !Hosts.TryGetValue(uri.Host, out to)) return u;
+			return uri.Scheme + "://" + to + uri.PathAndQuery;
 		}
 		static string LocalPath(string u)
 		{

@@ -241,6 +241,7 @@ namespace Game.Tests
 
 			// Every card under five and at most ten points in all.
 			Assert.True(rules.WuXiao(Hand("As Ah 2d 2c 3s")));
+			Assert.True(rules.WuXiao(Hand("4s 3h Ad Ac As")));
 			Assert.False(rules.WuXiao(Hand("4s 4h 2d Ac As")));
 			Assert.False(rules.WuXiao(Hand("As Ah 2d 2c 5s")));
 		}
@@ -250,8 +251,13 @@ namespace Game.Tests
 		[InlineData("5h 6h 7h", Game_10306600.Game_Pai_Type.PTYPE_SAME_HUA_CONTINUE)]
 		[InlineData("2d 9d Kd", Game_10306600.Game_Pai_Type.PTYPE_SAME_HUA)]
 		[InlineData("Qs Jh 10d", Game_10306600.Game_Pai_Type.PTYPE_CONTINUE)]
+		[InlineData("Qs Ah Kd", Game_10306600.Game_Pai_Type.PTYPE_CONTINUE)]
 		[InlineData("As 3h 2d", Game_10306600.Game_Pai_Type.PTYPE_CONTINUE)]
+		[InlineData("Ks Ah 2d", Game_10306600.Game_Pai_Type.PTYPE_OTHER)]
 		[InlineData("9s 9h Ad", Game_10306600.Game_Pai_Type.PTYPE_DOUBLE)]
+		[InlineData("5s 2h 3d", Game_10306600.Game_Pai_Type.PTYPE_SPECIAL)]
+		[InlineData("2d 3d 5d", Game_10306600.Game_Pai_Type.PTYPE_SAME_HUA)]
+		[InlineData("2s 3h 6d", Game_10306600.Game_Pai_Type.PTYPE_OTHER)]
 		[InlineData("2s 7h Kd", Game_10306600.Game_Pai_Type.PTYPE_OTHER)]
 		public void ThreeCards_HandTypes(string cards, Game_10306600.Game_Pai_Type type)
 		{

@@ -161,7 +161,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Shop_ShowsTheYuanbao_PayPageLeavesTheMoneyUnpaid()
+		public void Shop_ShowsTheYuanbaoAndTheItemsOfTheWebSite_PayPageLeavesTheMoneyUnpaid()
 		{
 			const string Shop = Panels + "/Hall_Shop(Clone)";
 			Server.Account a = server.Accounts.Add("app_shop", "shop01", "AppShop", 40000);
@@ -172,6 +172,10 @@ namespace Game.Tests
 				run.Wait(1);
 				run.Click(Hall + "/UIBtn_Shop");
 				Assert.Equal("元宝：0", run.Label(Shop + "/UILbl_Yuanbao"));
+				// The item list comes from the app's web site (its fixed host name answered by the server stand-in).
+				int Items() => System.Text.RegularExpressions.Regex.Matches(run.Show(Shop + "/Parent_ShopItem") ?? "", "Pre_ShopItem\\(Clone\\)").Count;
+				Assert.True(run.WaitFor(() => Items() == Server.LandlordApp.AppShop.Gold.Length, 10), run.Show(Shop) + run.Log());
+				Assert.Contains("Phone/Prop/prop.xml", server.Web.Served);
 				run.Click(Shop + "/UIBtn_Pay");
 				run.Wait(1);
 				Assert.Equal(40000, a.Money);

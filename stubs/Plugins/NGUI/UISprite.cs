@@ -1,11 +1,12 @@
 // Replaces NGUI's UISprite: a widget showing a named sprite of an atlas (the name is kept, nothing is drawn).
 using UnityEngine;
+using UnityEngine.StandIn;
 
 public class UISprite : UIBasicSprite
 {
 	public UIAtlas atlas;
 
-	[SerializeField] string mSpriteName;
+	[SerializeField, NameOnPlaceholder] string mSpriteName;
 
 	public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
 

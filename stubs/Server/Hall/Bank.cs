@@ -52,20 +52,17 @@ namespace Server
 		/// CReqSaveMoneyToBankMsgPara: coins to the bank.
 		void Save(Session s, Request r)
 		{
-			Reader b = r.Body();
-			b.Int();
-			Account a = s.Hall.Server.Accounts.Find(b.Int());
-			b.Short();
-			long count = b.Long();
-			int time = b.Int();
-			string password = b.Text(32);
-			short result = Check(a, password, time, count, a == null ? 0 : a.Money);
-			if (result == 0) { a.Money -= count; a.Bank += count; }
-			s.Send((int)E_MSG_ID.MSG_ID_SAVE_MONEY, Balances(result, a).ToArray());
+			Move(s, r, (int)E_MSG_ID.MSG_ID_SAVE_MONEY, true);
 		}
 
 		/// CReqGetMoneyToBankMsgPara: the bank to coins.
 		void Withdraw(Session s, Request r)
+		{
+			Move(s, r, (int)E_MSG_ID.MSG_ID_GET_MONEY, false);
+		}
+
+		/// Save and withdraw send the same body: size, uin, a short, the count, the time and the password digest.
+		static void Move(Session s, Request r, int reply, bool toBank)
 		{
 			Reader b = r.Body();
 			b.Int();
@@ -74,9 +71,10 @@ namespace Server
 			long count = b.Long();
 			int time = b.Int();
 			string password = b.Text(32);
-			short result = Check(a, password, time, count, a == null ? 0 : a.Bank);
-			if (result == 0) { a.Bank -= count; a.Money += count; }
-			s.Send((int)E_MSG_ID.MSG_ID_GET_MONEY, Balances(result, a).ToArray());
+			short result = Check(a, password, time, count, a == null ? 0 : toBank ? a.Money : a.Bank);
+			if (result == 0 && toBank) { a.Money -= count; a.Bank += count; }
+			else if (result == 0) { a.Bank -= count; a.Money += count; }
+			s.Send(reply, Balances(result, a).ToArray());
 		}
 
 		static short Check(Account a, string password, int time, long count, long have)

@@ -68,6 +68,14 @@ namespace Server.LandlordApp
 			throw new InvalidDataException(file + " holds no text asset");
 		}
 
+		/// The "host:port" of the server stand-in's web site (customerInfo.xml's xmlLoadUrl), which also answers for the app's
+		/// own web site (ConfigInfo.WEB_SERVER_URL).
+		public static string Web(string assets)
+		{
+			XElement url = XDocument.Load(Path.Combine(assets, "StreamingAssets", "customerInfo.xml")).Root.Element("xmlLoadUrl");
+			return new Uri(url.Attribute("item").Value.Trim()).Authority;
+		}
+
 		// B: on connect, the hall servers' addresses (GwAddrInfo[]); the client then closes.
 		void SendHallAddresses(AppLink link)
 		{
