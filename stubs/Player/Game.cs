@@ -23,6 +23,9 @@ namespace Player
 		/// Game seconds per real second while frames run (1: real time).
 		public float Speed = 1f;
 		public bool Verbose;
+		/// Started by a restart of the program (ReStartApk), "--restarted echo|quiet": the first process printed the
+		/// prompt and hands on the typed commands; this one echoes them as the first one would have.
+		public bool Restarted, Echo;
 
 		public static Options Parse(string[] args)
 		{
@@ -35,6 +38,7 @@ namespace Player
 				{
 					case "--server": o.Server = true; break;
 					case "--verbose": o.Verbose = true; break;
+					case "--restarted": o.Restarted = true; o.Echo = next == "echo"; i++; break;
 					case "--app": o.App = next; i++; break;
 					case "--assets": o.Assets = next; i++; break;
 					case "--data": o.Data = next; i++; break;
@@ -56,6 +60,10 @@ namespace Player
 
 		public Game(Options options) { this.options = options; }
 
+		/// True once the program asked the device to restart it; frames stop then.
+		public bool Restarting { get; private set; }
+		void OnRestart() { Restarting = true; }
+
 		public static Game Start(Options options)
 		{
 			Game g = new Game(options);
@@ -75,6 +83,7 @@ namespace Player
 			}
 
 			Host.Reset();
+			Host.Restart += OnRestart;
 			Host.Verbose = options.Verbose;
 			Host.SetPaths(assets, Path.Combine(assets, "StreamingAssets"), data);
 			Device();
@@ -105,7 +114,7 @@ namespace Player
 		public void Wait(double seconds)
 		{
 			int n = Math.Max(1, (int)Math.Ceiling(seconds / UnityEngine.Time.Step - 1e-4));
-			for (int i = 0; i < n; i++) Frame();
+			for (int i = 0; i < n && !Restarting; i++) Frame();
 		}
 
 		void Frame()
@@ -115,6 +124,14 @@ namespace Player
 			if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
 			else if (ahead < -0.5) gameSeconds = (clock.Elapsed.TotalSeconds - 0.5) * options.Speed;
 			Host.Step();
+		}
+
+		/// The server stand-in started with the program, handed on (a restart keeps it): Dispose leaves it running.
+		public global::Server.Server TakeServer()
+		{
+			global::Server.Server s = server;
+			server = null;
+			return s;
 		}
 
 		// ---- the user's hands ----
@@ -149,6 +166,15 @@ namespace Player
 			Frame();
 		}
 
+		/// Presses the immediate-mode GUI button (OnGUI's GUI.Button) drawn with that text.
+		public void Gui(string text)
+		{
+			if (Array.IndexOf(Host.GuiButtons(), text) < 0)
+				throw new InvalidOperationException("no GUI button \"" + text + "\"; drawn: " + string.Join(", ", Host.GuiButtons()));
+			Host.PressGuiButton(text);
+			Frame();
+		}
+
 		public void Key(string code)
 		{
 			Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), code, true));
@@ -162,7 +188,10 @@ namespace Player
 		{
 			StringBuilder sb = new StringBuilder();
 			if (string.IsNullOrEmpty(path))
+			{
 				foreach (GameObject r in Host.Roots()) Describe(r.transform, 0, sb);
+				foreach (string b in Host.GuiButtons()) sb.Append("[gui \"").Append(b).Append("\"]\n");
+			}
 			else
 				Describe(Need(path).transform, 0, sb);
 			return sb.ToString();
@@ -269,17 +298,19 @@ namespace Player
 					Press(rest.Substring(0, cut), double.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture));
 					return "";
 				}
+				case "gui": Gui(rest.Trim('"')); return "";
 				case "key": Key(rest); return "";
 				case "show": return Show(rest);
 				case "wait": Wait(double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); return "";
 				case "quit": return null;
-				default: throw new InvalidOperationException("commands: click PATH, press PATH SECONDS, type PATH TEXT, key CODE, show [PATH], wait SECONDS, quit");
+				default: throw new InvalidOperationException("commands: click PATH, press PATH SECONDS, type PATH TEXT, gui TEXT, key CODE, show [PATH], wait SECONDS, quit");
 			}
 		}
 
 		/// Quits the program as the player does: OnApplicationQuit, then every object goes; the server stand-in stops.
 		public void Dispose()
 		{
+			Host.Restart -= OnRestart;
 			Host.Reset();
 			if (server != null) server.Dispose();
 			server = null;

@@ -1,6 +1,10 @@
 // Stand-in for the Unity player's main loop: frames run on while typed commands (one a line on standard input) are read.
+// When the program asks for a restart (ReStartApk), it ends and starts again as a new process on the same data.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Threading;
 
 namespace Player
@@ -34,14 +38,16 @@ namespace Player
 				Console.Error.WriteLine("the server stand-in could not start: " + e.Message);
 				return 1;
 			}
+			// Read from a pipe, each command is echoed after the prompt, so the output reads as a session.
+			// A restarted process takes its commands from the first one and echoes as it would have.
+			bool echo = options.Restarted ? options.Echo : Console.IsInputRedirected;
+			global::Server.Server server = null;
 			using (Game game = started)
 			{
 				UnityEngine.StandIn.Host.Quit += _ => { try { lines.Add("quit"); } catch (InvalidOperationException) { } };
-				// Read from a pipe, each command is echoed after the prompt, so the output reads as a session.
-				bool echo = Console.IsInputRedirected;
-				Console.Write(Prompt);
+				if (!options.Restarted) Console.Write(Prompt);
 				reader.Start();
-				while (true)
+				while (!game.Restarting)
 				{
 					string line;
 					if (!lines.TryTake(out line))
@@ -57,9 +63,45 @@ namespace Player
 					if (output == null) break;
 					Console.Write(output + Prompt);
 				}
+				if (game.Restarting) server = game.TakeServer();
+				else Console.WriteLine();
 			}
-			Console.WriteLine();
-			return 0;
+			if (!started.Restarting) return 0;
+			try { return Restart(args, lines, echo); }
+			finally { if (server != null) server.Dispose(); }
+		}
+
+		/// Starts the program again as a new process with the same options (the server stand-in, if any, stays in
+		/// this one) and hands it the typed commands until it ends.
+		static int Restart(string[] args, BlockingCollection<string> lines, bool echo)
+		{
+			List<string> again = new List<string>(args);
+			again.Remove("--server");
+			int r = again.IndexOf("--restarted");
+			if (r >= 0) again.RemoveRange(r, 2);
+			again.Add("--restarted");
+			again.Add(echo ? "echo" : "quiet");
+			string self = Environment.ProcessPath;
+			ProcessStartInfo psi = new ProcessStartInfo(self) { UseShellExecute = false, RedirectStandardInput = true };
+			if (Path.GetFileNameWithoutExtension(self) == "dotnet") psi.ArgumentList.Add(typeof(Program).Assembly.Location);
+			foreach (string a in again) psi.ArgumentList.Add(a);
+			using (Process child = Process.Start(psi))
+			{
+				while (!child.HasExited)
+				{
+					string line;
+					if (!lines.TryTake(out line, 100))
+					{
+						if (!lines.IsCompleted) continue;
+						child.StandardInput.Close();
+						break;
+					}
+					try { child.StandardInput.WriteLine(line); child.StandardInput.Flush(); }
+					catch (IOException) { break; }
+				}
+				child.WaitForExit();
+				return child.ExitCode;
+			}
 		}
 	}
 }

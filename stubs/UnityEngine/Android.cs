@@ -1,5 +1,6 @@
 // Stand-in for Unity: AndroidJavaClass/AndroidJavaObject as a plain device. Calls are recorded in Host.JavaCalls;
 // answers come from Host.JavaAnswers ("Method arg..." then "Method"), intent extras from Host.IntentExtras.
+// The activity's ReStartApk asks the host to restart the program (Host.Restart).
 using System;
 using UnityEngine.StandIn;
 
@@ -28,7 +29,11 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void Call(string methodName, params object[] args) { Record(methodName, args); }
+		public void Call(string methodName, params object[] args)
+		{
+			Record(methodName, args);
+			if (methodName == "ReStartApk") Host.RaiseRestart();
+		}
 		public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName, args); }
 		public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
 		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName, args); }

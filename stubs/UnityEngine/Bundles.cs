@@ -226,6 +226,12 @@ namespace UnityEngine.StandIn
 							: Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 						return;
 					}
+				// An engine component's property: "BoxCollider.size=80,40,1", "BoxCollider.isTrigger=true".
+				System.Reflection.PropertyInfo p = Placeholders.IsEngine(c.GetType()) ? c.GetType().GetProperty(name) : null;
+				if (p == null || !p.CanWrite) continue;
+				float[] v = p.PropertyType == typeof(Vector3) ? Array.ConvertAll(value.Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)) : null;
+				p.SetValue(c, v != null ? new Vector3(v[0], v[1], v[2]) : Convert.ChangeType(value, p.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+				return;
 			}
 			Debug.LogWarning("Stand-in bundle: no field '" + name + "' on '" + go.name + "'");
 		}

@@ -446,6 +446,7 @@ namespace UnityEngine.StandIn
 				Time.inFixed = true;
 				Time.fixedTime += Time.fixedDeltaTime;
 				Each("FixedUpdate");
+				Triggers.Step();
 				Time.inFixed = false;
 				RunCoroutines(Phase.Fixed);
 			}
@@ -457,6 +458,7 @@ namespace UnityEngine.StandIn
 			phase = Phase.Late;
 			RunStarts();
 			Each("LateUpdate");
+			GUI.Pass(() => Each("OnGUI"));
 			phase = Phase.EndOfFrame;
 			RunCoroutines(Phase.EndOfFrame);
 			RunDestroys();

@@ -40,6 +40,8 @@ namespace UnityEngine.StandIn
 		/// True once Application.Quit was called; Quit is raised too.
 		public static bool QuitRequested { get; private set; }
 		public static event Action<string> Quit;
+		/// Raised when the app asks the device to restart it (the activity's ReStartApk).
+		public static event Action Restart;
 
 		public static void SetPaths(string dataPath, string streamingAssetsPath, string persistentDataPath)
 		{
@@ -93,6 +95,15 @@ namespace UnityEngine.StandIn
 			Write("Log", "Application.Quit");
 			Quit?.Invoke("Application.Quit");
 		}
+		internal static void RaiseRestart()
+		{
+			Write("Log", "ReStartApk");
+			Restart?.Invoke();
+		}
+		/// The button texts the last GUI pass drew (OnGUI).
+		public static string[] GuiButtons() { return GUI.Drawn; }
+		/// The GUI button with that text answers true in the next GUI pass (if it is drawn there).
+		public static void PressGuiButton(string text) { GUI.Pressed = text; }
 		internal static void Write(string kind, object message)
 		{
 			string line = kind + ": " + (message == null ? "Null" : message.ToString());

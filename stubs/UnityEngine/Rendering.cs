@@ -1,4 +1,4 @@
-// Stand-in for Unity: renderers, colliders and physics as state only (Physics.Raycast hits nothing).
+// Stand-in for Unity: renderers as state only (colliders and physics: Physics.cs).
 namespace UnityEngine
 {
 	public class Renderer : Component
@@ -12,30 +12,5 @@ namespace UnityEngine
 	public sealed class SpriteRenderer : Renderer
 	{
 		public Sprite sprite { get; set; }
-	}
-
-	public class Collider : Component
-	{
-		public bool enabled { get; set; } = true;
-	}
-	public sealed class BoxCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public Vector3 size { get; set; } = Vector3.one;
-	}
-
-	public struct RaycastHit
-	{
-		public Collider collider { get { return null; } }
-		public Transform transform { get { return null; } }
-	}
-
-	public static class Physics
-	{
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return new RaycastHit[0]; }
-		public static void IgnoreLayerCollision(int layer1, int layer2) { }
 	}
 }

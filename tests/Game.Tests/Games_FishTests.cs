@@ -116,6 +116,35 @@ namespace Game.Tests
 			}
 		}
 
+		/// A press on a fish locks it and fires while held: the bullets fly at it, the engine's trigger pass meets them
+		/// with the fish's box, the client sends each hit, and the server catches the fish on its multiple-th hit
+		/// (kind 1: the second) paying cannon × multiple (10 × 2), which the money and the settlement show.
+		/// (40000108 locks only big fish, by key; 42000106's fish don't take the press yet: see the fish helper's report.)
+		[Theory]
+		[InlineData(40000112u)]
+		[InlineData(40000118u)]
+		[InlineData(42000116u)]
+		public void PressAFish_TheLockedShotsHitIt_TheCatchPaysTheCannonTimesItsMultiple(uint gameId)
+		{
+			string name = "fishhit" + gameId;
+			using (PlayerRun run = Seated(name, 100000, gameId, 4))
+			{
+				run.Wait(2);
+				run.Command("press Parent_Fish/Fish_1_1 2");
+				run.Wait(2);
+				Server.Account account = fixture.Server.Accounts.Find(name);
+				Assert.True(run.WaitFor(() => Money(run) == account.Money, 5), "money shown: " + Money(run) + ", account: " + account.Money);
+				long money = Money(run);
+				Assert.True(money < 100000 && money % 10 == 0, "money shown: " + money);
+
+				run.Click(Buttons + "Left/LF/Button_Return");
+				Assert.True(run.WaitFor(() => run.Label(Settlement + "Label_MyMoney") == money.ToString(), 10), run.Show() + run.Log());
+				// At least the pressed fish (a bullet that flies on after it may catch another).
+				int won = int.Parse(run.Label(Settlement + "Label_WinMoney"));
+				Assert.True(won >= 20 && won % 10 == 0, "won: " + won);
+			}
+		}
+
 		[Fact]
 		public void CannonLevel_KeysStepItUpAndDownAndWrapAround_AndAShotCostsTheLevelShown()
 		{

@@ -13,7 +13,8 @@ namespace Game.Tests
 		const string MsgBox = Anchor + "Hall_ShowMsgBox/";
 		const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
 		const string Desks = Anchor + "Hall_TablePanel/Content/";
-		const string FirstDesk6 = Desks + "Scroll View/Grid6/DeskItem_6_Phone/";
+		// 10900200 seats two at a desk.
+		const string FirstDesk = Desks + "Scroll View/Grid4/DeskItem_2_Phone/";
 		const string InGame = "GameGroup(Clone)";
 		const string HallButtons = PlayerRun.Hall + "/Content/TopTeam/Content/";
 		const string Bank = Anchor + "Hall_BankPanel/Bank/";
@@ -70,10 +71,10 @@ namespace Game.Tests
 
 				ToDesks(run);
 				Assert.Equal("通比牛牛>>初级场", run.Label(Desks + "RoomNameBox/Label_Name"));
-				run.Click(FirstDesk6 + "UIDeskSeatArrays2");
+				run.Click(FirstDesk + "UIDeskSeatArrays1");
 				InTheGame(run, "Nsit1");
 				Server.Rooms.Seat seat = Server.Rooms.SeatOf(server.Accounts.Find("sit1"));
-				Assert.Equal((0, 2), (seat.Desk, seat.Station));
+				Assert.Equal((0, 1), (seat.Desk, seat.Station));
 
 				// The game changed the player's money on the server; back from it, the hall asks for the balance.
 				lock (server.Gate) server.Accounts.Find("sit1").Money = 123456;
@@ -94,7 +95,8 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = LoggedIn("quick1"))
 			{
-				ToRooms(run, 10900200);
+				// The desks of 10900200 (two seats) are the other tests'.
+				ToRooms(run, 10900500);
 				ToDesks(run);
 				run.Click(Desks + "Button_Quick");
 				InTheGame(run, "Nquick1");
@@ -121,7 +123,7 @@ namespace Game.Tests
 				{
 					ToRooms(run, 10900200);
 					ToDesks(run);
-					run.Click(FirstDesk6 + "UIDeskSeatArrays3");
+					run.Click(FirstDesk + "UIDeskSeatArrays0");
 					InTheGame(run, "Naway1");
 				}
 				// The program ended without leaving the game: the seat stays the player's.
@@ -129,7 +131,7 @@ namespace Game.Tests
 				{
 					ToRooms(run, 10900200);
 					ToDesks(run);
-					run.Click(FirstDesk6 + "UIDeskSeatArrays3");
+					run.Click(FirstDesk + "UIDeskSeatArrays0");
 					Assert.Equal("不能和自己同桌", run.NoteText());
 					Assert.Null(Server.Rooms.SeatOf(server.Accounts.Find("other1")));
 				}
@@ -139,7 +141,7 @@ namespace Game.Tests
 					run.Click(MsgBox + "Button_OK");
 					InTheGame(run, "Naway1");
 					Server.Rooms.Seat seat = Server.Rooms.SeatOf(server.Accounts.Find("away1"));
-					Assert.Equal((0, 3), (seat.Desk, seat.Station));
+					Assert.Equal((0, 0), (seat.Desk, seat.Station));
 				}
 			}
 			finally

@@ -215,7 +215,7 @@ namespace Game.Tests
 				ToRooms(frank, 10900200);
 				frank.Click(Room);
 				Assert.True(frank.WaitFor(() => frank.Show(Desks + "RoomNameBox") != null, 10), frank.Show() + frank.Log());
-				frank.Click(Desks + "Scroll View/Grid6/DeskItem_6_Phone/UIDeskSeatArrays1");
+				frank.Click(Desks + "Scroll View/Grid4/DeskItem_2_Phone/UIDeskSeatArrays1");
 				Assert.True(frank.WaitFor(() => frank.Labels(InGame).Contains("Frank"), 15), frank.Show() + frank.Log());
 				Server.Rooms.Seat his = Server.Rooms.SeatOf(server.Accounts.Find("frf"));
 

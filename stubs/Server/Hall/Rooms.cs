@@ -45,13 +45,15 @@ namespace Server
 			}
 		}
 
-		/// Seats at a desk of the game (jjgamelist id): the hundred-player games seat everyone at one table.
+		/// Seats at a desk of the game (jjgamelist id), as many as the game's table has players (its PlayerGroups):
+		/// the hundred-player games seat everyone at one table.
 		public static int SeatsPerDesk(uint gameId)
 		{
 			switch (gameId)
 			{
 				case 10301800: case 10901800: case 11301800: case 10903800: return 100;
-				case 10306600: return 5;
+				case 10306600: case 10900500: case 10901500: return 5;
+				case 10900200: return 2;
 				case 20600400: return 4;
 				case 10003100: case 10003300: return 3;
 				case 12200100: case 12101100: case 11000800: case 12300100: case 12000100: case 10905800: case 12205500: return 8;
