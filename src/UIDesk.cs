@@ -51,7 +51,7 @@ public class UIDesk_Base : BaseUIPanel
     /// <summary>
     /// 按钮Panel
     /// </summary>
-    protected UIPanel UIPanel_Button;
+    public UIPanel UIPanel_Button;
 
     /// <summary>
     /// 左按钮

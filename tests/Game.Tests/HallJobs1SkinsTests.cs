@@ -1,10 +1,11 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
 {
-	/// The hall's skins (_101…_114), each chosen through <uitypeid> of the hall's UI config, and the exchange of
-	/// skin 110's recharge panel.
+	/// The hall's skins (_101…_114), each chosen through <uitypeid> of the hall's UI config or through the skin
+	/// setting, and the exchange of skin 110's recharge panel.
 	public class HallJobs1SkinsTests : IClassFixture<ServerFixture>
 	{
 		const string Anchor = "UI Root/Camera/UIAnchor/";
@@ -15,9 +16,14 @@ namespace Game.Tests
 
 		public HallJobs1SkinsTests(ServerFixture f) { fixture = f; server = f.Server; }
 
-		/// The hall's UI config the server hands out: the skin (<uitypeid>) and whether lucky bombs show.
-		void Config(int skin, bool luckyBombs = false)
+		/// The hall's UI config the server hands out: the skin (<uitypeid>) and whether lucky bombs show; and the
+		/// client's <SelectSkinClient>: whether the settings offer the skins (the chosen one then wins over <uitypeid>).
+		void Config(int skin, bool luckyBombs = false, bool skinSetting = false)
 		{
+			string customer = Path.Combine(fixture.Assets, "StreamingAssets", "customerInfo.xml");
+			File.WriteAllText(customer, Regex.Replace(File.ReadAllText(customer), "<SelectSkinClient item=\"\\d\" />",
+				"<SelectSkinClient item=\"" + (skinSetting ? 1 : 0) + "\" />"));
+			Assert.Contains("<SelectSkinClient item=\"" + (skinSetting ? 1 : 0) + "\" />", File.ReadAllText(customer));
 			string file = Path.Combine(fixture.Assets, "Web", "Phone", "AssetBundle", "Android2.0", "Phone", "Phone.zip", "Phone", "gameuiconfig_hot1.xml");
 			string shipped = File.ReadAllText(Path.Combine(PlayerRun.RepoAssets, Path.GetRelativePath(fixture.Assets, file)));
 			string xml = shipped.Replace("<uitypeid id=\"101\" />", "<uitypeid id=\"" + skin + "\" />");
@@ -27,8 +33,47 @@ namespace Game.Tests
 			File.WriteAllText(file, xml);
 		}
 
+		/// Per skin, how its own game list, room panel and desk panel are laid out (null: not reached, see below):
+		/// what a player taps to reach the rooms of a game with desks (炸金花; on 109's first page 斗地主) in turn, each
+		/// while shown (the skin may first scroll, pick a game type or select the game), the first room to tap, and the desk
+		/// panel's label naming the room.
+		/// 113: its game list finds each game's item with FindChild before loading it, and the engine stand-in makes any
+		/// missing child there, so no item gets its script. 114: every item is named "UI_GameGrid" and a path reaches only
+		/// the first, a hundred-player game, whose room takes the player straight into the game without a desk list.
+		static readonly string[][] Rooms =
+		{
+			new[] { "Content/10306600", "Content/RoomNameBox", "Content/RoomNameBox/Label_Name" },
+			new[] { "Content/GameList/Panel/UIGrid/1", "Content/Panel/Grid/0", "Content/DeskInfo/Label_Name" },
+			new[] { "Content/GameList/Panel/UIGrid/1|Content/GameAni/Panel7/Up/Button_Start", "Content/Room_Middle", "Content/RoomNameBox/Label_Name" },
+			new[] { "Content/10306600", "ItemFather/ItemPrefab(Clone)", "LblName" },
+			new[] { "Content/10306600", "Content/RoomNameBox", "Content/RoomNameBox/Label_Name" },
+			new[] { "GameType/UI_GameGrid_QiPai|GameParent/0", "ItemFather/ItemPrefab(Clone)", "LblName" },
+			new[] { "Content/GamePanel/Grid/1|Content/FishViewPanel/ViewWindow", "Content/Room_Middle", "Content/RoomNameBox/Label_Name" },
+			new[] { "Content/10306600", "ItemFather/ItemPrefab(Clone)", "LblName" },
+			new[] { "Content/GamePanel/Grid/21", "Content/RoomPanel/Grid/UI_RoomGrid", "Content/RoomNameBox/Label_Name" },
+			new[] { "Content/GamePanel/Grid/1", "Content/RoomPanel/Grid/UI_RoomGrid_10306600", "Content/RoomNameBox/Label_Name" },
+			new[] { "Content/GameList/Panel/UIGrid/1", "ItemFather/ItemPrefab(Clone)", "Content/Label_Name" },
+			new[] { "Content/GameList/Panel/UIGrid/1", "ItemFather/ItemPrefab(Clone)", "Content/Label_Name" },
+			null,
+			new[] { "ParentLeft/UI_GameGrid", null, null },
+		};
+
+		/// Taps the skin's way through its game list (a first pick downloads the game) until its room panel shows.
+		static void ToRooms(PlayerRun run, string[] taps)
+		{
+			int next = 0;
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(Anchor + "Hall_RoomPanel") != null) return true;
+				string tap = run.Show(Anchor + "Hall_ShowMsgBox/Button_OK") != null ? "Hall_ShowMsgBox/Button_OK" : "Hall_GamePanel/" + taps[next++ % taps.Length];
+				if (run.Show(Anchor + tap) != null) run.Click(Anchor + tap);
+				run.Wait(1);
+				return false;
+			}, 60), "no rooms:\n" + run.Show() + run.Log());
+		}
+
 		[Fact]
-		public void EverySkin_IsDownloadedWhenChosen_AndItsHallAndPanelsOpen()
+		public void EverySkin_IsDownloadedWhenChosen_AndItsHallPanelsRoomsAndDesksOpen()
 		{
 			string[][] panels =
 			{
@@ -57,7 +102,43 @@ namespace Game.Tests
 						run.Click(HallButtons + p[0]);
 						Assert.True(run.WaitFor(() => run.Show(Anchor + p[1]) != null, 5), hall + ": " + p[1] + "\n" + run.Show() + run.Log());
 					}
+
+					// The skin's own room and desk panels, filled from the server's rooms and desks.
+					string[] rooms = Rooms[skin - 101];
+					if (rooms == null) continue;
+					ToRooms(run, rooms[0].Split('|'));
+					Assert.Contains("初级场", run.Labels(Anchor + "Hall_RoomPanel"));
+					if (rooms[1] == null) continue;
+					run.Click(Anchor + "Hall_RoomPanel/" + rooms[1]);
+					string desk = Anchor + "Hall_TablePanel/" + rooms[2];
+					Assert.True(run.WaitFor(() => (run.Label(desk) ?? "").EndsWith("初级场"), 10), hall + ": no desks\n" + run.Show() + run.Log());
 				}
+			}
+		}
+
+		[Fact]
+		public void SkinSetting_ChoosingASkin_RestartsTheProgramIntoThatSkinsHall()
+		{
+			Config(101, skinSetting: true);
+			const string Zip = "Phone/AssetBundle/Android2.0/JJHall_102/JJHall_102.zip";
+			using (PlayerRun run = new PlayerRun(fixture))
+			{
+				run.ToLogin();
+				run.Click(PlayerRun.LoginTypes + "Button_Guest");
+				run.ToHall();
+				run.Click(HallButtons + "Top/Grid/Button_Set");
+				Assert.True(run.WaitFor(() => run.Show().Contains("[gui \"Skin_102\"]"), 5), run.Show() + run.Log());
+				int downloads = server.Web.Served.FindAll(p => p == Zip).Count;
+				run.Command("gui Skin_102");
+				run.Click(Anchor + "Hall_ShowMsgBox/Button_OK");
+
+				// The program starts again on the same device: the login shows, and the hall it opens is skin 102's.
+				run.ToLogin();
+				run.Click(PlayerRun.LoginTypes + "Button_Guest");
+				run.ToHall();
+				Assert.Equal(downloads + 1, server.Web.Served.FindAll(p => p == Zip).Count);
+				Assert.True(File.Exists(Path.Combine(run.Data, "Phone", "AssetBundle", "Android2.0", "JJHall_102", "version.txt")));
+				Assert.NotNull(run.Show(Anchor + "Hall_GamePanel"));
 			}
 		}
 
