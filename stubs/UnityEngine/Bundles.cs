@@ -128,7 +128,8 @@ namespace UnityEngine.StandIn
 	/// then one asset a line: "name type [component ...]"; for TextAsset the rest of the line is its text (\n and \\ escapes).
 	/// A component token "Field=N" or "Class.Field=N" says how many elements the prefab set in that array field;
 	/// "Field=a,b,c" names them (children a, b, c). A line "asset/child/path [component ...] [field=value ...]" describes
-	/// a child of an asset above it: its components and the values its prefab gives their fields.
+	/// a child of an asset above it: its components and the values its prefab gives their fields; "Empty" says the prefab
+	/// gives it no children (a container the code fills), so a look for a missing child under it finds none.
 	public static class StandInBundle
 	{
 		public sealed class Entry
@@ -195,6 +196,7 @@ namespace UnityEngine.StandIn
 			{
 				int eq = c.IndexOf('=');
 				if (eq > 0 && child) { SetField(go, c.Substring(0, eq), c.Substring(eq + 1)); continue; }
+				if (c == "Empty" && child) { go.empty = true; continue; }
 				if (eq > 0)
 				{
 					string v = c.Substring(eq + 1);

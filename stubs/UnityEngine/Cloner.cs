@@ -41,7 +41,7 @@ namespace UnityEngine.StandIn
 			GameObject go = new GameObject(src.name);
 			go.activeSelfFlag = false;
 			map[src] = go; map[src.transform] = go.transform;
-			go.layer = src.layer; go.tag = src.tag; go.placeholder = src.placeholder; go.fillDepth = src.fillDepth;
+			go.layer = src.layer; go.tag = src.tag; go.placeholder = src.placeholder; go.empty = src.empty; go.fillDepth = src.fillDepth;
 			go.transform.localPosition = src.transform.localPosition;
 			go.transform.localRotation = src.transform.localRotation;
 			go.transform.localScale = src.transform.localScale;

@@ -10,6 +10,7 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfFlag = true;
 		internal bool placeholder;
+		internal bool empty; // a bundle says the prefab gives it no children but those it describes
 		internal bool asset;
 		internal int fillDepth;
 		readonly Transform tr;

@@ -28,7 +28,11 @@ namespace UnityEngine.StandIn
 		}
 		internal static bool Covers(GameObject go)
 		{
-			for (Transform t = go?.transform; t != null; t = t.parentT) if (t.gameObject.placeholder) return true;
+			for (Transform t = go?.transform; t != null; t = t.parentT)
+			{
+				if (t.gameObject.empty) return false;
+				if (t.gameObject.placeholder) return true;
+			}
 			return false;
 		}
 		internal static Transform Child(Transform parent, string name)

@@ -33,12 +33,11 @@ namespace Game.Tests
 			File.WriteAllText(file, xml);
 		}
 
-		/// Per skin, how its own game list, room panel and desk panel are laid out (null: not reached, see below):
+		/// Per skin, how its own game list, room panel and desk panel are laid out:
 		/// what a player taps to reach the rooms of a game with desks (炸金花; on 109's first page 斗地主) in turn, each
 		/// while shown (the skin may first scroll, pick a game type or select the game), the first room to tap, and the desk
 		/// panel's label naming the room.
-		/// 113: its game list finds each game's item with FindChild before loading it, and the engine stand-in makes any
-		/// missing child there, so no item gets its script. 114: every item is named "UI_GameGrid" and a path reaches only
+		/// 114: every item is named "UI_GameGrid" and a path reaches only
 		/// the first, a hundred-player game, whose room takes the player straight into the game without a desk list.
 		static readonly string[][] Rooms =
 		{
@@ -54,7 +53,7 @@ namespace Game.Tests
 			new[] { "Content/GamePanel/Grid/1", "Content/RoomPanel/Grid/UI_RoomGrid_10306600", "Content/RoomNameBox/Label_Name" },
 			new[] { "Content/GameList/Panel/UIGrid/1", "ItemFather/ItemPrefab(Clone)", "Content/Label_Name" },
 			new[] { "Content/GameList/Panel/UIGrid/1", "ItemFather/ItemPrefab(Clone)", "Content/Label_Name" },
-			null,
+			new[] { "ParentRight/UI_GameGrid_10306600", "Content/Room_Middle", "Content/Label_Name" },
 			new[] { "ParentLeft/UI_GameGrid", null, null },
 		};
 
@@ -105,7 +104,6 @@ namespace Game.Tests
 
 					// The skin's own room and desk panels, filled from the server's rooms and desks.
 					string[] rooms = Rooms[skin - 101];
-					if (rooms == null) continue;
 					ToRooms(run, rooms[0].Split('|'));
 					Assert.Contains("初级场", run.Labels(Anchor + "Hall_RoomPanel"));
 					if (rooms[1] == null) continue;
