@@ -181,6 +181,15 @@ namespace Player
 			Frame();
 		}
 
+		/// A key held down for that long, then let go (pressed in each frame: down in the first, held in the others).
+		public void Hold(string code, double seconds)
+		{
+			KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), code, true);
+			int n = Math.Max(1, (int)Math.Ceiling(seconds / UnityEngine.Time.Step - 1e-4));
+			for (int i = 0; i < n && !Restarting; i++) { Host.PressKey(key); Frame(); }
+			Frame();
+		}
+
 		// ---- the user's eyes ----
 
 		/// The active objects under the path (all when empty), one a line, indented, with label text, input value and toggle state.
@@ -300,10 +309,17 @@ namespace Player
 				}
 				case "gui": Gui(rest.Trim('"')); return "";
 				case "key": Key(rest); return "";
+				case "hold":
+				{
+					// CODE SECONDS
+					int cut = rest.LastIndexOf(' ');
+					Hold(rest.Substring(0, cut), double.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture));
+					return "";
+				}
 				case "show": return Show(rest);
 				case "wait": Wait(double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); return "";
 				case "quit": return null;
-				default: throw new InvalidOperationException("commands: click PATH, press PATH SECONDS, type PATH TEXT, gui TEXT, key CODE, show [PATH], wait SECONDS, quit");
+				default: throw new InvalidOperationException("commands: click PATH, press PATH SECONDS, type PATH TEXT, gui TEXT, key CODE, hold CODE SECONDS, show [PATH], wait SECONDS, quit");
 			}
 		}
 

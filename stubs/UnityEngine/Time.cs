@@ -50,7 +50,7 @@ namespace UnityEngine
 			lock (gate)
 			{
 				up.Clear(); up.UnionWith(held);
-				down.Clear(); down.UnionWith(pending);
+				down.Clear(); down.UnionWith(pending); down.ExceptWith(up); // a key pressed again the next frame is held, not down anew
 				held.Clear(); held.UnionWith(pending);
 				up.ExceptWith(held);
 				pending.Clear();

@@ -119,10 +119,12 @@ namespace Game.Tests
 		/// A press on a fish locks it and fires while held: the bullets fly at it, the engine's trigger pass meets them
 		/// with the fish's box, the client sends each hit, and the server catches the fish on its multiple-th hit
 		/// (kind 1: the second) paying cannon × multiple (10 × 2), which the money and the settlement show.
-		/// (40000108 locks only big fish, by key; 42000106's fish don't take the press yet: see the fish helper's report.)
+		/// The press is short, so that every shot is fired before the catch's money notice comes (the clients set
+		/// the money the notice gives, over shots they fired after the hit). 40000108 locks by key: its own test.
 		[Theory]
 		[InlineData(40000112u)]
 		[InlineData(40000118u)]
+		[InlineData(42000106u)]
 		[InlineData(42000116u)]
 		public void PressAFish_TheLockedShotsHitIt_TheCatchPaysTheCannonTimesItsMultiple(uint gameId)
 		{
@@ -130,19 +132,43 @@ namespace Game.Tests
 			using (PlayerRun run = Seated(name, 100000, gameId, 4))
 			{
 				run.Wait(2);
-				run.Command("press Parent_Fish/Fish_1_1 2");
+				run.Command("press Parent_Fish/Fish_1_1 0.5");
 				run.Wait(2);
 				Server.Account account = fixture.Server.Accounts.Find(name);
 				Assert.True(run.WaitFor(() => Money(run) == account.Money, 5), "money shown: " + Money(run) + ", account: " + account.Money);
-				long money = Money(run);
-				Assert.True(money < 100000 && money % 10 == 0, "money shown: " + money);
-
-				run.Click(Buttons + "Left/LF/Button_Return");
-				Assert.True(run.WaitFor(() => run.Label(Settlement + "Label_MyMoney") == money.ToString(), 10), run.Show() + run.Log());
-				// At least the pressed fish (a bullet that flies on after it may catch another).
-				int won = int.Parse(run.Label(Settlement + "Label_WinMoney"));
-				Assert.True(won >= 20 && won % 10 == 0, "won: " + won);
+				SettlesTheCatch(run, name, 20, 2);
 			}
+		}
+
+		/// 40000108's lock: holding W locks a big fish (kinds 14-20; the server's shoal holds one of kind 14) and the
+		/// auto fire's bullets fly at it until it is caught on its 15th hit, paying 10 × 15.
+		[Fact]
+		public void HoldTheLockKey_TheShotsHitTheBigFish_TheCatchPaysTheCannonTimesItsMultiple()
+		{
+			using (PlayerRun run = Seated("fishlock", 100000, 40000108, 4))
+			{
+				Assert.True(run.WaitFor(() => run.Show("Parent_Fish").Contains("Fish_14_6"), 5), run.Show("Parent_Fish"));
+				run.Wait(3); // the big fish swims on screen before W locks it
+				run.Click(Buttons + "Right/RT/Button_CancelAuto");
+				run.Command("hold W 4");
+				run.Click(Buttons + "Right/RT/Button_Auto");
+				run.Wait(2);
+				SettlesTheCatch(run, "fishlock", 150, 15);
+				Assert.Equal("1", run.Label(Settlement + "Label_Fish14"));
+			}
+		}
+
+		/// The settlement after the catch: it shows the money shown and what was won (at least `won`: a bullet that
+		/// flies on after the catch may catch another fish); the account paid at least `shots` shots of 10 and got the win.
+		void SettlesTheCatch(PlayerRun run, string name, int won, int shots)
+		{
+			long money = Money(run);
+			run.Click(Buttons + "Left/LF/Button_Return");
+			Assert.True(run.WaitFor(() => run.Label(Settlement + "Label_MyMoney") == money.ToString(), 10), run.Show() + run.Log());
+			int paid = int.Parse(run.Label(Settlement + "Label_WinMoney"));
+			Assert.True(paid >= won && paid % 10 == 0, "won: " + paid);
+			long spent = 100000 + paid - fixture.Server.Accounts.Find(name).Money;
+			Assert.True(spent >= shots * 10 && spent % 10 == 0, "spent: " + spent);
 		}
 
 		[Fact]

@@ -20,8 +20,9 @@ namespace Server
 
 		/// The cannon levels: money per shot (server units).
 		public static readonly int[] Cannons = { 10, 20, 50, 100 };
-		/// The fish kinds a shoal holds; a kind's multiple is its kind + 1.
-		public static readonly byte[] Kinds = { 1, 2, 3, 4, 5, 6 };
+		/// The fish kinds a shoal holds, in turn; a kind's multiple is its kind + 1.
+		protected virtual byte[] Kinds { get { return SmallFish; } }
+		static readonly byte[] SmallFish = { 1, 2, 3, 4, 5, 6 };
 		/// Fish in the sea at a time; each swims once across the screen, which takes it about Crossing seconds at
 		/// Speed (the clients move a fish Speed hundredths of half the screen's height a second).
 		public const int Shoal = 6;
