@@ -266,7 +266,7 @@ namespace Player
 
 		static GameObject Walk(Transform t, string[] parts, int i)
 		{
-			if (!t.gameObject.activeInHierarchy || t.name != parts[i]) return null;
+			if (!t.gameObject.activeInHierarchy || !Named(t, parts[i])) return null;
 			if (i == parts.Length - 1) return t.gameObject;
 			for (int c = 0; c < t.childCount; c++)
 			{
@@ -274,6 +274,20 @@ namespace Player
 				if (hit != null) return hit;
 			}
 			return null;
+		}
+
+		/// A path part is a name, or "name#N": the Nth (from 0) of the children of that name.
+		static bool Named(Transform t, string part)
+		{
+			int hash = part.LastIndexOf('#'), n;
+			if (hash < 0 || !int.TryParse(part.Substring(hash + 1), out n)) return t.name == part;
+			if (t.name != part.Substring(0, hash) || t.parent == null) return false;
+			for (int c = 0, k = 0; c < t.parent.childCount; c++)
+			{
+				if (t.parent.GetChild(c) == t) return k == n;
+				if (t.parent.GetChild(c).name == t.name) k++;
+			}
+			return false;
 		}
 
 		// ---- typed commands ----

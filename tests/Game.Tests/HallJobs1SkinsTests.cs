@@ -36,9 +36,7 @@ namespace Game.Tests
 		/// Per skin, how its own game list, room panel and desk panel are laid out:
 		/// what a player taps to reach the rooms of a game with desks (炸金花; on 109's first page 斗地主) in turn, each
 		/// while shown (the skin may first scroll, pick a game type or select the game), the first room to tap, and the desk
-		/// panel's label naming the room.
-		/// 114: every item is named "UI_GameGrid" and a path reaches only
-		/// the first, a hundred-player game, whose room takes the player straight into the game without a desk list.
+		/// panel's label naming the room (114's desk panel names no room: its first desk's number).
 		static readonly string[][] Rooms =
 		{
 			new[] { "Content/10306600", "Content/RoomNameBox", "Content/RoomNameBox/Label_Name" },
@@ -54,7 +52,7 @@ namespace Game.Tests
 			new[] { "Content/GameList/Panel/UIGrid/1", "ItemFather/ItemPrefab(Clone)", "Content/Label_Name" },
 			new[] { "Content/GameList/Panel/UIGrid/1", "ItemFather/ItemPrefab(Clone)", "Content/Label_Name" },
 			new[] { "ParentRight/UI_GameGrid_10306600", "Content/Room_Middle", "Content/Label_Name" },
-			new[] { "ParentLeft/UI_GameGrid", null, null },
+			new[] { "ParentLeft/UI_GameGrid#1", "ItemFather/ItemPrefab(Clone)", "ItemFather/ItemPrefab(Clone)/mDeskIndex", "1" },
 		};
 
 		/// Taps the skin's way through its game list (a first pick downloads the game) until its room panel shows.
@@ -106,10 +104,9 @@ namespace Game.Tests
 					string[] rooms = Rooms[skin - 101];
 					ToRooms(run, rooms[0].Split('|'));
 					Assert.Contains("初级场", run.Labels(Anchor + "Hall_RoomPanel"));
-					if (rooms[1] == null) continue;
 					run.Click(Anchor + "Hall_RoomPanel/" + rooms[1]);
 					string desk = Anchor + "Hall_TablePanel/" + rooms[2];
-					Assert.True(run.WaitFor(() => (run.Label(desk) ?? "").EndsWith("初级场"), 10), hall + ": no desks\n" + run.Show() + run.Log());
+					Assert.True(run.WaitFor(() => (run.Label(desk) ?? "").EndsWith(rooms.Length > 3 ? rooms[3] : "初级场"), 10), hall + ": no desks\n" + run.Show() + run.Log());
 				}
 			}
 		}
