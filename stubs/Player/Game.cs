@@ -190,6 +190,13 @@ namespace Player
 			Frame();
 		}
 
+		/// The pointer (mouse or finger) moved to the screen point (pixels from the bottom left), where it stays.
+		public void Point(float x, float y)
+		{
+			Host.MousePosition = new Vector3(x, y, 0f);
+			Frame();
+		}
+
 		// ---- the user's eyes ----
 
 		/// The active objects under the path (all when empty), one a line, indented, with label text, input value and toggle state.
@@ -330,10 +337,17 @@ namespace Player
 					Hold(rest.Substring(0, cut), double.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture));
 					return "";
 				}
+				case "point":
+				{
+					// X Y
+					string[] xy = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					Point(float.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture));
+					return "";
+				}
 				case "show": return Show(rest);
 				case "wait": Wait(double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); return "";
 				case "quit": return null;
-				default: throw new InvalidOperationException("commands: click PATH, press PATH SECONDS, type PATH TEXT, gui TEXT, key CODE, hold CODE SECONDS, show [PATH], wait SECONDS, quit");
+				default: throw new InvalidOperationException("commands: click PATH, press PATH SECONDS, type PATH TEXT, gui TEXT, key CODE, hold CODE SECONDS, point X Y, show [PATH], wait SECONDS, quit");
 			}
 		}
 

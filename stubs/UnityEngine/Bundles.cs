@@ -127,9 +127,11 @@ namespace UnityEngine.StandIn
 	/// The stand-in bundle: line 1 is a pad (64 '#', perhaps changed by the code's own head scramble: skipped, never undone);
 	/// then one asset a line: "name type [component ...]"; for TextAsset the rest of the line is its text (\n and \\ escapes).
 	/// A component token "Field=N" or "Class.Field=N" says how many elements the prefab set in that array field;
-	/// "Field=a,b,c" names them (children a, b, c). A line "asset/child/path [component ...] [field=value ...]" describes
-	/// a child of an asset above it: its components and the values its prefab gives their fields; "Empty" says the prefab
-	/// gives it no children (a container the code fills), so a look for a missing child under it finds none.
+	/// "Field=a,b,c" names them (children a, b, c); "Class.Field=a/b" names the object a single reference field
+	/// of that class refers to, by its path from the component's object ("..": the parent).
+	/// A line "asset/child/path [component ...] [field=value ...]" describes a child of an asset above it: its components
+	/// and the values its prefab gives their fields; "Empty" says the prefab gives it no children (a container the code
+	/// fills), so a look for a missing child under it finds none.
 	public static class StandInBundle
 	{
 		public sealed class Entry

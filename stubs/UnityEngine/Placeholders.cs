@@ -124,8 +124,22 @@ namespace UnityEngine.StandIn
 			return a;
 		}
 
+		// The object at a path from t: parts are child names, ".." the parent.
+		static Transform Along(Transform t, string path)
+		{
+			foreach (string part in path.Split('/'))
+				if (t != null) t = part == ".." ? t.parent : t.Find(part);
+			return t;
+		}
+		static bool Under(Transform t, Transform top)
+		{
+			for (; t != null; t = t.parentT) if (t == top) return true;
+			return false;
+		}
+
 		// A component added on a placeholder: null serialized fields of GameObject, Transform or component type get
-		// placeholder children named after the field (not [HideInInspector] ones, which a prefab leaves null); null arrays get the elements a
+		// placeholder children named after the field, or the object at the path a stand-in bundle gives ("Class.Field=a/b",
+		// "Class.Field=.."), not [HideInInspector] ones, which a prefab leaves null; null arrays get the elements a
 		// stand-in bundle names ("Field=N": children Field0..FieldN-1), else none, and so do null lists; null strings become "", as a prefab would give.
 		internal static void FillFields(Component c)
 		{
@@ -144,9 +158,10 @@ namespace UnityEngine.StandIn
 				if (go.fillDepth >= MaxFillDepth || f.IsDefined(typeof(HideInInspector), false)) continue;
 				if (ft == typeof(GameObject) || ft == typeof(Transform) || (typeof(Component).IsAssignableFrom(ft) && Concrete(ft) != null))
 				{
-					Transform child = go.transform.Find(f.Name);
+					string[] path;
+					Transform child = ArrayNames.TryGetValue(c.GetType().Name + "." + f.Name, out path) && path.Length == 1 ? Along(go.transform, path[0]) : go.transform.Find(f.Name);
 					if (child == null) continue;
-					if (child.gameObject.fillDepth <= go.fillDepth) child.gameObject.fillDepth = go.fillDepth + 1;
+					if (Under(child, go.transform) && child.gameObject.fillDepth <= go.fillDepth) child.gameObject.fillDepth = go.fillDepth + 1;
 					object v = ft == typeof(GameObject) ? child.gameObject : ft == typeof(Transform) ? (object)child : child.gameObject.GetComponent(ft);
 					f.SetValue(c, v);
 				}

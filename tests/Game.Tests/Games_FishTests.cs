@@ -140,6 +140,29 @@ namespace Game.Tests
 			}
 		}
 
+		/// An aimed shot: the pointer at the left end of the screen's middle row (1280×720: 0, 360), the row fish 2
+		/// swims in from the left at the height of the seat's cannon, and auto fire for a second: the cannon turns to
+		/// the pointer, its bullets fly along the row and catch fish 2 (kind 2) on its third hit, far from the seat.
+		/// Shots that ignored the aim would fly straight out of the seat, where no fish of that row comes so soon.
+		[Theory]
+		[InlineData(40000108u)]
+		[InlineData(40000112u)]
+		[InlineData(40000118u)]
+		[InlineData(42000106u)]
+		[InlineData(42000116u)]
+		public void PointAlongTheRowOfAFish_TheAimedShotsCatchIt(uint gameId)
+		{
+			string name = "fishaim" + gameId;
+			using (PlayerRun run = Seated(name, 100000, gameId, 1))
+			{
+				run.Command("point 0 360");
+				Fire(run);
+				run.Wait(1);
+				SettlesTheCatch(run, name, 30, 3);
+				Assert.Equal("1", run.Label(Settlement + "Label_Fish02"));
+			}
+		}
+
 		/// 40000108's lock: holding W locks a big fish (kinds 14-20; the server's shoal holds one of kind 14) and the
 		/// auto fire's bullets fly at it until it is caught on its 15th hit, paying 10 × 15.
 		[Fact]
