@@ -3,45 +3,6 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// The way from the login to a seat that the fish and mahjong tests share: an account of the test's own,
-	/// the game list (paged to the game), its first room, a desk.
-	public static class GameSeat
-	{
-		const string Anchor = "UI Root/Camera/UIAnchor/";
-		public const string GameList = Anchor + "Hall_GamePanel/Content/";
-		public const string MsgBox = Anchor + "Hall_ShowMsgBox/";
-		public const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
-		public const string Desks = Anchor + "Hall_TablePanel/Content/";
-
-		public static PlayerRun LoggedIn(ServerFixture fixture, string name, long money)
-		{
-			if (fixture.Server.Accounts.Find(name) == null) fixture.Server.Accounts.Add(name, "pw" + name, "N" + name, money);
-			PlayerRun run = new PlayerRun(fixture);
-			run.ToLogin();
-			run.AccountLogin(name, "pw" + name);
-			run.ToHall();
-			return run;
-		}
-
-		/// Turns the game list until the game shows and picks it (a first pick downloads it, and the list starts
-		/// over), then its first room, then the seat of the first desk (the desk item's path below the desk list).
-		public static void Sit(PlayerRun run, uint gameId, string seat)
-		{
-			Assert.True(run.WaitFor(() =>
-			{
-				if (run.Show(Room) != null) return true;
-				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
-				else if (run.Show(GameList + gameId) != null) run.Click(GameList + gameId);
-				else run.Click(GameList + "Button_Right");
-				run.Wait(0.5);
-				return false;
-			}, 60), "no rooms:\n" + run.Show() + run.Log());
-			run.Click(Room);
-			Assert.True(run.WaitFor(() => run.Show(Desks + "RoomNameBox") != null, 10), "no desks:\n" + run.Show() + run.Log());
-			run.Click(Desks + "Scroll View/" + seat);
-		}
-	}
-
 	/// The fish games (40000108, 40000112, 40000118, 42000106, 42000116) through the Player: sit down, the sea
 	/// fills with the server's shoal, shots cost the cannon's value, settlement, leave; and the rules the round
 	/// rests on (the cannon level, no shot without the money), the settings and the recharge button.

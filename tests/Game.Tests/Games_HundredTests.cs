@@ -13,10 +13,7 @@ namespace Game.Tests
 	public class Games_HundredTests : IClassFixture<ServerFixture>
 	{
 		const string Anchor = "UI Root/Camera/UIAnchor/";
-		const string GameList = Anchor + "Hall_GamePanel/Content/";
 		const string MsgBox = Anchor + "Hall_ShowMsgBox/";
-		const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
-		const string Desks = Anchor + "Hall_TablePanel/Content/";
 		const string G = "GameGroup(Clone)/";
 		const long Start = 100000;
 
@@ -25,32 +22,9 @@ namespace Game.Tests
 
 		public Games_HundredTests(ServerFixture f) { fixture = f; server = f.Server; }
 
-		/// A new account logged in; the game picked in the list (downloaded on the first pick), its first room entered
-		/// (the hundred-player games seat the player at once; the wheels by quick start).
 		PlayerRun Seated(uint gameId, string name)
 		{
-			server.Accounts.Add(name, "pw" + name, "N" + name, Start);
-			PlayerRun run = new PlayerRun(fixture);
-			run.ToLogin();
-			run.AccountLogin(name, "pw" + name);
-			run.ToHall();
-			Assert.True(run.WaitFor(() =>
-			{
-				if (run.Show(Room) != null) return true;
-				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
-				else if (run.Show(GameList + gameId) == null) run.Click(GameList + "Button_Right");
-				else run.Click(GameList + gameId);
-				run.Wait(1);
-				return false;
-			}, 90), "no rooms:\n" + run.Show() + run.Log());
-			run.Click(Room);
-			Assert.True(run.WaitFor(() =>
-			{
-				if (run.Show(G) != null) return true;
-				if (run.Show(Desks + "Button_Quick") != null) run.Click(Desks + "Button_Quick");
-				return false;
-			}, 20), "not in the game:\n" + run.Show() + run.Log());
-			return run;
+			return GameSeat.InGame(fixture, gameId, name, Start);
 		}
 
 		static void WaitShown(PlayerRun run, string path, double seconds = 30)

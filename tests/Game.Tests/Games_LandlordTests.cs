@@ -13,7 +13,6 @@ namespace Game.Tests
 	public class Games_LandlordTests : IClassFixture<ServerFixture>
 	{
 		const string Anchor = "UI Root/Camera/UIAnchor/";
-		const string GameList = Anchor + "Hall_GamePanel/Content/";
 		const string MsgBox = Anchor + "Hall_ShowMsgBox/";
 		const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
 		const string Desks = Anchor + "Hall_TablePanel/Content/";
@@ -28,20 +27,8 @@ namespace Game.Tests
 		/// Logged in with an account of its own, the game picked, a room and the first seat of the first desk taken.
 		PlayerRun Seated(string name, long money, uint gameId)
 		{
-			server.Accounts.Add(name, "pw" + name, "N" + name, money);
-			PlayerRun run = new PlayerRun(fixture);
-			run.ToLogin();
-			run.AccountLogin(name, "pw" + name);
-			run.ToHall();
-			Assert.True(run.WaitFor(() =>
-			{
-				if (run.Show(Room) != null) return true;
-				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
-				else if (run.Show(GameList + gameId) == null) run.Click(GameList + "Button_Right");
-				else run.Click(GameList + gameId);
-				run.Wait(1);
-				return false;
-			}, 60), "no rooms:\n" + run.Show() + run.Log());
+			PlayerRun run = GameSeat.LoggedIn(fixture, name, money);
+			GameSeat.ToRooms(run, gameId);
 			run.Click(Room);
 			Assert.True(run.WaitFor(() => run.Show(FirstSeat) != null, 10), "no desks:\n" + run.Show() + run.Log());
 			run.Click(FirstSeat);

@@ -10,8 +10,6 @@ namespace Game.Tests
 	public class Games_TableCardsTests : IClassFixture<ServerFixture>
 	{
 		const string Anchor = "UI Root/Camera/UIAnchor/";
-		const string GameList = Anchor + "Hall_GamePanel/Content/";
-		const string MsgBox = Anchor + "Hall_ShowMsgBox/";
 		const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
 		const string Desks = Anchor + "Hall_TablePanel/Content/";
 		const string G = "GameGroup(Clone)/";
@@ -24,19 +22,8 @@ namespace Game.Tests
 		/// A new account logged in, then the game picked (downloaded on the first pick), its first room, quick start.
 		PlayerRun SeatedAt(uint gameId, string name)
 		{
-			server.Accounts.Add(name, "pw" + name, "N" + name, 100000);
-			PlayerRun run = new PlayerRun(fixture);
-			run.ToLogin();
-			run.AccountLogin(name, "pw" + name);
-			run.ToHall();
-			Assert.True(run.WaitFor(() =>
-			{
-				if (run.Show(Room) != null) return true;
-				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
-				else run.Click(GameList + gameId);
-				run.Wait(1);
-				return false;
-			}, 60), "no rooms:\n" + run.Show() + run.Log());
+			PlayerRun run = GameSeat.LoggedIn(fixture, name, 100000);
+			GameSeat.ToRooms(run, gameId);
 			run.Click(Room);
 			Assert.True(run.WaitFor(() => run.Show(Desks + "Button_Quick") != null, 10), "no desks:\n" + run.Show() + run.Log());
 			run.Click(Desks + "Button_Quick");

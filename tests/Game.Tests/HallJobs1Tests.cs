@@ -27,26 +27,7 @@ namespace Game.Tests
 		/// A new account of its own for each test, logged in.
 		PlayerRun LoggedIn(string name, long money = 100000, params string[] args)
 		{
-			if (server.Accounts.Find(name) == null) server.Accounts.Add(name, "pw" + name, "N" + name, money);
-			PlayerRun run = new PlayerRun(fixture, args);
-			run.ToLogin();
-			run.AccountLogin(name, "pw" + name);
-			run.ToHall();
-			return run;
-		}
-
-		/// Picks the game in the list (the list first brings it to the middle; a first pick downloads it) until its rooms show.
-		static void ToRooms(PlayerRun run, uint gameId)
-		{
-			Assert.True(run.WaitFor(() =>
-			{
-				if (run.Show(Room) != null) return true;
-				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
-				else if (run.Show(GameList + gameId) == null) run.Click(GameList + "Button_Right");
-				else run.Click(GameList + gameId);
-				run.Wait(1);
-				return false;
-			}, 60), "no rooms:\n" + run.Show() + run.Log());
+			return GameSeat.LoggedIn(fixture, name, money, args);
 		}
 
 		static void ToDesks(PlayerRun run)
@@ -65,7 +46,7 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = LoggedIn("sit1"))
 			{
-				ToRooms(run, 10900200);
+				GameSeat.ToRooms(run, 10900200);
 				Assert.Equal("通比牛牛", run.Label(Room + "/Label_Name"));
 				Assert.Equal("初级场", run.Label(Room + "/Label_RoomLevel"));
 
@@ -96,7 +77,7 @@ namespace Game.Tests
 			using (PlayerRun run = LoggedIn("quick1"))
 			{
 				// The desks of 10900200 (two seats) are the other tests'.
-				ToRooms(run, 10900500);
+				GameSeat.ToRooms(run, 10900500);
 				ToDesks(run);
 				run.Click(Desks + "Button_Quick");
 				InTheGame(run, "Nquick1");
@@ -106,7 +87,7 @@ namespace Game.Tests
 			using (PlayerRun run = LoggedIn("quick2"))
 			{
 				// A hundred-player game has no desk to pick: the desk list takes the player straight in.
-				ToRooms(run, 10901800);
+				GameSeat.ToRooms(run, 10901800);
 				run.Click(Room);
 				Assert.True(run.WaitFor(() => Server.Rooms.SeatOf(server.Accounts.Find("quick2")) != null && run.Show(InGame) != null, 15), run.Show() + run.Log());
 			}
@@ -121,7 +102,7 @@ namespace Game.Tests
 			{
 				using (PlayerRun run = LoggedIn("away1", 100000, "--data", device))
 				{
-					ToRooms(run, 10900200);
+					GameSeat.ToRooms(run, 10900200);
 					ToDesks(run);
 					run.Click(FirstDesk + "UIDeskSeatArrays0");
 					InTheGame(run, "Naway1");
@@ -129,7 +110,7 @@ namespace Game.Tests
 				// The program ended without leaving the game: the seat stays the player's.
 				using (PlayerRun run = LoggedIn("other1"))
 				{
-					ToRooms(run, 10900200);
+					GameSeat.ToRooms(run, 10900200);
 					ToDesks(run);
 					run.Click(FirstDesk + "UIDeskSeatArrays0");
 					Assert.Equal("不能和自己同桌", run.NoteText());

@@ -20,7 +20,6 @@ namespace Game.Tests
 		const string Contacts = Friends + "ContactPart/ContactPanel/Grid";
 		const string Chat = Friends + "ChatPart/";
 		const string ChatInput = Chat + "RightPart/DownPanel/Down/MessageInput/";
-		const string GameList = Anchor + "Hall_GamePanel/Content/";
 		const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
 		const string Desks = Anchor + "Hall_TablePanel/Content/";
 		const string InGame = "GameGroup(Clone)";
@@ -188,20 +187,6 @@ namespace Game.Tests
 			}
 		}
 
-		/// Picks the game in the hall's list (a first pick downloads it) until its rooms show.
-		static void ToRooms(PlayerRun run, uint gameId)
-		{
-			Assert.True(run.WaitFor(() =>
-			{
-				if (run.Show(Room) != null) return true;
-				if (run.Show(Anchor + "Hall_ShowMsgBox/Button_OK") != null) run.Click(Anchor + "Hall_ShowMsgBox/Button_OK");
-				else if (run.Show(GameList + gameId) == null) run.Click(GameList + "Button_Right");
-				else run.Click(GameList + gameId);
-				run.Wait(1);
-				return false;
-			}, 60), "no rooms:\n" + run.Show() + run.Log());
-		}
-
 		[Fact]
 		public void Friends_TrackAFriend_TakesThePlayerToTheFriendsRoomAndDesk()
 		{
@@ -212,7 +197,7 @@ namespace Game.Tests
 			using (PlayerRun erin = LoggedIn("fre"))
 			{
 				// Frank sits at a desk of a game.
-				ToRooms(frank, 10900200);
+				GameSeat.ToRooms(frank, 10900200);
 				frank.Click(Room);
 				Assert.True(frank.WaitFor(() => frank.Show(Desks + "RoomNameBox") != null, 10), frank.Show() + frank.Log());
 				frank.Click(Desks + "Scroll View/Grid4/DeskItem_2_Phone/UIDeskSeatArrays1");
@@ -220,7 +205,7 @@ namespace Game.Tests
 				Server.Rooms.Seat his = Server.Rooms.SeatOf(server.Accounts.Find("frf"));
 
 				// Erin has the game (a first look at its rooms downloads it), goes back to the hall and tracks him.
-				ToRooms(erin, 10900200);
+				GameSeat.ToRooms(erin, 10900200);
 				erin.Command("key Escape");
 				Assert.True(erin.WaitFor(() => erin.Show(Room) == null, 10), erin.Show() + erin.Log());
 				ToContact(erin, "Frank");

@@ -217,4 +217,66 @@ namespace Game.Tests
 			try { Directory.Delete(Data, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
 		}
 	}
+
+	/// The way from the login to a seat that the game and hall tests share: an account of the test's own,
+	/// the game list (paged to the game), its first room, a desk.
+	public static class GameSeat
+	{
+		const string Anchor = "UI Root/Camera/UIAnchor/";
+		public const string GameList = Anchor + "Hall_GamePanel/Content/";
+		public const string MsgBox = Anchor + "Hall_ShowMsgBox/";
+		public const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
+		public const string Desks = Anchor + "Hall_TablePanel/Content/";
+		const string Game = "GameGroup(Clone)/";
+
+		public static PlayerRun LoggedIn(ServerFixture fixture, string name, long money, params string[] args)
+		{
+			if (fixture.Server.Accounts.Find(name) == null) fixture.Server.Accounts.Add(name, "pw" + name, "N" + name, money);
+			PlayerRun run = new PlayerRun(fixture, args);
+			run.ToLogin();
+			run.AccountLogin(name, "pw" + name);
+			run.ToHall();
+			return run;
+		}
+
+		/// Turns the game list until the game shows and picks it (a first pick downloads it, and the list starts
+		/// over) until its rooms show.
+		public static void ToRooms(PlayerRun run, uint gameId, double seconds = 60)
+		{
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(Room) != null) return true;
+				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
+				else if (run.Show(GameList + gameId) != null) run.Click(GameList + gameId);
+				else run.Click(GameList + "Button_Right");
+				run.Wait(1);
+				return false;
+			}, seconds), "no rooms:\n" + run.Show() + run.Log());
+		}
+
+		/// The game's rooms, its first room, then the seat of the first desk (the desk item's path below the desk list).
+		public static void Sit(PlayerRun run, uint gameId, string seat)
+		{
+			ToRooms(run, gameId);
+			run.Click(Room);
+			Assert.True(run.WaitFor(() => run.Show(Desks + "RoomNameBox") != null, 10), "no desks:\n" + run.Show() + run.Log());
+			run.Click(Desks + "Scroll View/" + seat);
+		}
+
+		/// A new account logged in; the game picked in the list, its first room entered, and a seat taken by quick
+		/// start where the room shows desks (the hundred-player games seat the player at once).
+		public static PlayerRun InGame(ServerFixture fixture, uint gameId, string name, long money)
+		{
+			PlayerRun run = LoggedIn(fixture, name, money);
+			ToRooms(run, gameId, 90);
+			run.Click(Room);
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(Game) != null) return true;
+				if (run.Show(Desks + "Button_Quick") != null) run.Click(Desks + "Button_Quick");
+				return false;
+			}, 20), "not in the game:\n" + run.Show() + run.Log());
+			return run;
+		}
+	}
 }
