@@ -1,5 +1,3 @@
-// Stand-in for the missing account/hall enums the login, user and hall code use (no namespace: the callers name none).
-
 /// <summary>
 /// Login account type (CReqOpenLoginMsgPara.m_unType). Kept below 10: a recommend login sends type % 10 + 100.
 /// </summary>

@@ -1,4 +1,3 @@
-// Stand-in for the missing interfaces BaseUI implements: the language refresh and the panel in/out animation.
 public interface ILanguageChange
 {
     void OnLanguageChanged();

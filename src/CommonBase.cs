@@ -1,4 +1,3 @@
-// Stand-in for the missing base of GameBase: the members GameBase and the games reach through it.
 using System.Collections.Generic;
 using System.Security;
 using UnityEngine;

@@ -1,4 +1,3 @@
-// Stand-in for the landlord app's base of HallManager_100003300: the logged-in user, the chosen room, the message box and the sound settings the app shares.
 using UnityEngine;
 using Define_100003300;
 

@@ -1,4 +1,3 @@
-// Stand-in for the missing coroutine host of the plain (non-component) hall classes: runs their coroutines on a CorouineUnit.
 using System.Collections;
 using UnityEngine;
 

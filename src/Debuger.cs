@@ -1,4 +1,3 @@
-// Stand-in for the missing log helper the hall and the games call (Debuger.Log/LogError/LogTip).
 using UnityEngine;
 
 public class Debuger

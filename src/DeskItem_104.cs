@@ -1,4 +1,3 @@
-// Stand-in for the missing desk tile of skin 104 (UIDesk_104, DeskItem_114), in the shape of DeskItem_102: desk number and seated count.
 using UnityEngine;
 
 public class DeskItem_104 : MonoBehaviour

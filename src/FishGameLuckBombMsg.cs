@@ -1,5 +1,3 @@
-// Stand-in for the lucky-bomb messages of the fish games (not in the sources), written from FishGameButton and FishGameButtonManager.
-
 /// <summary>
 /// 幸运炸弹请求 (sent under 285212673): byOpType 1 uses a bomb, 2 sets it off after its flight.
 /// </summary>

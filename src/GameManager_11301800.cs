@@ -1,4 +1,3 @@
-// Stand-in for the missing start class of game 11301800, written from its callers (GameUIManager_11301800 and the road panels) in the shape of GameManager_10301800.
 using System.Collections;
 using UnityEngine;
 

@@ -1,5 +1,3 @@
-// Stand-in for GamePoolManager_20600400 (not in the sources), written from its callers: named pools of tile, meld-button
-// and result-tile objects, each a GamePoolInfo of objects in use and objects kept for reuse.
 using UnityEngine;
 using System.Collections.Generic;
 using Game_20600400;

@@ -1,4 +1,3 @@
-// Stand-in for the landlord daily-task holder, in the shape of GameTaskManager_10306600: the active task code.
 using UnityEngine;
 using Library_100003300;
 

@@ -1,6 +1,3 @@
-// Stand-in for GameUIManager_20600400 (not in the sources), written from its callers (GameManager_20600400, UIGameJS_20600400,
-// UIMahjong_20600400, UIPlayerGroup_20600400): the table screen with its four seats, the centre (wall count, rounds, turn
-// light), the meld buttons and the result panel.
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-// Stand-in for the missing Game_YSZX_10301800: the road panel (Obj_YunShiNote) of the baccarat table, written from GameUIManager_10301800's calls.
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,5 +1,3 @@
-// Stand-in for the missing small hall enums: skin ids (ChatInterface), room panel clips (UIRoom_101), friend online state and quick phrase kinds (UIFriendPanel).
-
 /// <summary>
 /// ConfigInfo.UISkinID of the skins _1xx.
 /// </summary>

@@ -1,4 +1,3 @@
-// Stand-in for the missing message interface: the members every message class lists under "#region IMsgPara 成员".
 using System;
 
 public interface IMsgPara

@@ -1,4 +1,3 @@
-// Stand-in for the landlord app's Android bridge, in the shape of JavaManager: opens web pages and reads the start extras (login, server addresses) the hall hands the app.
 using UnityEngine;
 
 public class JavaManager_100003300 : MonoBehaviour

@@ -1,4 +1,3 @@
-// Stand-in for the missing typed log helper (Logger.Info(LoggerType, message), GameMainView_12200100).
 using UnityEngine;
 
 public enum LoggerType

@@ -1,4 +1,3 @@
-// Stand-in for the missing looping list the scene test script drives (test.cs): keeps the item count and the callbacks.
 using UnityEngine;
 
 public class LoopScrollView_ZX : MonoBehaviour

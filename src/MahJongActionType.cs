@@ -1,5 +1,3 @@
-// Stand-in for the missing mahjong action enums (ActionTypeInfo, GameManager_20600400): the bits of dwAction/dwEnableAction and the kinds of stOpCardList.byCardltType.
-
 /// <summary>
 /// One bit each, as in CMD_S_USER_ACTION_R_SUCC.dwAction.
 /// </summary>

@@ -1,4 +1,3 @@
-// Stand-in for the missing voice recorder of the friend chat (UIFriendPanel): this host has no microphone, so a recording holds no clip.
 using UnityEngine;
 using MoPhoGames.USpeak.Core;
 

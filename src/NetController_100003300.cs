@@ -1,4 +1,3 @@
-// Stand-in for the landlord app's network controller, in the shape of NetController: the centre (B), hall (Z) and room (W) server sockets, their connects and sends, and the handling of what they receive on the main thread.
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -1,4 +1,3 @@
-// Stand-in for the missing notice record the notification messages decode into.
 public class TNotificationInfo
 {
     public int m_unId;

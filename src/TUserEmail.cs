@@ -1,4 +1,3 @@
-// Stand-in for the missing mail records: the summary of the mail list and the detail of one mail.
 public class TUserEmailSummary
 {
     public int m_unEmailId;

@@ -1,4 +1,3 @@
-// Stand-in for the missing friend/rank user record the friend, rank and search messages decode into.
 public class TUserInfo
 {
     public int m_unUIN;

@@ -1,4 +1,3 @@
-// Stand-in for the landlord table's card script, written in the shape of UICard_10306600.
 using UnityEngine;
 
 [RequireComponent(typeof(UISprite))]

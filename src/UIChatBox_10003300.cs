@@ -1,4 +1,3 @@
-// Stand-in for the landlord seat's chat bubble script, in the shape of UIChatBox_10306600.
 using UnityEngine;
 
 public class UIChatBox_10003300 : MonoBehaviour

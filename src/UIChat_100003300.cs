@@ -1,4 +1,3 @@
-// Stand-in for the landlord table's chat panel, written in the shape of UIChat_10306600.
 using UnityEngine;
 using System.Collections.Generic;
 using _10003300;

@@ -1,4 +1,3 @@
-// Stand-in for the missing desk skin 109 that UIDesk_110 builds on: the desk panel of UIDesk_101, its quick game button kept as mButton_QuickGame.
 using UnityEngine;
 
 public class UIDesk_109 : UIDesk_101

@@ -1,5 +1,3 @@
-// Stand-in for the table centre's turn light of the mahjong game (its class is not in the sources; GameUIManager_20600400
-// holds it as mFengAndTimeManager): lights the seat whose turn it is and counts its time down.
 using UnityEngine;
 
 public class UIFengAndTimeManager_20600400 : MonoBehaviour

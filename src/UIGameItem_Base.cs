@@ -1,4 +1,3 @@
-// Stand-in for the missing base of the game list items (UIGameItem_1xx): the members the skins and the game panels use.
 using UnityEngine;
 
 public class UIGameItem_Base : BaseUIPanel

@@ -1,4 +1,3 @@
-// Stand-in for the missing base of the game list panels (UIGame_1xx): the members the skins, the game items, DownLoad and GameManager use.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-// Stand-in for the missing notice banner of skin 108 (Login_108): the banner shows only while a notice plays outside the login scene.
 using UnityEngine;
 
 public class UINotifyPanel_108 : UINotifyPanel

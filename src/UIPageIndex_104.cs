@@ -1,4 +1,3 @@
-// Stand-in for the missing page indicator of skin 104 (UIDesk_104, UIDesk_111): shows the current page of the desk list.
 using UnityEngine;
 
 public class UIPageIndex_104 : MonoBehaviour

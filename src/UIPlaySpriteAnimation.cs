@@ -1,4 +1,3 @@
-// Stand-in for the missing voice-message animation (FriendVoiceItem, SelfVoiceItem): plays the NGUI sprite animation beside it while a voice message plays.
 using UnityEngine;
 
 public class UIPlaySpriteAnimation : MonoBehaviour

@@ -1,4 +1,3 @@
-// Stand-in for the missing room panel of skin 103 that UIRoom_107 and UIRoom_113 build on: the room levels on five tiles (UIRoomAniItem), the middle one selected.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-// Stand-in for the missing base of the room level panels (UIRoom_1xx): the members the skins, the desk panels and GameManager use.
 using UnityEngine;
 
 public class UIRoom_Base : BaseUIPanel

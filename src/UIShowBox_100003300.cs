@@ -1,4 +1,3 @@
-// Stand-in for the landlord app's message box script, in the shape of UIShowBox_10301800.
 using UnityEngine;
 
 //提示框对象

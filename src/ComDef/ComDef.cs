@@ -1,4 +1,3 @@
-// Stand-in for the missing namespace ComDef: the platform protocol enums the message classes, CMsgFactory and NetController use.
 namespace ComDef
 {
     /// <summary>

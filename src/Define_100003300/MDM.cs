@@ -1,4 +1,3 @@
-// Stand-in for the hall-server message ids and result codes HallManager_100003300 names; where MAIN_MSG_TYPE, ASS_MSG_TYPE, ERROR_CODE or BuyPropResults name the same thing, their number is taken.
 namespace Define_100003300
 {
     public static class MDM

@@ -1,4 +1,3 @@
-// Stand-in for the quick-register request UIRegist_100003300 sends (main 100, assistant 11).
 namespace Define_100003300
 {
     using System.Runtime.InteropServices;

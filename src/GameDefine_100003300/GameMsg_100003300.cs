@@ -1,4 +1,3 @@
-// Stand-in for the landlord (100003300) message ids, event keys and round structs that GameManager_100003300 names but the project lacks.
 using System;
 
 namespace GameDefine_100003300

@@ -1,4 +1,3 @@
-// Stand-in for the missing Game_10301800.tagChongLian: the game-station / reconnect record (assistants 2 and 137), written from GameManager_10301800's reads.
 namespace Game_10301800
 {
     public struct tagChongLian

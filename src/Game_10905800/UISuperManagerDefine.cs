@@ -1,4 +1,3 @@
-// Stand-in for the missing AnimalIndex_SLWH, ColorLayer, ZXHIndex and State of the operator panel (UISuperManager), numbered as the record sprites (UILDIterm) and the prize index (animal * 3 + colour) read them.
 namespace Game_10905800
 {
     //动物 (UILDIterm: L P M R)

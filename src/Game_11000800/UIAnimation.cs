@@ -1,4 +1,3 @@
-// Stand-in for the missing Game_11000800.UIAnimation: the big prize animations (GameUIManager_11000800.AnimationPlayer), written from its calls.
 using System.Collections;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-// Stand-in for the missing Game_11000800.UICaijing: the jackpot panel (GameUIManager_11000800.UI_Caijin), written from its calls.
 using System.Collections;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-// Stand-in for the missing Game_11000800.UIClock_11000800: the betting countdown, written from GameUIManager_11000800's calls in the shape of UIClock_11301800.
 using UnityEngine;
 
 namespace Game_11000800

@@ -1,4 +1,3 @@
-// Stand-in for the missing Game_11000800.UIEntity: one lamp of the wheel (GameUIManager_11000800.Obj_Flash), written from its calls.
 using UnityEngine;
 
 namespace Game_11000800

@@ -1,4 +1,3 @@
-// Stand-in for the missing Game_11000800.UIPlayer: the widgets of one of the 8 seats, as GameUIManager_11000800.InitUIPlayerObj builds it.
 using UnityEngine;
 
 namespace Game_11000800

@@ -1,4 +1,3 @@
-// Stand-in for the missing Game_11000800.UIRecord: the record table (GameUIManager_11000800.Table_Ludan), written from its calls.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-// Stand-in for the missing Game_11000800.UIXiaZhu_11000800: a bet-area button, written from GameUIManager_11000800's Init call in the shape of UIXiaZhu_11301800.
 using UnityEngine;
 
 namespace Game_11000800

@@ -1,4 +1,3 @@
-// Stand-in for the missing Game_11000800.USER_ASS_CMD: the main id of the game's own messages, as GameUIManager_11000800 passes it to SendGameData.
 namespace Game_11000800
 {
     public class USER_ASS_CMD

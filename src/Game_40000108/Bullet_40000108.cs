@@ -1,5 +1,3 @@
-// Stand-in for Bullet_40000108 (not in the sources), in the shape of the siblings' bullets (Bullet_42000106): flies,
-// bounces off the screen edges, follows a locked fish, reports the fish it hits and leaves a net.
 using UnityEngine;
 using Game_Fish;
 using CMD_C_RobotHitFishFromUser = Game_40000112.CMD_C_RobotHitFishFromUser;

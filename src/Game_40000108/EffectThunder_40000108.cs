@@ -1,5 +1,3 @@
-// Stand-in for EffectThunder_40000108 (not in the sources), in the shape of EffectThunder_42000106: a thunder line that
-// grows to its length, shrinks at the end and goes back to the pool.
 using UnityEngine;
 
 namespace Game_40000108

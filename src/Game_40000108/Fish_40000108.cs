@@ -1,5 +1,3 @@
-// Stand-in for Fish_40000108 (not in the sources), in the shape of its sibling Fish_40000112: one fish that follows its
-// path, turns toward its heading, becomes hittable on screen and is removed once it has left it.
 using UnityEngine;
 using System.Collections.Generic;
 using Game_Fish;

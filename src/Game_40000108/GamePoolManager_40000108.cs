@@ -1,5 +1,3 @@
-// Stand-in for GamePoolManager_40000108 (not in the sources), in the shape of its siblings GamePoolManager_40000112/_42000106:
-// the pools of bullets, nets, coins, coin numbers and thunder effects.
 using UnityEngine;
 
 namespace Game_40000108

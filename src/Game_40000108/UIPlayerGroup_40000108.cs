@@ -1,5 +1,3 @@
-// Stand-in for UIPlayerGroup_40000108 and its ChangeGunShoot_40000108 buttons (not in the sources), in the shape of the
-// siblings UIPlayerGroup_42000106/_40000112: one seat's cannon panel, its money, lock, shots and coin animations.
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

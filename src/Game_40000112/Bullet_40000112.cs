@@ -1,5 +1,3 @@
-// Stand-in for Bullet_40000112 (not in the sources), in the shape of Bullet_42000106: flies, bounces off the screen edges,
-// follows a locked fish, reports the fish it hits and leaves a net.
 using UnityEngine;
 using Game_Fish;
 

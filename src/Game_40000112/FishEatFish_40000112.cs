@@ -1,4 +1,3 @@
-// Stand-in for FishEatFish_40000112 (not in the sources), in the shape of FishEatFish_42000116: the eating fish reports the fish it touches.
 using UnityEngine;
 using Game_Fish;
 

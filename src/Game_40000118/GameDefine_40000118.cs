@@ -1,5 +1,3 @@
-// Stand-in for this game's message and kind names that GameManager_40000118 and GameUIManager_40000118 use (not in the sources);
-// each message name is the ASS_GAME_TYPE id its handler reads.
 namespace Game_40000118
 {
     public enum NotifyTypeCode

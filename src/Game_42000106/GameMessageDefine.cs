@@ -1,5 +1,3 @@
-// Stand-in for this game's message names that GameManager_42000106 and GameUIManager_42000106 use (not in the sources);
-// each name is the ASS_GAME_TYPE id its handler reads or its request carries.
 namespace Game_42000106
 {
     public static class GameMessageDefine

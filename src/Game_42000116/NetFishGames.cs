@@ -1,5 +1,3 @@
-// Stand-in for this game's message and gun names that its files use (not in the sources);
-// each message name is the ASS_GAME_TYPE id its handler reads.
 namespace Game_42000116
 {
     public enum NetFishGames

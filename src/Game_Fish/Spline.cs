@@ -1,4 +1,3 @@
-// Stand-in for the fish path spline the fish games call (not in the sources): a natural cubic spline through the control points.
 using System;
 using System.Collections.Generic;
 

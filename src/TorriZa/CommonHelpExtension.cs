@@ -1,4 +1,3 @@
-// Stand-in for the TorriZa extension helpers the landlord scripts call as value.GetEnumDescription() and transform.GetChildByName(name); they use CommonHelp and UICommonHelp.
 using System;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-// Stand-in for the extension helper the 10003100 scripts call as value.GetEnumDescription(); it uses CommonHelp_10003100.
 using System;
 
 namespace TorriZa_10003100

@@ -1,4 +1,3 @@
-// Stand-in for the card shapes and card points GameManager_10003100 names: the numbers CardLogic_10003100.GetCardShape returns (CARD_TYPE) and the low nibble of a card byte.
 namespace _10003100
 {
 	public enum CardType_10003100

@@ -1,4 +1,3 @@
-// Stand-in for the EventManager_10003100 keys the 10003100 scripts raise and listen to: the numbers of MessageTypeClient.
 using System;
 
 namespace _10003100

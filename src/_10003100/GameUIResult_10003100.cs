@@ -1,4 +1,3 @@
-// Stand-in for the 10003100 result panel (UIResult prefab), in the shape of GameUILoading_10003100: shows the round's score and multiples, offers the gamble/pass choice, and runs the callbacks after its in and out animations.
 using UnityEngine;
 
 namespace _10003100

@@ -1,4 +1,3 @@
-// Stand-in for the 10003100 settings panel (UISetting prefab), in the shape of GameUIHelp_10003100: music and sound sliders kept in GameSet, raising SettingValChange or CloseUISetting.
 using UnityEngine;
 
 namespace _10003100

@@ -1,4 +1,3 @@
-// Stand-in for the 10003100 question box (UITip prefab), in the shape of GameUIHelp_10003100: shows a question and raises TipYes (with the asked action) or CloseUITip.
 using UnityEngine;
 
 namespace _10003100

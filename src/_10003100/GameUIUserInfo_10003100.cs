@@ -1,4 +1,3 @@
-// Stand-in for the 10003100 player panel (UIUserInfo prefab), in the shape of GameUIHelp_10003100: raises UserInfoSwitch or CloseUIUserInfo.
 using UnityEngine;
 
 namespace _10003100

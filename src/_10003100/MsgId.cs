@@ -1,4 +1,3 @@
-// Stand-in for the 10003100 message ids the game names: the numbers of ASS_GAME_TYPE under main id 180, the scene and agree messages under main id 150.
 namespace _10003100
 {
 	public static class MsgId

@@ -1,4 +1,3 @@
-// Stand-in for the fireworks effect script on anim_game_yanhua: starts the effect and shows the grand-slam text.
 using UnityEngine;
 
 namespace _10003100

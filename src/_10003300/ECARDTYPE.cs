@@ -1,4 +1,3 @@
-// Stand-in for the landlord card shapes the table UI switches on: the numbers CUpGradeGameLogic.GetCardShape returns.
 namespace _10003300
 {
     public enum ECARDTYPE

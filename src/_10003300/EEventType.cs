@@ -1,4 +1,3 @@
-// Stand-in for the result panel's event keys: the numbers of GameDefine_100003300.MessageTypeClient.
 using GameDefine_100003300;
 
 namespace _10003300

@@ -1,4 +1,3 @@
-// Stand-in for EventManager.EventDefine: the keys the landlord table raises, the numbers of GameDefine_100003300.MessageTypeClient.
 using GameDefine_100003300;
 
 public partial class EventManager

@@ -1,4 +1,3 @@
-// Stand-in for the chest panel script the table opens: shows the activity progress toward the chest.
 using UnityEngine;
 
 namespace _10003300
