@@ -3,6 +3,10 @@ using MoPhoGames.USpeak.Core;
 
 public class MicroPhoneInput
 {
+    // The longest recording, in seconds, and the rate USpeak's narrow band packs.
+    private const int MaxSeconds = 60;
+    private const int Frequency = 8000;
+
     private static MicroPhoneInput mInstance;
 
     private AudioClip mClip;
@@ -18,11 +22,28 @@ public class MicroPhoneInput
 
     public void StartRecord()
     {
-        mClip = null;
+        Microphone.End(null);
+        mClip = Microphone.Start(null, false, MaxSeconds, Frequency);
     }
 
+    /// <summary>
+    /// Ends the recording and keeps only the part recorded, which ChangeClipToByte then packs.
+    /// </summary>
     public AudioClip StopRecord()
     {
+        if (mClip == null)
+        {
+            return null;
+        }
+        int position = Microphone.GetPosition(null);
+        Microphone.End(null);
+        if (position > 0)
+        {
+            float[] data = new float[position * mClip.channels];
+            mClip.GetData(data, 0);
+            mClip = AudioClip.Create("Voice", position, mClip.channels, mClip.frequency, false, false);
+            mClip.SetData(data, 0);
+        }
         return mClip;
     }
 

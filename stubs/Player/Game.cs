@@ -346,6 +346,13 @@ namespace Player
 				}
 				case "show": return Show(rest);
 				case "wait": Wait(double.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); return "";
+				case "notice":
+				{
+					// TEXT: the broadcast server's operator sends a notice to everyone logged in (the server stand-in of --server).
+					if (server == null) throw new InvalidOperationException("notice needs --server");
+					global::Server.Notices.Push(server.Hall, rest);
+					return "";
+				}
 				case "quit": return null;
 				default: throw new InvalidOperationException("commands: click PATH, press PATH SECONDS, type PATH TEXT, gui TEXT, key CODE, hold CODE SECONDS, point X Y, show [PATH], wait SECONDS, quit");
 			}

@@ -15,9 +15,13 @@ namespace Server
 		public int Type;
 		public long Money;
 		public long Bank;
+		/// Seconds left to play in the experience rooms (the level of flag 1), told in whole minutes.
+		public int ExperienceSeconds = Experience.Minutes * 60;
 		public string BankPassword = "";
 		public byte Sex = 1;
 		public int ImageNo;
+		/// The signature the player wrote in the profile; the login reply carries it.
+		public string Signature = "";
 		public int VipLevel;
 		/// The account name a guest or QQ/WeChat user bound (CReqAutoUserSetAccountInfo); null until then.
 		public string AccountName;

@@ -46,7 +46,7 @@ namespace Server
 			w.Int(a == null ? 0 : a.Uin).Bytes(LoginState(a))
 				.Int(0).Long(a == null ? 0 : a.Money).Long(a == null ? 0 : a.Bank).Long(0).Int(0)
 				.Byte(a == null ? 0 : a.Sex).Byte(a == null ? 0 : a.ImageNo)
-				.Text("", 128).Text(a == null ? "" : a.NickName, 64).Text(a == null ? "" : a.Type == (int)E_ACCOUNT_TYPE.E_ACCOUNT_TYPE_NORMAL ? a.Name : a.AccountName, 64)
+				.Text(a == null ? "" : a.Signature, 128).Text(a == null ? "" : a.NickName, 64).Text(a == null ? "" : a.Type == (int)E_ACCOUNT_TYPE.E_ACCOUNT_TYPE_NORMAL ? a.Name : a.AccountName, 64)
 				.Byte(a != null && a.Password != null ? 1 : 0).Int(a == null ? 0 : a.VipLevel).Int(a == null ? 0 : a.Type)
 				.Byte(0).Byte(0).Short(s.Hall.AreaID).Short(s.Hall.AgentID)
 				.Int(0).Int(0).Int(0).Int(0)
@@ -69,9 +69,11 @@ namespace Server
 			return state;
 		}
 
-		// The heartbeat comes back as it came (CReqHeartBeatGamePara: one time stamp).
+		// The heartbeat comes back as it came (CReqHeartBeatGamePara: one time stamp); in an experience room it counts
+		// as play.
 		static void HeartBeat(Session s, Request r)
 		{
+			Experience.HeartBeat(s.Account);
 			CReqHeartBeatGamePara beat = CReqHeartBeatGamePara.CreateNew();
 			beat.Decode(r.Frame, r.BodyStart);
 			byte[] body = new byte[beat.GetLength()];

@@ -125,6 +125,7 @@ namespace Game.Tests
 				Assert.True(run.WaitFor(() => run.Show().Contains("[gui \"Skin_102\"]"), 5), run.Show() + run.Log());
 				int downloads = server.Web.Served.FindAll(p => p == Zip).Count;
 				run.Command("gui Skin_102");
+				Assert.Equal("确定更换皮肤？", run.Label(Anchor + "Hall_ShowMsgBox/Label_Msg"));
 				run.Click(Anchor + "Hall_ShowMsgBox/Button_OK");
 
 				// The program starts again on the same device: the login shows, and the hall it opens is skin 102's.

@@ -204,12 +204,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Transfer_ARedPacketToAFriend_IsRefusedWithAWrongBankPassword_ThenMovesTheCoins_AndBothHallsShowThem()
+		public void Transfer_ARedPacketToAFriend_IsRefusedWithAWrongBankPassword_ThenMovesTheBankMoneyTheFormOffers()
 		{
 			Server.Account a = server.Accounts.Add("tra", "pwtra", "Ntra", 5000);
 			Server.Account b = server.Accounts.Add("trb", "pwtrb", "Ntrb", 1000);
 			a.BankPassword = Client.StaticBankPassword(a.Uin, "445566");
-			// The form offers up to the bank's money (ConfigInfo.RedPackageTranslateFrom 0); the transfer of type 0 moves coins.
+			// The form offers up to the bank's money (ConfigInfo.RedPackageTranslateFrom 0); the transfer of type 0 moves it.
 			a.Bank = 2000;
 			a.Friends.Add(b.Uin);
 			b.Friends.Add(a.Uin);
@@ -231,6 +231,7 @@ namespace Game.Tests
 				{
 					sender.Click(Input + "Button_Plus");
 					sender.Click(Input + "FuncList/Grid/Button_RedPacket");
+					Assert.Equal("2000", sender.Label(Packet + "SurplusMoney/Label_Money"));
 					sender.Type(Packet + "MoneyInput/Input", "300");
 					sender.Click(Packet + "Button_Send");
 					Assert.True(sender.WaitFor(() => sender.Show(Password) != null, 5), sender.Show() + sender.Log());
@@ -240,13 +241,16 @@ namespace Game.Tests
 					{
 						// The friend takes the packet; the transfer it starts is refused: nothing moves.
 						Assert.Equal("密码错误", sender.NoteText());
-						Assert.Equal((5000L, 1000L), (a.Money, b.Money));
+						Assert.Equal((5000L, 1000L, 2000L, 0L), (a.Money, b.Money, a.Bank, b.Bank));
 					}
 				}
-				Assert.True(sender.WaitFor(() => sender.Label(PlayerRun.HallMoney) == "4700", 10), sender.Show(PlayerRun.Hall) + sender.Log());
-				Assert.Equal((4700L, 1300L), (a.Money, b.Money));
-				// The server tells the friend's hall its new balance.
-				Assert.True(receiver.WaitFor(() => receiver.Label(PlayerRun.HallMoney) == "1300", 5), receiver.Show(PlayerRun.Hall) + receiver.Log());
+				Assert.True(sender.WaitFor(() => sender.Show(Packet) == null && a.Bank == 1700, 10), sender.Show() + sender.Log());
+				Assert.Equal((5000L, 1000L, 300L), (a.Money, b.Money, b.Bank));
+				// The answer's balances: the form offers the bank's rest, the hall's coins stay.
+				sender.Click(Input + "Button_Plus");
+				sender.Click(Input + "FuncList/Grid/Button_RedPacket");
+				Assert.Equal("1700", sender.Label(Packet + "SurplusMoney/Label_Money"));
+				Assert.Equal("5000", sender.Label(PlayerRun.HallMoney));
 			}
 		}
 
@@ -286,6 +290,7 @@ namespace Game.Tests
 				{
 					run.Click(HallButtons + "Top/Grid/Button_Set");
 					Assert.True(run.WaitFor(() => run.Show(Buttons) != null, 5), run.Show());
+					Assert.Equal(new[] { "游戏帮助", "关于我们", "联系我们" }, Array.ConvertAll(new[] { "Help", "About", "Contact" }, b => run.Label(Buttons + "Button_" + b + "/Label")));
 					Assert.Contains("[sprite \"TC_set_ON\"]", run.Show(Buttons + "Button_Music/Background"));
 					Assert.Contains("[sprite \"TC_set_ON\"]", run.Show(Buttons + "Button_Audio/Background"));
 					run.Click(Buttons + "Button_Music");

@@ -288,7 +288,7 @@ namespace Game.Tests
 			Server.Account ivy = server.Accounts.Add("rpa", "pwrpa", "Ivy", 5000);
 			Server.Account jack = server.Accounts.Add("rpb", "pwrpb", "Jack", 1000);
 			ivy.BankPassword = CommonManager.GenMd5StaticPasswd(ivy.Uin, "112233", CommonManager.mstate);
-			// The form offers the bank's money (ConfigInfo.RedPackageTranslateFrom 0); the transfer of type 0 moves coins.
+			// The form offers the bank's money (ConfigInfo.RedPackageTranslateFrom 0); the transfer of type 0 moves it.
 			ivy.Bank = 2000;
 			Befriend("rpa", "rpb");
 			using (PlayerRun i = LoggedIn("rpa"))
@@ -310,33 +310,29 @@ namespace Game.Tests
 
 				// Jack's side takes the packet, the transfer goes through, and both chats show it.
 				Assert.True(j.WaitFor(() => j.Labels(Chat + "ChatParentContent/" + ivy.Uin).Contains("300游戏币"), 10), j.Show(Friends + "ChatPart") + j.Log());
-				Assert.Equal((4700L, 1300L), (ivy.Money, jack.Money));
-				Assert.True(i.WaitFor(() => i.Label(PlayerRun.HallMoney) == "4700", 5), i.Show(PlayerRun.Hall) + i.Log());
+				Assert.True(i.WaitFor(() => ivy.Bank == 1700, 5), i.Log());
+				Assert.Equal((5000L, 1000L, 300L), (ivy.Money, jack.Money, jack.Bank));
 				Assert.Contains("300游戏币", i.Labels(Chat + "ChatParentContent/" + jack.Uin));
 			}
 		}
 
 		[Fact]
-		public void Chat_Voice_PackedByUSpeak_ComesOutAsTheSameClipOnTheOtherSide()
+		public void Chat_Voice_HoldingTheTalkButtonRecords_TheFriendSeesTheVoiceAndPlaysIt()
 		{
 			server.Accounts.Add("voa", "pwvoa", "Kim", 1000);
 			server.Accounts.Add("vob", "pwvob", "Lee", 1000);
 			Befriend("voa", "vob");
 			int kim = server.Accounts.Find("voa").Uin, lee = server.Accounts.Find("vob").Uin;
-			// Kim's side is a chat client of the test's own (a Player has no microphone to record from).
-			float[] samples = new float[8000 * 5 / 2];
-			for (int i = 0; i < samples.Length; i++) samples[i] = 0.5f * (float)Math.Sin(i * 0.05);
-			UnityEngine.AudioClip clip = UnityEngine.AudioClip.Create("said", samples.Length, 1, 8000, false, false);
-			clip.SetData(samples, 0);
-			int ignored;
-			byte[] voice = MoPhoGames.USpeak.Core.USpeakAudioClipCompressor.CompressAudioClip(clip, out ignored, MoPhoGames.USpeak.Core.BandMode.Narrow, 1f);
+			using (PlayerRun k = LoggedIn("voa"))
 			using (PlayerRun l = LoggedIn("vob"))
-			using (ChatPeer k = new ChatPeer(fixture, kim))
 			{
 				HallButton(l, "Button_Friend");
-				Assert.True(k.SendInPackages(1, lee, voice, 77).All(back => back.m_nResult == 0));
+				ToChat(k, "Lee");
+				k.Click(ChatInput + "Button_AudioStyle");
+				k.Command("press " + ChatInput + "Button_PressTalk 3");
+				// Recording starts 0.15 s into the press: the voice item shows its length (whole seconds, plus one).
+				Assert.Equal("3", k.Label(Chat + "ChatParentContent/" + lee + "/ChatContent/Grid/Right/SelfVoiceItem0/Label"));
 				string view = Chat + "ChatParentContent/" + kim + "/ChatContent/Grid/Left/";
-				// The voice item shows the clip's length (whole seconds, plus one) and plays it when tapped.
 				Assert.True(l.WaitFor(() => l.Label(view + "FriendVoiceItem0/Label") == "3", 10), l.Show(Friends + "ChatPart") + l.Log());
 				Assert.NotNull(l.Show(view + "FriendVoiceItem0/Sprite_Check"));
 				l.Click(view + "FriendVoiceItem0/Sprite_Labbk");
@@ -362,17 +358,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Notices_PushedByTheServer_ScrollAcrossTheHallOneAfterAnother()
+		public void Notices_TypedByTheServersOperator_ScrollAcrossTheHallOneAfterAnother()
 		{
-			using (PlayerRun run = LoggedIn("note1"))
+			// The Player's own server stand-in (--server, at the address of a copy of the data of its own) takes the
+			// operator's notice command.
+			using (ServerFixture own = new ServerFixture())
 			{
-				Assert.True(Server.Notices.Push(server.Hall, "first notice") >= 1);
-				Server.Notices.Push(server.Hall, "second notice");
-				const string Bar = Anchor + "Hall_NotifyPanel/Content/NotifyPanel/Label_Notify";
-				Assert.True(run.WaitFor(() => run.Label(Bar) == "first notice", 5), run.Show() + run.Log());
-				// The text moves off to the left, then the next one comes.
-				Assert.True(run.WaitFor(() => run.Label(Bar) == "second notice", 30), run.Show() + run.Log());
-				Assert.True(run.WaitFor(() => run.Show(Bar) == null, 30), run.Show() + run.Log());
+				own.Server.Dispose();
+				using (PlayerRun run = new PlayerRun(own, "--server"))
+				{
+					run.ToLogin();
+					run.AccountLogin("test01", "123456");
+					run.ToHall();
+					run.Command("notice first notice");
+					run.Command("notice second notice");
+					const string Bar = Anchor + "Hall_NotifyPanel/Content/NotifyPanel/Label_Notify";
+					Assert.True(run.WaitFor(() => run.Label(Bar) == "first notice", 5), run.Show() + run.Log());
+					// The text moves off to the left, then the next one comes.
+					Assert.True(run.WaitFor(() => run.Label(Bar) == "second notice", 30), run.Show() + run.Log());
+					Assert.True(run.WaitFor(() => run.Show(Bar) == null, 30), run.Show() + run.Log());
+				}
 			}
 		}
 
@@ -420,6 +425,32 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void ExperienceRoom_PlayThereCountsTheMinutesDown_UntilTheRoomRefusesForLackOfTime()
+		{
+			Server.Account a = server.Accounts.Add("exp1", "pwexp1", "Nexp1", 100000);
+			// The room lets a player in while more than one minute is left.
+			a.ExperienceSeconds = 120;
+			using (PlayerRun run = LoggedIn("exp1"))
+			{
+				GameSeat.ToRooms(run, 10900200);
+				run.Click(Anchor + "Hall_RoomPanel/Content/Button_Left");
+				Assert.True(run.WaitFor(() => run.Label(Room + "/Label_RoomLevel") == "体验场", 5), run.Show(Anchor + "Hall_RoomPanel") + run.Log());
+				run.Click(Room);
+				const string Seat = Desks + "Scroll View/Grid4/DeskItem_2_Phone/UIDeskSeatArrays0";
+				Assert.True(run.WaitFor(() => run.Show(Seat) != null, 10), run.Show() + run.Log());
+				run.Click(Seat);
+				Assert.True(run.WaitFor(() => run.Labels(InGame).Contains("Nexp1"), 15), run.Show() + run.Log());
+				// Play there counts down (a heartbeat of the client, 5 s, at a time); back at the desks, one whole minute is too little.
+				Assert.True(run.WaitFor(() => a.ExperienceSeconds < 120, 10), run.Log());
+				run.Click(InGame + "/UIBtn_GameExit");
+				Assert.True(run.WaitFor(() => run.Show(InGame) == null && run.Show(Seat) != null, 10), run.Show() + run.Log());
+				run.Click(Seat);
+				Assert.True(run.WaitFor(() => run.Label(Anchor + "Hall_ShowMsgBox/Label_Msg") == "你的体验时间不足，无法进行游戏", 5), run.Show() + run.Log());
+				Assert.Null(run.Show(InGame));
+			}
+		}
+
 		const string Info = Anchor + "Hall_PlayerInfoPanel/Content/";
 
 		static void ToPlayerInfo(PlayerRun run)
@@ -429,22 +460,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Profile_NameAndHeadChange_ReachTheServerAndTheHall_ATooLongNameIsRefused()
+		public void Profile_NameSexSignatureAndHeadChange_ReachTheServerAndTheHall_ATooLongNameIsRefused()
 		{
 			Server.Account a = server.Accounts.Add("pro1", "pwpro1", "Olga", 1000);
+			a.Signature = "Hello all";
 			using (PlayerRun run = LoggedIn("pro1"))
 			{
 				ToPlayerInfo(run);
 				Assert.Equal("Olga", Regex.Match(run.Show(Info + "PlayerName/Input"), "\\[input \"(.*?)\"\\]").Groups[1].Value);
+				// The login answer carries the signature the server kept.
+				Assert.Contains("[input \"Hello all\"]", run.Show(Info + "PlayerDeclaration/Input"));
 				run.Type(Info + "PlayerName/Input", "Olga the Great");
 				run.Click(Info + "Buttons/Button_Update");
 				Assert.Equal("昵称长度超出上限", run.NoteText());
 				Assert.Equal("Olga", a.NickName);
 
 				run.Type(Info + "PlayerName/Input", "Olivia");
+				// 男 and 女 are one choice.
+				run.Click(Info + "Sex/Toggle_Girl");
+				Assert.Contains("[toggle off]", run.Show(Info + "Sex/Toggle_Boy"));
+				run.Type(Info + "PlayerDeclaration/Input", "Lucky today");
 				run.Click(Info + "Buttons/Button_Update");
 				Assert.Equal("资料修改成功", run.NoteText());
-				Assert.Equal("Olivia", a.NickName);
+				Assert.Equal(("Olivia", 0, "Lucky today"), (a.NickName, (int)a.Sex, a.Signature));
 				Assert.Equal("Olivia", run.Label(PlayerRun.HallName));
 
 				run.Click(Info + "Buttons/Button_ChangePortait");
@@ -586,11 +624,9 @@ namespace Game.Tests
 	{
 		readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient();
 		readonly System.Net.Sockets.NetworkStream stream;
-		readonly int uin;
 
 		public ChatPeer(ServerFixture fixture, int uin)
 		{
-			this.uin = uin;
 			string settings = System.IO.File.ReadAllText(System.IO.Path.Combine(fixture.Assets, "StreamingAssets", "customerInfo.xml"));
 			string host = new Uri(Regex.Match(settings, "xmlLoadUrl item=\"([^\"]+)\"").Groups[1].Value).Host;
 			tcp.Connect(host, Server.ChatServer.Port);
@@ -625,21 +661,6 @@ namespace Game.Tests
 			stream.ReadTimeout = 10000;
 			for (int at = 0; at < n; ) { int got = stream.Read(b, at, n - at); if (got <= 0) throw new System.IO.EndOfStreamException(); at += got; }
 			return b;
-		}
-
-		/// A chat message in packages of at most 500 bytes, as ChatController sends a long one; the server's answer to each.
-		public List<ChatMsg> SendInPackages(int type, int to, byte[] body, int packId)
-		{
-			List<ChatMsg> backs = new List<ChatMsg>();
-			for (int at = 0; at < body.Length; at += 500)
-			{
-				byte[] part = new byte[Math.Min(500, body.Length - at)];
-				Array.Copy(body, at, part, 0, part.Length);
-				Send(new ChatMsg { m_unStart = 0x68689988, m_unMsgID = 2302, m_unMsgType = type, m_unSrcUin = uin, m_unDstInfo = to,
-					m_szMesage = part, m_unPackID = packId, m_unPackTotalLen = body.Length, m_unCurrentOffSet = at });
-				backs.Add(Next());
-			}
-			return backs;
 		}
 
 		public void Dispose() { tcp.Dispose(); }

@@ -13,6 +13,9 @@ namespace Server
 		/// Account types of the requests: 1 coins, 2 the bank, 3 lucky bombs.
 		const short Coins = 1, Safe = 2, LuckyBombs = 3;
 
+		/// The transfer's type for coins (the client's RedPackageTranslateFrom 2); its others but 3 are the bank.
+		const short TransferCoins = 2;
+
 		/// The bank password a new account has: the client sends it as the old one when it sets the first.
 		public const string FirstPassword = "123456";
 
@@ -113,7 +116,8 @@ namespace Server
 			s.Send((int)E_MSG_ID.MSG_ID_CHANGE_PASSWORD, new Writer().Int(10).Short(result).Int(a == null ? 0 : a.Uin).ToArray());
 		}
 
-		/// CReqTransferMoneyToOtherMsgPara: from the sender's bank (type 2), lucky bombs (type 3) or coins (else) to the same of the receiver.
+		/// CReqTransferMoneyToOtherMsgPara: from the sender's coins (type 2), lucky bombs (type 3) or bank (else) to the same of
+		/// the receiver, the types as the client writes them (ConfigInfo.RedPackageTranslateFrom, UIFriendPanel.GetRedPackageValue).
 		void Transfer(Session s, Request r)
 		{
 			Reader b = r.Body();
@@ -128,13 +132,13 @@ namespace Server
 			int time = b.Int();
 			string password = b.Text(32);
 			Account other = accounts.Find(to);
-			short result = Check(a, password, time, count, a == null ? 0 : type == Safe ? a.Bank : type == LuckyBombs ? LuckyBombsOf(a) : a.Money);
+			short result = Check(a, password, time, count, a == null ? 0 : type == TransferCoins ? a.Money : type == LuckyBombs ? LuckyBombsOf(a) : a.Bank);
 			if (result == 0 && (other == null || other == a)) result = HallLogin.NoSuchAccount;
 			if (result == 0)
 			{
-				if (type == Safe) { a.Bank -= count; other.Bank += count; }
+				if (type == TransferCoins) { a.Money -= count; other.Money += count; }
 				else if (type == LuckyBombs) { AddLuckyBombs(a, -count); AddLuckyBombs(other, count); }
-				else { a.Money -= count; other.Money += count; }
+				else { a.Bank -= count; other.Bank += count; }
 				foreach (Session o in s.Hall.Sessions)
 					if (o.Account == other) o.Send((int)E_MSG_ID.MSG_ID_MONEY_REQUEST_CHANGE, Refresh(0, other));
 			}

@@ -19,8 +19,11 @@ namespace Server
 		public const short SeatTaken = -110, RoomFull = -111, TooLittleMoney = -112;
 
 		/// The levels of every game: id, name, the money a player needs to enter.
-		static readonly string[] LevelNames = { "初级场", "中级场", "高级场" };
-		static readonly long[] LevelMinMoney = { 0, 1000, 10000 };
+		static readonly string[] LevelNames = { "初级场", "中级场", "体验场" };
+		static readonly long[] LevelMinMoney = { 0, 1000, 0 };
+
+		/// The experience room (its level's flag 1), played for the account's experience minutes.
+		public const int ExperienceRoom = 3;
 
 		/// Desks in each room.
 		public const int DeskCount = 8;
@@ -88,7 +91,7 @@ namespace Server
 			int fe = r.MsgId / 100;
 			Writer w = new Writer().Short(0).Short(fe).Short(LevelNames.Length);
 			for (int i = 0; i < LevelNames.Length; i++)
-				w.Int(i + 1).Long(LevelMinMoney[i]).Long(0).Long(0).Int(0).Text(LevelNames[i], 32);
+				w.Int(i + 1).Long(LevelMinMoney[i]).Long(0).Long(0).Int(i + 1 == ExperienceRoom ? 1 : 0).Text(LevelNames[i], 32);
 			Reply(s, fe, EnterGameMsgType.GET_ROOM_LEVEL, w);
 		}
 

@@ -1,5 +1,5 @@
-// Stand-in for the game's login server and user database, the player's own details: nickname, sex, head picture
-// (CReqUpdatePlayerInfoMsgPara), binding a guest's account name and password, and changing the login password.
+// Stand-in for the game's login server and user database, the player's own details: nickname, sex, head picture,
+// signature (CReqUpdatePlayerInfoMsgPara), binding a guest's account name and password, and changing the login password.
 using System.Collections.Generic;
 using System.Text;
 using ComDef;
@@ -39,6 +39,7 @@ namespace Server
 				if (field == E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_NickName) a.NickName = values[i];
 				else if (field == E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_Sex) a.Sex = byte.Parse(values[i]);
 				else if (field == E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_ImageNo) a.ImageNo = int.Parse(values[i]);
+				else if (field == E_ACCOUNT_TABLE_FIELD_BIT.E_ACCOUNT_TABLE_FIELD_BIT_Signature) a.Signature = values[i];
 			}
 			short result = ok ? (short)0 : BadValue;
 			byte[] info = new byte[q.m_usInfoLen];
@@ -46,7 +47,7 @@ namespace Server
 			s.Send((int)E_MSG_ID.MSG_ID_UPDATE_USERINFO, new Writer().Short(result).Int(q.m_unFieldTypeBits).Short(info.Length).Bytes(info).ToArray());
 		}
 
-		// The fields a player may change: a nickname not blank, sex 0 or 1, a head picture 1-255, a signature (not kept).
+		// The fields a player may change: a nickname not blank, sex 0 or 1, a head picture 1-255, a signature.
 		static bool Valid(E_ACCOUNT_TABLE_FIELD_BIT field, string v)
 		{
 			int n;
