@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Game_11301800;
 using Xunit;
 
@@ -70,6 +71,40 @@ namespace Game.Tests
 			Assert.True(run.WaitFor(() => run.Show(G + panel) == null, 10), "the settings stay:\n" + run.Show(G));
 		}
 
+		/// The sprite of the object at the path (a card's "suit_rank"), null when it is not shown.
+		static string Sprite(PlayerRun run, string path)
+		{
+			Match m = Regex.Match(run.Show(path) ?? "", "^\\S+ \\[sprite \"([^\"]*)\"\\]");
+			return m.Success ? m.Groups[1].Value : null;
+		}
+
+		/// A baccarat side's points (Z the banker, X the player) from its cards on the table: tens and faces count 0.
+		static int Points(PlayerRun run, string side)
+		{
+			int points = 0;
+			for (int i = 0; i < 3; i++)
+			{
+				string card = Sprite(run, G + "BP_Box/" + side + "_Cards" + i);
+				int rank = card == null ? 0 : int.Parse(card.Split('_')[1]);
+				points += rank < 10 ? rank : 0;
+			}
+			return points % 10;
+		}
+
+		/// An Er-Ba-Gang hand's rank from its two tiles shown face up ("2_v": v dots, 10 the white): a pair above all
+		/// points (the white pair highest), then the dots modulo 10.
+		static int Rank(PlayerRun run, int hand)
+		{
+			int[] v = new int[2];
+			for (int i = 0; i < 2; i++)
+			{
+				string tile = Sprite(run, G + "UIPlayerGroups" + hand + "/CardGroup" + i);
+				Assert.True(tile != null && tile != "0_0", "hand " + hand + " is not open:\n" + run.Show(G));
+				v[i] = int.Parse(tile.Split('_')[1]);
+			}
+			return v[0] == v[1] ? 100 + v[0] : (v[0] + v[1]) % 10;
+		}
+
 		/// "+N" / "-N" on a win label and a loss label as the result panels show them.
 		static long Net(string win, string lost)
 		{
@@ -93,7 +128,9 @@ namespace Game.Tests
 
 				WaitShown(run, G + "UI_JS", 90);
 				long net = Net(run.Label(G + "UI_JS/UILbl_MyWin"), run.Label(G + "UI_JS/UILbl_MyLost"));
-				Assert.NotEqual(0, net);
+				// The banker's cards on the table against the player's: more points win 1:1, the same come back.
+				int banker = Points(run, "Z"), player = Points(run, "X");
+				Assert.Equal(banker > player ? 10000 : banker < player ? -10000 : 0, net);
 				Assert.Equal(Start + net, Money(run, "hb1", G + "UILbl_MyWalletMoney"));
 
 				Settings(run, "UIBtn_GameSet", "Parent_Second/Game_Set(Clone)", "UIBtn_Close");
@@ -131,8 +168,9 @@ namespace Game.Tests
 				WaitLabel(run, G + "Team_TianMen/LabelSelf_0", "1000", 10);
 
 				WaitLabel(run, G + "UILbl_NoteTime", "空闲时间", 90);
-				long money = Money(run, "hb3", G + "UILbl_MyWalletMoney", 60);
-				Assert.NotEqual(Start, money);
+				// Every hand open face up; Tian wins 1:1 over the banker's hand, the banker takes a tie.
+				int[] rank = Enumerable.Range(0, 4).Select(hand => Rank(run, hand)).ToArray();
+				Assert.Equal(Start + (rank[3] > rank[1] ? 1000 : -1000), Money(run, "hb3", G + "UILbl_MyWalletMoney", 60));
 				Settings(run, "UIBtn_GameSet", "Parent_Second/Game_Set(Clone)", "UIBtn_Ok");
 				Leave(run, "hb3", "UIBtn_GameExit");
 			}
@@ -170,8 +208,13 @@ namespace Game.Tests
 				WaitLabel(run, Bets + "mBetIterm12/Label_Num", "100", 10);
 				Assert.Equal((Start - 200).ToString(), run.Label(G + "Label_Money"));
 
-				WaitShown(run, G + "UIRecord/UIGird_1/iterm0", 90);
-				Assert.NotEqual(Start, Money(run, "hb5", G + "Label_Money"));
+				// The wheel's stop as the record shows it: the lion in red pays 46 for 1, the banker 2 for 1, else a bet
+				// is lost.
+				const string Stop = G + "UIRecord/UIGird_1/iterm0/";
+				WaitShown(run, Stop, 90);
+				bool lionRed = Sprite(run, Stop + "SpriteAnimal") == "UI_Game_LZ_L" && Sprite(run, Stop + "SpriteColor") == "UI_Game_LZ_RedBox";
+				bool banker = Sprite(run, Stop + "SpriteZXH") == "UI_Game_LZ_Z";
+				Assert.Equal(Start + (lionRed ? 4500 : -100) + (banker ? 100 : -100), Money(run, "hb5", G + "Label_Money"));
 
 				run.Click(G + "UIBtn_Help");
 				WaitShown(run, G + "PanelSecond/Game_Help(Clone)");

@@ -13,6 +13,8 @@ namespace Game.Tests
 		const string Room = Anchor + "Hall_RoomPanel/Content/RoomNameBox";
 		const string Desks = Anchor + "Hall_TablePanel/Content/";
 		const string G = "GameGroup(Clone)/";
+		/// The quick phrase the chat panel offers first (its bundle's UIChatButton).
+		const string Phrase = "大家好，很高兴见到各位！";
 
 		readonly ServerFixture fixture;
 		readonly Server.Server server;
@@ -51,7 +53,8 @@ namespace Game.Tests
 		}
 
 		/// Start, pass on the banker (the robot banks), bet the smallest chip, open: the hands are shown and the bet is
-		/// won or lost against the banker in the account and on the table; a quick phrase shows in the player's bubble;
+		/// won or lost against the banker in the account and on the table; a quick phrase shows in the player's bubble
+		/// and as the player's line in the chat record;
 		/// the settings open and close; the bank button (10900500's) opens the hall's bank; the player leaves to the hall.
 		void NiuNiuRound(uint gameId, string name, bool bank)
 		{
@@ -79,9 +82,16 @@ namespace Game.Tests
 
 				run.Click(G + "UIBtn_GameChat");
 				WaitShown(run, "Game_Chat(Clone)", 5);
-				run.Click("Game_Chat(Clone)");
+				run.Click("Game_Chat(Clone)/UIToggle_QuickChat");
+				run.Click("Game_Chat(Clone)/Team_QuickChat/QuickChat0");
 				WaitShown(run, G + "PlayerGroups0/ChatBox", 5);
+				Assert.Equal(Phrase, run.Label(G + "PlayerGroups0/ChatBox/UILbl_Chat"));
 				Assert.Null(run.Show("Game_Chat(Clone)"));
+				run.Click(G + "UIBtn_GameChat");
+				WaitShown(run, "Game_Chat(Clone)", 5);
+				run.Click("Game_Chat(Clone)/UIToggle_ChatRecord");
+				Assert.Contains("N" + name + "：" + Phrase, run.Labels("Game_Chat(Clone)"));
+				run.Click("Game_Chat(Clone)/UIBtn_Close");
 
 				run.Click(G + "UIBtn_GameSet");
 				WaitShown(run, G + "Parent_GameUI/Game_Set/UIBtn_Ok", 5);
@@ -111,8 +121,9 @@ namespace Game.Tests
 		}
 
 		/// Start (antes of 10), look at the cards, bet 10 (the robot calls), compare: the winner takes the pot of 50 (the
-		/// player's 30 with the compare, the robot's 20) in the account and on the result panel; the chat and help
-		/// panels open and close, the settings open; the player leaves to the hall.
+		/// player's 30 with the compare, the robot's 20) in the account and on the result panel; a quick phrase shows in
+		/// the player's bubble and as the player's line in the chat record; the chat and help panels open and close, the
+		/// settings open; the player leaves to the hall.
 		[Fact]
 		public void ThreeCards_10306600_OneRound_LookBetCompare_ThenChatHelpAndLeave()
 		{
@@ -146,6 +157,13 @@ namespace Game.Tests
 
 				run.Click(G + "UIBtn_GameChat");
 				WaitShown(run, G + "Game_Chat/Team_QuickChat", 5);
+				run.Click(G + "Game_Chat/Team_QuickChat/QuickChat0");
+				WaitShown(run, G + "PlayerGroups0/ChatBox", 5);
+				Assert.Equal(Phrase, run.Label(G + "PlayerGroups0/ChatBox/UILbl_Chat"));
+				Assert.Null(run.Show(G + "Game_Chat"));
+				run.Click(G + "UIBtn_GameChat");
+				run.Click(G + "Game_Chat/UIToggle_ChatRecord");
+				Assert.Contains("N" + name + "：" + Phrase, run.Labels(G + "Game_Chat"));
 				run.Click(G + "Game_Chat/UIBtn_Close");
 				Assert.Null(run.Show(G + "Game_Chat"));
 				run.Click(G + "UIBtn_GameHelp");
@@ -249,6 +267,15 @@ namespace Game.Tests
 		public void ThreeCards_HandTypes(string cards, Game_10306600.Game_Pai_Type type)
 		{
 			Assert.Equal(type, new GameManager_10306600().GetCardShape(Hand(cards)));
+		}
+
+		/// Hands of one type compared as the server compares them; a pair by its pair, then by the odd card.
+		[Theory]
+		[InlineData("5s 5h 2d", "3s 3h Kd")]
+		public void ThreeCards_TheHigherHandOfOneTypeWinsTheCompare(string higher, string lower)
+		{
+			Assert.True(Server.Game_10306600.Beats(Hand(higher), Hand(lower)));
+			Assert.False(Server.Game_10306600.Beats(Hand(lower), Hand(higher)));
 		}
 
 		[Fact]

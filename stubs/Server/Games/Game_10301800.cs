@@ -35,7 +35,7 @@ namespace Server
 
 		protected override Table Open(Session s, int station)
 		{
-			return new Baccarat { Station = station, Banker = station == 1 ? 2 : 1, Shoe = new Random((int)GameId) };
+			return new Baccarat { Station = station, Banker = station == 1 ? 2 : 1, Shoe = new Random() };
 		}
 
 		protected override void OnData(Table table, uint main, uint assistant, byte[] data)

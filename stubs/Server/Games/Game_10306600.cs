@@ -223,7 +223,8 @@ namespace Server
 		}
 
 		/// Whether the challenger's three cards beat the other's: the better type by the game's GetCardShape (a lower
-		/// Game_Pai_Type), then the higher ranks from the top; equal hands lose for the challenger.
+		/// Game_Pai_Type), then the higher ranks from the top (a pair's rank before the odd card's); equal hands lose for
+		/// the challenger.
 		public static bool Beats(byte[] challenger, byte[] other)
 		{
 			byte[] a = (byte[])challenger.Clone(), b = (byte[])other.Clone();
@@ -231,9 +232,16 @@ namespace Server
 			if (ta != tb) return ta < tb;
 			Rules.sortCard(a);
 			Rules.sortCard(b);
+			if (ta == (int)G.Game_Pai_Type.PTYPE_DOUBLE) { PairFirst(a); PairFirst(b); }
 			for (int i = 0; i < 3; i++)
 				if (Rules.GetCardNum(a[i]) != Rules.GetCardNum(b[i])) return Rules.GetCardNum(a[i]) > Rules.GetCardNum(b[i]);
 			return false;
+		}
+
+		// A sorted pair with the odd card on top turns to the pair, then the odd card.
+		static void PairFirst(byte[] hand)
+		{
+			if (Rules.GetCardNum(hand[1]) == Rules.GetCardNum(hand[2])) { byte odd = hand[0]; hand[0] = hand[2]; hand[2] = odd; }
 		}
 
 		// The winner takes the pot; everyone's cards are shown (GameCutStruct).

@@ -8,8 +8,9 @@ namespace Server
 {
 	public sealed class Game_10903800 : TableRound
 	{
-		/// Phase lengths in game seconds.
-		public const int BeginTime = 3, BetTime = 15, OpenTime = 10, EndTime = 8;
+		/// Phase lengths in game seconds; the hands open when the client's deal has ended (the first tile's clip and a
+		/// second, then a clip and a tenth for each of the eight tiles).
+		public const int BeginTime = 3, BetTime = 15, DealTime = 12, OpenTime = 10, EndTime = 8;
 		public static readonly long[] Chips = { 100, 1000, 10000, 100000, 1000000 };
 		/// The hands: shun (0), banker (1), dao (2), tian (3).
 		const int Banker = (int)Card_Type.Card_Type_Zhuang;
@@ -30,7 +31,7 @@ namespace Server
 
 		protected override Table Open(Session s, int station)
 		{
-			return new GangTable { Station = station, BankerSeat = station == 1 ? 2 : 1, Wall = new Random((int)GameId) };
+			return new GangTable { Station = station, BankerSeat = station == 1 ? 2 : 1, Wall = new Random() };
 		}
 
 		protected override void OnData(Table table, uint main, uint assistant, byte[] data)
@@ -156,7 +157,7 @@ namespace Server
 			m.bCard = (byte[])t.Tiles.Clone();
 			m.iCountCard = new[] { 2, 2, 2, 2 };
 			Send(t, (uint)GAME_MSG_TYPE.ASS_SEND_CARD_MSG, m);
-			After(t, 4, Show);
+			After(t, DealTime, Show);
 		}
 
 		void Show(Table table)

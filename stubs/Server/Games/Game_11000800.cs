@@ -33,7 +33,7 @@ namespace Server
 
 		protected override Table Open(Session s, int station)
 		{
-			return new SharkTable { Station = station, Wheel = new Random((int)GameId) };
+			return new SharkTable { Station = station, Wheel = new Random() };
 		}
 
 		protected override void OnData(Table table, uint main, uint assistant, byte[] data)
