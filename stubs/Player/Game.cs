@@ -197,6 +197,60 @@ namespace Player
 			Frame();
 		}
 
+		/// A finger on the screen as Unity reports a touch: down at the first point (Began), drawn to the second over that
+		/// long (Moved, or Stationary in a frame where it stays), lifted there the frame after (Ended); the touch is the
+		/// mouse too (position and button 0), as on a phone. What it lands on (the first collider along the UI camera's
+		/// ray) gets OnPress as NGUI sends it, and when it is lifted OnPress(false), then OnClick if it didn't move.
+		public void Touch(Vector3 from, Vector3 to, double seconds)
+		{
+			RaycastHit hit;
+			GameObject pressed = UICamera.currentCamera != null && Physics.Raycast(UICamera.currentCamera.ScreenPointToRay(from), out hit) ? hit.collider.gameObject : null;
+			UICamera.Notify(pressed, "OnPress", true);
+			int n = Math.Max(1, (int)Math.Ceiling(seconds / UnityEngine.Time.Step - 1e-4));
+			Vector3 at = from;
+			for (int i = 0; i < n && !Restarting; i++)
+			{
+				Vector3 next = n > 1 ? Vector3.Lerp(from, to, i / (n - 1f)) : from;
+				Finger(next, i == 0 ? TouchPhase.Began : next.Equals(at) ? TouchPhase.Stationary : TouchPhase.Moved, true);
+				at = next;
+			}
+			UICamera.Notify(pressed, "OnPress", false);
+			if (from.Equals(to)) UICamera.Notify(pressed, "OnClick", null);
+			Finger(to, TouchPhase.Ended, false);
+			Host.SetTouches();
+		}
+
+		void Finger(Vector3 at, TouchPhase phase, bool down)
+		{
+			Host.SetTouches(new Touch { position = at, phase = phase });
+			Host.MousePosition = at;
+			if (down) Host.PressKey(KeyCode.Mouse0);
+			Frame();
+		}
+
+		/// A point of the touch command at the start of the text: "X Y" (pixels from the bottom left), or a PATH, where
+		/// the UI camera sees the object; what follows it is left in `rest`.
+		Vector3 ScreenPoint(string text, out string rest)
+		{
+			string[] xy = text.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			float x, y;
+			if (xy.Length >= 2 && float.TryParse(xy[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x)
+				&& float.TryParse(xy[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y))
+			{
+				rest = xy.Length > 2 ? xy[2] : "";
+				return new Vector3(x, y, 0f);
+			}
+			for (int cut = text.Length; cut > 0; cut = text.LastIndexOf(' ', cut - 1))
+			{
+				GameObject go = Find(text.Substring(0, cut));
+				if (go == null) continue;
+				rest = text.Substring(cut).Trim();
+				Vector3 p = UICamera.currentCamera.WorldToScreenPoint(go.transform.position);
+				return new Vector3(p.x, p.y, 0f);
+			}
+			throw new InvalidOperationException("no point or active object in: " + text);
+		}
+
 		// ---- the user's eyes ----
 
 		/// The active objects under the path (all when empty), one a line, indented, with label text, input value and toggle state.
@@ -342,6 +396,15 @@ namespace Player
 					// X Y
 					string[] xy = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					Point(float.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture));
+					return "";
+				}
+				case "touch":
+				{
+					// X Y [X2 Y2] SECONDS, a PATH in place of a point
+					int cut = rest.LastIndexOf(' ');
+					string more;
+					Vector3 from = ScreenPoint(rest.Substring(0, cut), out more);
+					Touch(from, more.Length > 0 ? ScreenPoint(more, out more) : from, double.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture));
 					return "";
 				}
 				case "show": return Show(rest);

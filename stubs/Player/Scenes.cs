@@ -35,11 +35,16 @@ namespace Player
 			root.layer = 5;
 			GameObject camera = Host.Placeholder("Camera");
 			camera.transform.parent = root.transform;
+			// Back from the UI's plane (z 0) by as much as the stand-in camera's 60° view needs to see 2 units of it top to
+			// bottom, the 720 pixels of the screen at the scale the games' stand-in bundles give (as NGUI's UI Root does),
+			// so that its rays meet the games' colliders where the screen shows them; the hall's panels stay on the plane.
+			camera.transform.localPosition = new Vector3(0f, 0f, -Mathf.Sqrt(3f));
 			camera.AddComponent<Camera>();
 			camera.AddComponent<AudioListener>();
 			camera.AddComponent<UICamera>();
 			GameObject anchor = Host.Placeholder("UIAnchor");
 			anchor.transform.parent = camera.transform;
+			anchor.transform.localPosition = new Vector3(0f, 0f, Mathf.Sqrt(3f));
 
 			GameObject main = Host.Placeholder("GameManager");
 			// The scene leaves GameBaseManager empty: the hall sets it when it loads a game's bundle.

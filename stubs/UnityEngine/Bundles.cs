@@ -213,12 +213,14 @@ namespace UnityEngine.StandIn
 			}
 		}
 		// A value the prefab gives a plain field (number, word, enum) of one of the object's components ("field" or
-		// "Class.field"); "Class.enabled=false" leaves that component disabled.
+		// "Class.field"); "Class.enabled=false" leaves that component disabled; "GameObject.layer=Fish" (a layer by its
+		// name) and "GameObject.tag=MyCard" are the object's own.
 		static void SetField(GameObject go, string name, string value)
 		{
 			int dot = name.LastIndexOf('.');
 			string cls = dot < 0 ? null : name.Substring(0, dot);
 			if (dot >= 0) name = name.Substring(dot + 1);
+			if (cls == "GameObject") { if (name == "layer") go.layer = LayerMask.NameToLayer(value); else go.tag = value; return; }
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				if (cls != null && c.GetType().Name != cls && c.GetType().FullName != cls) continue;

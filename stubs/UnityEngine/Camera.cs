@@ -31,6 +31,13 @@ namespace UnityEngine
 			return new Vector3(Screen.width != 0 ? s.x / Screen.width : 0f, Screen.height != 0 ? s.y / Screen.height : 0f, s.z);
 		}
 		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(ScreenToViewportPoint(s)); }
+		/// The screen point (pixels) the world point is seen at, z its depth in front of the camera.
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+			float h = (float)Math.Tan(FieldOfView * Mathf.Deg2Rad * 0.5f) * l.z;
+			return new Vector3((l.x / (h * Aspect) + 1f) * 0.5f * Screen.width, (l.y / h + 1f) * 0.5f * Screen.height, l.z);
+		}
 		public Ray ScreenPointToRay(Vector3 s)
 		{
 			Vector3 v = ScreenToViewportPoint(s);

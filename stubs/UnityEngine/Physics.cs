@@ -1,4 +1,4 @@
-// Stand-in for Unity: colliders, Rigidbody and physics: a trigger pass (box colliders' world bounds) and no raycast hits.
+// Stand-in for Unity: colliders, Rigidbody and physics: a trigger pass and raycasts, both over box colliders' world bounds.
 using System.Collections.Generic;
 using UnityEngine.StandIn;
 
@@ -20,8 +20,10 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Collider collider { get { return null; } }
-		public Transform transform { get { return null; } }
+		public Collider collider { get; internal set; }
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+		public Vector3 point { get; internal set; }
+		public float distance { get; internal set; }
 	}
 
 	public static class Physics
@@ -29,10 +31,45 @@ namespace UnityEngine
 		internal static readonly HashSet<int> ignored = new HashSet<int>();
 		internal static int Pair(int a, int b) { return a < b ? a * 32 + b : b * 32 + a; }
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return new RaycastHit[0]; }
+		/// Every layer but "Ignore Raycast", as in Unity.
+		public const int DefaultRaycastLayers = ~(1 << 2);
+
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		{
+			RaycastHit[] hits = RaycastAll(ray, maxDistance, layerMask);
+			hitInfo = hits.Length > 0 ? hits[0] : new RaycastHit();
+			return hits.Length > 0;
+		}
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return RaycastAll(ray, maxDistance, DefaultRaycastLayers); }
+		/// The box colliders the trigger pass knows (their world bounds) on the mask's layers that the ray enters within
+		/// maxDistance, nearest first; a ray that starts inside a box doesn't hit it, as in Unity.
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
+		{
+			List<RaycastHit> hits = new List<RaycastHit>();
+			foreach (Triggers.Live b in Triggers.Boxes())
+			{
+				if ((layerMask & 1 << b.c.gameObject.layer) == 0) continue;
+				float enter = float.NegativeInfinity, leave = float.PositiveInfinity;
+				if (!Slab(ray.origin.x, ray.direction.x, b.min.x, b.max.x, ref enter, ref leave)
+					|| !Slab(ray.origin.y, ray.direction.y, b.min.y, b.max.y, ref enter, ref leave)
+					|| !Slab(ray.origin.z, ray.direction.z, b.min.z, b.max.z, ref enter, ref leave)
+					|| enter < 0f || enter > maxDistance) continue;
+				hits.Add(new RaycastHit { collider = b.c, point = ray.origin + ray.direction * enter, distance = enter });
+			}
+			hits.Sort((x, y) => x.distance.CompareTo(y.distance));
+			return hits.ToArray();
+		}
+		// Narrows [enter, leave], the ray's span inside the box, by the box's extent along one axis; false when it empties.
+		static bool Slab(float origin, float direction, float min, float max, ref float enter, ref float leave)
+		{
+			if (direction == 0f) return origin >= min && origin <= max;
+			float a = (min - origin) / direction, b = (max - origin) / direction;
+			enter = Mathf.Max(enter, Mathf.Min(a, b));
+			leave = Mathf.Min(leave, Mathf.Max(a, b));
+			return enter <= leave;
+		}
 		public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
 		{
@@ -53,15 +90,22 @@ namespace UnityEngine.StandIn
 
 		internal static void Add(Collider c) { all.Add(c); }
 
-		struct Live { public Collider c; public Vector3 min, max; public bool body; }
+		internal struct Live { public Collider c; public Vector3 min, max; public bool body; }
 
-		internal static void Step()
+		/// The enabled box colliders of active objects, with their world bounds.
+		internal static List<Live> Boxes()
 		{
 			all.RemoveAll(c => c.destroyed);
 			List<Live> live = new List<Live>();
 			foreach (Collider c in all)
 				if (c.enabled && c.gameObject != null && c.gameObject.activeInHierarchy && c is BoxCollider box)
 					live.Add(Bounds(box));
+			return live;
+		}
+
+		internal static void Step()
+		{
+			List<Live> live = Boxes();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < live.Count; i++)
 			{

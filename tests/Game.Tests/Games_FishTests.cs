@@ -142,6 +142,28 @@ namespace Game.Tests
 			}
 		}
 
+		/// The touch controls (FishInputManager) in 40000112: on open sea (the screen's row at y 180, between the shoal's
+		/// rows) a double tap switches fast fire, a hold of more than 5 s switches auto fire (each shows the other button
+		/// of its pair); a tap on a fish locks it (the lock panel shows the fish's multiple).
+		[Fact]
+		public void TouchTheSea_ADoubleTapFastFire_AHoldAutoFire_ATapOnAFishLocksIt()
+		{
+			using (PlayerRun run = Seated("fishtouch", 100000, 40000112, 5))
+			{
+				const string RT = Buttons + "Right/RT/";
+				Assert.NotNull(run.Show(RT + "Button_CancelSpeed"));
+				run.Command("touch 640 180 0");
+				run.Command("touch 640 180 0");
+				Assert.NotNull(run.Show(RT + "Button_Speed"));
+				Assert.NotNull(run.Show(RT + "Button_CancelAuto"));
+				run.Command("touch 640 180 5.2");
+				Assert.NotNull(run.Show(RT + "Button_Auto"));
+				Assert.Null(run.Show("Obj_ShotTarget"));
+				run.Command("touch Parent_Fish/Fish_1_1 0");
+				Assert.Equal("x2", run.Label("Obj_ShotTarget/FishBeilv"));
+			}
+		}
+
 		/// The settlement after the catch: it shows the money shown and what was won (at least `won`: a bullet that
 		/// flies on after the catch may catch another fish); the account paid at least `shots` shots of 10 and got the win.
 		void SettlesTheCatch(PlayerRun run, string name, int won, int shots)

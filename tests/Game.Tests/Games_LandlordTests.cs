@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 using L = CUpGradeGameLogic;
 using L31 = _10003100.CardLogic_10003100;
@@ -24,14 +25,15 @@ namespace Game.Tests
 
 		public Games_LandlordTests(ServerFixture f) { fixture = f; server = f.Server; }
 
-		/// Logged in with an account of its own, the game picked, a room and the first seat of the first desk taken.
-		PlayerRun Seated(string name, long money, uint gameId)
+		/// Logged in with an account of its own, the game picked, a room and a seat taken (the first of the first desk; a
+		/// test of its own takes another desk, as a player who just quit keeps the seat).
+		PlayerRun Seated(string name, long money, uint gameId, string seat = FirstSeat)
 		{
 			PlayerRun run = GameSeat.LoggedIn(fixture, name, money);
 			GameSeat.ToRooms(run, gameId);
 			run.Click(Room);
-			Assert.True(run.WaitFor(() => run.Show(FirstSeat) != null, 10), "no desks:\n" + run.Show() + run.Log());
-			run.Click(FirstSeat);
+			Assert.True(run.WaitFor(() => run.Show(seat) != null, 10), "no desks:\n" + run.Show() + run.Log());
+			run.Click(seat);
 			return run;
 		}
 
@@ -116,6 +118,54 @@ namespace Game.Tests
 				Shows(run, MsgBox + "Button_OK");
 				run.Click(MsgBox + "Button_OK");
 				Assert.True(run.WaitFor(() => run.Show(InGame) == null && run.Show(Desks + "RoomNameBox") != null, 15), run.Show() + run.Log());
+			}
+		}
+
+		/// Cards chosen by hand, as on a phone: a touch on a hand card raises it (its sprite turns to the chosen one), a
+		/// tap each or a drag across several; the play button lets out only what the game's own rules allow. Leading
+		/// (the player calls and is the landlord), three cards not all of a rank are refused: the button stays grey and
+		/// a press on it plays nothing; a pair is played.
+		[Fact]
+		public void Landlord10003100_TouchChoosesCards_APairIsPlayed_AMixedPickIsRefused()
+		{
+			const string Bet = InGame + "/MainUI/UIYafen(Clone)/";
+			const string Hand = InGame + "/PlayerGroups0/GirdHandCard/";
+			const string Chosen = "[sprite \"pic_card_xuangzhong02\"]";
+			using (PlayerRun run = Seated("ddz31t", 50000, 10003100, Desks + "Scroll View/Grid4/DeskItem_3_Phone#1/UIDeskSeatArrays0"))
+			{
+				Shows(run, Bet + "mButtonStartGame");
+				run.Click(Bet + "mButtonStartGame");
+				// The call once the hand is dealt; the landlord's three back cards join it, raised for 3.5 s.
+				Shows(run, Hand + "16");
+				run.Click(InGame + "/BtnRate2");
+				Assert.True(run.WaitFor(() => run.Show(InGame + "/BtnOutCard") != null && run.Show(Hand + "19") != null, 15), run.Show(InGame) + run.Log());
+				run.Wait(4);
+				// Each card's rank from its number sprite (none on a joker), the hand sorted high to low.
+				Func<int, string> rank = i => Regex.Match(run.Show(Hand + i), "Num \\[sprite \"num_\\w+?_(\\d+)_").Groups[1].Value;
+				List<string> ranks = Enumerable.Range(0, 20).Select(rank).ToList();
+				int mixed = Enumerable.Range(0, 18).First(i => ranks[i] != ranks[i + 2]);
+				int pair = Enumerable.Range(0, 19).First(i => ranks[i].Length > 0 && ranks[i] == ranks[i + 1]);
+
+				run.Command("touch " + Hand + mixed + " " + Hand + (mixed + 2) + " 0.3");
+				Assert.All(new[] { mixed, mixed + 1, mixed + 2 }, i => Assert.Contains(Chosen, run.Show(Hand + i)));
+				Assert.Contains("Sprite_huise", run.Show(InGame + "/BtnOutCard"));
+				run.Click(InGame + "/BtnOutCard");
+				Assert.NotNull(run.Show(Hand + "19"));
+				Assert.Null(run.Show(InGame + "/PlayerGroups0/PutCards0"));
+				// The same drag puts them back.
+				run.Command("touch " + Hand + mixed + " " + Hand + (mixed + 2) + " 0.3");
+				Assert.DoesNotContain(Chosen, run.Show(Hand + mixed));
+
+				run.Command("touch " + Hand + pair + " 0");
+				run.Command("touch " + Hand + (pair + 1) + " 0");
+				Assert.Contains(Chosen, run.Show(Hand + pair));
+				Assert.Contains(Chosen, run.Show(Hand + (pair + 1)));
+				Assert.DoesNotContain("Sprite_huise", run.Show(InGame + "/BtnOutCard"));
+				run.Click(InGame + "/BtnOutCard");
+				// The pair leaves the hand (the computer seats answer at once, and the turn that comes back clears the
+				// player's cards off the table).
+				Assert.True(run.WaitFor(() => run.Show(Hand + "18") == null, 5), run.Show(InGame) + run.Log());
+				Assert.Equal(ranks.Count(r => r == ranks[pair]) - 2, Enumerable.Range(0, 18).Select(rank).Count(r => r == ranks[pair]));
 			}
 		}
 
