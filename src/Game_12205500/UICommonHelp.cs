@@ -500,7 +500,7 @@ namespace Game_12205500
                 NGUITools.SetActive(lbl.gameObject, true);
                 if (value != null)
                 {
-                    string text2 = Convert.ToString(value);
+                    string text2 = value is double ? ((double)value).ToString("G15") : Convert.ToString(value);
                     // A literal backslash-n typed into data becomes a real line break.
                     lbl.text = text2.Replace("\\n", "\n");
                     lbl.fontSize = fontSize;

@@ -168,6 +168,9 @@ namespace Game.Tests
 			using (PlayerRun run = Seated(12205500, "suit1"))
 			{
 				WaitLabel(run, G + "LblBank", "100000");
+				// The odds come in tenths and show as the Mono runtime printed a double, to 15 significant digits.
+				Assert.Equal("3.8", run.Label(G + "LblBetHeitao"));
+				Assert.Equal("20", run.Label(G + "LblBetKing"));
 				// The first chip is 100; a click counts only while betting is open.
 				Assert.True(run.WaitFor(() =>
 				{
@@ -205,10 +208,48 @@ namespace Game.Tests
 				run.Click(Charge + "ReChargeMain/Btn_Close");
 				Assert.Equal(Start - 100 + (card == "4" ? 380 : 0), Money("suit1"));
 
+				// Leaving is refused while the round's bets stand; the next round's free time clears them.
+				WaitLabel(run, G + "LblSelfHeitao", "0");
 				run.Click(G + "BtnExit");
 				WaitShown(run, MsgBox + "Button_OK");
 				run.Click(MsgBox + "Button_OK");
 				InTheHall(run, "suit1");
+			}
+		}
+
+		[Fact]
+		public void FiveSuits_ThePoolTakesAPercentOfTheBets_AndFallsWholeToABigBet_ThenTheNextRoundPlays()
+		{
+			using (PlayerRun run = Seated(12205500, "suit2"))
+			{
+				WaitLabel(run, G + "LblBank", "100000");
+				// The jackpot pool shows from the start. While betting is open the chip switch goes round to the fifth chip,
+				// 100000, and it is bet on spades.
+				long pool = long.Parse(run.Label(G + "LblCaijing"));
+				Assert.True(pool >= Server.Game_12205500.PoolSeed, pool.ToString());
+				Assert.True(run.WaitFor(() =>
+				{
+					if (run.Label(G + "LblBetScroe") != "100000") run.Click(G + "BtnSwitch");
+					else if (run.Label(G + "LblSelfHeitao") == "0") run.Click(G + "BtnHeitao");
+					return run.Label(G + "LblSelfHeitao") == "100000";
+				}, 60), run.Show(G) + run.Log());
+				// At the card the pool takes 1% of the bets, 1000, which reaches past the mark where it falls (at most 1000
+				// above the seed); at the settlement all of it goes to the player, whose bet is at least 10000.
+				WaitLabel(run, G + "LblCaijingWin", (pool + 1000).ToString(), 40);
+				string card = Regex.Match(run.Show(G + "IconCard"), "\\[sprite \"(\\d)_").Groups[1].Value;
+				Assert.Equal((card == "4" ? 380000 : 0) + pool + 1000, Money("suit2"));
+				WaitLabel(run, G + "LblCaijing", Server.Game_12205500.PoolSeed.ToString());
+				WaitLabel(run, G + "LblBank", Money("suit2").ToString());
+
+				// The next round: the first chip again, 100 on spades; the jackpot's win has gone.
+				Assert.True(run.WaitFor(() =>
+				{
+					if (run.Label(G + "LblBetScroe") != "100") run.Click(G + "BtnSwitch");
+					else if (run.Label(G + "LblSelfHeitao") == "0") run.Click(G + "BtnHeitao");
+					return run.Label(G + "LblSelfHeitao") == "100";
+				}, 60), run.Show(G) + run.Log());
+				WaitLabel(run, G + "LblBank", (Money("suit2") - 100).ToString());
+				Assert.Null(run.Show(G + "LblCaijingWin"));
 			}
 		}
 
@@ -228,24 +269,30 @@ namespace Game.Tests
 				Assert.True(run.WaitFor(() => run.Show(G + "Layers2/Game_Help(Clone)") == null, 5), run.Show(G));
 				long before = Start;
 				int wins = 0;
-				for (int spin = 0; spin < 10 && wins < 2; spin++)
+				for (int spin = 0; spin < 100 && wins < 2; spin++)
 				{
 					run.Click(G + "BtnStart");
 					Assert.True(run.WaitFor(() => Money("line1") != before, 10), run.Show(G) + run.Log());
-					run.Wait(12);
+					WaitLabel(run, G + "LblBank", (before - 900).ToString(), 1);
+					// All stop shows the result at once; a win's lines are shown before it waits to be taken (a line of
+					// 水浒传 first opens the Mary, whose rolls add to it).
+					run.Click(G + "BtnAllStop");
+					Assert.True(run.WaitFor(() => before - 900 + long.Parse(run.Label(G + "LblWin")) == Money("line1"), 120), run.Show(G) + run.Log());
 					long win = long.Parse(run.Label(G + "LblWin"));
-					Assert.Equal(before - 900 + win, Money("line1"));
 					before = Money("line1");
 					if (win == 0) continue;
-					if (++wins == 1)
+					// Score takes the first win, and any the bank could not match (the gamble of the whole win needs as
+					// much there): the bank rolls to the account's money and the win goes back to 0.
+					if (wins == 0 || before - win < win)
 					{
-						// Score takes the win: the bank rolls to the account's money and the win goes back to 0.
+						wins = 1;
 						run.Click(G + "BtnScore");
 						WaitLabel(run, G + "LblBank", Money("line1").ToString());
 						WaitLabel(run, G + "LblWin", "0");
 						continue;
 					}
 					// The gamble of the whole win on "big": two dice win or lose it; turning back (or a loss) ends it.
+					wins = 2;
 					const string Dice = G + "Layers2/Game_Daxiao(Clone)/";
 					run.Click(G + "BtnRate1_0");
 					WaitLabel(run, Dice + "LblScore", win.ToString());
@@ -267,6 +314,72 @@ namespace Game.Tests
 				WaitShown(run, MsgBox + "Button_OK");
 				run.Click(MsgBox + "Button_OK");
 				InTheHall(run, "line1");
+			}
+		}
+
+		[Fact]
+		public void LineSlot_ALineOfShuihuOpensTheMary_EachRollPaysAsThePanelSays_ThenTheWholeWinIsTaken()
+		{
+			using (PlayerRun run = Seated(12300100, "line2"))
+			{
+				const string Mary = G + "Layers2/Game_Mary(Clone)/";
+				WaitLabel(run, G + "LblBank", "100000");
+				long before = Start, win = 0;
+				// Right after each spin the bank shows the money less the stake, a win waiting to be taken; spins until a
+				// line of 3 or more 水浒传 opens the Mary.
+				for (int spin = 0; run.Show(Mary) == null; spin++)
+				{
+					Assert.True(spin < 80, "no Mary in 80 spins");
+					if (win > 0)
+					{
+						run.Click(G + "BtnScore");
+						WaitLabel(run, G + "LblBank", Money("line2").ToString());
+					}
+					before = Money("line2");
+					run.Click(G + "BtnStart");
+					Assert.True(run.WaitFor(() => Money("line2") != before, 10), run.Show(G) + run.Log());
+					win = Money("line2") - (before - 900);
+					WaitLabel(run, G + "LblBank", (before - 900).ToString(), 1);
+					run.Click(G + "BtnAllStop");
+					Assert.True(run.WaitFor(() => run.Show(Mary) != null || run.Label(G + "LblWin") == win.ToString(), 30), run.Show(G) + run.Log());
+				}
+				// The Mary's rolls (1 for 3 水浒传, 2 for 4, 3 for 5) of the spin's stake; its win starts at the spin's.
+				WaitLabel(run, Mary + "LblScoreWin", win.ToString());
+				Assert.Equal("900", run.Label(Mary + "LblScoreBet"));
+				Assert.Contains(run.Label(Mary + "LblNum"), new[] { "1", "2", "3" });
+				// A roll lights a cell of the ring and turns four reels: the cell's icon pays its multiple (the panel's
+				// "*N" by icon) when a reel shows it, and 2, 3 or 4 reels showing the third reel's icon pay "x N"; the exit
+				// (icon 01) pays nothing. A roll that pays shows its win boxes, then adds the stake times that.
+				long total = win;
+				for (string shown = null; ; )
+				{
+					Assert.True(run.WaitFor(() => (shown = run.Show(Mary)) == null || shown.Contains("WinBox"), 60), run.Show(G) + run.Log());
+					if (shown == null) break;
+					Assert.Equal(total.ToString(), run.Label(Mary + "LblScoreWin"));
+					int cell = int.Parse(Regex.Match(shown, "UI_Mary_Icon0(\\d)_N").Groups[1].Value) - 1;
+					int[] reels = new int[4];
+					foreach (Match m in Regex.Matches(shown, "ItemsBet(\\d).*\n.*Icon \\[sprite \"UI_Icon_0(\\d)\"\\]"))
+						reels[int.Parse(m.Groups[1].Value)] = int.Parse(m.Groups[2].Value) - 1;
+					int same = System.Array.FindAll(reels, r => r == reels[2]).Length;
+					long rate = 0;
+					if (cell > 0 && System.Array.IndexOf(reels, cell) >= 0)
+						rate += long.Parse(Regex.Match(shown, "ItemsJS" + (cell - 1) + ".*\n.*Num \\[label \"\\*(\\d+)\"").Groups[1].Value);
+					if (cell > 0 && same >= 2)
+						rate += long.Parse(Regex.Match(shown, "ItemsMary" + (same - 2) + " \\[label \"x (\\d+)\"").Groups[1].Value);
+					Assert.True(rate > 0, shown);
+					total += rate * 900;
+					Assert.True(run.WaitFor(() => (shown = run.Show(Mary)) == null || !shown.Contains("WinBox"), 10), run.Show(G) + run.Log());
+				}
+				// Back to play: the whole win waits to be taken, the bank still shows the money less it; score takes it.
+				WaitLabel(run, G + "LblWin", total.ToString());
+				Assert.Equal(before - 900 + total, Money("line2"));
+				WaitLabel(run, G + "LblBank", (before - 900).ToString());
+				run.Click(G + "BtnScore");
+				WaitLabel(run, G + "LblBank", Money("line2").ToString());
+				WaitLabel(run, G + "LblWin", "0");
+				before = Money("line2");
+				run.Click(G + "BtnStart");
+				Assert.True(run.WaitFor(() => Money("line2") != before, 10), run.Show(G) + run.Log());
 			}
 		}
 

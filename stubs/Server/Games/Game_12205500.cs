@@ -1,5 +1,6 @@
 // Stand-in for the game server of 12205500 (five-suit betting): the player's table runs free (54), betting on diamonds,
-// clubs, hearts, spades and king (151 → 51, clear 152 → 52, repeat 154 → 60), a card drawn (56) and the settlement (57).
+// clubs, hearts, spades and king (151 → 51, clear 152 → 52, repeat 154 → 60), a card drawn (56) and the settlement (57);
+// the jackpot pool (58) and its fall to a player (59).
 using System;
 using System.Collections.Generic;
 using Game_12205500;
@@ -18,8 +19,17 @@ namespace Server
 		/// What a unit bet on the area of the card's suit returns, in tenths: diamonds, clubs, hearts, spades, king.
 		public static readonly int[] Odds = { 38, 38, 38, 38, 200 };
 		const int Areas = (int)WXHH_WIN_TYPE.Max, Kinds = (int)WXHH_CommonVar.NOTE_MONEY_COUNT;
+		/// The jackpot (彩金) of all tables: the pool starts at PoolSeed and takes PoolCut percent of each round's bets. It
+		/// falls when it has passed a mark drawn at random up to PoolRange above the seed: at the settlement of the first
+		/// round then with bets of at least PoolMinBet, all of it to that player; then it starts again from the seed.
+		public const long PoolSeed = 10000, PoolRange = 1000, PoolMinBet = 10000;
+		public const int PoolCut = 1;
+		long pool = PoolSeed, mark;
+		readonly Random poolDraw = new Random();
 
 		public override uint GameId { get { return 12205500; } }
+
+		public Game_12205500() { mark = Mark(); }
 
 		sealed class SuitTable : Table
 		{
@@ -35,7 +45,7 @@ namespace Server
 
 		protected override Table Open(Session s, int station)
 		{
-			return new SuitTable { Station = station, Deck = new Random((int)GameId) };
+			return new SuitTable { Station = station, Deck = new Random() };
 		}
 
 		protected override void OnData(Table table, uint main, uint assistant, byte[] data)
@@ -84,6 +94,7 @@ namespace Server
 			m.nBetTime = BetTime;
 			m.nOpenPrizeTime = OpenTime;
 			m.nAccountTime = AccountTime;
+			m.n64LotterySum = pool;
 			return m;
 		}
 
@@ -183,6 +194,8 @@ namespace Server
 			m.nResultIndex = Area(t.Card);
 			Array.Copy(t.WinCount, m.nAreaWinCount, Areas);
 			Send(t, (uint)ASS_GAME_TYPE.CMD_S_STATE_UPDATE_OPENPRIZE, m);
+			pool += Sum(AreaBets(t.Grid)) * PoolCut / 100;
+			Send(t, (uint)ASS_GAME_TYPE.CMD_S_LOTTERY_POOL_UPDATE, new CMD_S_Lottery_Pool_Update { n64LotterySum = pool });
 			After(t, OpenTime, Account);
 		}
 
@@ -192,8 +205,14 @@ namespace Server
 			t.State = GameState.STATE_ACCONT;
 			long[] bets = AreaBets(t.Grid);
 			long[] wins = Returns(bets, t.Card);
-			long total = Sum(wins);
-			t.S.Account.Money += total - Sum(bets);
+			long total = Sum(wins), jackpot = 0;
+			if (pool >= mark && Sum(bets) >= PoolMinBet)
+			{
+				jackpot = pool;
+				pool = PoolSeed;
+				mark = Mark();
+			}
+			t.S.Account.Money += total - Sum(bets) + jackpot;
 			if (t.Records.Count == (int)WXHH_CommonVar.HISTORY_RECORD_COUNT) t.Records.RemoveAt(0);
 			t.Records.Add(t.Card);
 			CMD_S_State_Update_Account m = New<CMD_S_State_Update_Account>();
@@ -205,6 +224,11 @@ namespace Server
 			m.n64PlayerTotalWin = total;
 			m.n64PlayerMoney = t.S.Account.Money;
 			Send(t, (uint)ASS_GAME_TYPE.CMD_S_STATE_UPDATE_ACCOUNT, m);
+			if (jackpot > 0)
+			{
+				Send(t, (uint)ASS_GAME_TYPE.CMD_S_PLAYER_WIN_LOTTERY, new CMD_S_Player_Win_Lottery { n64PlayerWinLotteryNum = jackpot, n64PlayerMoney = t.S.Account.Money });
+				Send(t, (uint)ASS_GAME_TYPE.CMD_S_LOTTERY_POOL_UPDATE, new CMD_S_Lottery_Pool_Update { n64LotterySum = pool });
+			}
 			After(t, AccountTime, Free);
 		}
 
@@ -223,6 +247,12 @@ namespace Server
 			m.nTime = FreeTime;
 			Send(t, (uint)ASS_GAME_TYPE.CMD_S_STATE_UPDATE_FREE, m);
 			After(t, FreeTime, Begin);
+		}
+
+		// Where the pool falls next: above the seed, up to PoolRange.
+		long Mark()
+		{
+			return PoolSeed + 1 + poolDraw.Next((int)PoolRange);
 		}
 
 		/// A card of the 54: suit (the area: diamonds 0, clubs 1, hearts 2, spades 3) * 16 + rank 1..13, or a king 0x40, 0x41.
