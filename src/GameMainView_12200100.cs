@@ -2168,7 +2168,10 @@ public class GameMainView_12200100 : GameBase
     //加载选择彩金界面
     void ShowSelectPrizePanel()
     {
-
+        GameObject ui = Instantiate(Pre_Game_KJ) as GameObject;
+        ui.name = "Game_KJ";
+        ui.transform.parent = Panel_Second.transform;
+        ui.transform.localScale = Vector3.one;
     }
     private void CloseSelectPrizePanel()
     {

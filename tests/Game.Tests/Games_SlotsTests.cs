@@ -53,8 +53,8 @@ namespace Game.Tests
 				WaitLabel(run, G + "Label_DS", Server.Game_12000100.RoomBase.ToString());
 				run.Click(G + "SecondPanel/Start_Group(Clone)/UIBtn_Confirm");
 				run.Click(G + "UIBtn_GameConfirm");
-				// The round ends with the client's 56; the server's 61 then sets the coins to the account's.
-				Assert.True(run.WaitFor(() => Money("gem1") != Start && run.Label(G + "Label_All") == Money("gem1").ToString(), 30), run.Show(G) + run.Log());
+				// The round ends with the score shown and the client's 56; the server's 61 then sets the coins to the account's.
+				Assert.True(run.WaitFor(() => run.Label(G + "Label_Score") != null && run.Label(G + "Label_All") == Money("gem1").ToString(), 30), run.Show(G) + run.Log());
 				// The score the client adds up from its own table is what the server paid: stake 10 on one line.
 				long score = long.Parse(run.Label(G + "Label_Score"));
 				Assert.Equal(Start - Server.Game_12000100.RoomBase + score, Money("gem1"));
@@ -73,6 +73,103 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void GemElimination_DrillsPassTheThreeLevels_TheTreasureOpensAChestOfTheStake_ThenLevelOneAgain()
+		{
+			const int Stake = Server.Game_12000100.RoomBase;
+			const string Treasure = "Search_Team/UIBtn_StartTreasure";
+			using (PlayerRun run = Seated(12000100, "gem2"))
+			{
+				WaitLabel(run, G + "Label_All", "100000");
+				run.Click(G + "SecondPanel/Start_Group(Clone)/UIBtn_Confirm");
+				// Rounds until the treasure opens; the wall's sign shows each level the drills reach.
+				string levels = "";
+				for (int round = 0; round < 40 && run.Show(G + Treasure) == null; round++)
+				{
+					run.Click(G + "UIBtn_GameConfirm");
+					Assert.True(run.WaitFor(() => run.Show(G + Treasure) != null
+						|| run.Label(G + "Label_Score") != null && run.Label(G + "Label_All") == Money("gem2").ToString(), 30), run.Show(G) + run.Log());
+					levels += Regex.Match(run.Show(G + "UISprite_Mission"), "UI_Game_Mission_(\\d)").Groups[1].Value;
+				}
+				WaitShown(run, G + Treasure);
+				Assert.Matches("^1+2+3+$", levels);
+
+				// The five chests pay the stake times 5, 10, 20, 50 and 100; opening the treasure pays one of them.
+				long[] chests = { 50, 100, 200, 500, 1000 };
+				for (int i = 0; i < chests.Length; i++) Assert.Equal(chests[i].ToString(), run.Label(G + "Label_JBP" + i));
+				long before = Money("gem2");
+				Assert.Equal(before.ToString(), run.Label(G + "Label_All"));
+				run.Click(G + Treasure);
+				Assert.True(run.WaitFor(() => Money("gem2") != before && run.Show(G + Treasure) == null, 10), run.Show(G) + run.Log());
+				long chest = Money("gem2") - before;
+				Assert.Contains(chest, chests);
+				Assert.Equal("恭喜您在探宝中，获得[b][ff00ff]" + chest + "[/b][-]点数。", run.Labels(G + "System_Table")[0]);
+				WaitLabel(run, G + "Label_All", Money("gem2").ToString());
+
+				// Play starts over on level 1.
+				before = Money("gem2");
+				run.Click(G + "SecondPanel/Start_Group(Clone)/UIBtn_Confirm");
+				run.Click(G + "UIBtn_GameConfirm");
+				Assert.True(run.WaitFor(() => run.Label(G + "Label_Score") != null && run.Label(G + "Label_All") == Money("gem2").ToString(), 30), run.Show(G) + run.Log());
+				Assert.Equal(before - Stake + long.Parse(run.Label(G + "Label_Score")), Money("gem2"));
+				Assert.Contains("UI_Game_Mission_1", run.Show(G + "UISprite_Mission"));
+			}
+		}
+
+		/// What the reel slot's screen showed for a spin: the free games its tip tells are left, the coins at the answer (before
+		/// a win moves in), the reels at rest that show a coin and an edict, the jackpot its note shows when coins won one.
+		sealed class Reels
+		{
+			public int FreeLeft, CoinReels, EdictReels;
+			public long Coins, Pool;
+		}
+
+		/// Presses the button if it shows (frames run on between commands: it may go between the look and the press).
+		static bool Press(PlayerRun run, string path)
+		{
+			if (run.Show(path) == null) return false;
+			try { run.Click(path); return true; }
+			catch (Xunit.Sdk.XunitException) when (run.Show(path) == null) { return false; }
+		}
+
+		/// A spin as the player makes it: Go (pressed again until the game takes it: a win waiting moves in first), the answer
+		/// (Go turns to Stop, a jackpot's note shows for two seconds), Stop, the reels at rest.
+		static Reels Spin(PlayerRun run)
+		{
+			const string Note = G + "PanelSecond/Game_CaiJinNote(Clone)/Note/Label";
+			Assert.True(run.WaitFor(() => !Press(run, G + "UIBtn_Go"), 30), run.Show(G) + run.Log());
+			Reels r = new Reels();
+			Match tip = Regex.Match(run.Label(G + "UILb_Tip"), "剩(\\d+)次免费游戏|最后一次免费游戏");
+			r.FreeLeft = tip.Groups[1].Success ? int.Parse(tip.Groups[1].Value) : tip.Success ? 1 : 0;
+			r.Coins = long.Parse(run.Label(G + "UILb_MyMoney"));
+			run.WaitFor(() => run.Show(Note) != null, 0.4);
+			string note = run.Label(Note);
+			// Stop turns back to Go at once; the reels stop one by one within a second.
+			Press(run, G + "UIBtn_Stop");
+			run.Wait(1);
+			string icons = run.Show(G + "GO_AniGroup");
+			for (int reel = 0; reel < 5; reel++)
+			{
+				string column = "";
+				for (int row = 0; row < 3; row++) column += Regex.Match(icons, "Icon_" + (row * 5 + reel) + " \\[sprite \"(\\w+)\"").Groups[1].Value;
+				if (column.Contains("TONGQIAN")) r.CoinReels++;
+				if (column.Contains("SHENGZHI")) r.EdictReels++;
+			}
+			Assert.Equal(r.CoinReels >= 3, note != null);
+			if (note == null) return r;
+			r.Pool = long.Parse(note);
+			// The note goes before the next spin.
+			Assert.True(run.WaitFor(() => run.Show(Note) == null, 5), run.Show(G) + run.Log());
+			return r;
+		}
+
+		/// The screen shows what the account holds: the coins and the win beside them (in free games their total so far).
+		void CoinsAndWinAreTheAccount(PlayerRun run, string name)
+		{
+			Assert.True(run.WaitFor(() => long.Parse(run.Label(G + "UILb_MyMoney")) + long.Parse(run.Label(G + "UILb_WinMoney")) == Money(name), 5),
+				run.Show(G) + run.Log());
+		}
+
+		[Fact]
 		public void ReelSlot_ASpinCostsPointsTimesLinesTimesChip_AWinLightsTheHelpsPayTable_AndIsDoubledUpOnACard_ThenLeave()
 		{
 			using (PlayerRun run = Seated(12101100, "reel1"))
@@ -85,18 +182,20 @@ namespace Game.Tests
 				run.Click(G + "UIBtn_StartHelp");
 				WaitShown(run, Help + "Page_1");
 				long before = Start, win = 0;
-				for (int spin = 0; spin < 6 && win == 0; spin++)
+				int freeLeft = 0;
+				for (int spin = 0; spin < 60 && win == 0; spin++)
 				{
-					run.Click(G + "UIBtn_Go");
-					Assert.True(run.WaitFor(() => Money("reel1") != before, 10), run.Show(G) + run.Log());
-					run.Wait(8);
-					win = long.Parse(run.Label(G + "UILb_WinMoney"));
-					Assert.Equal(before - 250 + win, Money("reel1"));
-					// The coins show the cost taken; a win waits beside them until the next Go moves it in.
-					Assert.Equal((before - 250).ToString(), run.Label(G + "UILb_MyMoney"));
+					Reels r = Spin(run);
+					// The coins show the cost taken (nothing in free games) and a jackpot won; a win waits beside them until
+					// the next Go moves it in.
+					if (freeLeft == 0) Assert.Equal(before - 250 + r.Pool, r.Coins);
+					CoinsAndWinAreTheAccount(run, "reel1");
+					// A plain spin's win may be doubled up.
+					if (freeLeft == 0 && r.Pool == 0) win = long.Parse(run.Label(G + "UILb_WinMoney"));
+					freeLeft = r.FreeLeft;
 					before = Money("reel1");
 				}
-				Assert.True(win > 0, "no win in six spins");
+				Assert.True(win > 0, "no win in 60 spins");
 				Assert.Matches("Label_[A-Za-z]+_1_[2-5]", run.Show(Help + "Page_1"));
 				run.Click(Help + "UIBtn_BackMain");
 				Assert.Null(run.Show(Help));
@@ -124,6 +223,60 @@ namespace Game.Tests
 				WaitShown(run, G + "PanelSecond/ShowMsgBox(Clone)/NGUIBtn_OK");
 				run.Click(G + "PanelSecond/ShowMsgBox(Clone)/NGUIBtn_OK");
 				InTheHall(run, "reel1");
+			}
+		}
+
+		[Fact]
+		public void ReelSlot_EdictsOnThreeReelsWinTenFreeGames_CoinsOnThreeAJackpotPoolTheBetsGrow_ThenPaidSpinsAgain()
+		{
+			const string Box = G + "PanelSecond/ShowMsgBox(Clone)/UILbl_NoteMsg";
+			string[] pools = { G + "mPoolBig", G + "mPoolMiddle", G + "mPoolSmall" };
+			using (PlayerRun run = Seated(12101100, "reel2"))
+			{
+				WaitLabel(run, G + "UILb_AllNoteMoney", "250");
+				int freeLeft = 0, freeGames = 0;
+				long freeWin = 0, jackpot = 0;
+				bool freeDone = false;
+				for (int spin = 0; spin < 80 && !(freeDone && jackpot > 0); spin++)
+				{
+					long before = Money("reel2");
+					long[] pool = new long[3];
+					for (int i = 0; i < 3; i++) pool[i] = long.Parse(run.Label(pools[i]).Replace(",", ""));
+					long cost = freeLeft > 0 ? 0 : 250;
+					Reels r = Spin(run);
+					if (freeLeft == 0) Assert.Equal(before - cost + r.Pool, r.Coins);
+					// Each paid stake grows the pools; coins on 3, 4, 5 reels win the small, middle, big one: at one point a line
+					// on 25 lines a tenth of it.
+					if (r.CoinReels >= 3)
+					{
+						int won = 5 - r.CoinReels;
+						Assert.Equal((pool[won] + cost / Server.Round_12101100.PoolParts[won]) / 10, r.Pool);
+						jackpot = r.Pool;
+					}
+					// Edicts on three reels win ten free games more; a free game takes one and costs nothing.
+					Assert.Equal((freeLeft > 0 ? freeLeft - 1 : 0) + (r.EdictReels >= 3 ? 10 : 0), r.FreeLeft);
+					if (freeLeft > 0)
+					{
+						Assert.True(Money("reel2") >= before);
+						freeWin += Money("reel2") - before;
+						freeGames++;
+					}
+					// After the last the box tells what they won together.
+					if (freeLeft > 0 && r.FreeLeft == 0)
+					{
+						Assert.True(run.WaitFor(() => run.Label(Box) == "免费游戏总赢: " + freeWin, 15), run.Show(G) + run.Log());
+						freeDone = true;
+					}
+					freeLeft = r.FreeLeft;
+				}
+				Assert.True(freeDone && jackpot > 0, "free games " + freeGames + ", jackpot " + jackpot);
+				Assert.True(freeGames >= 10);
+
+				// Paid spins again.
+				long last = Money("reel2");
+				Reels next = Spin(run);
+				Assert.Equal(last - 250 + next.Pool, next.Coins);
+				CoinsAndWinAreTheAccount(run, "reel2");
 			}
 		}
 
@@ -159,6 +312,69 @@ namespace Game.Tests
 				Assert.Equal("是否退出游戏？", run.Label(MsgBox + "Label_Msg"));
 				run.Click(MsgBox + "Button_OK");
 				InTheHall(run, "car1");
+			}
+		}
+
+		[Fact]
+		public void CarWheel_SpecialPrizesPayTheAreasTheyLight_TheJackpotOpensTheChoice_APickedCardPaysItsBase_ThenBettingAgain()
+		{
+			const string Areas = G + "PannelSecond_Game_Group/Xiazhu_Control/";
+			const string Choice = G + "PanelSecond/Game_KJ/";
+			byte[] bases = Server.Game_12200100.Base;
+			using (PlayerRun run = Seated(12200100, "car2"))
+			{
+				// A chip of 100 on each of the twelve logos in one betting; auto bets them again each round.
+				Assert.True(run.WaitFor(() =>
+				{
+					for (int i = 0; i < 12; i++)
+						if (run.Label(Areas + "Area_" + i + "/Label_Chip") == "0") run.Click(Areas + "Area_" + i);
+					run.Wait(0.5);
+					for (int i = 0; i < 12; i++)
+						if (run.Label(Areas + "Area_" + i + "/Label_Chip") != "100") return false;
+					return true;
+				}, 60), run.Show(G) + run.Log());
+				run.Click(Areas + "Button_Auto");
+				for (int round = 0; round < 15 && run.Show(Choice) == null; round++)
+				{
+					long before = Money("car2");
+					WaitShown(run, G + "Win_Chips_Bg", 60);
+					long back = long.Parse(run.Label(G + "Win_Chips"));
+					Assert.Equal(before - 1200 + back, Money("car2"));
+					// The wheel stops within two seconds of the settlement; the newest of the history is its logo. Its area pays
+					// its base, a double twice that, big three the bases of its car's three colours, big four of its colour's four cars.
+					run.Wait(2);
+					Match newest = Regex.Match(run.Show(G + "UI_Result"), "Icon \\[sprite \"UI_Game_Icon_(\\w+)\"[\\s\\S]*?Box \\[sprite \"UI_Game_IconBox_(\\w+)_O\"");
+					int logo = System.Array.IndexOf(new[] { "Benz", "BMW", "Audi", "Volkswagen" }, newest.Groups[1].Value) * 3
+						+ System.Array.IndexOf(new[] { "Red", "Green", "Yellow" }, newest.Groups[2].Value);
+					int car = logo / 3 * 3, colour = logo % 3;
+					Assert.Contains((int)(back / 100), new[] { bases[logo], 2 * bases[logo], bases[car] + bases[car + 1] + bases[car + 2],
+						bases[colour] + bases[colour + 3] + bases[colour + 6] + bases[colour + 9] });
+					if (run.Show(Choice) == null) Assert.True(run.WaitFor(() => run.Show(G + "Win_Chips_Bg") == null, 30), run.Show(G) + run.Log());
+				}
+				// The jackpot: twelve cards; the one picked shows its base, the others theirs (the twelve logos' bases), and it pays
+				// the base times the bet on the logo.
+				WaitShown(run, Choice + "Reward_0");
+				long had = Money("car2");
+				run.Click(Choice + "Reward_4");
+				// The cards show for two seconds more.
+				MatchCollection cards = null;
+				Assert.True(run.WaitFor(() => (cards = Regex.Matches(run.Show(Choice) ?? "", "Label_Base \\[label \"(\\d+)\"")).Count == 12, 5), run.Show(G) + run.Log());
+				int[] shown = new int[12];
+				for (int i = 0; i < 12; i++) shown[i] = int.Parse(cards[i].Groups[1].Value);
+				long picked = 100 * shown[4];
+				System.Array.Sort(shown);
+				int[] all = new int[12];
+				for (int i = 0; i < 12; i++) all[i] = bases[i];
+				System.Array.Sort(all);
+				Assert.Equal(all, shown);
+				Assert.Equal("恭喜你中了" + picked + "游戏币", run.NoteText());
+				Assert.Equal(had + picked, Money("car2"));
+				Assert.Null(run.Show(Choice));
+
+				// The next betting, the bets made again.
+				Assert.True(run.WaitFor(() => run.Show(G + "Win_Chips_Bg") == null, 30), run.Show(G) + run.Log());
+				WaitLabel(run, Areas + "Area_11/Label_Chip", "100");
+				Assert.Equal(had + picked, Money("car2"));
 			}
 		}
 

@@ -1,5 +1,7 @@
-// Stand-in for the game server of 12101100 (reel slot): the room's settings and pay table (GameInfo), a spin of five reels
-// of three icons paid on 25 lines (56 → 76), the double-up guess of the win (62 → 62/63), the player leaving (66).
+// Stand-in for the game server of 12101100 (reel slot): the room's settings, pay table and jackpot pools (GameInfo), a spin
+// of five reels of three icons paid on 25 lines, the dragon wild (56 → 76): edicts on three reels or more win ten free games,
+// coins on three reels or more a jackpot pool (75), which grow from the bets (60), as the game's tips tell; the double-up guess
+// of the win (62 → 62/63), the player leaving (66).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -17,14 +19,26 @@ namespace Server
 		/// The chips a line bet is made of (server units), the chip and the points per line the player starts with.
 		public static readonly int[] Chips = { 1, 10, 100, 1000, 10000 };
 		public const int StartChip = 10, StartPoints = 1;
-		/// Icon kinds a reel shows (AnimationKind 0..9; the coin and the edict of the free games are not drawn here).
-		public const int Kinds = 10;
+		/// Icon kinds a reel shows (AnimationKind): 0..9 paid on lines, the dragon standing in for any of them, the coin and
+		/// the edict counted on any row of a reel; how often each is drawn, and in free games (fewer edicts, so that free games
+		/// seldom win more).
+		public const int Dragon = 9, Coin = 10, Edict = 11;
+		public static readonly int[] Weights = { 14, 14, 12, 12, 10, 10, 8, 8, 6, 8, 14, 14 }, FreeWeights = { 14, 14, 12, 12, 10, 10, 8, 8, 6, 8, 14, 4 };
+		/// The free games that edicts on 3 reels or more win (again in free games); they are played at the stake that won them.
+		public const int FreeGames = 10;
+		/// The jackpot pools (big, middle, small: coins on 5, 4, 3 reels), shared by every table: what each starts from
+		/// and keeps at least, and the part of each paid stake each grows by (1 in PoolParts). A pool won pays its amount
+		/// times the points per line over 10 times the lines over 25.
+		public static readonly long[] PoolSeeds = { 1000000, 100000, 10000 };
+		public static readonly int[] PoolParts = { 100, 50, 25 };
+		public const int MaxPoints = 10;
+		static readonly long[] Pools = (long[])PoolSeeds.Clone();
 		/// What a line pays per point and chip: kind * 4 + (count - 2) for 2..5 like icons from the first reel
 		/// (the client reads it as GameInfo.mPoint).
 		public static readonly int[] Pays =
 		{
 			0, 5, 10, 25,  0, 5, 10, 30,  0, 5, 15, 35,  0, 10, 20, 40,  0, 10, 25, 50,
-			0, 15, 40, 100,  0, 20, 50, 150,  0, 25, 75, 200,  2, 30, 100, 300,  2, 40, 150, 500,
+			0, 15, 40, 100,  0, 20, 50, 150,  0, 25, 75, 200,  2, 30, 100, 300,  2, 40, 150, 1000,
 			0, 0, 0, 0,  0, 0, 0, 0,
 		};
 		/// The row of each reel a line runs through (0 top).
@@ -43,20 +57,26 @@ namespace Server
 
 		sealed class SlotTable : Table
 		{
-			/// The last spin's win, which the guess may double or lose.
+			/// The last spin's win, which the guess may double or lose (at the end of free games their whole win).
 			public long Win;
-			public Random Draw;
+			/// Free games left, what they have won so far and the stake that won them.
+			public int FreeLeft;
+			public long FreeWin;
+			public StartAsktag FreeAsk;
+			public readonly Random Draw = new Random();
 		}
 
-		/// One line's win: the line, the kind, how many like icons from the first reel, the multiplier.
+		/// One line's win: the line, the kind, how many like icons from the first reel, the multiplier; or the coins or edicts
+		/// of a spin (Line 0, Pay 0). Lit: the row + 1 of its icon on each reel, 0 for none.
 		public struct LineWin
 		{
 			public int Line, Kind, Count, Pay;
+			public byte[] Lit;
 		}
 
 		protected override Table Open(Session s, int station)
 		{
-			return new SlotTable { Station = station, Draw = new Random((int)GameId) };
+			return new SlotTable { Station = station };
 		}
 
 		protected override void OnData(Table table, uint main, uint assistant, byte[] data)
@@ -82,17 +102,20 @@ namespace Server
 			m.mMoney = t.S.Account.Money;
 			m.mRollWinMoneyTime = 1;
 			m.mRollMoneyTime = 2;
-			m.mPoolMoney = new long[] { 1000000, 100000, 10000 };
+			lock (Pools) m.mPoolMoney = (long[])Pools.Clone();
 			Array.Copy(Pays, m.mPoint, Pays.Length);
-			for (int i = 0; i < m.mInitPrize.Length; i++) m.mInitPrize[i] = (byte)t.Draw.Next(Kinds);
+			m.mInitPrize = Icons(t.Draw, Weights);
 			Array.Copy(Chips, m.NoteMoney, Chips.Length);
 			return m;
 		}
 
-		// A spin: cost = points per line * lines * chip; the icons (row by row), the lines won, the money after.
+		// A spin: cost = points per line * lines * chip (a free game costs nothing and plays the stake that won it); the
+		// icons (row by row), the lines won, then the edicts and the coins, the money after; the jackpot won (75), the pools (60).
 		void Spin(SlotTable t, StartAsktag ask)
 		{
-			long cost = (long)ask.mPoint * ask.mLineCount * ask.mNotePoint;
+			bool free = t.FreeLeft > 0;
+			if (free) ask = t.FreeAsk;
+			long cost = free ? 0 : (long)ask.mPoint * ask.mLineCount * ask.mNotePoint;
 			object m = New("StartAskResulttag2");
 			Set(m, "mDeskStation", ask.mDeskStation);
 			Set(m, "mLineCount", ask.mLineCount);
@@ -105,22 +128,51 @@ namespace Server
 				Send(t, (uint)ASS_MSG_TYPE.ASS_PLAYER_ASK_64, DataParse.StructToBytes(m));
 				return;
 			}
-			byte[] icons = new byte[Reels * Rows];
-			for (int i = 0; i < icons.Length; i++) icons[i] = (byte)t.Draw.Next(Kinds);
+			byte[] icons = Icons(t.Draw, free ? FreeWeights : Weights);
 			List<LineWin> wins = Wins(icons, ask.mLineCount);
 			long points = 0;
+			foreach (LineWin w in wins) points += w.Pay;
+			if (wins.Count > LineCount - 2) wins.RemoveRange(LineCount - 2, wins.Count - (LineCount - 2));
+			LineWin edicts = Scatter(icons, Edict), coins = Scatter(icons, Coin);
+			int freeWon = edicts.Count >= 3 ? FreeGames : 0, pool = Reels - coins.Count;
+			int edictLine = freeWon > 0 ? wins.Count : 255;
+			if (freeWon > 0) wins.Add(edicts);
+			// The coin round (1, 3 in free games) shows the coins last.
+			if (pool < 3) wins.Add(coins);
+			byte state;
+			if (free)
+			{
+				t.FreeLeft += freeWon - 1;
+				state = (byte)(t.FreeLeft == 0 ? 4 : pool < 3 ? 3 : 2);
+			}
+			else
+			{
+				t.FreeLeft = freeWon;
+				t.FreeAsk = ask;
+				t.FreeWin = 0;
+				state = (byte)(pool < 3 ? 1 : 0);
+			}
+			long poolWin = 0;
+			lock (Pools)
+			{
+				for (int i = 0; i < Pools.Length; i++) Pools[i] += cost / PoolParts[i];
+				if (pool < 3)
+				{
+					poolWin = Pools[pool] * ask.mPoint * ask.mLineCount / (MaxPoints * LineCount);
+					Pools[pool] = Math.Max(PoolSeeds[pool], Pools[pool] - poolWin);
+				}
+			}
 			byte[] rows = new byte[125], lines = new byte[25], aniPoints = new byte[25];
 			for (int i = 0; i < wins.Count; i++)
 			{
-				LineWin w = wins[i];
-				points += w.Pay;
-				lines[i] = (byte)w.Line;
-				aniPoints[i] = (byte)(w.Kind + 16 * w.Count);
-				for (int reel = 0; reel < w.Count; reel++) rows[i * 5 + reel] = (byte)(Lines[w.Line][reel] + 1);
+				lines[i] = (byte)wins[i].Line;
+				aniPoints[i] = (byte)(wins[i].Kind + 16 * wins[i].Count);
+				Array.Copy(wins[i].Lit, 0, rows, i * 5, Reels);
 			}
 			long win = points * ask.mPoint * ask.mNotePoint;
-			t.Win = win;
-			t.S.Account.Money += win - cost;
+			if (free) t.FreeWin += win + poolWin;
+			t.Win = !free ? win : state == 4 ? t.FreeWin : 0;
+			t.S.Account.Money += win + poolWin - cost;
 			Set(m, "mNotePoint", cost);
 			Set(m, "mWinPoint", points);
 			Set(m, "mAnimation", icons);
@@ -128,25 +180,89 @@ namespace Server
 			Set(m, "mPrizeLine", lines);
 			Set(m, "mLineAniPoint", aniPoints);
 			Set(m, "mPrizeLineCount", (byte)wins.Count);
-			Set(m, "mEdictLineIndex", (byte)255);
+			Set(m, "mFreeGame", state);
+			Set(m, "mFreeGameCount", (byte)t.FreeLeft);
+			Set(m, "mEdictState", (byte)(freeWon > 0 ? 1 : 0));
+			Set(m, "mEdictLineIndex", (byte)edictLine);
+			Set(m, "mGetBigPool", (byte)(pool == 0 ? 1 : 0));
+			Set(m, "mGetMiddlePool", (byte)(pool == 1 ? 1 : 0));
+			Set(m, "mGetSmallPool", (byte)(pool == 2 ? 1 : 0));
 			Set(m, "mWinMoney", win);
+			Set(m, "mFreeWinMoney", free ? t.FreeWin : 0);
 			Set(m, "mMoney", t.S.Account.Money);
+			Set(m, "mWinPool", poolWin);
 			Send(t, (uint)ASS_MSG_TYPE.ASS_PLAYER_ASK_64, DataParse.StructToBytes(m));
+			if (poolWin > 0)
+			{
+				CMD_S_Player_Win_Lottery lottery = new CMD_S_Player_Win_Lottery();
+				lottery.nLotteryType = pool + 1;
+				lottery.nLotteryNum = (int)poolWin;
+				Send(t, (uint)ASS_MSG_TYPE.ASS_USER_WIN_LOTTERY, lottery);
+			}
+			PoolInfo pools = new PoolInfo();
+			lock (Pools) pools.Money = (long[])Pools.Clone();
+			Send(t, (uint)ASS_MSG_TYPE.ASS_UPDATE_POOL, pools);
 		}
 
-		/// The lines won among the first lineCount: like icons on the line from the first reel, paid by Pays.
+		/// Icons drawn by the weights, row by row.
+		static byte[] Icons(Random draw, int[] weights)
+		{
+			int all = 0;
+			foreach (int w in weights) all += w;
+			byte[] icons = new byte[Reels * Rows];
+			for (int i = 0; i < icons.Length; i++)
+			{
+				int n = draw.Next(all), kind = 0;
+				while (n >= weights[kind]) n -= weights[kind++];
+				icons[i] = (byte)kind;
+			}
+			return icons;
+		}
+
+		/// The lines won among the first lineCount: like icons on the line from the first reel, dragons standing in for the
+		/// first other kind on it (or paid as dragons where that pays more), paid by Pays.
 		public static List<LineWin> Wins(byte[] icons, int lineCount)
 		{
 			List<LineWin> wins = new List<LineWin>();
 			for (int line = 0; line < lineCount && line < Lines.Length; line++)
 			{
-				int kind = icons[Lines[line][0] * Reels];
-				int count = 1;
-				while (count < Reels && icons[Lines[line][count] * Reels + count] == kind) count++;
-				int pay = count >= 2 ? Pays[kind * 4 + count - 2] : 0;
-				if (pay > 0) wins.Add(new LineWin { Line = line, Kind = kind, Count = count, Pay = pay });
+				int dragons = 0;
+				while (dragons < Reels && Icon(icons, line, dragons) == Dragon) dragons++;
+				int kind = Dragon, count = dragons;
+				int pay = count >= 2 ? Pays[Dragon * 4 + count - 2] : 0;
+				if (dragons < Reels && Icon(icons, line, dragons) < Coin)
+				{
+					int other = Icon(icons, line, dragons), run = dragons + 1;
+					while (run < Reels && (Icon(icons, line, run) == other || Icon(icons, line, run) == Dragon)) run++;
+					if (run >= 2 && Pays[other * 4 + run - 2] > pay)
+					{
+						kind = other;
+						count = run;
+						pay = Pays[other * 4 + run - 2];
+					}
+				}
+				if (pay == 0) continue;
+				byte[] rows = new byte[Reels];
+				for (int reel = 0; reel < count; reel++) rows[reel] = (byte)(Lines[line][reel] + 1);
+				wins.Add(new LineWin { Line = line, Kind = kind, Count = count, Pay = pay, Lit = rows });
 			}
 			return wins;
+		}
+
+		static int Icon(byte[] icons, int line, int reel)
+		{
+			return icons[Lines[line][reel] * Reels + reel];
+		}
+
+		/// The reels that show the kind on any row (Count), the top row of it on each.
+		public static LineWin Scatter(byte[] icons, int kind)
+		{
+			LineWin w = new LineWin { Kind = kind, Lit = new byte[Reels] };
+			for (int reel = 0; reel < Reels; reel++)
+				for (int row = Rows - 1; row >= 0; row--)
+					if (icons[row * Reels + reel] == kind) w.Lit[reel] = (byte)(row + 1);
+			foreach (byte r in w.Lit) if (r > 0) w.Count++;
+			return w;
 		}
 
 		// The double-up of the last win: a card is drawn (suit * 16 + rank 0..13); a right guess adds to the win, a

@@ -1,5 +1,6 @@
 // Stand-in for the game server of 12200100 (car-logo wheel): the player's table runs betting on the twelve car logos and
-// banker/tie/player (56 bet, 57 repeat, 59 clear), the wheel's stop (53 state 2) and the settlement (53 state 3).
+// banker/tie/player (56 bet, 57 repeat, 59 clear), the wheel's stop (53 state 2) with now and then a special prize, and the
+// settlement (53 state 3); the jackpot special lets a player with a bet on the logo pick one of twelve hidden bases (62).
 using System;
 using System.Collections.Generic;
 using Game_12200100;
@@ -8,16 +9,21 @@ namespace Server
 {
 	public sealed class Game_12200100 : TableRound
 	{
-		/// Phase lengths in game seconds.
-		public const int BetTime = 20, OpenTime = 15, AccountTime = 5;
+		/// Phase lengths in game seconds. The client shows a jackpot, big three or big four ten seconds before it turns the
+		/// wheel: their stop lasts SpecialWait more, the wheel then stops early in the settlement, and the jackpot's pick
+		/// (shown when the wheel has stopped) adds ChoiceTime to the settlement.
+		public const int BetTime = 10, OpenTime = 10, SpecialWait = 5, AccountTime = 5, ChoiceTime = 10;
 		/// The chips of the five chip buttons (server units).
 		public static readonly int[] Chips = { 100, 1000, 10000, 50000, 100000 };
 		/// What a winning area returns per unit bet: the logos (car * 3 + colour), then banker, tie, player.
 		public static readonly byte[] Base = { 40, 30, 20, 25, 20, 15, 15, 12, 10, 10, 8, 5, 2, 8, 2 };
 		/// The wheel's places; place i stops on logo i % 12.
 		public const int Places = 24;
-		/// PrizeSpecial of a plain round (PRIZE_SPECIAL_TYPE.CARD_SPECIAL_MAX).
+		/// PrizeSpecial of a plain round (PRIZE_SPECIAL_TYPE.CARD_SPECIAL_MAX); the chances in a hundred of the specials
+		/// (jackpot, big three: the result's car in its three colours, double: the result pays twice, big four: the result's
+		/// colour on the four cars).
 		public const byte NoSpecial = (byte)PRIZE_SPECIAL_TYPE.CARD_SPECIAL_MAX;
+		public static readonly int[] SpecialChances = { 40, 6, 6, 6 };
 		const int Areas = GameMainMgr_12200100.AREA_COUNT, Logos = GameMainMgr_12200100.CAR_COUNT;
 		const byte Betting = 1, Opening = 2, Accounts = 3;
 
@@ -28,13 +34,15 @@ namespace Server
 			public byte State = Betting;
 			public readonly int[] Bets = new int[Areas], LastBets = new int[Areas];
 			public readonly List<int> Results = new List<int>();
-			public byte Prize, ZXH;
-			public Random Wheel;
+			public byte Prize, ZXH, Special = NoSpecial;
+			/// The jackpot's pick is open (from the wheel's stop to the next betting).
+			public bool Choice;
+			public readonly Random Wheel = new Random();
 		}
 
 		protected override Table Open(Session s, int station)
 		{
-			return new WheelTable { Station = station, Wheel = new Random((int)GameId) };
+			return new WheelTable { Station = station };
 		}
 
 		protected override void OnData(Table table, uint main, uint assistant, byte[] data)
@@ -52,6 +60,8 @@ namespace Server
 				Repeat(t);
 			else if (assistant == 59)
 				Clear(t);
+			else if (assistant == 62)
+				Pick(t, Read<SelectPrizeResult>(data).mIndex);
 		}
 
 		// The station record while betting (GameStateData_Note; its head is GameStation_Head).
@@ -128,44 +138,79 @@ namespace Server
 			Send(t, 59, m);
 		}
 
+		// The wheel stops on a logo as its base implies, one of its two places; banker, tie or player as their pays (2, 8, 2)
+		// imply; perhaps a special.
 		void Open(Table table)
 		{
 			WheelTable t = (WheelTable)table;
 			t.State = Opening;
-			t.Prize = (byte)t.Wheel.Next(Places);
-			t.ZXH = (byte)t.Wheel.Next(3);
+			int logo = Draw(t.Wheel, 0, Logos);
+			t.Prize = (byte)(logo + Logos * t.Wheel.Next(Places / Logos));
+			t.ZXH = (byte)(Draw(t.Wheel, Logos, 3) - Logos);
+			int draw = t.Wheel.Next(100);
+			t.Special = 0;
+			while (t.Special < NoSpecial && draw >= SpecialChances[t.Special]) draw -= SpecialChances[t.Special++];
+			t.Choice = t.Special == (byte)PRIZE_SPECIAL_TYPE.CARD_SPECIAL_PRIZE && t.Bets[logo] > 0;
+			int time = OpenTime + (t.Special == NoSpecial || t.Special == (byte)PRIZE_SPECIAL_TYPE.CARD_SPECIAL_DOUBLE ? 0 : SpecialWait);
 			GameStateUpdate_OpenPrize m = new GameStateUpdate_OpenPrize();
 			m.iState = Opening;
-			m.Tick = OpenTime * 1000;
+			m.Tick = time * 1000;
 			m.PrizeIndex = t.Prize;
-			m.PrizeSpecial = NoSpecial;
+			m.PrizeSpecial = t.Special;
 			m.mSpecial = new byte[4];
+			// Big three and big four land on mSpecial[0].
+			m.mSpecial[0] = t.Prize;
 			m.PrizeZXH = t.ZXH;
-			m.WinLoseMoney = Return(t.Bets, t.Prize % Logos, t.ZXH);
+			m.WinLoseMoney = Return(t.Bets, logo, t.ZXH, t.Special);
 			Send(t, 53, m);
-			After(t, OpenTime, Account);
+			After(t, time, Account);
 		}
 
 		void Account(Table table)
 		{
 			WheelTable t = (WheelTable)table;
 			t.State = Accounts;
-			t.S.Account.Money += Return(t.Bets, t.Prize % Logos, t.ZXH) - Total(t.Bets);
-			if (t.Results.Count == 20) t.Results.RemoveAt(0);
+			t.S.Account.Money += Return(t.Bets, t.Prize % Logos, t.ZXH, t.Special) - Total(t.Bets);
+			// The history: the result, then a special as a mark of its own (ZXH 3 and up).
 			t.Results.Add(t.Prize % Logos | t.ZXH << 8);
+			if (t.Special != NoSpecial) t.Results.Add(t.Special + 3 << 8);
+			while (t.Results.Count > 20) t.Results.RemoveAt(0);
 			Array.Copy(t.Bets, t.LastBets, Areas);
 			Array.Clear(t.Bets, 0, Areas);
 			GameStateUpdate m = new GameStateUpdate();
 			m.iState = Accounts;
-			m.Tick = AccountTime * 1000;
+			int time = AccountTime + (t.Choice ? ChoiceTime : 0);
+			m.Tick = time * 1000;
 			Send(t, 53, m);
-			After(t, AccountTime, Begin);
+			After(t, time, Begin);
+		}
+
+		// The jackpot's pick: the twelve logos' bases in a shuffled order behind the cards; the card picked pays its base
+		// times the bet on the result's logo.
+		void Pick(WheelTable t, int index)
+		{
+			if (!t.Choice || index < 0 || index >= Logos) return;
+			t.Choice = false;
+			SelectPrizeResultTag m = new SelectPrizeResultTag();
+			m.nDeskStation = (byte)t.Station;
+			m.nBase = new int[Logos];
+			for (int i = 0; i < Logos; i++) m.nBase[i] = Base[i];
+			for (int i = Logos - 1; i > 0; i--)
+			{
+				int j = t.Wheel.Next(i + 1), b = m.nBase[i];
+				m.nBase[i] = m.nBase[j];
+				m.nBase[j] = b;
+			}
+			m.winLoseMoney = t.LastBets[t.Prize % Logos] * m.nBase[index];
+			t.S.Account.Money += m.winLoseMoney;
+			Send(t, 62, m);
 		}
 
 		void Begin(Table table)
 		{
 			WheelTable t = (WheelTable)table;
 			t.State = Betting;
+			t.Choice = false;
 			GameStateUpdate_Note m = new GameStateUpdate_Note();
 			m.iState = Betting;
 			m.Tick = BetTime * 1000;
@@ -174,11 +219,25 @@ namespace Server
 			After(t, BetTime, Open);
 		}
 
-		/// What the bets return when the wheel stops on the logo (0..11) with banker (0), tie (1) or player (2): the logo's
-		/// area pays Base times its bet, banker and player twice, tie eight times (as the settlement shows: BetRRp).
-		public static int Return(int[] bets, int logo, int zxh)
+		/// What the bets return when the wheel stops on the logo (0..11) with banker (0), tie (1) or player (2) and the special:
+		/// the areas it lights (the logo; big three, big four: theirs, CommonTool.GetBlinkListBySpecialIndex) pay Base times
+		/// their bets, a double twice that; banker and player twice, tie eight times (as the settlement shows: BetRRp).
+		public static int Return(int[] bets, int logo, int zxh, int special)
 		{
-			return bets[logo] * Base[logo] + bets[Logos + zxh] * (zxh == 1 ? 8 : 2);
+			int all = bets[Logos + zxh] * (zxh == 1 ? 8 : 2);
+			foreach (int area in CommonTool.GetBlinkListBySpecialIndex(special, logo))
+				all += bets[area] * Base[area] * (special == (int)PRIZE_SPECIAL_TYPE.CARD_SPECIAL_DOUBLE ? 2 : 1);
+			return all;
+		}
+
+		// One of the areas from..from + count - 1, each drawn about as often as its base implies (1 in Base).
+		static int Draw(Random wheel, int from, int count)
+		{
+			int all = 0;
+			for (int i = from; i < from + count; i++) all += 1200 / Base[i];
+			int draw = wheel.Next(all), area = from;
+			while (draw >= 1200 / Base[area]) draw -= 1200 / Base[area++];
+			return area;
 		}
 	}
 }
