@@ -1,8 +1,11 @@
 // Stand-in for the server of game 20600400, mahjong: a plain round of four seats, the player's and three played by the
 // server itself (not seated in the hall, so the table shows only the player). The player is the banker, dealt first:
 // 13 tiles and the first draw. Each turn the player draws, may win on a self-drawn hand (four sets and a pair) or
-// discards; the other seats draw and discard in turn, unseen, and win the same way. A win takes the stake from each
-// other seat; an empty wall ends the round drawn. Claims (pung, kong, win on a discard) are not offered.
+// discards; the other seats draw and discard in turn (their tiles unseen) and win the same way. When a seat's discard
+// makes a pung, a kong or a win with the player's hand, the player is offered it or a pass: a pung is laid open and
+// the player discards, a kong is laid open and the player draws again, and the turn goes on from the player; a pass
+// lets the next seat play. A self-drawn win takes the stake from each other seat, a win on a discard from the
+// discarder; an empty wall ends the round drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +19,7 @@ namespace Server
 		// Message ids (main 180; the sit-down is main 150, assistant 1; agree is 180, 1).
 		const uint AgreeS = 1, SceneS = 2, StartS = 513, SendMjS = 515, TouchS = 516, NotifyS = 517, FailS = 518, SuccS = 519, EndS = 521, TimeS = 528;
 		const uint ActionC = 262;
-		const uint Discard = 1, SelfDrawn = 256, Pass = 1024;
+		const uint Discard = 1, Pung = 16, Kong = 32, SelfDrawn = 256, DiscardWin = 512, Pass = 1024;
 		const int Seats = 4, TurnSeconds = 15;
 
 		/// One player's table: the wall, every seat's hand, and where the round is.
@@ -27,8 +30,13 @@ namespace Server
 			public bool Playing;
 			public List<byte> Wall = new List<byte>();
 			public readonly List<byte>[] Hands = new List<byte>[Seats];
-			/// The player holds 14 tiles and must act (discard, or win when offered).
+			/// The player has drawn (or laid a pung open) and must act (discard, or win when offered).
 			public bool ToAct;
+			/// The seat whose discard the player is offered (-1: none), and the tile.
+			public int OutSeat = -1;
+			public byte OutMj;
+			/// The tiles of the player's open pungs and kongs.
+			public readonly List<byte> Pungs = new List<byte>(), Kongs = new List<byte>();
 		}
 
 		readonly Dictionary<Session, Table> tables = new Dictionary<Session, Table>();
@@ -65,7 +73,9 @@ namespace Server
 			Send(t, AgreeS, DataParse.StructToBytes(new MSG_GR_R_UserAgree { bDeskNO = (byte)t.Desk, bDeskStation = (byte)t.Station, bAgreeGame = 1 }));
 			t.Round++;
 			t.Playing = true;
-			t.Wall = Shuffled(new Random(Seed(t.S.Account.Name, t.Round)));
+			t.Wall = Shuffled(new Random());
+			t.Pungs.Clear();
+			t.Kongs.Clear();
 			for (int i = 0; i < Seats; i++)
 			{
 				t.Hands[(t.Station + i) % Seats] = t.Wall.Take(13).ToList();
@@ -78,14 +88,6 @@ namespace Server
 			t.Hands[t.Station].CopyTo(mjs);
 			Send(t, SendMjS, DataParse.StructToBytes(new CMD_S_SendMj { byMjs = mjs, byMjCount = 13, byBankerSeatNo = (byte)t.Station, iLeftMjCount = t.Wall.Count }));
 			PlayerDraws(t);
-		}
-
-		/// The shuffle of the account's round: the same name and round give the same wall.
-		public static int Seed(string name, int round)
-		{
-			uint h = 2166136261;
-			foreach (char c in name) h = (h ^ c) * 16777619;
-			return (int)(h ^ (uint)round * 7919);
 		}
 
 		/// All 136 tiles: 1-9 of the three suits (0x01, 0x11, 0x21 up) and the seven honours (0x31-0x37), four each.
@@ -114,65 +116,124 @@ namespace Server
 			t.Hands[t.Station].Add(tile);
 			t.ToAct = true;
 			Send(t, TouchS, DataParse.StructToBytes(new CMD_S_TouchMj { byTouchMj = tile, byCurUserSeatNo = (byte)t.Station, iLeftMjCount = t.Wall.Count }));
-			uint enable = Wins(t.Hands[t.Station]) ? Discard | SelfDrawn | Pass : Discard;
-			Send(t, NotifyS, DataParse.StructToBytes(new CMD_S_NOTIFY_USER_OPERATE { dwEnableAction = enable, byOutMjSetaNo = (byte)t.Station }));
+			Offer(t, Enabled(t));
+		}
+
+		/// The player is told what may be done (after a seat's discard, with the tiles each pung or kong takes), and the time.
+		void Offer(Table t, uint enable, params byte[] list)
+		{
+			Send(t, NotifyS, DataParse.StructToBytes(new CMD_S_NOTIFY_USER_OPERATE { dwEnableAction = enable, byOutMjSetaNo = (byte)(t.OutSeat < 0 ? t.Station : t.OutSeat),
+				byOutMj = t.OutSeat < 0 ? (byte)0 : t.OutMj })
+				.Concat(list).ToArray());
 			Send(t, TimeS, DataParse.StructToBytes(new CMD_S_NOTIFY_TIME { bySeatNo = (byte)t.Station, iDjsTimes = TurnSeconds }));
 		}
 
-		/// The player's action: a discard of a tile held, a self-drawn win when the hand wins, or a pass of the win.
+		/// What the player may do: on its turn, discard (and win or pass when the hand wins); on a seat's discard, a pung
+		/// (two alike held), a kong (three held), a win (the hand wins with it), or a pass; 0 when none.
+		uint Enabled(Table t)
+		{
+			List<byte> hand = t.Hands[t.Station];
+			if (t.ToAct) return Wins(hand) ? Discard | SelfDrawn | Pass : Discard;
+			if (t.OutSeat < 0) return 0;
+			int same = hand.Count(x => x == t.OutMj);
+			uint enable = (same >= 2 ? Pung : 0) | (same == 3 ? Kong : 0) | (Wins(hand.Append(t.OutMj).ToList()) ? DiscardWin : 0);
+			return enable == 0 ? 0 : enable | Pass;
+		}
+
+		/// The player's action, when enabled: a discard of a tile held, a self-drawn win, a pung, kong or win on the
+		/// offered discard, or a pass.
 		void Act(Table t, CMD_C_USER_DO_ACTION a)
 		{
 			List<byte> hand = t.Playing ? t.Hands[t.Station] : null;
 			byte card = a.byCards == null ? (byte)0 : a.byCards[0];
-			if (hand == null || !t.ToAct
+			bool claim = a.dwAction == Pung || a.dwAction == Kong || a.dwAction == DiscardWin;
+			if (hand == null || (Enabled(t) & a.dwAction) == 0
 				|| (a.dwAction == Discard && !hand.Contains(card))
-				|| (a.dwAction == SelfDrawn && !Wins(hand))
-				|| (a.dwAction != Discard && a.dwAction != SelfDrawn && a.dwAction != Pass))
+				|| (claim && card != t.OutMj)
+				|| (!claim && a.dwAction != Discard && a.dwAction != SelfDrawn && a.dwAction != Pass))
 			{
 				Send(t, FailS, DataParse.StructToBytes(new CMD_S_USER_ACTION_R_FAIL { iCode = 1 }));
 				return;
 			}
+			int cardNum = a.dwAction == Pung ? 3 : a.dwAction == Kong ? 4 : a.dwAction == Discard || a.dwAction == DiscardWin ? 1 : 0;
 			byte[] cards = new byte[4];
-			if (a.dwAction == Discard) cards[0] = card;
+			for (int i = 0; i < cardNum; i++) cards[i] = card;
+			int from = t.OutSeat;
+			t.OutSeat = -1;
 			Send(t, SuccS, DataParse.StructToBytes(new CMD_S_USER_ACTION_R_SUCC { bySeatNo = (byte)t.Station, dwAction = a.dwAction,
-				byOutMjSetaNo = (byte)t.Station, byOutMj = cards[0], iLeftMjCount = t.Wall.Count, byCardNum = (byte)(a.dwAction == Discard ? 1 : 0), byCard = cards }));
+				byOutMjSetaNo = (byte)(claim ? from : t.Station), byOutMj = card, iLeftMjCount = t.Wall.Count, byCardNum = (byte)cardNum, byCard = cards }));
 			if (a.dwAction == SelfDrawn) { End(t, t.Station); return; }
-			if (a.dwAction == Pass) return;
-			hand.Remove(card);
-			t.ToAct = false;
-			for (int i = 1; i < Seats; i++)
+			if (a.dwAction == DiscardWin) { hand.Add(card); End(t, t.Station, from); return; }
+			if (a.dwAction == Pass)
+			{
+				if (!t.ToAct) Robots(t, (from - t.Station + Seats) % Seats + 1);
+				return;
+			}
+			if (a.dwAction == Discard) { hand.Remove(card); t.ToAct = false; Robots(t, 1); return; }
+			for (int i = 1; i < cardNum; i++) hand.Remove(card);
+			(a.dwAction == Pung ? t.Pungs : t.Kongs).Add(card);
+			if (a.dwAction == Kong) { PlayerDraws(t); return; }
+			t.ToAct = true;
+			Offer(t, Discard);
+		}
+
+		/// The other seats in turn, from the one `first` places after the player: each draws, and wins or discards; a
+		/// discard the player may claim is offered, and play waits for the answer; after the last the player draws.
+		void Robots(Table t, int first)
+		{
+			for (int i = first; i < Seats; i++)
 			{
 				int seat = (t.Station + i) % Seats;
 				if (t.Wall.Count == 0) { End(t, -1); return; }
 				List<byte> h = t.Hands[seat];
 				h.Add(t.Wall[0]);
 				t.Wall.RemoveAt(0);
+				Send(t, TouchS, DataParse.StructToBytes(new CMD_S_TouchMj { byCurUserSeatNo = (byte)seat, iLeftMjCount = t.Wall.Count }));
 				if (Wins(h)) { End(t, seat); return; }
-				h.Remove(Worst(h));
+				byte tile = Worst(h);
+				h.Remove(tile);
+				Send(t, SuccS, DataParse.StructToBytes(new CMD_S_USER_ACTION_R_SUCC { bySeatNo = (byte)seat, dwAction = Discard,
+					byOutMjSetaNo = (byte)seat, byOutMj = tile, iLeftMjCount = t.Wall.Count, byCardNum = 1, byCard = new byte[] { tile, 0, 0, 0 } }));
+				t.OutSeat = seat;
+				t.OutMj = tile;
+				uint enable = Enabled(t);
+				if (enable != 0)
+				{
+					Writer list = new Writer();
+					if ((enable & Pung) != 0) list.Bytes(DataParse.StructToBytes(new stOpCardList { byCardltType = 1, byCard = new byte[] { tile, tile, tile, 0 } }));
+					if ((enable & Kong) != 0) list.Bytes(DataParse.StructToBytes(new stOpCardList { byCardltType = 2, byCard = new byte[] { tile, tile, tile, tile } }));
+					Offer(t, enable, list.ToArray());
+					return;
+				}
+				t.OutSeat = -1;
 			}
 			PlayerDraws(t);
 		}
 
-		/// The round ends: the winner (-1: drawn, the wall is empty) takes the stake from each other seat.
-		void End(Table t, int winner)
+		/// The round ends: the winner (-1: drawn, the wall is empty) takes the stake from each other seat, or from the
+		/// discarder (from) alone on a win on a discard.
+		void End(Table t, int winner, int from = -1)
 		{
 			t.Playing = false;
 			t.ToAct = false;
 			long stake = Stake(t.Room);
-			long mine = winner < 0 ? 0 : winner == t.Station ? stake * (Seats - 1) : -stake;
-			t.S.Account.Money += mine;
+			Func<int, long> change = seat => winner < 0 || (from >= 0 && seat != winner && seat != from) ? 0
+				: seat != winner ? -stake : from < 0 ? stake * (Seats - 1) : stake;
+			t.S.Account.Money += change(t.Station);
 			Writer w = new Writer().Byte(winner < 0 ? 1 : 0).Byte(t.Station).Byte(0);
 			for (int seat = 0; seat < Seats; seat++)
 			{
-				long change = winner < 0 ? 0 : seat == winner ? stake * (Seats - 1) : -stake;
 				byte[] hand = new byte[14];
 				t.Hands[seat].Take(14).ToArray().CopyTo(hand, 0);
 				byte[] detail = new byte[20];
-				if (seat == winner) detail[0] = 1;
+				if (seat == winner) detail[from < 0 ? 0 : 2] = 1;
+				if (seat == from) detail[1] = 1;
+				byte[] pungs = new byte[4], kongs = new byte[4];
+				if (seat == t.Station) { t.Pungs.CopyTo(pungs); t.Kongs.CopyTo(kongs); }
 				byte[] nick = new byte[20];
 				System.Text.Encoding.UTF8.GetBytes(seat == t.Station ? t.S.Account.NickName : "Robot " + (seat + Seats - t.Station) % Seats).Take(20).ToArray().CopyTo(nick, 0);
-				w.Bytes(DataParse.StructToBytes(new stOneUserEndInfo { iTotalPan = seat == winner ? 1 : 0, iCurTotalMoney = change, iTotalMoney = change,
-					byPengCardList = new byte[4], byMingGangCardList = new byte[4], byAnGangCardList = new byte[4], byChiList = new byte[12],
+				w.Bytes(DataParse.StructToBytes(new stOneUserEndInfo { iTotalPan = seat == winner ? 1 : 0, iCurTotalMoney = change(seat), iTotalMoney = change(seat),
+					byPengCardList = pungs, byMingGangCardList = kongs, byAnGangCardList = new byte[4], byChiList = new byte[12],
 					byHandMjs = hand, szUserNick = nick, iDetailCount = detail }));
 			}
 			w.Byte(0);
@@ -180,7 +241,8 @@ namespace Server
 			Send(t, EndS, w.ToArray());
 		}
 
-		/// Whether 14 tiles make four sets (three alike, or a run of three in one suit) and a pair.
+		/// Whether the tiles (14, three fewer for each set laid open) make sets (three alike, or a run of three in one suit)
+		/// and a pair.
 		public static bool Wins(List<byte> tiles)
 		{
 			if (tiles.Count % 3 != 2) return false;
