@@ -144,9 +144,11 @@ namespace Game.Tests
 
 		/// The touch controls (FishInputManager) in 40000112: on open sea (the screen's row at y 180, between the shoal's
 		/// rows) a double tap switches fast fire, a hold of more than 5 s switches auto fire (each shows the other button
-		/// of its pair); a tap on a fish locks it (the lock panel shows the fish's multiple).
+		/// of its pair); a tap on a fish locks it (the lock panel shows the fish's multiple); a swipe up on the player's
+		/// cannon seat (Player_2's, at 1015, 80 near the foot of the screen) raises the cannon a level, a swipe down
+		/// lowers it.
 		[Fact]
-		public void TouchTheSea_ADoubleTapFastFire_AHoldAutoFire_ATapOnAFishLocksIt()
+		public void TouchTheSea_ADoubleTapFastFire_AHoldAutoFire_ATapOnAFishLocksIt_ASwipeOnTheSeatChangesTheCannon()
 		{
 			using (PlayerRun run = Seated("fishtouch", 100000, 40000112, 5))
 			{
@@ -161,6 +163,10 @@ namespace Game.Tests
 				Assert.Null(run.Show("Obj_ShotTarget"));
 				run.Command("touch Parent_Fish/Fish_1_1 0");
 				Assert.Equal("x2", run.Label("Obj_ShotTarget/FishBeilv"));
+				run.Command("touch 1015 50 1015 120 0.3");
+				Assert.Equal("20", run.Label("Parent_GameUI/Player_2/UILbl_GunLevel"));
+				run.Command("touch 1015 120 1015 50 0.3");
+				Assert.Equal("10", run.Label("Parent_GameUI/Player_2/UILbl_GunLevel"));
 			}
 		}
 

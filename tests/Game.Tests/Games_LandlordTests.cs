@@ -124,12 +124,13 @@ namespace Game.Tests
 		/// Cards chosen by hand, as on a phone: a touch on a hand card raises it (its sprite turns to the chosen one), a
 		/// tap each or a drag across several; the play button lets out only what the game's own rules allow. Leading
 		/// (the player calls and is the landlord), three cards not all of a rank are refused: the button stays grey and
-		/// a press on it plays nothing; a pair is played.
+		/// a press on it plays nothing; a pair is played and lies on the table while the computer seats think.
 		[Fact]
 		public void Landlord10003100_TouchChoosesCards_APairIsPlayed_AMixedPickIsRefused()
 		{
 			const string Bet = InGame + "/MainUI/UIYafen(Clone)/";
 			const string Hand = InGame + "/PlayerGroups0/GirdHandCard/";
+			const string Put = InGame + "/PlayerGroups0/PutCards";
 			const string Chosen = "[sprite \"pic_card_xuangzhong02\"]";
 			using (PlayerRun run = Seated("ddz31t", 50000, 10003100, Desks + "Scroll View/Grid4/DeskItem_3_Phone#1/UIDeskSeatArrays0"))
 			{
@@ -141,8 +142,8 @@ namespace Game.Tests
 				Assert.True(run.WaitFor(() => run.Show(InGame + "/BtnOutCard") != null && run.Show(Hand + "19") != null, 15), run.Show(InGame) + run.Log());
 				run.Wait(4);
 				// Each card's rank from its number sprite (none on a joker), the hand sorted high to low.
-				Func<int, string> rank = i => Regex.Match(run.Show(Hand + i), "Num \\[sprite \"num_\\w+?_(\\d+)_").Groups[1].Value;
-				List<string> ranks = Enumerable.Range(0, 20).Select(rank).ToList();
+				Func<string, string> rank = card => Regex.Match(run.Show(card), "Num \\[sprite \"num_\\w+?_(\\d+)_").Groups[1].Value;
+				List<string> ranks = Enumerable.Range(0, 20).Select(i => rank(Hand + i)).ToList();
 				int mixed = Enumerable.Range(0, 18).First(i => ranks[i] != ranks[i + 2]);
 				int pair = Enumerable.Range(0, 19).First(i => ranks[i].Length > 0 && ranks[i] == ranks[i + 1]);
 
@@ -151,7 +152,7 @@ namespace Game.Tests
 				Assert.Contains("Sprite_huise", run.Show(InGame + "/BtnOutCard"));
 				run.Click(InGame + "/BtnOutCard");
 				Assert.NotNull(run.Show(Hand + "19"));
-				Assert.Null(run.Show(InGame + "/PlayerGroups0/PutCards0"));
+				Assert.Null(run.Show(Put + "0"));
 				// The same drag puts them back.
 				run.Command("touch " + Hand + mixed + " " + Hand + (mixed + 2) + " 0.3");
 				Assert.DoesNotContain(Chosen, run.Show(Hand + mixed));
@@ -162,10 +163,10 @@ namespace Game.Tests
 				Assert.Contains(Chosen, run.Show(Hand + (pair + 1)));
 				Assert.DoesNotContain("Sprite_huise", run.Show(InGame + "/BtnOutCard"));
 				run.Click(InGame + "/BtnOutCard");
-				// The pair leaves the hand (the computer seats answer at once, and the turn that comes back clears the
-				// player's cards off the table).
+				// The pair leaves the hand for the table (until the turn comes back).
 				Assert.True(run.WaitFor(() => run.Show(Hand + "18") == null, 5), run.Show(InGame) + run.Log());
-				Assert.Equal(ranks.Count(r => r == ranks[pair]) - 2, Enumerable.Range(0, 18).Select(rank).Count(r => r == ranks[pair]));
+				Assert.Equal(ranks.Count(r => r == ranks[pair]) - 2, Enumerable.Range(0, 18).Count(i => rank(Hand + i) == ranks[pair]));
+				Assert.Equal(new[] { ranks[pair], ranks[pair] }, new[] { rank(Put + "0"), rank(Put + "1") });
 			}
 		}
 

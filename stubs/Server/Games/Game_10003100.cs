@@ -8,9 +8,10 @@ using L = _10003100.CardLogic_10003100;
 
 namespace Server
 {
-	/// The round: the player calls first (rate 1 or 2); when not, the next seat calls 1. The computer seats play the
-	/// smallest hand that beats the table (the game's own hint, CardLogic_10003100.AutoOutCard) or pass. The multiple is
-	/// the landlord's rate, twice per bomb; the player wins or loses the bet times the multiple, twice as the landlord.
+	/// The round: the player calls first (rate 1 or 2); when not, the next seat calls 1. The computer seats think a
+	/// moment, then play the smallest hand that beats the table (the game's own hint, CardLogic_10003100.AutoOutCard) or
+	/// pass. The multiple is the landlord's rate, twice per bomb; the player wins or loses the bet times the multiple,
+	/// twice as the landlord.
 	public sealed class Game_10003100 : TableRound
 	{
 		public override uint GameId { get { return 10003100; } }
@@ -19,6 +20,9 @@ namespace Server
 		public const int MinPlayScore = 10, MinBet = 10, MaxBet = 50, ThinkTime = 15, CallTime = 10, Ai1 = 1, Ai2 = 2;
 		/// The computer landlord leads once the client has handed it the back cards (its own 1.5 s animation).
 		public const int FirstLeadDelayMs = 2000;
+		/// Game seconds a computer seat thinks before it plays, while the cards on the table stay in sight; the game clock
+		/// moves by the Player's heartbeats (5 s), so the play comes with the first heartbeat after that.
+		public const double ComputerThinkTime = 1.5;
 
 		enum Phase { Wait, Call, Play }
 
@@ -206,7 +210,7 @@ namespace Server
 				Send(t, (uint)ASS_GAME_TYPE.SUB_S_PLAYER_PASS_CARDS, new CMD_S_Player_Pass { nNextDeskStation = next, nPassDeskStation = seat, nOutCardnThinkTime = ThinkTime, byNewRound = (byte)(newRound ? 1 : 0) });
 			}
 			t.Turn = next;
-			if (next != 0) ComputerOut(t);
+			if (next != 0) After(t, ComputerThinkTime, _ => { if (t.Phase == Phase.Play) ComputerOut(t); });
 		}
 
 		// The side of the seat that played out its hand wins: the player gets or pays the bet times the multiple (twice as

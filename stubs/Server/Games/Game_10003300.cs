@@ -8,9 +8,9 @@ using L = CUpGradeGameLogic;
 
 namespace Server
 {
-	/// The round: the player calls first; a robot takes the landlord when the player doesn't call. The robots play the
-	/// smallest hand that beats the table (the game's own hint, CUpGradeGameLogic.AutoOutCard) or pass, at once. The
-	/// winner's side takes the base times the multiple (back cards, bombs, spring) from each farmer.
+	/// The round: the player calls first; a robot takes the landlord when the player doesn't call. The robots think a
+	/// moment, then play the smallest hand that beats the table (the game's own hint, CUpGradeGameLogic.AutoOutCard) or
+	/// pass. The winner's side takes the base times the multiple (back cards, bombs, spring) from each farmer.
 	public sealed class Game_10003300 : TableRound
 	{
 		public override uint GameId { get { return 10003300; } }
@@ -18,6 +18,9 @@ namespace Server
 		/// Seconds the client's clocks count (GameStation_2); the base of the room.
 		public const int BeginTime = 30, ThinkTime = 15, CallScoreTime = 10, DiFen = 100;
 		public const long RobotMoney = 100000;
+		/// Game seconds a robot thinks before it plays, while the cards on the table stay in sight; the game clock
+		/// moves by the Player's heartbeats (5 s), so the play comes with the first heartbeat after that.
+		public const double RobotThinkTime = 1.5;
 
 		enum Phase { Wait, Call, Play }
 
@@ -146,7 +149,7 @@ namespace Server
 			t.Phase = Phase.Play;
 			t.Turn = t.BigSeat = landlord;
 			Send(t, (uint)MsgID.SEND_RESULT_MSG, new G.BeginPlayStruct(0) { iOutDeskStation = (byte)landlord });
-			if (landlord != t.Station) RobotOut(t);
+			if (landlord != t.Station) RobotTurn(t);
 		}
 
 		// The player's cards (none: a pass), checked against the hand and the table by the game's own rule.
@@ -166,7 +169,13 @@ namespace Server
 			Out(t, t.Station, cards);
 		}
 
-		// A robot's turn: lead its lowest rank, or play the smallest hand that beats the table, else pass.
+		// A robot's turn, after it has thought a moment.
+		void RobotTurn(DdzTable t)
+		{
+			After(t, RobotThinkTime, _ => { if (t.Phase == Phase.Play) RobotOut(t); });
+		}
+
+		// A robot's play: lead its lowest rank, or play the smallest hand that beats the table, else pass.
 		void RobotOut(DdzTable t)
 		{
 			List<byte> hand = t.Hands[t.Turn];
@@ -217,7 +226,7 @@ namespace Server
 				t.Big = new byte[0];
 				t.Passes = 0;
 				Send(t, (uint)MsgID.NEW_TURN_MSG, new NewTurnStruct { bDeskStation = (byte)t.Turn });
-				if (t.Turn != t.Station) RobotOut(t);
+				if (t.Turn != t.Station) RobotTurn(t);
 				return;
 			}
 			t.Turn = (seat + 1) % 3;
@@ -225,7 +234,7 @@ namespace Server
 			else
 			{
 				Send(t, (uint)MsgID.SEND_CARD_MSG, new OutCardMsg { bDeskStation = (byte)seat, iNextDeskStation = (byte)t.Turn, iCardList = new byte[45], iCardHand = new byte[45], iCardOutCard = new byte[45] });
-				RobotOut(t);
+				RobotTurn(t);
 			}
 		}
 
