@@ -6,8 +6,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// One test at a time: each class's server stand-in takes the shipped ports (at an address of its own).
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// Two test classes at a time: each class's server stand-in takes the shipped ports at an address of its own.
+[assembly: CollectionBehavior(MaxParallelThreads = 2)]
 
 namespace Game.Tests
 {
