@@ -378,6 +378,17 @@ namespace Game.Tests
 			}
 		}
 
+		/// One chip on spades while betting is open: the chip switch goes round to that chip first.
+		static void BetOnSpades(PlayerRun run, string chip)
+		{
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Label(G + "LblBetScroe") != chip) run.Click(G + "BtnSwitch");
+				else if (run.Label(G + "LblSelfHeitao") == "0") run.Click(G + "BtnHeitao");
+				return run.Label(G + "LblSelfHeitao") == chip;
+			}, 60), run.Show(G) + run.Log());
+		}
+
 		[Fact]
 		public void FiveSuits_ABetOnSpades_TheCardIsDrawn_SpadesPay38Tenths_ThenLeave()
 		{
@@ -388,11 +399,7 @@ namespace Game.Tests
 				Assert.Equal("3.8", run.Label(G + "LblBetHeitao"));
 				Assert.Equal("20", run.Label(G + "LblBetKing"));
 				// The first chip is 100; a click counts only while betting is open.
-				Assert.True(run.WaitFor(() =>
-				{
-					if (run.Label(G + "LblSelfHeitao") == "0") run.Click(G + "BtnHeitao");
-					return run.Label(G + "LblSelfHeitao") == "100";
-				}, 60), run.Show(G) + run.Log());
+				BetOnSpades(run, "100");
 				WaitLabel(run, G + "LblBank", "99900");
 
 				// The settlement comes after the card; then the bank rolls to the account's money.
@@ -443,12 +450,7 @@ namespace Game.Tests
 				// 100000, and it is bet on spades.
 				long pool = long.Parse(run.Label(G + "LblCaijing"));
 				Assert.True(pool >= Server.Game_12205500.PoolSeed, pool.ToString());
-				Assert.True(run.WaitFor(() =>
-				{
-					if (run.Label(G + "LblBetScroe") != "100000") run.Click(G + "BtnSwitch");
-					else if (run.Label(G + "LblSelfHeitao") == "0") run.Click(G + "BtnHeitao");
-					return run.Label(G + "LblSelfHeitao") == "100000";
-				}, 60), run.Show(G) + run.Log());
+				BetOnSpades(run, "100000");
 				// At the card the pool takes 1% of the bets, 1000, which reaches past the mark where it falls (at most 1000
 				// above the seed); at the settlement all of it goes to the player, whose bet is at least 10000.
 				WaitLabel(run, G + "LblCaijingWin", (pool + 1000).ToString(), 40);
@@ -458,12 +460,7 @@ namespace Game.Tests
 				WaitLabel(run, G + "LblBank", Money("suit2").ToString());
 
 				// The next round: the first chip again, 100 on spades; the jackpot's win has gone.
-				Assert.True(run.WaitFor(() =>
-				{
-					if (run.Label(G + "LblBetScroe") != "100") run.Click(G + "BtnSwitch");
-					else if (run.Label(G + "LblSelfHeitao") == "0") run.Click(G + "BtnHeitao");
-					return run.Label(G + "LblSelfHeitao") == "100";
-				}, 60), run.Show(G) + run.Log());
+				BetOnSpades(run, "100");
 				WaitLabel(run, G + "LblBank", (Money("suit2") - 100).ToString());
 				Assert.Null(run.Show(G + "LblCaijingWin"));
 			}

@@ -148,19 +148,11 @@ namespace Server
 			if (t.S.Account.Money >= TreasureMinMoney)
 			{
 				reward.bCanSend = 1;
-				reward.iRewardIndex = Chest(t.Stones.Next(100));
+				reward.iRewardIndex = Weighted(t.Stones, ChestChances);
 				for (int i = 0; i < ChestTimes.Length; i++) reward.iRewardVal[i] = t.Bet * t.Lines * ChestTimes[i];
 				t.Reward = reward.iRewardVal[reward.iRewardIndex];
 			}
 			Send(t, (uint)G.ASS_GAME_TYPE.ASS_SEND_RewardInfo, reward);
-		}
-
-		/// The chest a draw of 0..99 opens, by ChestChances.
-		public static int Chest(int draw)
-		{
-			int i = 0;
-			while (draw >= ChestChances[i]) draw -= ChestChances[i++];
-			return i;
 		}
 
 		/// What a clear pays: the table value for its count and stone kind on the level times the stake over ten, for each line.

@@ -207,15 +207,8 @@ namespace Server
 		/// Icons drawn by the weights, row by row.
 		static byte[] Icons(Random draw, int[] weights)
 		{
-			int all = 0;
-			foreach (int w in weights) all += w;
 			byte[] icons = new byte[Reels * Rows];
-			for (int i = 0; i < icons.Length; i++)
-			{
-				int n = draw.Next(all), kind = 0;
-				while (n >= weights[kind]) n -= weights[kind++];
-				icons[i] = (byte)kind;
-			}
+			for (int i = 0; i < icons.Length; i++) icons[i] = (byte)Weighted(draw, weights);
 			return icons;
 		}
 

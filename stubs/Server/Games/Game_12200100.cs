@@ -147,9 +147,7 @@ namespace Server
 			int logo = Draw(t.Wheel, 0, Logos);
 			t.Prize = (byte)(logo + Logos * t.Wheel.Next(Places / Logos));
 			t.ZXH = (byte)(Draw(t.Wheel, Logos, 3) - Logos);
-			int draw = t.Wheel.Next(100);
-			t.Special = 0;
-			while (t.Special < NoSpecial && draw >= SpecialChances[t.Special]) draw -= SpecialChances[t.Special++];
+			t.Special = (byte)Weighted(t.Wheel.Next(100), SpecialChances);
 			t.Choice = t.Special == (byte)PRIZE_SPECIAL_TYPE.CARD_SPECIAL_PRIZE && t.Bets[logo] > 0;
 			int time = OpenTime + (t.Special == NoSpecial || t.Special == (byte)PRIZE_SPECIAL_TYPE.CARD_SPECIAL_DOUBLE ? 0 : SpecialWait);
 			GameStateUpdate_OpenPrize m = new GameStateUpdate_OpenPrize();
@@ -233,11 +231,9 @@ namespace Server
 		// One of the areas from..from + count - 1, each drawn about as often as its base implies (1 in Base).
 		static int Draw(Random wheel, int from, int count)
 		{
-			int all = 0;
-			for (int i = from; i < from + count; i++) all += 1200 / Base[i];
-			int draw = wheel.Next(all), area = from;
-			while (draw >= 1200 / Base[area]) draw -= 1200 / Base[area++];
-			return area;
+			int[] weights = new int[count];
+			for (int i = 0; i < count; i++) weights[i] = 1200 / Base[from + i];
+			return from + Weighted(wheel, weights);
 		}
 	}
 }

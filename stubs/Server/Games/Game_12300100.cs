@@ -157,12 +157,7 @@ namespace Server
 		/// An icon of the reels, drawn by Weights.
 		public static byte Icon(Random draw)
 		{
-			int all = 0;
-			foreach (int w in Weights) all += w;
-			int n = draw.Next(all);
-			byte icon = 1;
-			while (n >= Weights[icon]) n -= Weights[icon++];
-			return icon;
+			return (byte)Weighted(draw, Weights);
 		}
 
 		// The Mary opens: the ring, the pays, the rolls; the money shown is the money less the win (as the bank shows it).

@@ -78,6 +78,22 @@ namespace Server
 		/// The game seconds left before the next step.
 		protected static double Left(Table t) { return Math.Max(0, t.Due - Now(t)); }
 
+		/// A place among the weights, each drawn as often as its weight.
+		protected static int Weighted(Random random, int[] weights)
+		{
+			int all = 0;
+			foreach (int w in weights) all += w;
+			return Weighted(random.Next(all), weights);
+		}
+
+		/// The place among the weights that the draw falls in, counted from 0 (weights.Length past them all).
+		protected static int Weighted(int draw, int[] weights)
+		{
+			int i = 0;
+			while (i < weights.Length && draw >= weights[i]) draw -= weights[i++];
+			return i;
+		}
+
 		/// The game clock: the game seconds the hall's players have run, counted by their heartbeats (HeartBeat sends one
 		/// every 5 seconds of game time), so that the rounds keep pace with the Player however fast it runs.
 		static double Now(Table t) { return t.S.Hall.Received(E_MSG_ID.MSG_ID_CS_HEARTBEAT) * HeartBeatSeconds; }
