@@ -291,7 +291,7 @@ namespace Game.Tests
 				// One chip of 100 on the first logo and one on banker, while betting is open.
 				Assert.True(run.WaitFor(() =>
 				{
-					if (run.Label(Areas + "Area_0/Label_Chip") != "100") run.Click(Areas + "Area_0");
+					if (run.Label(Areas + "Area_0/Label_Chip") == "0") run.ClickAndWait(Areas + "Area_0", Areas + "Area_0/Label_Chip");
 					return run.Label(Areas + "Area_0/Label_Chip") == "100";
 				}, 60), run.Show(G) + run.Log());
 				run.Click(Areas + "Area_12");
@@ -327,8 +327,7 @@ namespace Game.Tests
 				Assert.True(run.WaitFor(() =>
 				{
 					for (int i = 0; i < 12; i++)
-						if (run.Label(Areas + "Area_" + i + "/Label_Chip") == "0") run.Click(Areas + "Area_" + i);
-					run.Wait(0.5);
+						if (run.Label(Areas + "Area_" + i + "/Label_Chip") == "0" && !run.ClickAndWait(Areas + "Area_" + i, Areas + "Area_" + i + "/Label_Chip")) return false;
 					for (int i = 0; i < 12; i++)
 						if (run.Label(Areas + "Area_" + i + "/Label_Chip") != "100") return false;
 					return true;
@@ -384,7 +383,7 @@ namespace Game.Tests
 			Assert.True(run.WaitFor(() =>
 			{
 				if (run.Label(G + "LblBetScroe") != chip) run.Click(G + "BtnSwitch");
-				else if (run.Label(G + "LblSelfHeitao") == "0") run.Click(G + "BtnHeitao");
+				else if (run.Label(G + "LblSelfHeitao") == "0") run.ClickAndWait(G + "BtnHeitao", G + "LblSelfHeitao");
 				return run.Label(G + "LblSelfHeitao") == chip;
 			}, 60), run.Show(G) + run.Log());
 		}

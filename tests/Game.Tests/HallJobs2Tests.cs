@@ -135,7 +135,9 @@ namespace Game.Tests
 				string request = Rows(bob, Requests + "RequestPanel/Grid").Single();
 				Assert.Equal("Alice", In(request, "Label_Name"));
 				bob.Click(Requests + "RequestPanel/Grid/UI_FriendRequestGrid(Clone)/Button_Accept");
-				Assert.True(bob.WaitFor(() => In(Rows(bob, Requests + "RequestPanel/Grid").Single(), "Label_FriendRelation") != "", 5), bob.Show(Requests) + bob.Log());
+				// (The opened panel's friend list hands the waiting request on again: when that comes after the answer, the
+				// panel gives it a row of its own.)
+				Assert.True(bob.WaitFor(() => Rows(bob, Requests + "RequestPanel/Grid").Any(r => In(r, "Label_Name") == "Alice" && In(r, "Label_FriendRelation") != ""), 5), bob.Show(Requests) + bob.Log());
 
 				bob.Click(Friends + "Pages/Button_Contacts");
 				Assert.True(bob.WaitFor(() => Rows(bob, Contacts).Any(r => In(r, "Label_Name") == "Alice"), 5), bob.Show(Friends + "ContactPart") + bob.Log());

@@ -19,6 +19,10 @@ namespace Game.Tests
 		public readonly string Assets;
 		public readonly Server.Server Server;
 
+		// The tests wait on the Players' output on pool threads: enough threads that the servers' own work never waits
+		// for the pool to grow (on two cores it starts with two).
+		static ServerFixture() { System.Threading.ThreadPool.SetMinThreads(64, 64); }
+
 		public ServerFixture()
 		{
 			for (int attempt = 1; ; attempt++)
@@ -158,6 +162,15 @@ namespace Game.Tests
 				Wait(0.2);
 			}
 			return condition();
+		}
+
+		/// Clicks, then runs the game until the label at labelPath reads otherwise (the server's answer came back;
+		/// false when it still reads the same after the seconds).
+		public bool ClickAndWait(string path, string labelPath, double seconds = 2)
+		{
+			string was = Label(labelPath);
+			Click(path);
+			return WaitFor(() => Label(labelPath) != was, seconds);
 		}
 
 		/// Start-up until the login panel shows.
