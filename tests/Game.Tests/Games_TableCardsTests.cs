@@ -44,7 +44,8 @@ namespace Game.Tests
 			Assert.True(run.WaitFor(() => run.Show(Room) != null, 10), run.Show() + run.Log());
 			run.Command("key Escape");
 			Assert.True(run.WaitFor(() => run.Show(Room) == null && run.Show(PlayerRun.HallMoney) != null, 10), run.Show() + run.Log());
-			Assert.Equal(server.Accounts.Find(name).Money.ToString(), run.Label(PlayerRun.HallMoney));
+			// (The balance is asked for when the game is left: its answer may come after the hall shows.)
+			Assert.True(run.WaitFor(() => run.Label(PlayerRun.HallMoney) == server.Accounts.Find(name).Money.ToString(), 5), run.Show(PlayerRun.Hall) + run.Log());
 		}
 
 		void WaitShown(PlayerRun run, string path, double seconds = 15)

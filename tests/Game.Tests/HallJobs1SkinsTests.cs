@@ -62,6 +62,8 @@ namespace Game.Tests
 			Assert.True(run.WaitFor(() =>
 			{
 				if (run.Show(Anchor + "Hall_RoomPanel") != null) return true;
+				// No tap while the levels or rooms of a pick are on their way (each room list that comes shows the rooms again).
+				if (run.Show(Anchor + "Hall_NetWorkMsg") != null) return false;
 				string tap = run.Show(Anchor + "Hall_ShowMsgBox/Button_OK") != null ? "Hall_ShowMsgBox/Button_OK" : "Hall_GamePanel/" + taps[next++ % taps.Length];
 				if (run.Show(Anchor + tap) != null) run.Click(Anchor + tap);
 				run.Wait(1);

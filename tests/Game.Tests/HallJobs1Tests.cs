@@ -246,7 +246,9 @@ namespace Game.Tests
 				}
 				Assert.True(sender.WaitFor(() => sender.Show(Packet) == null && a.Bank == 1700, 10), sender.Show() + sender.Log());
 				Assert.Equal((5000L, 1000L, 300L), (a.Money, b.Money, b.Bank));
-				// The answer's balances: the form offers the bank's rest, the hall's coins stay.
+				// The answer's balances: the form offers the bank's rest, the hall's coins stay. (The friend shows the packet
+				// taken once the sender's side has the answer.)
+				Assert.True(receiver.WaitFor(() => receiver.Labels(Friends + "ChatPart/ChatParentContent/" + a.Uin).Contains("300游戏币"), 10), receiver.Show(Friends + "ChatPart") + receiver.Log());
 				sender.Click(Input + "Button_Plus");
 				sender.Click(Input + "FuncList/Grid/Button_RedPacket");
 				Assert.Equal("1700", sender.Label(Packet + "SurplusMoney/Label_Money"));

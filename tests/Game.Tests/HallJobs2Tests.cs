@@ -37,7 +37,7 @@ namespace Game.Tests
 			run.ToLogin();
 			run.AccountLogin(name, "pw" + name);
 			run.ToHall();
-			if (run.WaitFor(() => run.Show(CJ + "UI_Btn_Close") != null, 3)) run.Click(CJ + "UI_Btn_Close");
+			if (run.WaitFor(() => run.Show(CJ + "UI_Btn_Close") != null, 10)) run.Click(CJ + "UI_Btn_Close");
 			return run;
 		}
 
@@ -417,13 +417,13 @@ namespace Game.Tests
 		{
 			using (PlayerRun run = LoggedIn("share1"))
 			{
-				Assert.Contains(server.Web.Served.ToArray(), p => p.StartsWith("API/get_extend_link/areaid/1/agentid/1/"));
+				Assert.True(run.WaitFor(() => server.Web.Served.ToArray().Any(p => p.StartsWith("API/get_extend_link/areaid/1/agentid/1/")), 5), run.Log());
 				HallButton(run, "Button_Share");
 				run.Click(Anchor + "Hall_SharePanel/Content/Shares/UI_Share_WeChat");
 				string link = Server.Share.Page(server.Web, "1", "1");
 				Assert.True(run.WaitFor(() => run.Log().Contains("title : " + Server.Share.Title) && run.Log().Contains("webUrl : " + link), 5), run.Log());
 				// The experience rooms' minutes, asked for at login.
-				Assert.Contains("体验场时间为 == " + Server.Experience.Minutes, run.Log());
+				Assert.True(run.WaitFor(() => run.Log().Contains("体验场时间为 == " + Server.Experience.Minutes), 5), run.Log());
 			}
 		}
 
@@ -447,6 +447,8 @@ namespace Game.Tests
 				Assert.True(run.WaitFor(() => a.ExperienceSeconds < 120, 10), run.Log());
 				run.Click(InGame + "/UIBtn_GameExit");
 				Assert.True(run.WaitFor(() => run.Show(InGame) == null && run.Show(Seat) != null, 10), run.Show() + run.Log());
+				// The minutes left are asked for again on leaving the game; the seat is refused once their answer is in.
+				Assert.True(run.WaitFor(() => run.Log().Contains("体验场时间为 == 1"), 5), run.Log());
 				run.Click(Seat);
 				Assert.True(run.WaitFor(() => run.Label(Anchor + "Hall_ShowMsgBox/Label_Msg") == "你的体验时间不足，无法进行游戏", 5), run.Show() + run.Log());
 				Assert.Null(run.Show(InGame));
@@ -506,7 +508,7 @@ namespace Game.Tests
 				run.Click(PlayerRun.LoginTypes + "Button_Guest");
 				run.ToHall();
 				// Putting the day's wheel away, the guest is asked to bind an account.
-				if (run.WaitFor(() => run.Show(CJ + "UI_Btn_Close") != null, 3)) run.Click(CJ + "UI_Btn_Close");
+				if (run.WaitFor(() => run.Show(CJ + "UI_Btn_Close") != null, 10)) run.Click(CJ + "UI_Btn_Close");
 				Assert.True(run.WaitFor(() => run.Label(Anchor + "Hall_ShowMsgBox/Label_Msg") == "为了账号安全，请绑定账号", 5), run.Show() + run.Log());
 				run.Click(Anchor + "Hall_ShowMsgBox/Button_OK");
 				Assert.True(run.WaitFor(() => run.Show(Bind + "Button_Sure") != null, 5), run.Show() + run.Log());

@@ -113,7 +113,8 @@ namespace Game.Tests
 			{
 				LogIn(run, "app_rooms", "rooms1");
 				LoggedIn(run);
-				run.Wait(1);
+				// Quick start picks from the room list, asked for once the login is answered; the button shows after the hall's opening.
+				Assert.True(run.WaitFor(() => run.Log().Contains("RooomList.Count:") && run.Show(Hall + "/UIBtn_QuickStart") != null, 5), run.Show() + run.Log());
 				run.Click(Hall + "/UIBtn_QuickStart");
 				// The room server takes the logon and the app goes to its "Game" scene.
 				Assert.True(run.WaitFor(() => run.Show("GameGroup") != null, 10), run.Show() + run.Log());

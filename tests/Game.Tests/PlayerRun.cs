@@ -193,11 +193,15 @@ namespace Game.Tests
 			Click(AccountPanel + "Button_Login");
 		}
 
-		/// The text the note panel shows next (waits for it, and for it to go).
+		/// The notes the client shows itself when its wait for an answer runs out (2 game seconds, a quarter of a second
+		/// at --speed 8): the answer's own note comes after them.
+		static readonly string[] TimedOut = { "登录失败", "连接服务器失败", "进入房间失败", "离开房间失败", "存款失败", "获取授权信息失败", "网络错误", "请求失败，请检查网络", "发送失败" };
+
+		/// The text the note panel shows next (waits for it, and for it to go), a note of the client's own timeout passed over.
 		public string NoteText()
 		{
 			string text = null;
-			WaitFor(() => !string.IsNullOrEmpty(text = Label(Note)), 10);
+			WaitFor(() => !string.IsNullOrEmpty(text = Label(Note)) && Array.IndexOf(TimedOut, text) < 0, 10);
 			WaitFor(() => string.IsNullOrEmpty(Label(Note)), 5);
 			return text;
 		}
@@ -260,8 +264,15 @@ namespace Game.Tests
 			{
 				if (run.Show(Room) != null) return true;
 				if (run.Show(MsgBox + "Button_OK") != null) run.Click(MsgBox + "Button_OK");
-				else if (run.Show(GameList + gameId) != null) run.Click(GameList + gameId);
-				else run.Click(GameList + "Button_Right");
+				else if (run.Show(GameList + gameId) != null)
+				{
+					// A pick of a game the device has asks for its levels, then its rooms: no second pick while those answers
+					// are on their way (each answer that comes shows the rooms again).
+					bool had = File.Exists(Path.Combine(run.Data, "Phone", "AssetBundle", "Android2.0", gameId.ToString(), "version.txt"));
+					run.Click(GameList + gameId);
+					if (had && run.WaitFor(() => run.Show(Room) != null, 10)) return true;
+				}
+				else if (run.Show(GameList + "Button_Right") != null) run.Click(GameList + "Button_Right");
 				run.Wait(1);
 				return false;
 			}, seconds), "no rooms:\n" + run.Show() + run.Log());
