@@ -175,9 +175,11 @@ namespace Player
 			Frame();
 		}
 
+		/// A key pressed and let go: down in one frame, up in the next (so that the same key typed again is down anew).
 		public void Key(string code)
 		{
 			Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), code, true));
+			Frame();
 			Frame();
 		}
 

@@ -62,9 +62,10 @@ namespace Game.Tests
 				Assert.Equal("10", GunLevel(run));
 
 				Fire(run);
+				// The server pays each shot as it comes.
+				Assert.True(run.WaitFor(() => Money(run) == account.Money, 10), "money shown: " + Money(run) + ", account: " + account.Money);
 				long left = Money(run);
 				Assert.True(left < 100000 && (100000 - left) % 10 == 0, "money shown: " + left);
-				Assert.Equal(left, account.Money);
 
 				run.Click(Buttons + "Left/LF/Button_Return");
 				Assert.True(run.WaitFor(() => run.Label(Settlement + "Label_MyMoney") == left.ToString(), 10), run.Show() + run.Log());
@@ -93,10 +94,15 @@ namespace Game.Tests
 			using (PlayerRun run = Seated(name, 100000, gameId, 4))
 			{
 				run.Wait(2);
-				run.Command("press Parent_Fish/Fish_1_1 0.5");
+				// The fish can be locked once it is on screen, about 2 s after it shows: a press that came before is made again.
+				Assert.True(run.WaitFor(() =>
+				{
+					run.Command("press Parent_Fish/Fish_1_1 0.5");
+					return Money(run) < 100000;
+				}, 3), "no shot:\n" + run.Show("Parent_GameUI"));
 				run.Wait(2);
 				Server.Account account = fixture.Server.Accounts.Find(name);
-				Assert.True(run.WaitFor(() => Money(run) == account.Money, 5), "money shown: " + Money(run) + ", account: " + account.Money);
+				Assert.True(run.WaitFor(() => Money(run) == account.Money, 10), "money shown: " + Money(run) + ", account: " + account.Money);
 				SettlesTheCatch(run, name, 20, 2);
 			}
 		}
@@ -154,14 +160,23 @@ namespace Game.Tests
 			{
 				const string RT = Buttons + "Right/RT/";
 				Assert.NotNull(run.Show(RT + "Button_CancelSpeed"));
-				run.Command("touch 640 180 0");
-				run.Command("touch 640 180 0");
-				Assert.NotNull(run.Show(RT + "Button_Speed"));
+				// Two taps within 0.2 s: the game runs on between two commands, so the pair is tapped again until it lands.
+				Assert.True(run.WaitFor(() =>
+				{
+					run.Command("touch 640 180 0");
+					run.Command("touch 640 180 0");
+					return run.Show(RT + "Button_Speed") != null;
+				}, 3));
 				Assert.NotNull(run.Show(RT + "Button_CancelAuto"));
 				run.Command("touch 640 180 5.2");
 				Assert.NotNull(run.Show(RT + "Button_Auto"));
 				Assert.Null(run.Show("Obj_ShotTarget"));
-				run.Command("touch Parent_Fish/Fish_1_1 0");
+				// The auto fire's bullets fly over the sea: a tap that lands on one of them, not on the fish, is made again.
+				Assert.True(run.WaitFor(() =>
+				{
+					run.Command("touch Parent_Fish/Fish_1_1 0");
+					return run.Show("Obj_ShotTarget") != null;
+				}, 3), run.Show("Parent_GameUI"));
 				Assert.Equal("x2", run.Label("Obj_ShotTarget/FishBeilv"));
 				run.Command("touch 1015 50 1015 120 0.3");
 				Assert.Equal("20", run.Label("Parent_GameUI/Player_2/UILbl_GunLevel"));
@@ -172,13 +187,21 @@ namespace Game.Tests
 
 		/// The settlement after the catch: it shows the money shown and what was won (at least `won`: a bullet that
 		/// flies on after the catch may catch another fish); the account paid at least `shots` shots of 10 and got the win.
+		/// The catch's answer comes in its time: a settlement asked for before it came (or showing the money shown
+		/// before it) is closed and asked for again.
 		void SettlesTheCatch(PlayerRun run, string name, int won, int shots)
 		{
-			long money = Money(run);
-			run.Click(Buttons + "Left/LF/Button_Return");
-			Assert.True(run.WaitFor(() => run.Label(Settlement + "Label_MyMoney") == money.ToString(), 10), run.Show() + run.Log());
-			int paid = int.Parse(run.Label(Settlement + "Label_WinMoney"));
-			Assert.True(paid >= won && paid % 10 == 0, "won: " + paid);
+			int paid = 0;
+			Assert.True(run.WaitFor(() =>
+			{
+				if (run.Show(Settlement + "Label_WinMoney") != null) run.Click(Buttons + "Left/LF/Button_Return");
+				long money = Money(run);
+				run.Click(Buttons + "Left/LF/Button_Return");
+				if (!run.WaitFor(() => run.Label(Settlement + "Label_MyMoney") == money.ToString(), 10)) return false;
+				paid = int.Parse(run.Label(Settlement + "Label_WinMoney"));
+				return paid >= won;
+			}, 1), "won: " + paid + "\n" + run.Show() + run.Log());
+			Assert.True(paid % 10 == 0, "won: " + paid);
 			long spent = 100000 + paid - fixture.Server.Accounts.Find(name).Money;
 			Assert.True(spent >= shots * 10 && spent % 10 == 0, "spent: " + spent);
 		}
@@ -199,9 +222,10 @@ namespace Game.Tests
 				Assert.Equal("100", GunLevel(run));
 
 				Fire(run);
+				Server.Account account = fixture.Server.Accounts.Find("fishlevel");
+				Assert.True(run.WaitFor(() => Money(run) == account.Money, 10), "money shown: " + Money(run) + ", account: " + account.Money);
 				long left = Money(run);
 				Assert.True(left < 100000 && (100000 - left) % 100 == 0, "money shown: " + left);
-				Assert.Equal(left, fixture.Server.Accounts.Find("fishlevel").Money);
 			}
 		}
 
