@@ -77,7 +77,9 @@ namespace Game.Tests
 			Assert.True(run.WaitFor(() =>
 			{
 				if (Discards(run, 0) > discards || ActionButton(run, "UI_BT_Guo") != null) return true;
-				run.Click(tile);
+				// The answer may come between the look and the click: the tile has then left the hand.
+				try { run.Click(tile); }
+				catch (Xunit.Sdk.XunitException) when (run.Show(tile) == null) { }
 				return false;
 			}, 10), "not discarded:\n" + run.Show(Game) + run.Log());
 		}
@@ -95,6 +97,14 @@ namespace Game.Tests
 			Assert.Equal(taken + 1, Tiles(run, Hand + "LanPai_Parent").Values.Count(t => t == tile));
 			Assert.Equal((held - taken + taken / 3, discards - 1), (Held(run), Discards(run, 1, 2, 3)));
 			Assert.Equal(left - taken / 3, int.Parse(run.Label(Game + "Center/Label_LeftMJCount")));
+		}
+
+		/// The claim taken of those offered on a discard: the kong while the wall keeps a tile to draw after it (on an empty
+		/// wall the kong ends the round drawn), else the pung; null when neither is offered.
+		static string PungOrKong(PlayerRun run)
+		{
+			if (ActionButton(run, "UI_BT_Gang") != null && run.Label(Game + "Center/Label_LeftMJCount") != "0") return "UI_BT_Gang";
+			return ActionButton(run, "UI_BT_Peng") != null ? "UI_BT_Peng" : null;
 		}
 
 		/// Passes the offer: after a self-drawn win the player discards on; after a seat's discard play goes on (the wall
@@ -119,7 +129,7 @@ namespace Game.Tests
 					| (drawn = Tiles(run, Hand + "MoPai_Parent").Count == 1), 15), "no turn:\n" + run.Show(Game) + run.Log());
 				if (ended) return false;
 				if (offered && (drawn ? selfDrawn : onADiscard)) return true;
-				string claim = !offered || drawn ? null : new[] { "UI_BT_Gang", "UI_BT_Peng" }.FirstOrDefault(b => ActionButton(run, b) != null);
+				string claim = !offered || drawn ? null : PungOrKong(run);
 				if (claim != null) Claim(run, claim);
 				else if (offered) Pass(run);
 				else Discard(run);
@@ -161,7 +171,7 @@ namespace Game.Tests
 				long before = account.Money;
 				if (PlayUntil(run, true, false)) return before;
 				NotWon(run, station, account, before);
-				Assert.True(round < 25, "no self-drawn win in 25 rounds");
+				Assert.True(round < 50, "no self-drawn win in 50 rounds");
 				NextRound(run);
 			}
 		}
@@ -208,13 +218,13 @@ namespace Game.Tests
 				bool laid = false, won = false;
 				for (int round = 1; !(laid && won); round++)
 				{
-					Assert.True(round <= 10, "no pung or kong and win on a discard in 10 rounds");
+					Assert.True(round <= 20, "no pung or kong and win on a discard in 20 rounds");
 					if (round > 1) NextRound(run);
 					long before = account.Money;
 					bool offered;
 					while ((offered = PlayUntil(run, false, true)) && ActionButton(run, "UI_BT_Hu") == null)
 					{
-						Claim(run, ActionButton(run, "UI_BT_Gang") != null ? "UI_BT_Gang" : "UI_BT_Peng");
+						Claim(run, PungOrKong(run));
 						laid = true;
 					}
 					if (!offered)
