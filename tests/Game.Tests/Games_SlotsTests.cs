@@ -484,8 +484,7 @@ namespace Game.Tests
 				for (int spin = 0; spin < 100 && wins < 2; spin++)
 				{
 					run.Click(G + "BtnStart");
-					Assert.True(run.WaitFor(() => Money("line1") != before, 10), run.Show(G) + run.Log());
-					WaitLabel(run, G + "LblBank", (before - 900).ToString(), 1);
+					WaitLabel(run, G + "LblBank", (before - 900).ToString(), 10);
 					// All stop shows the result at once; a win's lines are shown before it waits to be taken (a line of
 					// 水浒传 first opens the Mary, whose rolls add to it).
 					run.Click(G + "BtnAllStop");
@@ -508,14 +507,19 @@ namespace Game.Tests
 					const string Dice = G + "Layers2/Game_Daxiao(Clone)/";
 					run.Click(G + "BtnRate1_0");
 					WaitLabel(run, Dice + "LblScore", win.ToString());
-					// The choices open once the dealer is ready; a won guess may be taken back with BetSocre.
-					Assert.True(run.WaitFor(() =>
+					// The choices open once the dealer waits, alone, and his points have gone (a click before counts for nothing); the
+					// guess is clicked once, and the dice show its answer. A won guess may be taken back with BetSocre once the
+					// dealer waits again; a lost one ends the gamble by itself.
+					System.Func<bool> waits = () => { string shown = run.Show(Dice) ?? ""; return shown.Contains("\n  BossWait ") && Regex.Matches(shown, "\n  (Boss\\w+|BetScoreFather) ").Count == 1; };
+					Assert.True(run.WaitFor(waits, 20), run.Show(G) + run.Log());
+					run.Click(Dice + "Bet3");
+					Assert.True(run.WaitFor(() => !(run.Show(Dice) ?? "").Contains("\n  BossWait "), 10), run.Show(G) + run.Log());
+					if (Money("line1") > before)
 					{
-						if (run.Show(Dice) == null) return true;
-						if (Money("line1") == before) run.Click(Dice + "Bet3");
-						else if (run.Show(Dice + "BetSocre") != null) run.Click(Dice + "BetSocre");
-						return false;
-					}, 40), run.Show(G) + run.Log());
+						Assert.True(run.WaitFor(waits, 20), run.Show(G) + run.Log());
+						run.Click(Dice + "BetSocre");
+					}
+					Assert.True(run.WaitFor(() => run.Show(Dice) == null, 20), run.Show(G) + run.Log());
 					Assert.Contains(Money("line1"), new[] { before - win, before + win, before + 4 * win });
 					WaitLabel(run, G + "LblBank", Money("line1").ToString());
 					WaitLabel(run, G + "LblWin", "0");
@@ -549,9 +553,8 @@ namespace Game.Tests
 					}
 					before = Money("line2");
 					run.Click(G + "BtnStart");
-					Assert.True(run.WaitFor(() => Money("line2") != before, 10), run.Show(G) + run.Log());
+					WaitLabel(run, G + "LblBank", (before - 900).ToString(), 10);
 					win = Money("line2") - (before - 900);
-					WaitLabel(run, G + "LblBank", (before - 900).ToString(), 1);
 					run.Click(G + "BtnAllStop");
 					Assert.True(run.WaitFor(() => run.Show(Mary) != null || run.Label(G + "LblWin") == win.ToString(), 30), run.Show(G) + run.Log());
 				}
