@@ -105,8 +105,9 @@ namespace Game.Tests
 				Assert.Equal("恭喜您在探宝中，获得[b][ff00ff]" + chest + "[/b][-]点数。", run.Labels(G + "System_Table")[0]);
 				WaitLabel(run, G + "Label_All", Money("gem2").ToString());
 
-				// Play starts over on level 1.
+				// Play starts over on level 1 (the start panel shows in place of the total once the server's answer has come).
 				before = Money("gem2");
+				Assert.True(run.WaitFor(() => run.Show(G + "SecondPanel/Total_Group(Clone)") == null && run.Show(G + "SecondPanel/Start_Group(Clone)/UIBtn_Confirm") != null, 10), run.Show(G) + run.Log());
 				run.Click(G + "SecondPanel/Start_Group(Clone)/UIBtn_Confirm");
 				run.Click(G + "UIBtn_GameConfirm");
 				Assert.True(run.WaitFor(() => run.Label(G + "Label_Score") != null && run.Label(G + "Label_All") == Money("gem2").ToString(), 30), run.Show(G) + run.Log());
