@@ -302,7 +302,6 @@ public partial class DownLoad : MonoBehaviour
 			yield break;
 		}
 		Debug.Log("使用网络配置");
-		GameManager.Instance.UserLocalXML = 2;
 		GameManager.Instance.DelectLocalXml();
 		using (FileStream fs = new FileStream(desFileName, FileMode.Create))
 		{
@@ -314,6 +313,12 @@ public partial class DownLoad : MonoBehaviour
 		ThreadInstall threadInstall = new ThreadInstall(desFileName, 1u, this);
 		Thread thead = new Thread(threadInstall.Intall);
 		thead.Start();
+		// The config is read only once the whole zip is in: its Phone/ files can come before the hall's login panels.
+		while (thead.IsAlive)
+		{
+			yield return null;
+		}
+		GameManager.Instance.UserLocalXML = 2;
 	}
 
 	public void StopBackGroundDownLoad()
