@@ -262,11 +262,12 @@ namespace Game.Tests
 						freeWin += Money("reel2") - before;
 						freeGames++;
 					}
-					// After the last the box tells what they won together.
+					// After the last the box tells what they won together (a later series counts anew).
 					if (freeLeft > 0 && r.FreeLeft == 0)
 					{
-						Assert.True(run.WaitFor(() => run.Label(Box) == "免费游戏总赢: " + freeWin, 15), run.Show(G) + run.Log());
+						Assert.True(run.WaitFor(() => run.Label(Box) == "免费游戏总赢: " + freeWin, 15), "free win " + freeWin + "\n" + run.Show(G) + run.Log());
 						freeDone = true;
+						freeWin = 0;
 					}
 					freeLeft = r.FreeLeft;
 				}
