@@ -154,12 +154,12 @@ namespace Game.Tests
 		}
 
 		/// Runs the game on until the condition holds (false when the game time runs out).
-		public bool WaitFor(Func<bool> condition, double seconds)
+		public bool WaitFor(Func<bool> condition, double seconds, double step = 0.2)
 		{
-			for (double t = 0; t < seconds; t += 0.2)
+			for (double t = 0; t < seconds; t += step)
 			{
 				if (condition()) return true;
-				Wait(0.2);
+				Wait(step);
 			}
 			return condition();
 		}
@@ -201,7 +201,8 @@ namespace Game.Tests
 		public string NoteText()
 		{
 			string text = null;
-			WaitFor(() => !string.IsNullOrEmpty(text = Label(Note)) && Array.IndexOf(TimedOut, text) < 0, 10);
+			// Looked at often: an answer that comes just before the client's own timeout shows its note for a moment only.
+			WaitFor(() => !string.IsNullOrEmpty(text = Label(Note)) && Array.IndexOf(TimedOut, text) < 0, 10, 0.05);
 			WaitFor(() => string.IsNullOrEmpty(Label(Note)), 5);
 			return text;
 		}
