@@ -122,7 +122,9 @@ namespace Player
 			gameSeconds += UnityEngine.Time.Step;
 			double ahead = gameSeconds / options.Speed - clock.Elapsed.TotalSeconds;
 			if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
-			else if (ahead < -0.5) gameSeconds = (clock.Elapsed.TotalSeconds - 0.5) * options.Speed;
+			// A frame late (the machine was busy) catches nothing up: as on a device, the next frames keep their pace,
+			// instead of a burst of frames that would run a note or a countdown out in a few milliseconds.
+			else gameSeconds = clock.Elapsed.TotalSeconds * options.Speed;
 			Host.Step();
 		}
 

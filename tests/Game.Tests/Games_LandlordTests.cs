@@ -57,7 +57,8 @@ namespace Game.Tests
 			{
 				Shows(run, InGame + "/BtnBegin");
 				Assert.Contains("Nddz33", run.Labels(InGame + "/PlayerGroups0"));
-				Assert.Contains("Robot1", run.Labels(InGame));
+				// The robots' seats come with the server's answer to the sitting down, which may come after the button shows.
+				Assert.True(run.WaitFor(() => run.Labels(InGame).Contains("Robot1"), 5), run.Show(InGame) + run.Log());
 				run.Click(InGame + "/BtnBegin");
 				// The player calls first; calling makes the player the landlord, who leads.
 				Shows(run, InGame + "/BtnCall");
