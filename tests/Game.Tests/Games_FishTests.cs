@@ -32,6 +32,12 @@ namespace Game.Tests
 			return long.Parse(Regex.Match(run.Show("Parent_GameUI") ?? "", "UILbl_LeftBullet \\[label \"(-?\\d+)\"\\]").Groups[1].Value);
 		}
 
+		/// Waits until the seat shows the money the account holds (the server pays each shot as it comes).
+		static void ShowsTheAccount(PlayerRun run, Server.Account account)
+		{
+			Assert.True(run.WaitFor(() => Money(run) == account.Money, 10), "money shown: " + Money(run) + ", account: " + account.Money);
+		}
+
 		static string GunLevel(PlayerRun run)
 		{
 			return Regex.Match(run.Show("Parent_GameUI") ?? "", "UILbl_GunLevel \\[label \"(\\d+)\"\\]").Groups[1].Value;
@@ -62,8 +68,7 @@ namespace Game.Tests
 				Assert.Equal("10", GunLevel(run));
 
 				Fire(run);
-				// The server pays each shot as it comes.
-				Assert.True(run.WaitFor(() => Money(run) == account.Money, 10), "money shown: " + Money(run) + ", account: " + account.Money);
+				ShowsTheAccount(run, account);
 				long left = Money(run);
 				Assert.True(left < 100000 && (100000 - left) % 10 == 0, "money shown: " + left);
 
@@ -102,7 +107,7 @@ namespace Game.Tests
 				}, 3), "no shot:\n" + run.Show("Parent_GameUI"));
 				run.Wait(2);
 				Server.Account account = fixture.Server.Accounts.Find(name);
-				Assert.True(run.WaitFor(() => Money(run) == account.Money, 10), "money shown: " + Money(run) + ", account: " + account.Money);
+				ShowsTheAccount(run, account);
 				SettlesTheCatch(run, name, 20, 2);
 			}
 		}
@@ -223,7 +228,7 @@ namespace Game.Tests
 
 				Fire(run);
 				Server.Account account = fixture.Server.Accounts.Find("fishlevel");
-				Assert.True(run.WaitFor(() => Money(run) == account.Money, 10), "money shown: " + Money(run) + ", account: " + account.Money);
+				ShowsTheAccount(run, account);
 				long left = Money(run);
 				Assert.True(left < 100000 && (100000 - left) % 100 == 0, "money shown: " + left);
 			}
