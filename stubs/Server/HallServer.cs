@@ -123,6 +123,8 @@ namespace Server
 		public readonly Server Server;
 		public readonly int Port;
 		public int AreaID = 1, AgentID = 1;
+		/// The bank part (its money refresh tells a client the account's balances).
+		internal Bank Bank;
 
 		internal HallServer(Server server, IPAddress ip, int port)
 		{

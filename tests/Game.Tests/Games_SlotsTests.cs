@@ -372,10 +372,11 @@ namespace Game.Tests
 				Assert.Equal(had + picked, Money("car2"));
 				Assert.Null(run.Show(Choice));
 
-				// The next betting, the bets made again.
+				// The next betting, the bets made again: the coins are the money after the pick less them.
 				Assert.True(run.WaitFor(() => run.Show(G + "Win_Chips_Bg") == null, 30), run.Show(G) + run.Log());
 				WaitLabel(run, Areas + "Area_11/Label_Chip", "100");
 				Assert.Equal(had + picked, Money("car2"));
+				Assert.Equal((had + picked - 1200).ToString(), run.Label(G + "PannelFirst_Game_Group/Game_Group/Label_Money"));
 			}
 		}
 

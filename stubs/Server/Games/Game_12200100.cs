@@ -202,6 +202,8 @@ namespace Server
 			m.winLoseMoney = t.LastBets[t.Prize % Logos] * m.nBase[index];
 			t.S.Account.Money += m.winLoseMoney;
 			Send(t, 62, m);
+			// The client took the money at the settlement, before the pick: the hall's money refresh tells it the new.
+			t.S.Send((int)ComDef.E_MSG_ID.MSG_ID_MONEY_REQUEST_CHANGE, t.S.Hall.Bank.Refresh(0, t.S.Account));
 		}
 
 		void Begin(Table table)

@@ -26,6 +26,7 @@ namespace Server
 
 		public void Register(HallServer hall)
 		{
+			hall.Bank = this;
 			hall.On(E_MSG_ID.MSG_ID_SAVE_MONEY, Save);
 			hall.On(E_MSG_ID.MSG_ID_GET_MONEY, Withdraw);
 			hall.On(E_MSG_ID.MSG_ID_CHANGE_PASSWORD, SetPassword);
@@ -156,7 +157,7 @@ namespace Server
 			s.Send((int)E_MSG_ID.MSG_ID_MONEY_REQUEST_CHANGE, Refresh(a == null ? HallLogin.NoSuchAccount : (short)0, a));
 		}
 
-		byte[] Refresh(short result, Account a)
+		internal byte[] Refresh(short result, Account a)
 		{
 			return new Writer().Int(42).Short(result).Int(a == null ? 0 : a.Uin)
 				.Long(a == null ? 0 : a.Bank).Long(0).Long(a == null ? 0 : a.Money).Long(a == null ? 0 : LuckyBombsOf(a)).ToArray();
