@@ -90,7 +90,9 @@ namespace Game.Tests
 				Assert.Null(run.Show("Game_Chat(Clone)"));
 				run.Click(G + "UIBtn_GameChat");
 				WaitShown(run, "Game_Chat(Clone)", 5);
+				run.Click("Game_Chat(Clone)/UIToggle_QuickChat");
 				run.Click("Game_Chat(Clone)/UIToggle_ChatRecord");
+				Assert.Null(run.Show("Game_Chat(Clone)/Team_QuickChat"));
 				Assert.Contains("N" + name + "：" + Phrase, run.Labels("Game_Chat(Clone)"));
 				run.Click("Game_Chat(Clone)/UIBtn_Close");
 
@@ -164,6 +166,7 @@ namespace Game.Tests
 				Assert.Null(run.Show(G + "Game_Chat"));
 				run.Click(G + "UIBtn_GameChat");
 				run.Click(G + "Game_Chat/UIToggle_ChatRecord");
+				Assert.Null(run.Show(G + "Game_Chat/Team_QuickChat"));
 				Assert.Contains("N" + name + "：" + Phrase, run.Labels(G + "Game_Chat"));
 				run.Click(G + "Game_Chat/UIBtn_Close");
 				Assert.Null(run.Show(G + "Game_Chat"));
