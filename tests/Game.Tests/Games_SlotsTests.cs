@@ -228,7 +228,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ReelSlot_EdictsOnThreeReelsWinTenFreeGames_CoinsOnThreeAJackpotPoolTheBetsGrow_ThenPaidSpinsAgain()
+		public void ReelSlot_EdictsOnThreeReelsWinTenFreeGames_CoinsOnThreeAJackpotPoolTheBetsGrow_ThenPaidSpinsAgain_AndAutoAgainAfterAStop()
 		{
 			const string Box = G + "PanelSecond/ShowMsgBox(Clone)/UILbl_NoteMsg";
 			string[] pools = { G + "mPoolBig", G + "mPoolMiddle", G + "mPoolSmall" };
@@ -279,6 +279,17 @@ namespace Game.Tests
 				Reels next = Spin(run);
 				Assert.Equal(last - 250 + next.Pool, next.Coins);
 				CoinsAndWinAreTheAccount(run, "reel2");
+
+				// Auto chosen from the list spins by itself until stopped; chosen again after a stop it spins again.
+				for (int time = 0; time < 2; time++)
+				{
+					string icons = run.Show(G + "GO_AniGroup");
+					run.Click(G + "UIBtn_AutoList");
+					run.Click(G + "UIBtn_AutoList/Drop-down List/自动");
+					Assert.True(run.WaitFor(() => run.Show(G + "UIBtn_StopAuto") != null && run.Show(G + "GO_AniGroup") != icons, 10), run.Show(G) + run.Log());
+					run.Click(G + "UIBtn_StopAuto");
+					Assert.True(run.WaitFor(() => run.Show(G + "UIBtn_Go") != null, 10), run.Show(G) + run.Log());
+				}
 			}
 		}
 

@@ -1,4 +1,4 @@
-// Replaces NGUI's UIPopupList: a click opens a drop-down child holding one clickable label per item; clicking one sets value (raising onChange) and closes the list.
+// Replaces NGUI's UIPopupList: a click opens a drop-down child holding one clickable label per item; clicking one sets value (raising onChange, even for the item shown) and closes the list.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -90,6 +90,7 @@ public class UIPopupList : MonoBehaviour
 
 	internal void Select (string item)
 	{
+		mSelectedItem = null;	// a choice from the open list fires onChange even when it is the item shown
 		value = item;
 		Close();
 	}
