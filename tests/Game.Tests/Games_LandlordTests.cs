@@ -95,8 +95,9 @@ namespace Game.Tests
 					Assert.True(run.WaitFor(() => run.Show(InGame + "/MainUI/UI" + panel + "(Clone)") == null, 5), run.Show(InGame));
 				}
 				run.Click(Bet + "mButtonStartGame");
-				// Not calling: the computer seat after the player calls and leads.
-				Shows(run, InGame + "/BtnRate0");
+				// Not calling: the computer seat after the player calls and leads. The call is asked once the hand is dealt
+				// (6 s on the server's clock, 48 game seconds at the Player's speed).
+				Shows(run, InGame + "/BtnRate0", 80);
 				run.Click(InGame + "/BtnRate0");
 				Server.Account a = server.Accounts.Find("ddz31");
 				Assert.True(run.WaitFor(() =>
@@ -137,8 +138,9 @@ namespace Game.Tests
 			{
 				Shows(run, Bet + "mButtonStartGame");
 				run.Click(Bet + "mButtonStartGame");
-				// The call once the hand is dealt; the landlord's three back cards join it, raised for 3.5 s.
-				Shows(run, Hand + "16");
+				// The call as soon as the button shows (once the hand is dealt); the landlord's three back cards join the
+				// hand, raised for 3.5 s.
+				Shows(run, InGame + "/BtnRate2", 80);
 				run.Click(InGame + "/BtnRate2");
 				Assert.True(run.WaitFor(() => run.Show(InGame + "/BtnOutCard") != null && run.Show(Hand + "19") != null, 15), run.Show(InGame) + run.Log());
 				run.Wait(4);

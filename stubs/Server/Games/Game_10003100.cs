@@ -20,6 +20,9 @@ namespace Server
 		public const int MinPlayScore = 10, MinBet = 10, MaxBet = 50, ThinkTime = 15, CallTime = 10, Ai1 = 1, Ai2 = 2;
 		/// The computer landlord leads once the client has handed it the back cards (its own 1.5 s animation).
 		public const int FirstLeadDelayMs = 2000;
+		/// The player is asked to call once the client has dealt the hand (it turns the hand's hits off as it deals): the
+		/// heads come in (1.5 s, then 2 s), then the deal effect and the cards take 2.45 s each at its deal speed 2.
+		public const int DealDelayMs = 6000;
 		/// Game seconds a computer seat thinks before it plays, while the cards on the table stay in sight; the game clock
 		/// moves by the Player's heartbeats (5 s), so the play comes with the first heartbeat after that.
 		public const double ComputerThinkTime = 1.5;
@@ -87,8 +90,15 @@ namespace Server
 			t.Passes = t.Bombs = t.KingBombs = 0;
 			t.Phase = Phase.Call;
 			Send(t, (uint)ASS_GAME_TYPE.SUB_S_SEND_ALL_CARD, deal);
-			Send(t, (uint)ASS_GAME_TYPE.SUB_S_SEND_FINISH, new byte[0]);
-			Send(t, (uint)ASS_GAME_TYPE.SUB_S_CALL_SCORE_REQUEST, new CMD_S_Call_Score_Request { nDeskStation = 0, nCallScoreThinkTime = CallTime });
+			Task.Delay(DealDelayMs).ContinueWith(_ =>
+			{
+				lock (t.S.Hall.Server.Gate)
+					if (!t.Closed && t.Phase == Phase.Call)
+					{
+						Send(t, (uint)ASS_GAME_TYPE.SUB_S_SEND_FINISH, new byte[0]);
+						Send(t, (uint)ASS_GAME_TYPE.SUB_S_CALL_SCORE_REQUEST, new CMD_S_Call_Score_Request { nDeskStation = 0, nCallScoreThinkTime = CallTime });
+					}
+			});
 		}
 
 		static List<byte> Sorted(IEnumerable<byte> cards)
