@@ -158,7 +158,7 @@ public class CCSHead
     /// <returns>取得总长度后的buffer总长度或者-1</returns>
     public int DecodeTotalLength(byte[] szBuffer, int iStartLength)
     {
-        if ((null == szBuffer) || (0 >= iStartLength) || (iStartLength > szBuffer.Length))
+        if ((null == szBuffer) || (0 > iStartLength) || (iStartLength > szBuffer.Length))
         {
             return -1;
         }

@@ -117,8 +117,8 @@ public class CMsgHead
     }
 
     /// <summary>
-    /// As in CCSHead, an offset of zero is rejected. Only id, type, sequence and source FE are
-    /// stored; the last three fields are read into locals and just skipped.
+    /// An offset of zero is rejected. Only id, type, sequence and source FE are stored; the last
+    /// three fields are read into locals and just skipped.
     /// </summary>
     public int Decode(byte[] szBuffer, int iStartLength)
     {
