@@ -11,6 +11,10 @@ class CPhysicalID
 		{
 			PhysicalAddress pa = ni.GetPhysicalAddress();
 			byte[] bs = pa.GetAddressBytes();
+			if (bs.Length == 0 || ni.NetworkInterfaceType == NetworkInterfaceType.Loopback)
+			{
+				continue;
+			}
 			
 			StringBuilder sb = new StringBuilder();
 			for (int i = 0; i < bs.Length; i++ )
