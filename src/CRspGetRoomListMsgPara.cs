@@ -104,11 +104,14 @@ public class CRspGetRoomListMsgPara : IMsgPara
         { length += 2; }
         { length += 2; }
         { length += 2; }
-        // A count of 256 or more adds no room bytes at all, rather than being clamped to 256
-        // entries.
+        // A count of 256 or more is clamped to 256 entries.
         if (m_usRoomCount < 256)
         {
             length += T_RoomCnf.GetLength() * m_usRoomCount;
+        }
+        else
+        {
+            length += T_RoomCnf.GetLength() * 256;
         }
         
         return length;
@@ -134,7 +137,7 @@ public class CRspGetRoomListMsgPara : IMsgPara
         tmpBytes = BitConverter.GetBytes(IPAddress.HostToNetworkOrder((short)m_usRoomCount));
        	tmpBytes.CopyTo(szBuffer, iStartLength); iStartLength += 2;
         // Writes each entry as ten 4-byte integers followed by the name block. The name copy takes
-        // the length of the name array itself.
+        // at most the 32 bytes of the name field.
         for (int i = 0; i < m_usRoomCount && i < 256; i++)
         {
             tmpBytes = BitConverter.GetBytes(IPAddress.HostToNetworkOrder(m_szRoomCnf[i].m_nRoomID));
@@ -158,8 +161,8 @@ public class CRspGetRoomListMsgPara : IMsgPara
             tmpBytes = BitConverter.GetBytes(IPAddress.HostToNetworkOrder(m_szRoomCnf[i].m_nTax));
            	tmpBytes.CopyTo(szBuffer, iStartLength); iStartLength += 4;
                       
-            System.Array.Copy(m_szRoomCnf[i].m_szName, 0, szBuffer, iStartLength, m_szRoomCnf[i].m_szName.Length);
-            iStartLength += 64;
+            System.Array.Copy(m_szRoomCnf[i].m_szName, 0, szBuffer, iStartLength, Math.Min(m_szRoomCnf[i].m_szName.Length, 32));
+            iStartLength += 32;
         }
 
         return iStartLength;
