@@ -137,7 +137,7 @@ public class CRspGetUserInfoMsgPara : IMsgPara
         { length += sizeof(UInt32); }    
         { length += sizeof(UInt32); }    
         { length += sizeof(UInt32); }     
-        { length += 128; }
+        { length += sizeof(UInt32); }
         { length += 64; }          // 64
         { length += 64; }         // 64
         { length += 128; }         // 128
@@ -244,9 +244,9 @@ public class CRspGetUserInfoMsgPara : IMsgPara
         iMasterPower = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(szBuffer, iStartLength)); iStartLength += 4;
         bNeedCertificateCellPhone = szBuffer[iStartLength]; iStartLength += 1;
         bNeedCertificate = szBuffer[iStartLength]; iStartLength += 1;
-        // The value is truncated to its low byte after the swap, and the offset moves on by only 1
-        // byte.
-        uAreaID = (byte)IPAddress.NetworkToHostOrder(BitConverter.ToUInt32(szBuffer, iStartLength)); iStartLength += 1;
+        // The value is swapped as a 32-bit int and cast back, and the offset moves on by 4
+        // bytes.
+        uAreaID = (UInt32)IPAddress.NetworkToHostOrder(BitConverter.ToInt32(szBuffer, iStartLength)); iStartLength += 4;
         uAgentID = (UInt32)IPAddress.NetworkToHostOrder(BitConverter.ToInt32(szBuffer, iStartLength)); iStartLength += 4;
         uReserve = (UInt32)IPAddress.NetworkToHostOrder(BitConverter.ToInt32(szBuffer, iStartLength)); iStartLength += 4;
 
