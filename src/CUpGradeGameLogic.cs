@@ -581,9 +581,9 @@ public class CUpGradeGameLogic
                 }
                 return (bAdd2 - bMin + 1) == (nSeqCount - 2);
             }
-            // Rank 15 without 14 joins the low end alone, so the ranks below it must cover
-            // nSeqCount - 1 groups.
-            return (bAdd - bMin + 1) == (nSeqCount - 1);
+            // Rank 15 without 14 joins the low end alone, below 3, so the ranks below it must
+            // start at 3 and cover nSeqCount - 1 groups.
+            return bMin == 3 && (bAdd - bMin + 1) == (nSeqCount - 1);
         }
         return false;
     }   /// <summary>
@@ -1498,7 +1498,7 @@ public class CUpGradeGameLogic
                 //提取的牌为4的倍数
                 if (iFourCount > 0 &&
                     (iFourCount / 4 * 6) == iCardCount &&
-                    (iFourCount / 4 == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2))
+                    (iFourCount / 4 == GetCountBySpecifyNumCount(iCardList, iCardCount, 2))
                     )
                 {
                     //判断提取的四张牌是否连续
@@ -1510,8 +1510,8 @@ public class CUpGradeGameLogic
                 iFourCount = TackOutBySepcifyCardNumCount(iCardList, iCardCount, iFourBuffer, 4);
                 //提取的牌为4的倍数
                 if ((iFourCount > 0) &&
-                    (iFourCount / 4 * 6) == iCardCount &&
-                    (iFourCount / 2 == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2))
+                    (iFourCount / 4 * 8) == iCardCount &&
+                    (iFourCount / 2 == GetCountBySpecifyNumCount(iCardList, iCardCount, 2))
                     )
                 {
                     //判断提取的四张牌是否连续
@@ -1570,7 +1570,7 @@ public class CUpGradeGameLogic
                 //判断出的牌是否为4的倍数，且是否顺子
                 if (iFourCount > 0 &&
                     iFourCount / 4 * 6 == iCardCount &&
-                    iFourCount / 4 == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2))
+                    iFourCount / 4 == GetCountBySpecifyNumCount(iCardList, iCardCount, 2))
                 {
                     return IsSequence(iFourBuffer, iFourCount, 4);
                 }
@@ -1580,8 +1580,8 @@ public class CUpGradeGameLogic
                 iFourCount = TackOutBySepcifyCardNumCount(iCardList, iCardCount, iFourBuffer, 4);
                 //判断出的牌是否为4的倍数，且是否顺子，含2对
                 if (iFourCount > 0 &&
-                    iFourCount / 4 * 6 == iCardCount &&
-                    iFourCount / 2 == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2))
+                    iFourCount / 4 * 8 == iCardCount &&
+                    iFourCount / 2 == GetCountBySpecifyNumCount(iCardList, iCardCount, 2))
                 {
                     return IsSequence(iFourBuffer, iFourCount, 4);
                 }
@@ -2398,6 +2398,9 @@ public class CUpGradeGameLogic
         {
             //清零
             iResultCardCount = 0;
+            Array.Clear(iNumList, 0, 18);
+            iBulk = 0;
+            iCount = 0;
             iBufferTwoCount = TackOutByCardKind(iCardListTemp, iCardCountTemp, iBufferTwo, (byte)i);
             if (iBufferTwoCount >= iBaseCount)
             {
@@ -2659,9 +2662,8 @@ public class CUpGradeGameLogic
                 {
                     return false;
                 }
-                // The base side uses the lowest rank held three times, the played side the
-                // highest.
-                return (GetBulkBySpecifySequence(iBaseCard, iBaseCount, 3) < GetBulkBySpecifyCardCount(iOutCard, iOutCount, 3));
+                // Both sides use the lowest rank held three times.
+                return (GetBulkBySpecifySequence(iBaseCard, iBaseCount, 3) < GetBulkBySpecifySequence(iOutCard, iOutCount, 3));
 
             default:
                 return false;
