@@ -205,7 +205,7 @@ public class CardParse
         else if (CardListTempOther.Count == 3)
         {
             //不存在三个A
-            if (GetCardValue(CardListTemp[0]) == 1)
+            if (GetCardValue(CardListTempOther[0]) == 1)
             {
                 return 0;
             }
