@@ -39,13 +39,13 @@ public class CardParse_10306600
         int value2Real = 0;
         for( int i = 0; i < 15; ++i )
         {
-            // The else means that when both cards share a rank, only value1Real is set and the
-            // call returns true.
+            // Both indexes are recorded separately, so when both cards share a rank the call
+            // returns false.
             if( value1 == realValueArray[ i ] )
             {
                 value1Real = i;
             }
-            else if( value2 == realValueArray[ i ] )
+            if( value2 == realValueArray[ i ] )
             {
                 value2Real = i;
             }
