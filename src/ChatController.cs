@@ -33,6 +33,9 @@ public class ChatController : MonoBehaviour
 
     int m_CurrentPKCount;
 
+    //分包发送中等待发送的消息
+    Queue<ChatMsg> mWaitSendList = new Queue<ChatMsg>();
+
 
 
 	void Awake () 
@@ -444,6 +447,7 @@ public class ChatController : MonoBehaviour
         else
         {
             m_unPackID = 0;
+            PackageAllLength = 0;
             Array.Clear(msz_Assemble, 0, m_Length);
             Debug.LogError("数据包出现穿插");
         }
@@ -506,6 +510,7 @@ public class ChatController : MonoBehaviour
         else
         {
             m_unPackID = 0;
+            PackageAllLength = 0;
             Array.Clear(msz_Assemble, 0, m_Length);
             Debug.LogError("数据包出现穿插");
         }
@@ -580,6 +585,8 @@ public class ChatController : MonoBehaviour
             }
             TSingleton<UIManager>.Instance.ShowNoteMessage(TextManager.GetTextByKey("Request_Chat_Fial"), 0.5f);
             TSingleton<UIManager>.Instance.HidePanel(UIPanelDefine.PanelID.NetWorkMsg);
+            PackageCount = 0;
+            SendWaitData();
             return;
         }
 
@@ -596,6 +603,15 @@ public class ChatController : MonoBehaviour
         UIFriendPanel uiFriend1 = TSingleton<UIManager>.Instance.GetUIPanel(UIPanelDefine.PanelID.Friend, true) as UIFriendPanel;
 
         uiFriend1.isSendSucess(msgaa, true);
+        SendWaitData();
+    }
+
+    void SendWaitData()
+    {
+        if (mWaitSendList.Count > 0)
+        {
+            SendData(mWaitSendList.Dequeue());
+        }
     }
 
 
@@ -613,9 +629,10 @@ public class ChatController : MonoBehaviour
 
     public void SendData(ChatMsg mChatHead)
     {
-        if (isSendingMessage)
+        if (isSendingMessage || m_CurrentPKCount < PackageCount - 1)
         {
             Debug.Log("正在发送数据");
+            mWaitSendList.Enqueue(mChatHead);
             return;
         }
         if (!mChatSocket.IsConnect)
@@ -762,6 +779,8 @@ public class ChatController : MonoBehaviour
 
         //重连状态相关变量重置
         mCurConnectCalTime = 0;
+        PackageCount = 0;
+        mWaitSendList.Clear();
     }
 
     /// <summary>
