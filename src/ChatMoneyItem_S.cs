@@ -17,6 +17,11 @@ public class ChatMoneyItem_S : ChatInterface_S
     string mNickName;
 
     /// <summary>
+    /// Text growth applied by the last MessageTextHandle call.
+    /// </summary>
+    int mTextGrowth;
+
+    /// <summary>
     /// 是否已经通过CGI转账
     /// </summary>
     bool mIsTransferMoney;
@@ -177,20 +182,22 @@ public class ChatMoneyItem_S : ChatInterface_S
         int fSize = mLab_Talk.fontSize;
         int hBefore = mLab_Talk.height;
         int adHegith = hBefore - fSize;
-        mSprite_Bg.height = mSprite_Bg.height + adHegith;
+        int growthDelta = adHegith - mTextGrowth;
+        mSprite_Bg.height = mSprite_Bg.height + growthDelta;
         BoxCollider coll = GetComponent<BoxCollider>();
         Vector3 center = coll.center;
         Vector3 size = coll.size;
-        Height += adHegith;
+        Height += growthDelta;
         // The collider centre moves down by half the growth so its top edge stays fixed while the
         // size grows. Integer division drops 0.5 when the growth is odd.
-        coll.center = new Vector3(center.x, center.y - adHegith / 2, center.z);
+        coll.center = new Vector3(center.x, center.y - (adHegith / 2 - mTextGrowth / 2), center.z);
         coll.size = new Vector3(size.x, (float)Height, size.z);
 
         // 设置金币标签
         Vector3 m_LabPosGold = mLab_Gold.transform.localPosition;
-        mLab_Gold.transform.localPosition = new Vector3(m_LabPosGold.x, m_LabPosGold.y - adHegith, m_LabPosGold.z);
+        mLab_Gold.transform.localPosition = new Vector3(m_LabPosGold.x, m_LabPosGold.y - growthDelta, m_LabPosGold.z);
         Vector3 m_stateLab = mLab_GetGold.transform.localPosition;
-        mLab_GetGold.transform.localPosition = new Vector3(m_stateLab.x, m_stateLab.y - adHegith, m_stateLab.z);
+        mLab_GetGold.transform.localPosition = new Vector3(m_stateLab.x, m_stateLab.y - growthDelta, m_stateLab.z);
+        mTextGrowth = adHegith;
     }
 }
