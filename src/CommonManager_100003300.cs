@@ -42,7 +42,7 @@ public class CommonManager_100003300
     {
         byte[] ret = new byte[length];
         byte[] tem = Encoding.UTF8.GetBytes(msg);
-        for (int i = 0; i < tem.Length; i++)
+        for (int i = 0; i < Math.Min(tem.Length, length); i++)
         {
             ret[i] = tem[i];
         }
