@@ -489,7 +489,7 @@ public class CommonManager_10900200
 
     public static bool IsMatchGame(uint uRoomRule) //是否支持比赛
     {
-        return (uRoomRule & (uint)Constant.GRR_UNITY3D) != 0;
+        return (uRoomRule & (uint)Constant.GRR_MATCH_REG) != 0;
     }
 	
 	/// <summary>
@@ -537,10 +537,11 @@ public class CommonManager_10900200
         string dataPath = XmlDataPath();
         UnityEngine.Debug.Log("@@@@@@   dataPath:" + dataPath);
         string url = XmlDataPath() + xmlFileName;
-        StreamReader sr = File.OpenText(url);
+        UnityEngine.WWW www = new UnityEngine.WWW(url);
+        while (!www.isDone) { }
 
-        string text = sr.ReadToEnd();
-        sr.Close();
+        string text = www.text;
+        www.Dispose();
         return text;
     }
 	#endregion
