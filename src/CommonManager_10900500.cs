@@ -518,7 +518,7 @@ public class CommonManager_10900500 {
     /// </summary>
     public static bool IsMatchGame(uint uRoomRule)
     {
-        if ((uRoomRule & Constant.GRR_UNITY3D) == 0) return false;
+        if ((uRoomRule & Constant.GRR_MATCH_REG) == 0) return false;
         else return true;
     }
     /// <summary>
@@ -568,9 +568,10 @@ public class CommonManager_10900500 {
         Debug.Log("@@@@@@   dataPath:" + dataPath);
 
         string filePath = XmlDataPath() + xmlFileName;
-        StreamReader file = File.OpenText(filePath);
-        string newString = file.ReadToEnd();
-        file.Close();
+        WWW file = new WWW(filePath);
+        while (!file.isDone) { }
+        string newString = file.text;
+        file.Dispose();
 
         return newString;
     }
