@@ -493,7 +493,7 @@ public class CommonManager_10901500
     public static bool IsMatchGame(uint uRoomRule)
     {
         /*查看当前房间游戏是否和游戏匹配相关*/
-        return !(((long)uRoomRule & Constant.GRR_UNITY3D) == 0);
+        return !(((long)uRoomRule & Constant.GRR_MATCH_REG) == 0);
     }
 
     public static bool IsAutoSit(uint uRoomRule)
@@ -539,9 +539,16 @@ public class CommonManager_10901500
         string dataPath = XmlDataPath();
         UnityEngine.Debug.Log("@@@@@@   dataPath:" + dataPath);
         string localPath = XmlDataPath() + xmlFileName;
+#if UNITY_ANDROID || UNITY_IPHONE
+        UnityEngine.WWW www = new UnityEngine.WWW(localPath);
+        while (!www.isDone) { }
+        string text = www.text;
+        www.Dispose();
+#else
         System.IO.StreamReader sr = System.IO.File.OpenText(localPath);
         string text = sr.ReadToEnd();
         sr.Close();
+#endif
 
         return text;
     }
