@@ -31,6 +31,8 @@ public class DataCenterMgr : TSingleton<DataCenterMgr> {
     /// The phrase file stores one "message,type" per line.
     /// </summary>
     private string mPharsePath = Application.persistentDataPath + "/quickpharses.txt";
+    private readonly object mSaveLock = new object();
+    private int mSaveVersion = 0;
 
 
     /// <summary>
@@ -210,23 +212,34 @@ public class DataCenterMgr : TSingleton<DataCenterMgr> {
         // Writes on a new thread and replaces the whole file. Commas in a message become
         // full-width commas, so the comma split on reading still yields exactly two fields. Empty
         // messages are not written.
+        QuickPharseData qData = null;
+        StringBuilder sb = new StringBuilder();
+        foreach (int key in mQuickPhasesDic.Keys)
+        {
+            qData = mQuickPhasesDic[key];
+            if (!string.IsNullOrEmpty(qData.message))
+            {
+                sb.Append(qData.message.Replace(",", "，") + ",");
+                sb.AppendLine(qData.msgType + string.Empty);
+            }
+        }
+        string content = sb.ToString();
+        int version;
+        lock (mSaveLock)
+        {
+            version = ++mSaveVersion;
+        }
         System.Threading.ThreadStart ParStart = new System.Threading.ThreadStart(() =>
        {
-           StreamWriter sw = new StreamWriter(mPharsePath);
-           QuickPharseData qData = null;
-           StringBuilder sb = new StringBuilder();
-           foreach (int key in mQuickPhasesDic.Keys)
+           lock (mSaveLock)
            {
-               qData = mQuickPhasesDic[key];
-               if (!string.IsNullOrEmpty(qData.message))
-               {
-                   sb.Append(qData.message.Replace(",", "，") + ",");
-                   sb.AppendLine(qData.msgType + string.Empty);
-               }
+               if (version != mSaveVersion)
+                   return;
+               StreamWriter sw = new StreamWriter(mPharsePath);
+               sw.Write(content);
+               sw.Flush();
+               sw.Close();
            }
-           sw.Write(sb);
-           sw.Flush();
-           sw.Close();
        });
         System.Threading.Thread ParThread = new System.Threading.Thread(ParStart);
         ParThread.Start();
