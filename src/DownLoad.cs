@@ -195,7 +195,7 @@ public partial class DownLoad : MonoBehaviour
 		wwwItem.www = resWWW;
 		wwwItem.ServerVerStr = serverVer.ToString();
 		wwwItem.LocalVerFilePath = localVerFilePath;
-		wwwItem.IsNewInstall = ((localVer == 0) ? true : false);
+		wwwItem.IsNewInstall = ((localVer <= 0) ? true : false);
 		wwwItem.CurrentState = 0;
 		wwwItem.GameID = gameID;
 		if (isBackGroundDownLoad)
