@@ -71,10 +71,11 @@ public class EffectRoll : MonoBehaviour
 
         if (_onFinishScroll != null)
         {
-            _onFinishScroll();
-            // Cleared after the call so that a later stop cannot run the same callback a second
+            EventDelegate.Callback onFinish = _onFinishScroll;
+            // Cleared before the call so that a later stop cannot run the same callback a second
             // time.
             _onFinishScroll = null;
+            onFinish();
         }
     }
 
@@ -149,8 +150,9 @@ public class EffectRoll : MonoBehaviour
 
                 if (_onFinishScroll != null)
                 {
-                    _onFinishScroll();
+                    EventDelegate.Callback onFinish = _onFinishScroll;
                     _onFinishScroll = null;
+                    onFinish();
                 }
                 return;
             }
