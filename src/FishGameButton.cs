@@ -26,6 +26,8 @@ public class FishGameButton : BaseUI
     private UIButton _luckBoomBtn;          //幸运炸弹
     private UILabel _luckBoomCountTxt;      //幸运炸弹数量
 
+    private bool _isLoadingJieSuan;         //结算资源加载中
+
     /// <summary>
     /// Stays null until SetCallBack runs; every call site checks for null, so the buttons still
     /// toggle with no handler set.
@@ -359,7 +361,12 @@ public class FishGameButton : BaseUI
     public void ReturnBtnClickHandler()
     {
         // Runs as a coroutine because the summary bundle loads asynchronously; a second click
-        // before it finishes starts another load.
+        // before it finishes is ignored.
+        if (_isLoadingJieSuan)
+        {
+            return;
+        }
+        _isLoadingJieSuan = true;
         StartCoroutine(CreateJieSuan());
     }
 
@@ -372,6 +379,7 @@ public class FishGameButton : BaseUI
         // The summary prefab is unpacked from the current room's package, keyed by uNameID.
         AssetBundleCreateRequest assets = AssetBundle.CreateFromMemory(CommonManager.UnPackFile(GameManager.Instance.CurrentRoomInfo.uNameID, true, "/Prefab/NGUI/Fish_JS.u3d"));
         yield return assets;
+        _isLoadingJieSuan = false;
         GameObject jieSuanGO = Instantiate(assets.assetBundle.Load("Fish_JS")) as GameObject;
         // Unload(false) frees the bundle but keeps the instantiated object alive.
         assets.assetBundle.Unload(false);
@@ -427,10 +435,10 @@ public class FishGameButton : BaseUI
     /// <param name="isEnable">可用状态。</param>
     public void RefreshLuckBoomStatus(int count, bool isEnable)
     {
-        if (_luckBoomBtn)
+        if (_luckBoomBtn && _luckBoomCountTxt)
         {
-            // This guards only the button, so it assumes the count label was found whenever the
-            // button exists.
+            // This guards both the button and the count label, which is found only when the
+            // feature is shown.
             _luckBoomBtn.enabled = isEnable;
             _luckBoomCountTxt.text = count.ToString();
         }
