@@ -234,6 +234,10 @@ public class FriendTextItem : ChatInterface
         // The rest of the text continues on a new row through recursion, one call per wrapped
         // line.
         value = value.Remove(0, labStr.Length);
+        if (value.Length > 0 && value[0] == '\n')
+        {
+            value = value.Substring(1);
+        }
         if (value.Length > 0)
         {
             mPosOffsetX = 0;
