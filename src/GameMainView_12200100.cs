@@ -1473,7 +1473,8 @@ public class GameMainView_12200100 : GameBase
         GameMainMgr_12200100.Instance.WinLoseMoney += result.winLoseMoney;
 
         // The reward panel updates only if the Game_KJ object exists.
-        UIRewardSelect mUI = GameObject.Find("Game_KJ").GetComponent<UIRewardSelect>();
+        GameObject kjObj = GameObject.Find("Game_KJ");
+        UIRewardSelect mUI = kjObj != null ? kjObj.GetComponent<UIRewardSelect>() : null;
         if (mUI)
         {
             mUI.UpdateRewardBase(GameMainMgr_12200100.Instance.SelectPrizeIndex, result.nBase);
@@ -1618,6 +1619,12 @@ public class GameMainView_12200100 : GameBase
                 }
             }
 
+            // Special-win effects are shown only for players in the local seat block.
+            if (curStation / 8 != userNoteInfoList[i].mDeskStation / 8)
+            {
+                continue;
+            }
+
             switch ((PRIZE_SPECIAL_TYPE)z)
             { //彩金
                 case PRIZE_SPECIAL_TYPE.CARD_SPECIAL_PRIZE:
@@ -1629,21 +1636,21 @@ public class GameMainView_12200100 : GameBase
                     if (userNoteInfoList[i].mUserBet[x / 3 * 3] > 0)
                     {
                         Debug.LogError("中大三元");
-                        // Here the slot index is the full station, without % 8.
+                        // Here the slot index is the station within its block of 8.
                         gameFacade.GameFacade_SendNotification("PLAYER_INFO_SHOWEFFECT",
-                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation });
+                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation % 8 });
                     }
                     if (userNoteInfoList[i].mUserBet[x / 3 * 3 + 1] > 0)
                     {
                         Debug.LogError("中大三元");
                         gameFacade.GameFacade_SendNotification("PLAYER_INFO_SHOWEFFECT",
-                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation });
+                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation % 8 });
                     }
                     if (userNoteInfoList[i].mUserBet[x / 3 * 3 + 2] > 0)
                     {
                         Debug.LogError("中大三元");
                         gameFacade.GameFacade_SendNotification("PLAYER_INFO_SHOWEFFECT",
-                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation });
+                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation % 8 });
                     }
                     break;
                 //大对了
@@ -1657,25 +1664,25 @@ public class GameMainView_12200100 : GameBase
                     {
                         Debug.LogError("中大四喜");
                         gameFacade.GameFacade_SendNotification("PLAYER_INFO_SHOWEFFECT",
-                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation });
+                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation % 8 });
                     }
                     if (userNoteInfoList[i].mUserBet[x % 3 + 3] > 0)
                     {
                         Debug.LogError("中大四喜");
                         gameFacade.GameFacade_SendNotification("PLAYER_INFO_SHOWEFFECT",
-                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation });
+                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation % 8 });
                     }
                     if (userNoteInfoList[i].mUserBet[x % 3 + 6] > 0)
                     {
                         Debug.LogError("中大四喜");
                         gameFacade.GameFacade_SendNotification("PLAYER_INFO_SHOWEFFECT",
-                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation });
+                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation % 8 });
                     }
                     if (userNoteInfoList[i].mUserBet[x % 3 + 9] > 0)
                     {
                         Debug.LogError("中大四喜");
                         gameFacade.GameFacade_SendNotification("PLAYER_INFO_SHOWEFFECT",
-                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation });
+                                                                new PlayerTable() { Index = userNoteInfoList[i].mDeskStation % 8 });
                     }
                     break;
                 default:
