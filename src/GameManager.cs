@@ -647,7 +647,7 @@ public class GameManager : MonoBehaviour
     /// <param name="msg"></param>
     public void HandlerLeaveRoom(IMsgPara msg)
     {
-        CRspLogoutRoomPara msgpap = new CRspLogoutRoomPara();
+        CRspLogoutRoomPara msgpap = (CRspLogoutRoomPara)msg;
         if (msgpap.m_sResult == 0)
         {
             UIDesk_Base uiDesk =
