@@ -199,7 +199,7 @@ public class GameManager_100003300 : GameBase
             }
             else
             {
-                _gameUi.SetFunsPutCardStatus(true);
+                _gameUi.SetFunsPutCardStatus(false);
             }
         }
     }
@@ -1245,14 +1245,14 @@ public class GameManager_100003300 : GameBase
                                         if (isFirstNTPutCard == true)
                                         {
                                             _gameUi.SetFunsPutCardDizhu(true);
-                                            // In this branch the timeout only plays automatically
-                                            // when the counter has reached its limit, and it does
-                                            // nothing otherwise. The same pattern appears in the
+                                            // In this branch the timeout plays automatically until
+                                            // the counter reaches its limit, where auto-play is
+                                            // requested instead. The same pattern appears in the
                                             // reconnect path.
                                             _gameUi.StartClock(nThinkTime, () =>
                                             {
                                                 bool res = ChangeCountUnPlayTimeOut();
-                                                if (res)
+                                                if (!res)
                                                     AutoOutCard(false);
                                             }, iNowOutCardPeople);
                                         }
@@ -2565,7 +2565,7 @@ public class GameManager_100003300 : GameBase
                                 _gameUi.StartClock(nThinkTime, () =>
                                 {
                                     bool res = ChangeCountUnPlayTimeOut();
-                                    if (res)
+                                    if (!res)
                                         AutoOutCard(false);
                                 }, iNowOutCardPeople);
                             }
@@ -2603,12 +2603,13 @@ public class GameManager_100003300 : GameBase
                     mTipCardsList.Clear();
                     GenerateTipCards(cbHandCardBuffer, iHandCardsCount, cbBigCard, cbBigCardCount);
                 }
-                // On reconnect with auto-play active, the turn is played immediately, even when it
-                // is not the local player's turn. AutoOutCard then sends a pass.
+                // On reconnect with auto-play active, the turn is played immediately when it is
+                // the local player's turn.
                 if (IsAutoOutCard[0])
                 {
                     _gameUi.HideAllBtnFun();
-                    AutoOutCard();
+                    if (iNowOutCardPeople == 0)
+                        AutoOutCard();
                     _gameUi.PlayerGroups[0].ShowOrHideActiveSign(false, "UI_Game_Jia", 0);
                 }
                 IsGameBegin = true;
