@@ -146,6 +146,14 @@ public class GameManager_10301800 : GameBase
     {
         string nickChat = CommonManager.ByteArrayToString(talkMsg.szMessage);
         SUserBaseInfo user = null;
+        for (int i = 0; i < UserInfos.Length; i++)
+        {
+            if (UserInfos[i] != null && UserInfos[i].uiUserID == talkMsg.dwSendID)
+            {
+                user = UserInfos[i];
+                break;
+            }
+        }
         if (user == null)
         {
             Debug.LogError(" NormalChat user == null sendID:" + talkMsg.dwSendID);
@@ -974,7 +982,7 @@ public class GameManager_10301800 : GameBase
                         }
                         if (ZhuangUser != null && ZhuangUser.uiUserID != MyUserInfo.uiUserID)
                         {
-                            m_GameUIManager.SetChouMaBetButtonIsEnable(_money, MyUserInfo.iMoney, xiazhuMaxZhu);
+                            m_GameUIManager.SetChouMaBetButtonIsDisable();
                         }
                         m_GameUIManager.ShowAllHideTeam(true);
                     }
@@ -1159,9 +1167,12 @@ public class GameManager_10301800 : GameBase
             m_iIndexBRX++;
 
             // Once 56 columns are used, every later change of side is ignored. The column index
-            // stays past the grid, and the next read at X*56+Y goes beyond the array.
+            // stays on the last column of the grid.
             if (m_iIndexBRX >= 56)
+            {
+                m_iIndexBRX = 55;
                 return;
+            }
 
             m_iIndexBRY = 0;
 
