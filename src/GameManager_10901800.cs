@@ -423,14 +423,14 @@ public class GameManager_10901800 : GameBase
                         m_GameUIManager.UIPlayerGroups[i].ResetPlayerGroup();
                     }
 
+                    IsCanShangZhuang = true;
+
                     SetGameStation(mainMsg);
 
                     // 游戏场景数据load 完毕
                     GameBase_HideGameLoadingScene();
 
                     Debug.Log("@@@  LeastNtPlay:" + LeastNtPlay + " CurrentGameState:" + CurrentGameState);
-
-                    IsCanShangZhuang = true;
 
                     m_GameUIManager.ShowChouMaBetButton();
                     m_GameUIManager.RefleshShangZhuangList();
@@ -976,7 +976,7 @@ public class GameManager_10901800 : GameBase
                     WaitZhuangNum = msg.iWaitNtNum;
                     ZhuangPlayCount = msg.iNtCountPlay;
                     ZhuangWinLostMoney = msg.iNtWin;
-                    _MaxXiaZhuNum = msg.iMaxNum;
+                    _MaxXiaZhuNum = CommonManager.GoldRateSToC(msg.iMaxNum);
                     Debug.Log("筹码个数：" + msg.iChouMaNum + "，最大筹码：" + _MaxXiaZhuNum);
 
                     ChouMa = new int[msg.iChouMaNum];
@@ -1031,6 +1031,8 @@ public class GameManager_10901800 : GameBase
 
                     for (int i = 1; i < 5; i++)
                     {
+                        MyBetNums[i] = msg.iNoteNum[i];
+                        TotalBetNums[i] = msg.iXiaZhuNum[i];
                         m_GameUIManager.UIPlayerGroups[i].ShowMyBetNum(msg.iNoteNum[i]);
                     }
 
