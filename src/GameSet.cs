@@ -48,8 +48,8 @@ public class GameSet
     {
         GameMusicVolume = CommonManager.GetFloatPlayerPrefs(Key_GameMusicVolume, 1f);
         BGMusicVolume = CommonManager.GetFloatPlayerPrefs(Key_BGMusicVolume, 1f);
-        IsBGMusicOff = CommonManager.GetIntPlayerPrefs(Key_BGMusicOff, 0) == 1;
-        IsGameMusicOff = CommonManager.GetIntPlayerPrefs(Key_GameMusicOff, 0) == 1;
+        _IsBGMusicOff = CommonManager.GetIntPlayerPrefs(Key_BGMusicOff, 0) == 1;
+        _IsGameMusicOff = CommonManager.GetIntPlayerPrefs(Key_GameMusicOff, 0) == 1;
         BGMusic = CommonManager.GetIntPlayerPrefs(Key_BGMusic, 1);
         IsReplyAuto = CommonManager.GetIntPlayerPrefs(Key_ReplyAuto, 0) == 1;
     }
