@@ -528,6 +528,7 @@ public class GameUIManager_10301800 : MonoBehaviour
             }
             else
             {
+                Destroy(Obj_CMAction);
                 Obj_CM.SetActive(true);
                 Vector3 radomPos = new Vector3(120 - UnityEngine.Random.Range(0, 240), 40 - UnityEngine.Random.Range(0, 80), 0);
                 Obj_CM.transform.localPosition = radomPos;
@@ -918,14 +919,14 @@ public class GameUIManager_10301800 : MonoBehaviour
             if ((GetTeamByType(i)) && ((GetTeamByType(i).gameObject).activeSelf == true) && WinQuYu[i] > 0)
             {
                 GetTeamByType(i).transform.FindChild("Check_Win").gameObject.SetActive(true);
-                // A non-banker animates their own "m" chips. The banker, and any case with no
-                // banker, animates others' "q" chips. PlayGameEndChipAction then reads ZhuangUser
-                // without a null check.
+                // A non-banker animates their own "m" chips. The banker animates others' "q"
+                // chips; with no banker no chip is animated. PlayGameEndChipAction then reads
+                // ZhuangUser without a null check.
                 if ((GameManager_10301800.Instance.ZhuangUser != null) && (CommonBase._MyUserInfo.uiUserID != GameManager_10301800.Instance.ZhuangUser.uiUserID))
                 {
                     PlayGameEndChipAction(GetTeamByType(i).gameObject, "m", zhuangFen, userFen);
                 }
-                else
+                else if (GameManager_10301800.Instance.ZhuangUser != null)
                 {
                     PlayGameEndChipAction(GetTeamByType(i).gameObject, "q", zhuangFen, userFen);
                 }
