@@ -938,6 +938,7 @@ public class GameUIManager_10306600 : MonoBehaviour {
 		isPlayerBiPai[msg.bySencondPlayer] = msg.byWinPlayer == msg.bySencondPlayer;
 		isPlayerBiPai[msg.byFirstPlayer] = msg.byWinPlayer == msg.byFirstPlayer;
 		PlayGameSound(Game_10306600.Game_Audio.MUSIC_MOVE_CHOUMA);
+		BiPaiLostPlayer = msg.byWinPlayer == msg.byFirstPlayer ? msg.bySencondPlayer : msg.byFirstPlayer;
 		PlayerHandleCondition("end_bipai");
 		isBiPaiLayer = true;
 		Game_BiPai.SetActive(true);
