@@ -519,8 +519,7 @@ namespace Game_10306600
                 }
             }
             // A1, A1000 and A10000 are the highest, second-highest and third-highest ranks
-            // present. The inner loop decrements j but tests the fixed index k, so A10000 is only
-            // set when k itself holds cards.
+            // present. The innermost loop steps k downward to find the third-highest rank.
             for (int i = 17; i > 0; i--)
             {
                 if (bCardValCount[i] > 0)
@@ -532,7 +531,7 @@ namespace Game_10306600
                         {
                             A1000 = j;
                             int k = j - 1;
-                            for (; j > 0; j--)
+                            for (; k > 0; k--)
                             {
                                 if (bCardValCount[k] > 0)
                                 {
@@ -573,9 +572,8 @@ namespace Game_10306600
                 else
                 {
                     // A 2 without an ace: the rest must run contiguously from the lowest rank,
-                    // with the 2 taking one slot. The ace's absence is not checked against the low
-                    // end.
-                    return (A1000 - maxStart + 1) == (iSeqCount - 1);
+                    // with the 2 taking one slot below 3, so the lowest rank must be 3.
+                    return maxStart == 3 && (A1000 - maxStart + 1) == (iSeqCount - 1);
                 }
             }
             else
@@ -806,7 +804,7 @@ namespace Game_10306600
                         {
                             A1000 = j;
                             int k = j - 1;
-                            for (; j > 0; j--)
+                            for (; k > 0; k--)
                             {
                                 if (bCardValCount[k] == iSequence)
                                 {
@@ -1363,7 +1361,7 @@ namespace Game_10306600
         }
         /// <summary>
         /// Consecutive fours allowing the A-2 wrap. iSeqX 0 has no kickers, 1 has one card per
-        /// four, and 2 to 4 have two cards per four.
+        /// four, 2 and 3 have two cards per four, and 4 has two pairs per four.
         /// </summary>
         public static bool IsVariationFourXSequence(byte[] iCardList, int iCardCount, int iSeqX)
         {
@@ -1404,10 +1402,10 @@ namespace Game_10306600
                 case 3:
                     {
                         nCount = TackOutBySepcifyCardNumCount(iCardList, iCardCount, iBuffer, 4);
-                        // This compares the count of fours with the highest rank held exactly
-                        // twice, a rank value rather than a count of pairs.
+                        // This compares the count of fours with the number of ranks held exactly
+                        // twice.
                         if (nCount > 0 && ((nCount / 4) * 6) == iCardCount 
-                            && (nCount / 4) == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2))
+                            && (nCount / 4) == GetCountBySpecifyNumCount(iCardList, iCardCount, 2))
                         {
                             return IsVariationSequence(iBuffer, nCount, 4);
                         }
@@ -1416,8 +1414,8 @@ namespace Game_10306600
                 case 4:
                     {
                         nCount = TackOutBySepcifyCardNumCount(iCardList, iCardCount, iBuffer, 4);
-                        if (nCount > 0 && ((nCount / 4) * 6) == iCardCount
-                            && (nCount / 2) == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2))
+                        if (nCount > 0 && ((nCount / 4) * 8) == iCardCount
+                            && (nCount / 2) == GetCountBySpecifyNumCount(iCardList, iCardCount, 2))
                         {
                             return IsVariationSequence(iBuffer, nCount, 4);
                         }
@@ -1469,7 +1467,7 @@ namespace Game_10306600
                     {
                         nCount = TackOutBySepcifyCardNumCount(iCardList, iCardCount, iBuffer, 4);
                         if (nCount > 0 && ((nCount / 4) * 6) == iCardCount
-                            && (nCount / 4) == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2))
+                            && (nCount / 4) == GetCountBySpecifyNumCount(iCardList, iCardCount, 2))
                         {
                             return IsSequence(iBuffer, nCount, 4);
                         }
@@ -1478,8 +1476,8 @@ namespace Game_10306600
                 case 4:
                     {
                         nCount = TackOutBySepcifyCardNumCount(iCardList, iCardCount, iBuffer, 4);
-                        if (nCount > 0 && ((nCount / 4) * 6) == iCardCount
-                            && (nCount / 2) == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2))
+                        if (nCount > 0 && ((nCount / 4) * 8) == iCardCount
+                            && (nCount / 2) == GetCountBySpecifyNumCount(iCardList, iCardCount, 2))
                         {
                             return IsSequence(iBuffer, nCount, 4);
                         }
@@ -2484,9 +2482,8 @@ namespace Game_10306600
 			    {
 				    return false;
 			    }
-			    // The base's lowest triple rank is compared with the highest rank held three times
-			    // in the played cards.
-			    return GetBulkBySpecifySequence(iBaseCard, iBaseCount, 3) < GetBulkBySpecifyCardCount(iOutCard, iOutCount, 3);
+			    // Both sides use the lowest rank held three times.
+			    return GetBulkBySpecifySequence(iBaseCard, iBaseCount, 3) < GetBulkBySpecifySequence(iOutCard, iOutCount, 3);
 		    default:
 			        return false;
 	        }
