@@ -107,7 +107,9 @@ namespace Game_10306600
         //清除聊天记录
         public void ClearChatMessage()
         {
-            // This clears the loaded phrase config, not the chat history in _chatMessageList.
+            // This clears the chat history in _chatMessageList, and the loaded phrase config that
+            // the next game's Awake loads again.
+            _chatMessageList.Clear();
             _messageConfigList.Clear();
         }
 
