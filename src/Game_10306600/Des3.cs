@@ -369,7 +369,7 @@ namespace Game_10306600
 
 
 				SK[index] = (uint)(((X << 15) & 0x20000000) | ((X << 17) & 0x10000000)
-						  | ((X << 10) & 0x08000000) | ((X << 22) & 0x04200000)
+						  | ((X << 10) & 0x08000000) | ((X << 22) & 0x04000000)
 						  | ((X >> 2) & 0x02000000) | ((X << 1) & 0x01000000)
 						  | ((X << 16) & 0x00200000) | ((X << 11) & 0x00100000)
 						  | ((X << 3) & 0x00080000) | ((X >> 6) & 0x00040000)
@@ -503,9 +503,9 @@ namespace Game_10306600
 			des_main_ks(ref temSK, key2);
 			UintCpy(ctx.dsk, temSK, 32, 0, 32);
 
-			UintCpy(temSK, ctx.dsk, 0, 64, 32);
+			UintCpy(temSK, ctx.esk, 0, 64, 32);
 			des_main_ks(ref temSK, key3);
-			UintCpy(ctx.dsk, temSK, 64, 0, 32);
+			UintCpy(ctx.esk, temSK, 64, 0, 32);
 
 			for (i = 0; i < 32; i = i + 2)
 			{
