@@ -75,7 +75,7 @@ public struct MSG_TaskDailyInfo
 	public int iSortIndex;
 	
 	
-	public MSG_TaskDailyInfo(int a)
+	public MSG_TaskDailyInfo(int a) : this()
 	{
 		this.szTaskName = new byte[50];
 		this.Detail = new byte[200];
