@@ -27,6 +27,7 @@ namespace Game_10900200
         /// </summary>
         public void LoadChatMessageConfigXML()
         {
+            _messageConfigList.Clear();
             SecurityParser messageCfg = new SecurityParser();
             string xmlFileName = CommonManager.AssetBundlePath()+GameManager.Instance.CurrentRoomInfo.uNameID+"/Common/Config/Message.xml" ;
             string xmlText = CommonManager.GetFileData(xmlFileName);
@@ -100,7 +101,7 @@ namespace Game_10900200
 
         public void ClearChatMessage()
         {
-            _messageConfigList.Clear();
+            _chatMessageList.Clear();
         }
 
         #endregion 聊天记录
