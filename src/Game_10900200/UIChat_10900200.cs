@@ -130,6 +130,7 @@ namespace Game_10900200
             //清空原来聊天记录
             for (int i = 0; i < ChatRecordItemList.Count; i++)
             {
+                ChatRecordItemList[i].transform.parent = null;
                 Destroy(ChatRecordItemList[i]);
             }
             ChatRecordItemList.Clear();
