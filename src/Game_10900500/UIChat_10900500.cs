@@ -159,6 +159,7 @@ namespace Game_10900500
             // duplicates entries.
             for (int i = 0; i < ChatRecordItemList.Count; i++)
             {
+                ChatRecordItemList[i].transform.parent = null;
                 Destroy(ChatRecordItemList[i]);
             }
             ChatRecordItemList.Clear();
