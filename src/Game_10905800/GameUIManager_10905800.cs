@@ -223,6 +223,7 @@ namespace Game_10905800
                 return;
             }
             List<SUserBaseInfo> listInfo = new List<SUserBaseInfo>();
+            listInfo.AddRange(GameManager_10905800.Instance.UserInfos);
             int iMyDeskNO = CommonBase._MyUserInfo.iDeskNO;
             int iMyDeskIndex = CommonBase._MyUserInfo.iDeskStation;
 
@@ -233,6 +234,10 @@ namespace Game_10905800
             {
                 Debug.LogError("不能更新用户信息！！！ nDeskNO=" + nDeskNO + " iMyDeskNO=" + iMyDeskNO + " iMyDeskIndex=" + iMyDeskIndex + " nDeskStation=" + nDeskStation);
                 return;
+            }
+            if (!bShow)
+            {
+                PlayerHead[nDeskStation % 8].UpdateUIPlayer(false, null, mHeadTexture);
             }
             for (int i = 0; i < listInfo.Count; i++)
             {
