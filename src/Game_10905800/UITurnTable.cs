@@ -43,7 +43,7 @@ namespace Game_10905800
             // snaps silently.
             if (duration <= 0.0f)
             {
-                if (mTrans.localRotation.eulerAngles.y!=to.z)
+                if (mTrans.localRotation.eulerAngles.z!=to.z)
                 {
                     mTrans.localRotation = Quaternion.Euler(to.x, to.y, to.z);                
                 }
@@ -81,7 +81,7 @@ namespace Game_10905800
             duration = overtime;
             // The start angle is read back from eulerAngles, so it lies in 0..360, and multi-turn
             // targets spin the whole distance.
-            from.z = mTrans.localRotation.eulerAngles.y;
+            from.z = mTrans.localRotation.eulerAngles.z;
             to.z = endPos;
             mFactor = 0f;
             enabled = true;
