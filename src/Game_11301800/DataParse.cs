@@ -536,7 +536,7 @@ namespace Game_11301800
 		public static byte[] InitByteArray(byte[] byteArray, int length)
 		{
 			byte[] array = new byte[length];
-			Array.Copy(array, 0, array, 0, byteArray.Length);
+			Array.Copy(byteArray, 0, array, 0, Math.Min(byteArray.Length, length));
 			return array;
 		}
 
