@@ -26,6 +26,7 @@ namespace Game_12101100
         public C_USER_SUGGESTION(int a){
             this.szTitle = new byte[50];
             this.szUserSuggestion = new byte[201];
+            this.bReportType = 0;
             this.szContactQQ = new byte[60];
             this.szContactPhone = new byte[60];
             this.szPictureFileName = new byte[100];
