@@ -521,9 +521,9 @@ namespace Game_12101100
             {
                 return;
             }
-            if( Event.current != null && Event.current.type == EventType.KeyDown )
+            if( Input.anyKeyDown )
             {
-                if( Event.current.keyCode == KeyCode.Space || Event.current.keyCode == KeyCode.Return) 
+                if( Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.Return) ) 
                 {
                     Debug.Log("KeyEvent: ");
                     // During a spin, the key stops the reels. The stop sound plays only once per

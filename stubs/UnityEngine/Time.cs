@@ -60,6 +60,7 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+		public static bool anyKeyDown { get { return down.Count > 0; } }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool GetKeyDown(string name)
 		{
