@@ -84,8 +84,8 @@ namespace Game_12101100{
         {
             gameObject.SetActive(bShow);
             if (bShow){
-                // Goes back to page 1 if no page has been chosen yet. Any page other than 1 is
-                // treated as the last page when setting the buttons.
+                // Goes back to page 1 if no page has been chosen yet. The Next button is only
+                // enabled on pages before the last page.
                 if (0 == mCurHelpPage){
                     mCurHelpPage = 1;
                 }
@@ -94,7 +94,7 @@ namespace Game_12101100{
                     UIBtn_NextPage.isEnabled = true;
                 }else{
                     UIBtn_PrePage.isEnabled = true;
-                    UIBtn_NextPage.isEnabled = false;
+                    UIBtn_NextPage.isEnabled = (3 != mCurHelpPage);
                 }
                 
                 // An increment of 0 only refreshes which page is shown.
