@@ -62,6 +62,10 @@ namespace Game_12101100
             }
 
             current_Btn.OnActived = confirmEvent;
+            if (NGUIBtn_Cancel != null)
+            {
+                NGUIBtn_Cancel.OnActived = cancelEvent;
+            }
             // Confirming always destroys the box after the handler runs.
             current_Btn.OnTriggerActivedAfter = () => 
             { 
