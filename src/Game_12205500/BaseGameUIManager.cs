@@ -413,7 +413,10 @@ namespace Game_12205500
                 audioSource.volume = GameSet.GameMusicVolume;
                 audioSource.loop = isLoop;
                 if (isLoop)
+                {
+                    audioSource.clip = audioClip;
                     audioSource.Play();
+                }
                 else
                     audioSource.PlayOneShot(audioClip);
             }
