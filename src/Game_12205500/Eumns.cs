@@ -35,7 +35,7 @@ namespace Game_12205500
 		/// <summary>
 		/// Starts at 1001, right after EventNetwork.Max, so the two ranges do not overlap.
 		/// </summary>
-		Min = EventNetwork.Max + 1,
+		Min = (uint)EventNetwork.Max + 1,
 		Test = Min + 1,
 		Max = 10000
 	}
@@ -49,7 +49,7 @@ namespace Game_12205500
 		/// Starts at 10001; Max is also 10000, which is below Min, so Max is not an upper bound of
 		/// this range.
 		/// </summary>
-		Min = EventClient.Max + 1,
+		Min = (uint)EventClient.Max + 1,
 		GameQuit = Min + 1,										// 退出游戏
 		Bank = Min + 2,															// 银行
 		Auto = Min + 3,													// 自动下注
