@@ -309,9 +309,9 @@ namespace Game_12205500
             {
                 Debuger.LogTip(headStruct.dwAssistantID + "=message=" + messageType);
             }
-            // Moves the result panel back to its tween start position on every incoming message,
-            // so it is hidden unless the account handler plays it forward again.
-            if (_gameJS != null)
+            // Moves the result panel back to its tween start position on incoming messages outside
+            // the settlement state, so it is hidden unless the account handler plays it forward again.
+            if (_gameJS != null && GameState != GameState.STATE_ACCONT)
             {
                 var tween = _gameJS.GetComponent<TweenPosition>();
                 if (tween != null)
