@@ -146,7 +146,7 @@ namespace Game_12205500
                         }
                         else
                         {
-                            if (gos[i].activeInHierarchy)
+                            if (gos[i].activeSelf)
                             {
                                 NGUITools.SetActive(gos[i], false);
                             }
