@@ -764,8 +764,8 @@ namespace Game_12300100
             EventManager.Instance.Excute(EventManager.GAME_SOUND_BTN);
             _dataLineMin = 1;
             //玩家可以下的线上限
-            long tempMaxLine = _dataPlayerMoney/_dataPlayerBet;
-            _dataLineMax = tempMaxLine > 9 ? 9 : (int) tempMaxLine;
+            long tempMaxLine = _dataPlayerBet > 0 ? _dataPlayerMoney/_dataPlayerBet : 9;
+            _dataLineMax = tempMaxLine > 9 ? 9 : (int) Math.Max(_dataLineMin, tempMaxLine);
             // Line count cycles from 1 up to max and wraps back to 1.
             _dataLineCount++;
             if (_dataLineCount > _dataLineMax)
@@ -793,8 +793,8 @@ namespace Game_12300100
             EventManager.Instance.Excute(EventManager.GAME_SOUND_BTN);
             _dataLineMin = 1;
             //玩家可以下的线上限
-            long tempMaxLine = _dataPlayerMoney/_dataPlayerBet;
-            _dataLineMax = tempMaxLine > 9 ? 9 : (int) tempMaxLine;
+            long tempMaxLine = _dataPlayerBet > 0 ? _dataPlayerMoney/_dataPlayerBet : 9;
+            _dataLineMax = tempMaxLine > 9 ? 9 : (int) Math.Max(_dataLineMin, tempMaxLine);
 
             // Line count cycles down and wraps from 1 to the current max.
             _dataLineCount--;
