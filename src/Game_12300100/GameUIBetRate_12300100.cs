@@ -580,9 +580,13 @@ namespace Game_12300100
             }
         }
 
+        private void OnDestroy()
+        {
+            OnDestory();
+        }
+
         /// <summary>
-        /// Unity calls only a method spelled OnDestroy, so this one runs only if some other code
-        /// calls it.
+        /// Unity calls only a method spelled OnDestroy, which forwards to this one.
         /// </summary>
         private void OnDestory()
         {
