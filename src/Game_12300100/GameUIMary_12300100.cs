@@ -119,9 +119,9 @@ namespace Game_12300100
             float timeBet = SetBetResult(itemBet4);
             //2.开始单个滚动
             Debug.Log("startIndex=" + startIndex + "  endIndex=" + endIndex);
-            // The light takes this many steps in its last phase; startIndex 3 and endIndex 7 give
-            // 5.
-            float timeRoll =PlayRollChange(startIndex,endIndex- startIndex+1);
+            // The ring is shown in reverse (SetIconItems), so the light walks back from the start's
+            // slot and takes this many steps in its last phase; startIndex 3 and endIndex 7 give 5.
+            float timeRoll =PlayRollChange((ItemsIcon.Length - startIndex) % ItemsIcon.Length,((endIndex - startIndex) % ItemsIcon.Length + ItemsIcon.Length) % ItemsIcon.Length + 1);
             Debug.Log("timeQueue0" + timeBet + "  timeQueue1=" + timeRoll);
             // The bet reveal and the light run at the same time, so win animations wait for
             // whichever ends later.
