@@ -1143,8 +1143,6 @@ namespace Game_40000108
 
 		public void RealPointToScreenPoint(ref float xPoint, ref float yPoint)
 		{
-			xPoint *= 1440f / this.ResolutionWidth;
-			yPoint *= 900f / this.ResolutionHeigth;
 			xPoint += this.ResolutionWidth / 2f;
 			yPoint += this.ResolutionHeigth / 2f;
 			bool flag = (long)this.MyUserInfo.iDeskStation > 2L;
@@ -1153,6 +1151,8 @@ namespace Game_40000108
 				xPoint = this.ResolutionWidth - xPoint;
 				yPoint = this.ResolutionHeigth - yPoint;
 			}
+			xPoint *= 1440f / this.ResolutionWidth;
+			yPoint *= 900f / this.ResolutionHeigth;
 		}
 
 		public Vector3 ScreenPointToRealPoint(float xPoint, float yPoint, float zPoint, bool isIgnore)
@@ -1393,9 +1393,9 @@ namespace Game_40000108
 		public override void Action_ShowUserInfo()
 		{
 			Debug.LogError("更新用户的金币！");
-			this.m_GameUIManager.PlayerGroups[0].UserInfo.iMoney = this.MyUserInfo.iMoney;
-			this.m_GameUIManager.PlayerGroups[0].UserInfo.iBank = this.MyUserInfo.iBank;
-			this.m_GameUIManager.PlayerGroups[0].UILbl_LeftBullet.text = this.m_GameUIManager.PlayerGroups[0].UserInfo.iMoney.ToString();
+			this.m_GameUIManager.MyPlayerGroup.UserInfo.iMoney = this.MyUserInfo.iMoney;
+			this.m_GameUIManager.MyPlayerGroup.UserInfo.iBank = this.MyUserInfo.iBank;
+			this.m_GameUIManager.MyPlayerGroup.UILbl_LeftBullet.text = this.m_GameUIManager.MyPlayerGroup.UserInfo.iMoney.ToString();
 		}
 
 		public override void Action_NO_MONEY_NOTI_GAME()
