@@ -1548,7 +1548,7 @@ float waitTime, float timeswait)
                     fishPointList.Add(fishPoint1);
 
                     CMD_S_FishTrace fishData = new CMD_S_FishTrace();
-                    fishData.dwFishID = FishID[i];
+                    fishData.dwFishID = FishID[(int)(k * msg.nFishCountEveryCircle + i)];
                     fishData.btFishKind = msg.btFishKind;
 
                     fishData.FishKindGroup1 = 0;
