@@ -279,12 +279,13 @@ namespace Game_40000112
 						byte[] hitFishGroup_aftee_head = new byte[mainData.Length - hitFishHeadLen];
 						Array.Copy(mainData, hitFishHeadLen, hitFishGroup_aftee_head, 0, (mainData.Length - hitFishHeadLen));
 						hitFishGroupList = DataParse.ByteListToStructList<HitSubFishItem>(hitFishGroup_aftee_head);
-						// temp is a copy taken out of the list. If HitSubFishItem is a struct, the
-						// converted score is not written back to hitFishGroupList.
+						// temp is a copy taken out of the list, so the converted score is written
+						// back to hitFishGroupList.
 						for (int i = 0, imax = hitFishGroupList.Count; i < imax; i++)
 						{
 							HitSubFishItem temp = hitFishGroupList[i];
 							temp.iFishScore = CommonManager.GoldRateSToC(temp.iFishScore);
+							hitFishGroupList[i] = temp;
 						}
 					}
 					m_GameUIManager.HandleHitFish(hitFish, hitFishGroupList);
@@ -1137,11 +1138,9 @@ namespace Game_40000112
 												yield return new WaitForSeconds(aheadTime);
 											}
 										}
-										// This compares the child index with the fish count of the
-										// current circle, not with the number of children. The
-										// ahead time for the next circle is then the next child's
+										// The ahead time for the next circle is the next child's
 										// fish count times 0.05 s.
-										if (i + 1 < tmpCount)
+										if (i + 1 < traceItem.Children.Count)
 										{
 											aheadTime = ((traceItem.Children[i + 1] as SecurityElement).Children.Count) * 0.05f;
 										}
@@ -1320,8 +1319,11 @@ namespace Game_40000112
 			if (_yuzhenTempFishDataList != null && _yuzhenTempIndex < _yuzhenTempFishDataList.Count)
 			{
 				Fish_40000112 tmp = DianJuZhen2(_yuzhenTempFishDataList[_yuzhenTempIndex], _yuzhenTempFishPointDataList[_yuzhenTempIndex]);
-				tmp.YuZhenUnReady();
-				_yuzhenTempFishList.Add(tmp);
+				if (tmp != null)
+				{
+					tmp.YuZhenUnReady();
+					_yuzhenTempFishList.Add(tmp);
+				}
 				_yuzhenTempIndex++;
 				_yuzhenTempCreateTime = Time.time;
             }
@@ -1455,9 +1457,9 @@ namespace Game_40000112
                 {
 					for(int i = _yuzhenTempIndexI3; i < count; i++)
                     {
-						// Every pass reads the child at I3, not at i, so the same circle is
-						// processed on each iteration.
-						SecurityElement circleItem = _yuzhenXMLData3.Children[_yuzhenTempIndexI3] as SecurityElement;
+						// Every pass reads the child at i, so each remaining circle is processed
+						// once.
+						SecurityElement circleItem = _yuzhenXMLData3.Children[i] as SecurityElement;
 						if (_yuzhenTempIndexJ3 >= circleItem.Children.Count)
 						{
 							_yuzhenTempIndexJ3 = 0;
@@ -1513,7 +1515,7 @@ namespace Game_40000112
 							fishPoint2.MovePoint = point2;
 							fishPointList.Add(fishPoint1);
 							fishPointList.Add(fishPoint2);
-							Fish_40000112 tmp1 = YuanXingYuZhenTrue(_yuzhenTempCircleControlList[_yuzhenTempIndexI3 - 1].gameObject, _yuzhenTempCircleFishList, direction, newDirect, fishTraceData, fishPointList);
+							Fish_40000112 tmp1 = YuanXingYuZhenTrue(_yuzhenTempCircleControlList[_yuzhenTempCircleControlList.Count - 1].gameObject, _yuzhenTempCircleFishList, direction, newDirect, fishTraceData, fishPointList);
 							if (tmp1 != null)
 							{
 								tmp1.YuZhenUnReady();
@@ -1756,8 +1758,6 @@ namespace Game_40000112
 		
 		public void RealPointToScreenPoint(ref float xPoint, ref float yPoint)
 		{
-			xPoint = xPoint * (1440f / ResolutionWidth);
-			yPoint = yPoint * (900f / ResolutionHeight);
 			xPoint = xPoint + ResolutionWidth / 2;
 			yPoint = yPoint + ResolutionHeight / 2;
 			// Seats above 2 see the table rotated 180 degrees, so coordinates are mirrored.
@@ -1767,6 +1767,8 @@ namespace Game_40000112
 				xPoint = ResolutionWidth - xPoint;
 				yPoint = ResolutionHeight - yPoint;
 			}
+			xPoint = xPoint * (1440f / ResolutionWidth);
+			yPoint = yPoint * (900f / ResolutionHeight);
 		}
 
 		public Vector3 ScreenPointToRealPoint(float xPoint, float yPoint, float zPoint, bool isIgnore)
