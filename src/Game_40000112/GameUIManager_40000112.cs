@@ -1051,8 +1051,8 @@ public class GameUIManager_40000112 : MonoBehaviour {
 			}
             
 
-                int beilv2 = (int)(hitFishMsg.iFishScore / m_GameManager.ConfigData.nCannonLevelValList[hitFishMsg.byCannonLevelIndex]);
-			PlayerGroups[direction].AddMoneyAnimation(hitFishMsg.iFishScore, beilv2, direction > 2);
+                int beilvMoney = (int)(hitFishMsg.iFishScore / m_GameManager.ConfigData.nCannonLevelValList[hitFishMsg.byCannonLevelIndex]);
+			PlayerGroups[direction].AddMoneyAnimation(hitFishMsg.iFishScore, beilvMoney, direction > 2);
 			// A big-reward banner plays for kinds 17 and up, except the egg kind 28.
 			if (hitFishMsg.btFishKind >= 17 && hitFishMsg.btFishKind!= 28)
 			{
@@ -1702,9 +1702,9 @@ public class GameUIManager_40000112 : MonoBehaviour {
                 fishPointList.Add(fishPoint1);
                 CMD_S_FishTrace fishData;
                 fishData = new CMD_S_FishTrace();
-                // FishID is indexed by j alone, so every ring reuses the same IDs. The list must
-                // hold at least nFishCountEveryCircle entries.
-                fishData.dwFishID = FishID[j];
+                // FishID is indexed by ring, then slot, so each ring takes its own run of
+                // nFishCountEveryCircle entries.
+                fishData.dwFishID = FishID[i * msg.nFishCountEveryCircle + j];
                 fishData.btFishKind = msg.btFishKind;
                 fishData.FishKindGroup1 = 0;
                 fishData.FishKindGroup2 = 0;
