@@ -249,7 +249,10 @@ namespace Game_40000118
             {
                 _speedChangeRate = 2;
             }
-            Tween_Alpha.enabled = true;
+            if (Tween_Alpha != null)
+            {
+                Tween_Alpha.enabled = true;
+            }
             MakeFishOnlyMove();
             // Leaves one second for the alpha fade before the fish goes back to its pool.
             Invoke("AppearAfterDestroy", 1);
