@@ -1596,8 +1596,11 @@ namespace Game_40000118
                 if (_yuzhenTempIndex < _yuzhenTempFishDataList.Count)
                 {
                     Fish_40000118 tempFish = DianJuZhen2(_yuzhenTempFishDataList[_yuzhenTempIndex],_yuzhenTempFishPointDataList[_yuzhenTempIndex]);
-                    tempFish.YuZhenUnReady();
-                    _yuzhenTempFishList.Add(tempFish);
+                    if (tempFish != null)
+                    {
+                        tempFish.YuZhenUnReady();
+                        _yuzhenTempFishList.Add(tempFish);
+                    }
                     _yuzhenTempIndex++;
                     _yuzhenTempCreateTime = Time.time;
                 }
@@ -1725,13 +1728,13 @@ namespace Game_40000118
                 {
                     for (int j = _yuzhenTempIndexI3; j < allCount; j++)
                     {
-                        SecurityElement circleItem = _yuzhenXMLData3.Children[_yuzhenTempIndexI3] as SecurityElement;
-                        if (_yuzhenTempIndexJ3 >= circleItem.Children.Count)
+                        SecurityElement circleItem = _yuzhenXMLData3.Children[j] as SecurityElement;
+                        if (_yuzhenTempIndexJ3 == -1 || _yuzhenTempIndexJ3 >= circleItem.Children.Count)
                         { _yuzhenTempIndexJ3 = 0; continue; }
                         RoundFishControl_40000118 roundControl = null;
                         if (_yuzhenTempIndexJ3==0)
                         {//第一个创建自己的控制类
-                            GameObject roundControlObj = new GameObject(_yuzhenTempIndexI3 + "_Circle");
+                            GameObject roundControlObj = new GameObject(j + "_Circle");
                             roundControlObj.transform.parent = m_GameUIManager.Parent_Fish;
                             roundControlObj.transform.localScale = Vector3.one;
                             roundControlObj.transform.localEulerAngles = Vector3.zero;
@@ -1797,7 +1800,7 @@ namespace Game_40000118
                                 fishPoint2.MovePoint = point2;
                                 fishPointList.Add(fishPoint1);
                                 fishPointList.Add(fishPoint2);
-                                Fish_40000118 _ShuYuZhen = YuanXingYuZhenTrue(_yuzhenTempCircleControlList[_yuzhenTempIndexI3 - 1].gameObject, _yuzhenTempCircleFishList, direction, newDirect, fishTraceData, fishPointList, int.Parse(circleItem.Attribute("Towards")));
+                                Fish_40000118 _ShuYuZhen = YuanXingYuZhenTrue(_yuzhenTempCircleControlList[j - 1].gameObject, _yuzhenTempCircleFishList, direction, newDirect, fishTraceData, fishPointList, int.Parse(circleItem.Attribute("Towards")));
                             }
                             _yuzhenTempIndexJ3 = 0;
                      }
@@ -1988,8 +1991,6 @@ namespace Game_40000118
         /// <param name="yPoint"></param>
         public void RealPointToScreenPoint(ref float xPoint, ref float yPoint)
         {
-            xPoint = xPoint * (1440.0f / ResolutionWidth);
-            yPoint = yPoint * (900.0f / ResolutionHeight);
             xPoint = xPoint + ResolutionWidth / 2.0f;
             yPoint = yPoint + ResolutionHeight / 2.0f;
             if (MyUserInfo.iDeskStation >= 2)
@@ -1997,6 +1998,8 @@ namespace Game_40000118
                 xPoint = ResolutionWidth - xPoint;
                 yPoint = ResolutionHeight - yPoint;
             }
+            xPoint = xPoint * (1440.0f / ResolutionWidth);
+            yPoint = yPoint * (900.0f / ResolutionHeight);
         }
 
         public Vector3 ScreenPointToRealPoint(float xPoint, float yPoint, float zPoint, bool isIgnore,bool isScale=true)
