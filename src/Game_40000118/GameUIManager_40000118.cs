@@ -805,7 +805,7 @@ namespace Game_40000118
                     pointList.Add(pt);
 
                     CMD_S_FishTrace fishData = new CMD_S_FishTrace();
-                    fishData.dwFishID = FishID[i];
+                    fishData.dwFishID = FishID[x * (int)msg.nFishCountEveryCircle + i];
                     fishData.btFishKind = msg.btFishKind;
                     fishData.FishKindGroup1 = 0;//派系鱼
                     fishData.FishKindGroup2 = 0;
