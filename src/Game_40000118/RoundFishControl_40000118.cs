@@ -186,16 +186,16 @@ namespace Game_40000118
                         {
                             Vector3 rotateValue = RotateDirection * Time.deltaTime * RotateSpeed;
                             // The step is clamped so the turn lands exactly on the spacing; this
-                            // compares z only, so it assumes rotation about z with a positive z
-                            // step.
-                            if (rotateValue.z > _angleIntervalRest)
+                            // compares the z step's magnitude only, so it assumes rotation about z.
+                            float stepZ = Mathf.Abs(rotateValue.z);
+                            if (stepZ > _angleIntervalRest)
                             {
-                                rotateValue.z = _angleIntervalRest;
+                                rotateValue.z = Mathf.Sign(rotateValue.z) * _angleIntervalRest;
                                 _angleIntervalRest = 0;
                             }
                             else
                             {
-                                _angleIntervalRest -= rotateValue.z;
+                                _angleIntervalRest -= stepZ;
                             }
                             MyTransform.Rotate(rotateValue, Space.World);
                         }
@@ -207,9 +207,8 @@ namespace Game_40000118
                     }
                     else
                     {
-                        // This path runs every frame until the destroy 0.5 s later, so the
-                        // coroutine is started repeatedly; leftover fish are skipped once their
-                        // parent changes.
+                        // Cleared first, so the coroutine is started only once.
+                        _canStartMove = false;
                         StartCoroutine(ChangeFishParent());
                     }
                 }

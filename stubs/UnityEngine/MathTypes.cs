@@ -14,6 +14,7 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int v) { return Math.Abs(v); }
+		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Min(params float[] values) { if (values.Length == 0) return 0; float m = values[0]; foreach (float v in values) if (v < m) m = v; return m; }
 		public static int Min(int a, int b) { return a < b ? a : b; }
