@@ -197,6 +197,8 @@ namespace Game_42000106
 				}
 				else if(GameUIManager_42000106.Instance.MyPlayerGroup.Direction == GameManager_42000106.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID) && IsJiQiRen)
 				{
+					GameManager_42000106.Instance.RealPointToScreenPoint(ref hitFishNetX, ref hitFishNetY);
+
 					CMD_C_RobotHitFishFromUser pHitjiqirenFish;
 					pHitjiqirenFish = new CMD_C_RobotHitFishFromUser();
 					pHitjiqirenFish.btRobotChairID = btProcUserChairID;
