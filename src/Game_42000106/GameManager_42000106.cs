@@ -361,6 +361,7 @@ namespace  Game_42000106
                         {
                             HitSubFishItem data = hitFishInfo[i];
                             data.iFishScore = CommonManager.GoldRateSToC(data.iFishScore);
+                            hitFishInfo[i] = data;
                         }
                     }
 
@@ -1426,9 +1427,6 @@ namespace  Game_42000106
         /// </summary>
         public void RealPointToScreenPoint(ref float xPoint, ref float yPoint)
         {
-            xPoint = xPoint * (1440f / ResolutionWidth);
-            yPoint = yPoint * (900f / ResolutionHeigth);
-
             xPoint += ResolutionWidth / 2f;
             yPoint += ResolutionHeigth / 2f;
 
@@ -1437,6 +1435,9 @@ namespace  Game_42000106
                 xPoint = ResolutionWidth - xPoint;
                 yPoint = ResolutionHeigth - yPoint;
             }
+
+            xPoint = xPoint * (1440f / ResolutionWidth);
+            yPoint = yPoint * (900f / ResolutionHeigth);
         }
 
 
