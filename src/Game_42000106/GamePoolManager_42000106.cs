@@ -83,6 +83,7 @@ namespace Game_42000106
             PrefabPool threderBlue = new PrefabPool(Trans_ThunderBlue);
             threderBlue.preloadAmount = 50;
             threderBlue._logMessages = false;
+            ThunderSpawnPool.CreatePrefabPool(threderBlue);
             PrefabPool threderPink = new PrefabPool(Trans_ThunderPink);
             threderPink.preloadAmount = 50;
             threderPink._logMessages = false;
