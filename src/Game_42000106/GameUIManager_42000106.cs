@@ -1761,9 +1761,9 @@ namespace Game_42000106
 
                     CMD_S_FishTrace fishData = new CMD_S_FishTrace();
 
-                    // IDs come from FishID by slot only, so every circle reuses the first
-                    // nFishCountEveryCircle IDs, and the list must hold at least that many.
-                    fishData.dwFishID = FishID[i];
+                    // IDs come from FishID by circle, then slot, so the list must hold one ID
+                    // for every fish of every circle.
+                    fishData.dwFishID = FishID[curCircle * msg.nFishCountEveryCircle + i];
 
                     fishData.btFishKind = msg.btFishKind;
 
