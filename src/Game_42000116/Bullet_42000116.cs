@@ -360,6 +360,8 @@ namespace Game_42000116
 				{
 					if((GameUIManager_42000116.Instance.MyPlayerGroup.index==GameManager_42000116.Instance.GetFishPlayerDirection(PlayerGroup.HelJiQiRen_ID))&&IsJiQiRen==true)//辅助机器人有子弹击中
 					{
+						GameManager_42000116.Instance.RealPointToScreenPoint(ref rotateX, ref rotateY);
+						
 						CMD_C_RobotHitFishFromUser data = new CMD_C_RobotHitFishFromUser();
 						data.btRobotChairID = btProcUserChairID;
 						data.dwBulletID = BulletID;
