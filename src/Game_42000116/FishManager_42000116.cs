@@ -322,6 +322,7 @@ namespace Game_42000116
 
 						Fish22Move_42000116 fishItem = CreateFish(fish22, FishPointList,
 							GetFishDepthByFishKind(22), false, true) as Fish22Move_42000116;
+						if (fishItem == null) break;
 						fishItem.AddPosIndexList(posIndexList);
 						fishItem.InitMoveData();
 					}
@@ -339,6 +340,7 @@ namespace Game_42000116
 					FishPointList.Add(bullet);
 					Fish_42000116 fishItem23 = CreateFish(fish23, FishPointList,
 						GetFishDepthByFishKind(23), true, true);
+					if (fishItem23 == null) break;
 					fishItem23.gameObject.AddComponent<Fish23AttackGun_42000116>().InitData(bullet.MovePoint,
 						GameUIManager_42000116.Instance.PlayerGroups[dir]);
 					break;
