@@ -302,6 +302,7 @@ namespace Game_42000116
 						{
 							HitSubFishItem item = subFishItemList[i];
                             item.iFishScore = CommonManager.GoldRateSToC(item.iFishScore);
+							subFishItemList[i] = item;
 						}
 					}
 
@@ -1837,9 +1838,12 @@ namespace Game_42000116
 				if (_yuzhenTempIndex < _yuzhenTempFishDataList.Count) 
 				{
 					Fish_42000116 fish = DianJuZhen2 (_yuzhenTempFishDataList [_yuzhenTempIndex], _yuzhenTempFishPointDataList [_yuzhenTempIndex]);
-					fish.YuZhenUnReady ();
+					if (fish != null)
+					{
+						fish.YuZhenUnReady ();
 
-					_yuzhenTempFishList.Add (fish);
+						_yuzhenTempFishList.Add (fish);
+					}
 
 					_yuzhenTempIndex++;
 					_yuzhenTempCreateTime = Time.time;
@@ -1999,6 +2003,7 @@ namespace Game_42000116
 				{
 					for (int a = _yuzhenTempIndexI3; a < count; a++)
 					{
+						_yuzhenTempIndexI3 = a;
 						SecurityElement circleItem = _yuzhenXMLData3.Children [_yuzhenTempIndexI3] as SecurityElement;
 					
 						if (_yuzhenTempIndexJ3 >= circleItem.Children.Count)
@@ -2306,8 +2311,6 @@ namespace Game_42000116
         public void RealPointToScreenPoint(ref float xPoint, ref float yPoint)
         {
             //由左上原点移到中心点坐标
-            xPoint = xPoint * (1440.0f / ResolutionWidth);
-            yPoint = yPoint * (900.0f / ResolutionHeight);
             xPoint = xPoint + ResolutionWidth / 2;
             yPoint = yPoint + ResolutionHeight / 2;
 
@@ -2317,6 +2320,8 @@ namespace Game_42000116
                 xPoint = ResolutionWidth - xPoint;
                 yPoint = ResolutionHeight - yPoint;
             }
+            xPoint = xPoint * (1440.0f / ResolutionWidth);
+            yPoint = yPoint * (900.0f / ResolutionHeight);
         }
 
         /// <summary>
