@@ -798,9 +798,9 @@ namespace Game_42000116
                     fishPointList.Add(point1);
 
                     CMD_S_FishTrace FishData = new CMD_S_FishTrace();
-                    // IDs come from FishID by index within the ring, so every ring uses the same
-                    // leading entries. The list must hold at least nFishCountEveryCircle IDs.
-                    FishData.dwFishID = FishID[j];
+                    // IDs come from FishID by position across all rings, so each ring takes its
+                    // own run of nFishCountEveryCircle entries.
+                    FishData.dwFishID = FishID[(i * msg.nFishCountEveryCircle) + j];
                     FishData.btFishKind = msg.btFishKind;
                     FishData.FishKindGroup1 = 0;
                     FishData.FishKindGroup2 = 0;
