@@ -209,14 +209,14 @@ namespace Game_42000116
 
 							// The step is clamped so the group stops exactly on a slice boundary
 							// before the next fish leaves.
-							if (tmpRotateTarget.z > _angleIntervalRest)
+							if (Mathf.Abs(tmpRotateTarget.z) > _angleIntervalRest)
 							{
-								tmpRotateTarget.z = _angleIntervalRest;
+								tmpRotateTarget.z = Mathf.Sign(tmpRotateTarget.z) * _angleIntervalRest;
 								_angleIntervalRest = 0;
 							}
 							else
 							{
-								_angleIntervalRest -= tmpRotateTarget.z;
+								_angleIntervalRest -= Mathf.Abs(tmpRotateTarget.z);
 							}
 
 							MyTransform.Rotate(tmpRotateTarget, Space.World);
@@ -229,6 +229,7 @@ namespace Game_42000116
 					}
 					else
 					{
+						_canStartMove = false;
 						StartCoroutine(ChangeFishParent());
 					}
 				}
