@@ -126,12 +126,16 @@ namespace Game_42000116
         public System.Collections.IEnumerator ShowSDLSDeadEffectScore(float delayTime, int score)
         {
             // Hides the counter right away, before the delay, and shows the score afterwards.
-            _sdlsDeadEffectTip.HideTips();
+            if ((bool)_sdlsDeadEffectTip)
+                _sdlsDeadEffectTip.HideTips();
             yield return new WaitForSeconds(delayTime);
-            _sdlsDeadEffectTip.ShowScore(score);
-            Destroy(_sdlsDeadEffectTip.gameObject, 5f);
-            // Clearing the field lets a new SDLS tip take over while this one fades out.
-            _sdlsDeadEffectTip = null;
+            if ((bool)_sdlsDeadEffectTip)
+            {
+                _sdlsDeadEffectTip.ShowScore(score);
+                Destroy(_sdlsDeadEffectTip.gameObject, 5f);
+                // Clearing the field lets a new SDLS tip take over while this one fades out.
+                _sdlsDeadEffectTip = null;
+            }
         }
 
         public void ZTPHasShot()
