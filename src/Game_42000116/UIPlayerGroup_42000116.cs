@@ -815,6 +815,7 @@ namespace Game_42000116
             {
                 GamePoolManager_42000116.Instance.BulletSpawnPool.Despawn(_ztpBullet.transform);
             }
+            _ztpBullet = null;
             tipEffectControl.ReconnectInit();
         }
 
