@@ -89,7 +89,19 @@ namespace Game_42000116
             yield return StartCoroutine(CreateFishZhen());
             Bomb();
             ZDXQuanTS.gameObject.SetActive(false);
-            Jump();
+            if (_curIndex < _zhenList.Count)
+            {
+                Jump();
+            }
+            else
+            {
+                if (_callBack != null)
+                {
+                    _callBack();
+                }
+                _callBack = null;
+                Destroy(gameObject);
+            }
         }
         /// <summary>
         /// Called each time the jump tween finishes, so every jump drives exactly one more round.
