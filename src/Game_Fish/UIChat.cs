@@ -88,6 +88,7 @@ namespace Game_Fish
         public void DestroyGameObject()
         {
             GameManager.Instance.GameBaseManager.ChatMessageList.RemoveAll(item => string.IsNullOrEmpty(item.SendUserName));
+            Destroy(gameObject);
         }
         /// <summary>
         /// 显示聊天记录列表
@@ -96,6 +97,7 @@ namespace Game_Fish
         {
             for (int i = 0; i < ChatRecordItemList.Count; i++)
             {
+                ChatRecordItemList[i].transform.parent = null;
                 Destroy(ChatRecordItemList[i]);
             }
             ChatRecordItemList.Clear();
