@@ -172,11 +172,11 @@ public partial class HallManager_100003300 : CommonBase_100003300
             serverAddress.ServerIPAddress = System.Net.IPAddress.Parse("192.168.0.249");
             serverAddress.ServerPort = 3015;
             NetController_100003300.Instance.WServerAddressList.Add(serverAddress);
-            IsAutoLogin = true;
-            IsRememberPass = true;
-            LoginName = "demo_user";
-            Password = "<password>";
-            hasSetLogin = true;
+            IsAutoLogin = false;
+            IsRememberPass = false;
+            LoginName = string.Empty;
+            Password = string.Empty;
+            hasSetLogin = false;
         }
         if (NetController_100003300.Instance.WServerAddressList.Count > 0)
         {
@@ -732,7 +732,14 @@ public partial class HallManager_100003300 : CommonBase_100003300
                 regist.DestroyRegisterObject();
             }
             PlayerPrefs.SetString(Key_LoginName, LoginName);
-            PlayerPrefs.SetString(Key_Password, Password);
+            if (hallLogin != null ? hallLogin.UIToggle_RememberPass.value : IsRememberPass)
+            {
+                PlayerPrefs.SetString(Key_Password, Password);
+            }
+            else
+            {
+                PlayerPrefs.DeleteKey(Key_Password);
+            }
 
             Loading_100003300.Instance.HideLoadingMsg();
 
