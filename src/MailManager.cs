@@ -16,6 +16,8 @@ public class MailManager : TSingleton<MailManager>
     private string filePath;
     private string baseFilePath = Application.persistentDataPath + "/";
     private char[] mChar_Mail = new char[] { ',' };
+    private readonly object mSaveLock = new object();
+    private int mSaveVersion;
 
     /// <summary>
     /// 本地的邮件信息
@@ -102,33 +104,42 @@ public class MailManager : TSingleton<MailManager>
     {
         if (!string.IsNullOrEmpty(filePath) && TSingleton<User>.Instance.UserInfo != null)
         {
-            // The file is written on a background thread while mMailDic can still change on the
-            // main thread.
+            // The text is built on the main thread; only the file is written on a background thread,
+            // one save at a time, and an older save never overwrites a newer one.
+            string path = filePath;
+            StringBuilder build = new StringBuilder();
+
+            foreach (int id in mMailDic.Keys)
+            {
+                TUserEmailDetail detai = mMailDic[id];
+
+                build.Append(detai.m_unEmailId + ",");
+                build.Append(detai.m_unTime + ",");
+                build.Append(detai.m_ucEmailStatus + ",");
+
+                build.Append(detai.m_usTitleLength + ",");
+                // Commas in the title and body are swapped for full-width commas, and line breaks for
+                // spaces, so that the seven fields split cleanly when read back; the swap stays after reload.
+                build.Append(detai.m_szTitle.Replace(",", "，").Replace("\r", " ").Replace("\n", " ") + ",");
+
+                build.Append(detai.m_usContentLength + ",");
+                build.AppendLine((detai.m_szContent ?? "").Replace(",", "，").Replace("\r", " ").Replace("\n", " "));
+            }
+
+            string text = build.ToString();
+            int version = Interlocked.Increment(ref mSaveVersion);
+
             System.Threading.ThreadStart ts = new ThreadStart(delegate()
             {
-                StreamWriter write = new StreamWriter(filePath);
-                StringBuilder build = new StringBuilder();
-
-                foreach (int id in mMailDic.Keys)
+                lock (mSaveLock)
                 {
-                    TUserEmailDetail detai = mMailDic[id];
+                    if (version < mSaveVersion) return;
 
-                    build.Append(detai.m_unEmailId + ",");
-                    build.Append(detai.m_unTime + ",");
-                    build.Append(detai.m_ucEmailStatus + ",");
-
-                    build.Append(detai.m_usTitleLength + ",");
-                    // Commas in the title and body are swapped for full-width commas so that the
-                    // seven fields split cleanly when read back; the swap stays after reload.
-                    build.Append(detai.m_szTitle.Replace(",", "，") + ",");
-
-                    build.Append(detai.m_usContentLength + ",");
-                    build.AppendLine(detai.m_szContent.Replace(",", "，"));
+                    StreamWriter write = new StreamWriter(path);
+                    write.Write(text);
+                    write.Flush();
+                    write.Close();
                 }
-
-                write.Write(build);
-                write.Flush();
-                write.Close();
             });
 
             Thread thr = new Thread(ts);
