@@ -614,6 +614,7 @@ public class CRspDailyCJMsgPara : IMsgPara
 		
 		iLength += 4; //m_iLotteryResult
         iLength += 4; //m_iAwardId
+        iLength += 4; //m_iAwardCount
         iLength += 4 * m_iAwardCount;//m_AwardList
 
         iLength += TAwardInfo.GetLength() * m_iAwardCount;
