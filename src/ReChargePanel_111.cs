@@ -44,6 +44,10 @@ public class ReChargePanel_111 : ReChargePanel
         int page = pageCount % maxCount == 0 ? pageCount / maxCount : (pageCount / maxCount) + 1;
 
         mGroupList.Clear();
+        for (int i = 0; i < mPointList.Count; i++)
+        {
+            if (mPointList[i] != null) Destroy(mPointList[i].gameObject);
+        }
         mPointList.Clear();
 
         float itemDistance = 20f;
