@@ -212,6 +212,10 @@ public class SelfTextItem : ChatInterface_S
         // Removes the characters just placed; what remains goes through this method again on a new
         // line, recursing once per line.
         value = value.Remove(0, tInput.Length);
+        if (value.StartsWith("\n"))
+        {
+            value = value.Remove(0, 1);
+        }
         if (value.Length > 0)
         {
             mPosOffsetX = 0;
