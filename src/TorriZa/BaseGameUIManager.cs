@@ -221,7 +221,7 @@ namespace TorriZa
         public virtual UISpriteAnimation PlayAnimation(string shortPath, string namePrefix = "", int playTime = -1, UIClock.TimeOutEvent onTimeOut = null, Transform parent = null)
         {
             UISpriteAnimation retAnim = null;
-            GameObject go = GetGameObject(shortPath, null);
+            GameObject go = GetGameObject(shortPath, parent);
 
             Debuger.Log("PlayAnimation  shortPath=" + shortPath);
 
@@ -355,10 +355,11 @@ namespace TorriZa
             {
                 if (audioSource.isPlaying == false)
                 {
-                    audioSource.volume = GameSet.GameMusicVolume;
+                    audioSource.volume = volume;
                     audioSource.loop = isLoop;
                     if (isLoop)
                     {
+                        audioSource.clip = audioClip;
                         audioSource.Play();
                     }
                     else
