@@ -346,10 +346,10 @@ namespace TorriZa
         /// </summary>
         public static DateTime GetTime(int second)
         {
-            // The hours, minutes and seconds of the span are passed as year, month and day, not as
-            // a time of day.
+            // The span is counted from the minimum date, so its hours, minutes and seconds become
+            // the time of day.
             TimeSpan ts = new TimeSpan(0, 0, second);
-            return new DateTime((int)ts.TotalHours, ts.Minutes, ts.Seconds);
+            return new DateTime(ts.Ticks);
         }
 
         /// <summary>
