@@ -119,13 +119,14 @@ namespace TorriZa
             }
             else
             {
-                // The callback runs before StopClock, so a callback that calls StartClock has its
-                // new countdown cancelled by StopClock.
-                if (_onTimeOut != null)
-                {
-                    _onTimeOut();
-                }
+                // The callback runs after StopClock, so a callback that calls StartClock keeps its
+                // new countdown.
+                TimeOutEvent onTimeOut = _onTimeOut;
                 this.StopClock();
+                if (onTimeOut != null)
+                {
+                    onTimeOut();
+                }
             }
         }
     }
