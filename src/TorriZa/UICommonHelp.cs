@@ -666,8 +666,9 @@ namespace TorriZa
             if (null != icon)
             {
                 NGUITools.SetActive(icon.gameObject, true, false);
-                // The sprite is always shown, even if adding the sprite fails.
-                NGUITools.AddSprite(icon.gameObject, atlas, spriteName);
+                // The sprite is always shown, even if the sprite name is not in the atlas.
+                icon.atlas = atlas;
+                icon.spriteName = spriteName;
 
                 if (isMakePixelPerfect)
                 {
