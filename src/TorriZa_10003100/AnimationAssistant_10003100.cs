@@ -50,9 +50,9 @@ namespace TorriZa_10003100
         {
             if (anim)
             {
-                // Builds names like "card_03". Index 0 gives "card_00", and the format always
-                // produces a non-empty name.
-                string animationName = string.Format("{0}_{1:d2}", prexName, index);
+                // Builds names like "card_03". Index 0 gives the bare prefix, which may be
+                // empty.
+                string animationName = index == 0 ? prexName : string.Format("{0}_{1:d2}", prexName, index);
                 if (string.IsNullOrEmpty(animationName))
                 {
                     Debug.Log("animationName is NULL");
