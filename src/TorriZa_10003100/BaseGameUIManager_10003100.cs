@@ -169,9 +169,9 @@ namespace TorriZa_10003100
                 // Falls back to MainUI when no parent is given. Every call instantiates a new
                 // copy, even when the path is already cached.
                 temp = UICommonHelp_10003100.InstantiateGameObject(GetPrefabObject(shortPath), parent);
-                if (!_gameObjectManager.ContainsKey(shortPath))
+                if (!_gameObjectManager.ContainsKey(shortPath) || !_gameObjectManager[shortPath])
                 {
-                    _gameObjectManager.Add(shortPath, temp);
+                    _gameObjectManager[shortPath] = temp;
                 }
             }
             catch (Exception ex)
@@ -205,8 +205,7 @@ namespace TorriZa_10003100
                 }
                 else
                 {
-                    // After a destroyed object, ContainsKey is still true, so LoadGameObject does
-                    // not replace the stale cache entry.
+                    // After a destroyed object, LoadGameObject replaces the stale cache entry.
                     temp = LoadGameObject(shortPath, parent);
                 }
             }
@@ -256,7 +255,7 @@ namespace TorriZa_10003100
         public virtual UISpriteAnimation PlaySpriteAnimation(string shortPath, string namePrefix="", int playTime = -1,  UIClock_10003100.TimeOutEvent onTimeOut = null, Transform parent = null)
         {
             UISpriteAnimation com = null;
-            GameObject aniation =  GetGameObject(shortPath);
+            GameObject aniation =  GetGameObject(shortPath, parent);
             Debug.Log("PlayAnimation  shortPath="+shortPath);
             UICommonHelp_10003100.SetActiveStatus(true, new GameObject[] { aniation });
 
