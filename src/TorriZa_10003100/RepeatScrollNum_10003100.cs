@@ -62,12 +62,12 @@ namespace TorriZa_10003100
 				// Random stop snaps to the nearest row: with ItemHeight 160 and y 250, temp is 1
 				// and the remainder 90 exceeds 16, so y becomes 320 when rolling upward.
 				var temp = (int)_tempVector3.y / ItemHeight;
-				// Note this snapped y is not passed to the spring panel, so the reel rests where
-				// the last Roll left it.
+				// Note this snapped y is passed to the spring panel, so the reel rests on a row.
 				if (Math.Abs((int)_tempVector3.y % ItemHeight) > ItemHeight / 10)
 				{
 					_tempVector3.y = (temp + (1 * result)) * ItemHeight;
 				}
+				SetSpringPanelTarget(_tempVector3, 5);
 			}
 			else
 			{
