@@ -101,13 +101,13 @@ namespace TorriZa_10003100
 			}
 			else
 			{
-				if (_onTimeOut != null)
-				{
-					_onTimeOut();
-				}
-				// StopClock runs after the timeout, so a timeout handler that restarts the clock
-				// has its new run cleared.
+				TimeOutEvent timeOut = _onTimeOut;
+				// StopClock runs before the timeout, so a timeout handler may restart the clock.
 				StopClock();
+				if (timeOut != null)
+				{
+					timeOut();
+				}
 			}
 		}
 
