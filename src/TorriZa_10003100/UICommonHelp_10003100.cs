@@ -591,9 +591,9 @@ namespace TorriZa_10003100
             {
                 NGUITools.SetActive(icon.gameObject, true, false);
 
-                // NGUITools.AddSprite is given the sprite's own GameObject together with the atlas
-                // and sprite name.
-                NGUITools.AddSprite(icon.gameObject, atlas, spriteName);
+                // The atlas and sprite name are set on the existing sprite itself.
+                icon.atlas = atlas;
+                icon.spriteName = spriteName;
 
 
                 if (isMakePixelPerfect)
