@@ -397,8 +397,7 @@ namespace TorriZa_Shuihu
 
         /// <summary>
         /// With isCoverOldAudio false, nothing plays while the source is busy, and the volume
-        /// argument is ignored. A looping request then plays the source's existing clip, not
-        /// audioClip.
+        /// argument is ignored. A looping request then plays audioClip.
         /// </summary>
         private bool PlayAudio(AudioSource audioSource, AudioClip audioClip, float volume, bool isCoverOldAudio = true, bool isLoop = false)
         {
@@ -429,6 +428,7 @@ namespace TorriZa_Shuihu
                     audioSource.loop = isLoop;
                     if (isLoop)
                     {
+                        audioSource.clip = audioClip;
                         audioSource.Play();
                     }
                     else
