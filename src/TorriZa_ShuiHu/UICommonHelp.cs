@@ -132,7 +132,7 @@ namespace TorriZa_Shuihu
                         }
                         else
                         {
-                            if (gos[i].activeInHierarchy)
+                            if (gos[i].activeSelf)
                             {
                                 NGUITools.SetActive(gos[i], false);
                             }
@@ -476,7 +476,8 @@ namespace TorriZa_Shuihu
             {
                 NGUITools.SetActive(icon.gameObject, true);
 
-                NGUITools.AddSprite(icon.gameObject, atlas, spriteName);
+                icon.atlas = atlas;
+                icon.spriteName = spriteName;
 
                 if (isMakePixelPerfect)
                 {
