@@ -139,7 +139,11 @@ public class UIBP_Box : MonoBehaviour {
     public void ShowBox()
     {
         Debug.Log("ShowBox() MoveNum is " + MoveNum);
+        int moveNum = MoveNum;
+        IsInit = true;
         InitPlayer();
+        IsInit = false;
+        MoveNum = moveNum;
         //重置数据
         for (int i = 0; i < MoveNum; ++i )
         {
@@ -175,7 +179,7 @@ public class UIBP_Box : MonoBehaviour {
         // slot, so later cards then animate from there.
         for (int i = 0; i < MoveNum && i < PlayerFaPaiRule.Length; ++i)
         {
-            UICard_10301800 uiCard_10301800 = GetCard(PlayerFaPaiRule[i]);
+            UICard_10301800 uiCard_10301800 = GetCard(i);
             if (uiCard_10301800 != null)
             {
                 uiCard_10301800.gameObject.SetActive(true);
