@@ -269,6 +269,7 @@ public class UIBank : BaseUIPanel {
            long inputNumber = 0;//输入的数值
            long all_money = 0;
            string MoneyGoldStr=mInput_Money.value;
+           m_OpMoney = 0;
            if (!string.IsNullOrEmpty(MoneyGoldStr))
            {
              // A leading sign parses, so a negative number reaches the checks below; text that
