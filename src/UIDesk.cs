@@ -386,9 +386,8 @@ public class UIDesk_Base : BaseUIPanel
             DicDeskItem.Add(DeskNumList[i], deskItemScr);
         }
 
-        // Floor division here, unlike ShowInfo, so a trailing partial page gets no toggle of its
-        // own.
-        int pageCount = DeskNumList.Count / DeskNumInScreen;
+        // Ceiling division, as in ShowInfo, so a trailing partial page gets a toggle of its own.
+        int pageCount = GetTotalPage();
         // Page toggles start from m_iSavePage, the page index saved by OnBtnRight when it
         // requested more desks.
         for (int i = m_iSavePage; i < pageCount; i++)
