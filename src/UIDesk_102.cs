@@ -87,9 +87,8 @@ public class UIDesk_102 : UIDesk_Base {
         InitDeskInfo(0);
 
         if (m_ListItem != null && m_ListItem.Count > 0) {
-            // Looks up by key 0, a desk number, not the first row, so this only selects a row when
-            // desk 0 is in the list.
-            SetDeskItemFocusByName(m_ListItem[0]);
+            // Looks up the row of the first desk number, the same desk that InitDeskInfo(0) shows.
+            SetDeskItemFocusByName(m_ListItem[DeskNumList[0]]);
         }
 
         mBar_Table.value = 0;
@@ -117,7 +116,7 @@ public class UIDesk_102 : UIDesk_Base {
         }
         InitDeskInfo(0);
         if (m_ListItem != null && m_ListItem.Count > 0) {
-            SetDeskItemFocusByName(m_ListItem[0]);
+            SetDeskItemFocusByName(m_ListItem[DeskNumList[0]]);
         }
     }
 
@@ -131,9 +130,9 @@ public class UIDesk_102 : UIDesk_Base {
     public void ShowRoomInfo(GameObject obj) {
         // Row objects are named after their desk number, so the name parses back to that key.
         int deskIndex = int.Parse(obj.name);
-        // InitDeskInfo takes a list position, not a desk number; the two only match while desk
-        // numbers run 0, 1, 2 in order.
-        InitDeskInfo(deskIndex);
+        // InitDeskInfo takes a list position, not a desk number, so the desk number is mapped to
+        // its position first.
+        InitDeskInfo(DeskNumList.IndexOf(deskIndex));
         SetDeskItemFocusByName(obj);
     }
 
