@@ -255,6 +255,14 @@ public class UIDesk_104 : UIDesk_Base {
 			DeskNumList.Add (deskIndex);
 		}
 		int numTemp = DeskNumList.Count;
+		if (numTemp > deskNum) {
+			for (int j = _itemsTemp.Count - 1; j >= 0; --j) {
+				if (_itemsTemp [j]) {
+					DestroyImmediate (_itemsTemp [j]);
+				}
+			}
+			_itemsTemp.Clear ();
+		}
 		// Only indices after the current page are laid out; existing tiles are found by their
 		// name, which is the desk number set at creation.
 		for (int i = (CurrentPageIndex + 1) * PageSize; i < numTemp; ++i) {
@@ -302,8 +310,8 @@ public class UIDesk_104 : UIDesk_Base {
 		}
 		PageCount = numTemp % PageSize == 0 ? numTemp / PageSize : numTemp / PageSize + 1;
 		IsCanMove = numTemp > PageSize;
-		// Moves to the page after the current one, capped at PageCount.
-		CurrentPageIndex = Mathf.Min (PageCount, CurrentPageIndex + 1);
+		// Moves to the page after the current one, capped at the last page.
+		CurrentPageIndex = Mathf.Max (0, Mathf.Min (PageCount - 1, CurrentPageIndex + 1));
 		Debuger.LogTip ("CurrentPageIndex=" + CurrentPageIndex);
 		ShowCurrPage (CurrentPageIndex);
 	}
