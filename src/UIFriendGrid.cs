@@ -39,7 +39,7 @@ public class UIFriendGrid : BaseUIGrid
 	{
 		base.InitUI();
 		mSprite_Bg = mTran.FindChild("Sprite_Bg").GetComponent<UISprite>();
-		// The portrait is optional here, but SetUserInfo and SetUserState use it without a check.
+		// The portrait is optional here; SetUserInfo and SetUserState skip it when it is missing.
 		if(mTran.FindChild("Sprite_HeadProtait"))
 		{
 			mSprite_HeadPortait = mTran.FindChild("Sprite_HeadProtait").GetComponent<UISprite>();
@@ -83,7 +83,8 @@ public class UIFriendGrid : BaseUIGrid
     {
         mUserInfo = user;
         // Set mUserInfo first; the close and delete handlers use it later.
-        GlobleConst.SetUserHeadPortaitUnique(mSprite_HeadPortait.gameObject, user.m_ucImageNo);
+        if (mSprite_HeadPortait != null)
+            GlobleConst.SetUserHeadPortaitUnique(mSprite_HeadPortait.gameObject, user.m_ucImageNo);
         mLabel_Name.text = GlobleConst.GetUserNickNameUnique(user.m_szNickName);
 		SetUserState(user.m_ucOnlineStatus);
     }
@@ -93,7 +94,8 @@ public class UIFriendGrid : BaseUIGrid
 		// Only status 1 counts as online; any other value greys the item out.
 		bool isOnLine = (state == 1);
 		mLabel_State.text = isOnLine ? TextManager.GetTextByKey("OnLine") : TextManager.GetTextByKey("NoOnLine");
-        mSprite_HeadPortait.color = isOnLine ? new Color(1, 1, 1, 1) : new Color(0.3372549f, 0.3372549f, 0.3372549f, 1);
+        if (mSprite_HeadPortait != null)
+            mSprite_HeadPortait.color = isOnLine ? new Color(1, 1, 1, 1) : new Color(0.3372549f, 0.3372549f, 0.3372549f, 1);
 		mLabel_Name.color = isOnLine ? mColor_OnLineName : mColor_NoOnlineName;
 		mLabel_State.color = isOnLine ? mColor_OnLineState : mColor_NoOnLineState;
 	}
