@@ -96,6 +96,10 @@ public class UIFriendPanel : BaseUIPanel
     /// </summary>
     private bool mIsRecordAudio = false;
     /// <summary>
+    /// Changes on each talk button release, so a pending start delay can tell it is stale.
+    /// </summary>
+    private int mPressTalkID = 0;
+    /// <summary>
     /// Total drag delta while the talk button is held. An upward drag above 20 on release cancels
     /// the send.
     /// </summary>
@@ -540,6 +544,7 @@ public class UIFriendPanel : BaseUIPanel
         mPanel_Tips.depth = depth + 8;
         mRedPacket.GetComponent<UIPanel>().depth = depth + 7;
         mRedPacket.gameObject.SetActive(false);
+        mFriendPart.gameObject.SetActive(true);
 
         base.ShowPanel(action);
 
@@ -673,8 +678,8 @@ public class UIFriendPanel : BaseUIPanel
 
     /// <summary>
     /// Adds chat rows for users who have none yet. isInsert puts them at the top, for a friend who
-    /// is new to the chat. The first new row, or every new row when isDefaultSelect is true, gets
-    /// selected. A null list does nothing.
+    /// is new to the chat. The first new row while no row is selected, or every new row when
+    /// isDefaultSelect is true, gets selected. A null list does nothing.
     /// </summary>
     public void CreateChatFriendList(TUserInfo[] chatList, bool isInsert = false, bool isDefaultSelect = false)
     {
@@ -704,9 +709,9 @@ public class UIFriendPanel : BaseUIPanel
                 {
                     mChatFriendList.Insert(0, grid);
                 }
-                // i == 0 refers to the input position. If the first user already has a row, no row
-                // is selected by that rule.
-                if (isDefaultSelect || i == 0)
+                // i == 0 refers to the input position and applies only while no row is selected. If
+                // the first user already has a row, no row is selected by that rule.
+                if (isDefaultSelect || (i == 0 && mCurrentSelectFriendGrid == null))
                 {
                     //默认选择第一个
                     Button_ChatFriendSelect(obj);
@@ -2034,7 +2039,7 @@ public class UIFriendPanel : BaseUIPanel
     {
         if (this.mPanel_SearchFriendPanel.gameObject.activeSelf && mBar_SearchFriend != null && mBar_SearchFriend.value >= 0.9f)
         {
-            if (mSearchFriendTotalNum > mSearchFriendReturnNum && !mSearchFriending && string.IsNullOrEmpty(mSearchFriendKey))
+            if (mSearchFriendTotalNum > mSearchFriendReturnNum && !mSearchFriending && !string.IsNullOrEmpty(mSearchFriendKey))
             {
                 Debug.LogError("正在请求第 " + this.mSearchIndex + "页的好友   好友数量总共 " + this.mSearchFriendTotalNum);
                 NetController.Instance.ReqSearchFriend(mSearchConditionIndex, mSearchFriendKey, mSearchIndex++, mSeachFriendCount);
@@ -2631,6 +2636,7 @@ public class UIFriendPanel : BaseUIPanel
         }
         else
         {
+            ++mPressTalkID;
             AudioClip clip = MicroPhoneInput.getInstance().StopRecord();//获取语音内容
             SoundManager.Instance.ResumeBGMusic();
 
@@ -2677,7 +2683,12 @@ public class UIFriendPanel : BaseUIPanel
     /// </summary>
     System.Collections.IEnumerator WaitStartRecord(float time)
     {
+        int pressID = mPressTalkID;
         yield return new WaitForSeconds(time);
+        if (pressID != mPressTalkID)
+        {
+            yield break;
+        }
         mIsRecordAudio = true;
         MicroPhoneInput.getInstance().StartRecord();
     }
