@@ -152,7 +152,6 @@ public class UIGameJSItem_20600400 : MonoBehaviour
 
         if (endInfo.iDetailCount[1] > 0)
         {
-            isHu = true;
             tips += " 点炮";
         }
 
