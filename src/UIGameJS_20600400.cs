@@ -56,6 +56,10 @@ public class UIGameJS_20600400 : MonoBehaviour
     /// </summary>
     private List<GameObject> mZhuaNiaoList = new List<GameObject>();
     /// <summary>
+    /// Holders of the bird tiles; Clear returns them to the settlement-tile pool.
+    /// </summary>
+    private List<GameObject> mZhuaNiaoParentList = new List<GameObject>();
+    /// <summary>
     /// 创建出来的JS_Item对象
     /// </summary>
     private List<GameObject> mJSItemList = new List<GameObject>();
@@ -174,6 +178,12 @@ public class UIGameJS_20600400 : MonoBehaviour
             GamePoolManager_20600400.Instance.DestroyObj(Game_20600400.GamePoolNames.麻将对象, mZhuaNiaoList[i]);
         }
         mZhuaNiaoList.Clear();
+
+        for (int i = 0; i < mZhuaNiaoParentList.Count; i++)
+        {
+            GamePoolManager_20600400.Instance.DestroyObj(Game_20600400.GamePoolNames.结算麻将, mZhuaNiaoParentList[i]);
+        }
+        mZhuaNiaoParentList.Clear();
 
         for (int i = 0; i < mJSItemList.Count; i++)
         {
@@ -373,6 +383,7 @@ public class UIGameJS_20600400 : MonoBehaviour
                 tempMJ.ShowColor(true);
             }
             mZhuaNiaoList.Add(tempObj);
+            mZhuaNiaoParentList.Add(tempParent);
 
         }
 
