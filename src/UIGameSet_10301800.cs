@@ -15,6 +15,7 @@ public class UIGameSet_10301800 : MonoBehaviour {
         //确定按钮
         EventDelegate.Set(UIBtn_BackGround.onClick, OnBtnConfirm);
         EventDelegate.Set(UIBtn_Close.onClick, OnBtnConfirm);
+        EventDelegate.Set(UIBtn_Ok.onClick, OnBtnConfirm);
 
         Slider_GameMusic.value = GameSet.GameMusicVolume;
         Slider_BGMusic.value = GameSet.BGMusicVolume;
