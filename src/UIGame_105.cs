@@ -287,7 +287,8 @@ public class UIGame_105 : UIGame_Base
             if (gameObj == null)
             {
                 Debug.LogError("游戏对象为空 " + gameID);
-                // On load failure the slot stays null.
+                // On load failure the slot is set to null.
+                UIGameItem_GameList[index] = null;
                 return;
             }
         }
@@ -375,7 +376,8 @@ public class UIGame_105 : UIGame_Base
     {
         if (MoveTimeLeft <= 0 && moveTime > 0 && UIGameItem_GameList.Count > 1)
         {
-            PoolObjectManager.Instance.PoolObject(UIGameItem_GameList[0].gameObject);
+            if (UIGameItem_GameList[0] != null)
+                PoolObjectManager.Instance.PoolObject(UIGameItem_GameList[0].gameObject);
 
             //移动
             MoveTimeLeft = moveTime;
@@ -384,7 +386,8 @@ public class UIGame_105 : UIGame_Base
 
             for (int i = 1; i < UIGameItem_GameList.Count; i++)
             {
-                UIGameItem_GameList[i].StartMove(New_MoveInfos[i - 1], moveTime);
+                if (UIGameItem_GameList[i] != null)
+                    UIGameItem_GameList[i].StartMove(New_MoveInfos[i - 1], moveTime);
             }
 
             while (MoveTimeLeft > 0)
@@ -398,7 +401,8 @@ public class UIGame_105 : UIGame_Base
     {
         if (MoveTimeLeft <= 0 && moveTime > 0 && UIGameItem_GameList.Count > 1)
         {
-            PoolObjectManager.Instance.PoolObject(UIGameItem_GameList[UIGameItem_GameList.Count - 1].gameObject);
+            if (UIGameItem_GameList[UIGameItem_GameList.Count - 1] != null)
+                PoolObjectManager.Instance.PoolObject(UIGameItem_GameList[UIGameItem_GameList.Count - 1].gameObject);
 
             //移动
             MoveTimeLeft = moveTime;
@@ -408,7 +412,8 @@ public class UIGame_105 : UIGame_Base
 
             for (int i = 0; i < UIGameItem_GameList.Count - 1; i++)
             {
-                UIGameItem_GameList[i].StartMove(New_MoveInfos[i + 1], moveTime);
+                if (UIGameItem_GameList[i] != null)
+                    UIGameItem_GameList[i].StartMove(New_MoveInfos[i + 1], moveTime);
             }
 
             while (MoveTimeLeft > 0)
@@ -436,16 +441,18 @@ public class UIGame_105 : UIGame_Base
                 //到达半段路程
                 if (MoveDirection == MOVEDIRECTION.MOVE_LEFT)
                 {
+                    int lastSortIndex = GetSlotSortIndex(New_MoveInfos.Length - 1);
                     for (int i = 1; i < UIGameItem_GameList.Count; i++)
                     {
                         UIGameItem_GameList[i - 1] = UIGameItem_GameList[i];
-                        UIGameItem_GameList[i - 1].Index = i - 1;
+                        if (UIGameItem_GameList[i - 1] != null)
+                            UIGameItem_GameList[i - 1].Index = i - 1;
                     }
 
                     GameInfo info;
-                    if (UIGameItem_GameList[New_MoveInfos.Length - 1].GameInfo.SortIndex + 1 < GameInfoList.Count)
+                    if (lastSortIndex + 1 < GameInfoList.Count)
                     {
-                        info = GameInfoList[UIGameItem_GameList[New_MoveInfos.Length - 1].GameInfo.SortIndex + 1];
+                        info = GameInfoList[lastSortIndex + 1];
                     }
                     else
                     {
@@ -456,16 +463,18 @@ public class UIGame_105 : UIGame_Base
                 }
                 else
                 {
+                    int firstSortIndex = GetSlotSortIndex(0);
                     for (int i = UIGameItem_GameList.Count - 1; i > 0; i--)
                     {
                         UIGameItem_GameList[i] = UIGameItem_GameList[i - 1];
-                        UIGameItem_GameList[i].Index = i;
+                        if (UIGameItem_GameList[i] != null)
+                            UIGameItem_GameList[i].Index = i;
                     }
 
                     GameInfo info;
-                    if (UIGameItem_GameList[0].GameInfo.SortIndex - 1 >= 0)
+                    if (firstSortIndex - 1 >= 0)
                     {
-                        info = GameInfoList[UIGameItem_GameList[0].GameInfo.SortIndex - 1];
+                        info = GameInfoList[firstSortIndex - 1];
                     }
                     else
                     {
@@ -552,7 +561,7 @@ public class UIGame_105 : UIGame_Base
         {
             for (int j = 0; j < l.Count; j++)
             {
-                if (UIGameItem_GameList[i].GameInfo.SortIndex == l[j])
+                if (GetSlotSortIndex(i) == l[j])
                 {
                     Num++;
                 }
@@ -569,14 +578,14 @@ public class UIGame_105 : UIGame_Base
         {
             if (offset > 0)
             {
-                if (!l.Contains(UIGameItem_GameList[UIGameItem_GameList.Count - 1].GameInfo.SortIndex))
+                if (!l.Contains(GetSlotSortIndex(UIGameItem_GameList.Count - 1)))
                 {
                     Num = 0;
                 }
             }
             else
             {
-                if (!l.Contains(UIGameItem_GameList[0].GameInfo.SortIndex))
+                if (!l.Contains(GetSlotSortIndex(0)))
                 {
                     Num = 0;
                 }
@@ -635,6 +644,21 @@ public class UIGame_105 : UIGame_Base
         base.HidePanel(action);
     }
 
+    // Slots hold consecutive SortIndex values with wrap-around, so an empty slot's index is
+    // derived from the first filled slot.
+    private int GetSlotSortIndex(int slot)
+    {
+        for (int k = 0; k < UIGameItem_GameList.Count; k++)
+        {
+            if (UIGameItem_GameList[k] != null)
+            {
+                int count = GameInfoList.Count;
+                return ((UIGameItem_GameList[k].GameInfo.SortIndex + slot - k) % count + count) % count;
+            }
+        }
+        return slot;
+    }
+
     //播放游戏图标放大动画
     private void PlayGameItemScaleAnimation()
     {
@@ -653,6 +677,7 @@ public class UIGame_105 : UIGame_Base
             for (int i = 0; i < UIGameItem_GameList.Count; i++)
             {
                 itemBase = UIGameItem_GameList[i];
+                if (itemBase == null) continue;
                 index = itemBase.Index;
                 if (itemBase.IsInstallGame)
                 {
