@@ -69,6 +69,10 @@ public class UIMahjong_20600400 : MonoBehaviour
                 // Slides back to the drag start position. The speed set in OnDragEnd makes the
                 // return take about 0.1 s whatever the distance.
                 mMyTransform.position = Vector3.MoveTowards(mMyTransform.position, mStartPos, mSpeed * Time.deltaTime);
+                if (mMyTransform.position == mStartPos)
+                {
+                    mMoveToStart = false;
+                }
             }
         }
     }
@@ -180,6 +184,11 @@ public class UIMahjong_20600400 : MonoBehaviour
     public void Init()
     {
         InitUI();
+        // A raised tile clears its highlight; the caller has already placed the tile.
+        if (CardIsUp && GameUIManager_20600400.Instance != null)
+        {
+            GameUIManager_20600400.Instance.ShowCardColor(MahJongData.Data, false);
+        }
         MahJongData = new MahJong(0);
         CardIsUp = false;
         IsCanOut = false;
@@ -381,6 +390,7 @@ public class UIMahjong_20600400 : MonoBehaviour
             GameUIManager_20600400.Instance.ShowCardColor(MahJongData.Data, true);
         }
         CardIsUp = true;
+        mMoveToStart = false;
         // A raised tile sits at local y 40. ResetCardYPosition puts it back at 0.
         transform.localPosition = new Vector3(transform.localPosition.x, 40, transform.localPosition.z);
     }
