@@ -349,7 +349,7 @@ public class UIMailPanel : BaseUIPanel
         Debug.Log("离线红包邮件");
         string[] strArray = content.Split('|');        //邮件content内容分解
         long money = 0;
-        long.TryParse(strArray[1], out money);
+        if (strArray.Length > 1) long.TryParse(strArray[1], out money);
         // A zero or unparsable amount leaves the content as it is and asks for no money refresh.
         if (money == 0)
         {
