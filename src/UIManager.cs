@@ -676,6 +676,7 @@ public class UIManager : TSingleton<UIManager>
             //添加预设
             //游戏对象面板assetBundle.mainAsset
             GameObject panel = GameObject.Instantiate(assets.assetBundle.mainAsset) as GameObject;
+            assets.assetBundle.Unload(false);
             // The LoginLoad panel must exist, because its counter is advanced once per requested
             // panel. Already-cached panels advance it too, below, so the count matches the list
             // length.
