@@ -189,15 +189,17 @@ public class UIPlayerGroup_100003300 : MonoBehaviour
         }
         int nextIndex = 0;
         // A ray can hit several overlapping cards. This keeps the MyCard hit with the highest
-        // sprite depth, which is the card drawn on top. Non-card hits are skipped, but index 0 is
-        // the starting candidate even when it is not a card, which the check below catches.
+        // sprite depth, which is the card drawn on top. Non-card hits are skipped, and a starting
+        // candidate that is not a card is replaced by the first card hit.
         for (int i = 0; i < hits.Length; ++i)
         {
             if (hits[i].collider.gameObject.tag.Equals("MyCard") == false)
                 continue;
             UISprite frontSprite = hits[nextIndex].collider.gameObject.GetComponent<UISprite>();
             UISprite backSprite = hits[i].collider.gameObject.GetComponent<UISprite>();
-            if (frontSprite != null && backSprite != null && frontSprite.depth < backSprite.depth)
+            if (backSprite != null && (frontSprite == null
+                || hits[nextIndex].collider.gameObject.tag.Equals("MyCard") == false
+                || frontSprite.depth < backSprite.depth))
             {
                 nextIndex = i;
             }
@@ -1142,7 +1144,7 @@ public class UIPlayerGroup_100003300 : MonoBehaviour
         }
         // Cards are covered only when cover is requested and some played cards are visible. isShow
         // true raises the cover to card depth + 1.
-        SetPlayerHandCardCoverStatus(!(isShow && isCoverCard));
+        SetPlayerHandCardCoverStatus(isShow && isCoverCard);
     }
 
     public void SetPlayerHandCardCoverStatus(bool isShow)
