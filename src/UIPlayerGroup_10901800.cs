@@ -503,12 +503,14 @@ public class UIPlayerGroup_10901800 : MonoBehaviour
         for (int i = 0; i < ChouMaObjList.Count; i++)
         {
             GameObject go = Instantiate(Obj_CMYing) as GameObject;
+            go.transform.parent = Obj_CMYing.transform.parent;
             ChouMaEffectList.Add(go);
             go.SetActive(true);
             TweenPosition tw = go.GetComponent<TweenPosition>();
-            tw.from = ChouMaObjList[i].transform.localPosition;
+            tw.from = go.transform.parent.InverseTransformPoint(ChouMaObjList[i].transform.position);
             tw.SetOnFinished(() =>
             {
+                Destroy(go);
                 return;
             });
             yield return new WaitForSeconds(0.2f);
