@@ -179,6 +179,7 @@ public class UIPlayerGroup_10903800 : MonoBehaviour
             }
             else
             {
+                Destroy(CM_YiDong);
                 Obj_CM.SetActive(true);
                 Vector3 randomPosition = new Vector3(100 - Random.Range(0, 150), 100 - Random.Range(0, 100), 0);
                 Obj_CM.transform.localPosition = randomPosition;
