@@ -209,7 +209,7 @@ public class UIPlayerInfoTeam : BaseUIPanel
 		if (mLabel_IDName)
 		{
 			// Without the caption label the prefix is written into the value. Button_CopyID splits
-			// on ':' to copy the ID, so that copy only finds a value in this prefixed form.
+			// on ':' to copy the ID, and copies the whole text when there is no prefix.
 			mLabel_ID.text = mPlayerUin + string.Empty;
 		}
 		else
@@ -321,6 +321,7 @@ public class UIPlayerInfoTeam : BaseUIPanel
 		string[] IDString = mLabel_ID.text.Split(':');
 		if (IDString.Length < 2)
 		{
+			JavaManager.Instance.ClipDataToClipboard(mLabel_ID.text);
 			return;
 		}
 		JavaManager.Instance.ClipDataToClipboard(IDString[1]);
