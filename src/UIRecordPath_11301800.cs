@@ -148,7 +148,7 @@ public class UIRecordPath_11301800 : MonoBehaviour
             {
                
                 
-                for (int j = 0; j < InData[i].data[1]; j++)
+                for (int j = 0; j < InData[i].data[1] && h + j < OutData[k].data.Length; j++)
                 {
                     OutData[k].data[h + j] = InData[i].data[0];
                 }
@@ -166,7 +166,10 @@ public class UIRecordPath_11301800 : MonoBehaviour
                 {
                     // A following draw marks the run's last cell and keeps filling the same
                     // column, so the next run of the same side stacks underneath.
-                    OutData[k].data[h + InData[i].data[1] - 1] += 2;
+                    if (h + InData[i].data[1] - 1 < OutData[k].data.Length)
+                    {
+                        OutData[k].data[h + InData[i].data[1] - 1] += 2;
+                    }
                     h = h + InData[i].data[1];
                 }
                 else
@@ -458,12 +461,12 @@ public class UIRecordPath_11301800 : MonoBehaviour
         }
         else
         {
-            DataCount = DataCount + 1;
-            if (Data.Length <= DataCount)
+            if (Data.Length <= DataCount + 1)
             {
-                Debug.LogError("Ω· π: " + Data.Length + "-" + DataCount);
+                Debug.LogError("Ω· π: " + Data.Length + "-" + (DataCount + 1));
                 return;
             }
+            DataCount = DataCount + 1;
             Data[DataCount].data[0] = PrizeIndex;
             Data[DataCount].data[1] = 1;
         }
