@@ -33,8 +33,8 @@ public class UIRoom_102 : UIRoom_Base
         base.InitUI();
         UIBtn_Left = mTran.FindChild("Content/Button_Left").GetComponent<UIButton>();
         UIBtn_Right = mTran.FindChild("Content/Button_Right").GetComponent<UIButton>();
-        // The room name label is optional in this layout. ShowRoomInfo writes to it without
-        // checking.
+        // The room name label is optional in this layout. ShowRoomInfo skips it when it is
+        // missing.
         if (mTran.FindChild("Content/RoomInfo/Label_room"))
         {
             UILbl_RoomName = mTran.FindChild("Content/RoomInfo/Label_room").GetComponent<UILabel>();
@@ -148,8 +148,9 @@ public class UIRoom_102 : UIRoom_Base
             return;
         }
         LevelStruct sdata = GameManager.Instance.m_GameLevelInfo[m_RoomInfo.iRoomLevel];
-        UILbl_RoomName.text = TextManager.GetTextByKey("Enter_Desk") + ":" + sdata.m_unMinMoney + string.Empty;
-        UILbl_LessMoneyEnter.text = m_RoomInfo.szGameRoomName + string.Empty;
+        if (UILbl_RoomName != null)
+            UILbl_RoomName.text = m_RoomInfo.szGameRoomName + string.Empty;
+        UILbl_LessMoneyEnter.text = TextManager.GetTextByKey("Enter_Desk") + ":" + sdata.m_unMinMoney + string.Empty;
     }
     #endregion
 
