@@ -200,7 +200,7 @@ public class UIRoom_109 : UIRoom_Base
         UIWrapContentGrid mWrapContentGrid = mUIGrid_Room.GetComponent<UIWrapContentGrid>();
         if (mWrapContentGrid != null)
         {
-            Destroy(mWrapContentGrid);
+            DestroyImmediate(mWrapContentGrid);
         }
     }
 
