@@ -299,7 +299,7 @@ public class UIRoom_110 : UIRoom_Base
         UIWrapContentGrid roomWrapGrid = mUIGrid_Room.GetComponent<UIWrapContentGrid>();
         if (roomWrapGrid != null)
         {
-           UnityEngine.Object.Destroy(roomWrapGrid);
+           UnityEngine.Object.DestroyImmediate(roomWrapGrid);
         }
     }    
     #endregion
