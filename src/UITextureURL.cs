@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Puts a material on a UITexture once a WWW from URLContents is done.
+/// Puts the texture of a WWW from URLContents on a UITexture once the WWW is done.
 /// </summary>
 public class UITextureURL : MonoBehaviour
 {
@@ -80,9 +80,8 @@ public class UITextureURL : MonoBehaviour
 					
 					// 更新纹理
 					if(m_uiTexture != null){
-						// Applies m_material, which nothing in this class assigns, so it can be
-						// null.
-						m_uiTexture.material = m_material;
+						// Shows the downloaded texture.
+						m_uiTexture.mainTexture = m_contents.texture;
 					}
 					// WWW消失
 					m_contents = null;
