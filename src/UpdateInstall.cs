@@ -89,6 +89,7 @@ public class UpdateInstall
         	catch (Exception e)
         	{
         	    Debug.Log("解压出错!! ex:" + e.ToString());
+        	    throw;
         	}
         }
     }
