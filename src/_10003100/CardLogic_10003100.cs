@@ -568,12 +568,13 @@ namespace _10003100
                 }
             }
 
-            // Ends holding the highest rank present, which the span checks below subtract from.
+            // Ends holding the lowest rank present, which the span checks below subtract from.
             for (int i = 0; i < 18; i++)
             {
                 if (iCardBulkList[i] != 0)
                 {
                     iCardRange = i;
+                    break;
                 }
             }
             // Collects up to three highest ranks, highest first. The branches below look at
@@ -589,7 +590,7 @@ namespace _10003100
                         {
                             iValue2 = j;
                             int k = j - 1;
-                            for (; j > 0; j--)
+                            for (; k > 0; k--)
                             {
                                 if (iCardBulkList[k] != 0)
                                 {
@@ -623,7 +624,7 @@ namespace _10003100
                 }
                 else
                 {
-                    return (((iValue2 - iCardRange + 1) == (iNeedSequence - 1)));
+                    return iCardRange == 3 && (((iValue2 - iCardRange + 1) == (iNeedSequence - 1)));
                 }
             }
 
@@ -850,7 +851,7 @@ namespace _10003100
                         {
                             iValue2 = j;
                             int k = j - 1;
-                            for (; j > 0; j--)
+                            for (; k > 0; k--)
                             {
                                 if (iCardBulkList[k] == iSequence)
                                 {
@@ -1563,7 +1564,7 @@ namespace _10003100
                         iSetOut = TackOutBySepcifyCardNumCount(iCardList, iCardCount, bCard, 4);
 
                         //错误判断
-                        if ((iSetOut > 0) && (iSetOut / 4 * 6 == iCardCount) && (iSetOut / 4 == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2)))
+                        if ((iSetOut > 0) && (iSetOut / 4 * 6 == iCardCount) && (iSetOut / 4 == GetCountBySpecifyNumCount(iCardList, iCardCount, 2)))
                         {
                             return IsVariationSequence(bCard, iSetOut, 4);
                         }
@@ -1577,7 +1578,7 @@ namespace _10003100
                         iSetOut = TackOutBySepcifyCardNumCount(iCardList, iCardCount, bCard, 4);
 
                         //错误判断
-                        if ((iSetOut > 0) && (iSetOut / 4 * 6 == iCardCount) && (iSetOut / 2 == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2)))
+                        if ((iSetOut > 0) && (iSetOut / 4 * 8 == iCardCount) && (iSetOut / 2 == GetCountBySpecifyNumCount(iCardList, iCardCount, 2)))
                         {
                             return IsVariationSequence(bCard, iSetOut, 4);
                         }
@@ -1646,7 +1647,7 @@ namespace _10003100
                         iSetOut = TackOutBySepcifyCardNumCount(iCardList, iCardCount, bCard, 4);
 
                         //错误判断
-                        if ((iSetOut > 0) && (iSetOut / 4 * 6 == iCardCount) && (iSetOut / 4 == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2)))
+                        if ((iSetOut > 0) && (iSetOut / 4 * 6 == iCardCount) && (iSetOut / 4 == GetCountBySpecifyNumCount(iCardList, iCardCount, 2)))
                         {
                             return IsSequence(bCard, iSetOut, 4);
                         }
@@ -1659,7 +1660,7 @@ namespace _10003100
                         iSetOut = TackOutBySepcifyCardNumCount(iCardList, iCardCount, bCard, 4);
 
                         //错误判断
-                        if ((iSetOut > 0) && (iSetOut / 4 * 6 == iCardCount) && (iSetOut / 2 == GetBulkBySpecifyCardCount(iCardList, iCardCount, 2)))
+                        if ((iSetOut > 0) && (iSetOut / 4 * 8 == iCardCount) && (iSetOut / 2 == GetCountBySpecifyNumCount(iCardList, iCardCount, 2)))
                         {
                             return IsSequence(bCard, iSetOut, 4);
                         }
@@ -2823,7 +2824,7 @@ namespace _10003100
                         }
 
                         //对比三牌
-                        return GetBulkBySpecifySequence(iBaseCard, iBaseCount, 3) < GetBulkBySpecifyCardCount(iOutCard, iOutCount, 3);
+                        return GetBulkBySpecifySequence(iBaseCard, iBaseCount, 3) < GetBulkBySpecifySequence(iOutCard, iOutCount, 3);
                     }
 
                 default:
