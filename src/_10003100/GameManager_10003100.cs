@@ -1695,7 +1695,7 @@ namespace _10003100
 		private void AutoPutCard()
 		{
 			// AutoPutCard plays only while the player holds the biggest play (leading). Otherwise
-			// nothing is sent.
+			// the player passes.
 			if(_bigOutCardStation == 0)
 			{
 				byte[] tempData = new byte[TimeWaitToLeave];
@@ -1717,6 +1717,10 @@ namespace _10003100
 					Debug.Log("AutoPutCard");
 					PassCallbackClick(null, null);
 				}
+			}
+			else
+			{
+				PassCallbackClick(null, null);
 			}
 		}
 		/// <summary>
