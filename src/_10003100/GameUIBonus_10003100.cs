@@ -563,9 +563,9 @@ namespace _10003100
 				SetBtnEnableStatus (UIButtonColor.State.Normal, mButtonGambleDouble);
 			}
 			
-			// Single and Half compare against the field mnTotalScore, not the nBonusWin argument,
-			// so their result follows the last stored total.
-			if (nBet + mnTotalScore >= mnGambleWinLimit)
+			// Single and Half compare against the nBonusWin argument, so their result follows
+			// the win passed in.
+			if (nBet + nBonusWin >= mnGambleWinLimit)
 			{
 				SetBtnEnableStatus (UIButtonColor.State.Disabled, mButtonGambleSingle);
 			}
@@ -576,7 +576,7 @@ namespace _10003100
 
 			// Half stays enabled until bet plus total reaches twice the limit. With a limit of
 			// 1000, that happens at 2000.
-			if (nBet + mnTotalScore >= mnGambleWinLimit * 2)
+			if (nBet + nBonusWin >= mnGambleWinLimit * 2)
 			{
 				SetBtnEnableStatus (UIButtonColor.State.Disabled, mButtonGambleHalf);
 			}
