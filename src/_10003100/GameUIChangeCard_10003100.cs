@@ -190,7 +190,7 @@ namespace _10003100
 				System.Array.Copy(tmpDatas,offs,_tempData6,0,length);
 				
 				offs =0;
-				int rngth = CurrPageSize - length;
+				int rngth = Math.Min(CurrPageSize - length, _tempDatas.Count);
 				System.Array.Copy(tmpDatas,offs,_tempData6,length,rngth);
 			}
 			else {
@@ -226,6 +226,8 @@ namespace _10003100
 			}
 			
 			if (!isInit) {
+				_tempTargetCard = null;
+				SetBtnEnableStatus(UIButtonColor.State.Disabled,BtnConfirm);
 				UpdateCardStatusCover (GameUIManager_10003100.ColorScene);
 			}
 			
