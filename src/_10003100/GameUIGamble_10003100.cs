@@ -569,13 +569,14 @@ public class GameUIGamble_10003100 : MonoBehaviour
 	}
 	void UpdatePlayerScore_LevelToCredit()
 	{
+		int nStep = mnScoreUpdateSpeed;
 		
 		// When the level count finishes it chains into the guarantee count, or else the gamble
 		// count, or else exits. The gamble count is reached from here only if no guarantee win is
 		// left.
 		if (mnPlayerWinLevelScore - mnScoreUpdateSpeed < 0)
         {
-            mnScoreUpdateSpeed = mnPlayerWinLevelScore;
+            nStep = mnPlayerWinLevelScore;
             mnPlayerWinLevelScore = 0;
 			CancelInvoke("UpdatePlayerScore_LevelToCredit");
             UnityEngine.Debug.Log("Update level finished: winGua="+mnPlayerWinguaranteeScore);
@@ -618,9 +619,9 @@ public class GameUIGamble_10003100 : MonoBehaviour
             mnPlayerWinLevelScore -= mnScoreUpdateSpeed;
         }
 
-        // Runs on the final tick too, after mnScoreUpdateSpeed is changed, so credit may grow by
-        // the next phase's step rather than the remainder.
-        mnPlayerCredit += mnScoreUpdateSpeed;
+        // Runs on the final tick too, adding the level remainder kept in nStep rather than the
+        // next phase's step.
+        mnPlayerCredit += nStep;
         mLableGamblePlayerCredit.text = mnPlayerCredit.ToString();
         mLabelLevelScore.text = mnPlayerWinLevelScore.ToString();
 	}
