@@ -1597,7 +1597,7 @@ namespace _10003100
 			case (int)CARD_TYPE.UG_THREE_DOUBLE_SEQUENCE:
 				var temp4 = GetEffectFeiJi();
 				if(temp4) {
-					var localRotation1 = temp4.transform.localRotation;
+					var localRotation1 = temp4.transform.localEulerAngles;
 					if(index == 0){
 						localRotation1.z = 0;
 					}else if(index == 1) {
@@ -1605,7 +1605,7 @@ namespace _10003100
 					}else if(index == 2){
 						localRotation1.z = -90;
 					}
-					temp4.transform.localRotation = localRotation1;
+					temp4.transform.localEulerAngles = localRotation1;
 					Invoke("RemoveEffectFeiJi", 4.0f);
 				}
 				break;
