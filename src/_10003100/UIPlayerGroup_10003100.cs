@@ -642,7 +642,8 @@ namespace _10003100
             int hitIndex = 0;
             // Among hits tagged "MyCard", keep the one whose sprite has the highest NGUI depth, so
             // a press on overlapping cards picks the one drawn on top. Index 0 is only the
-            // starting guess and may be untagged, which the check after the loop catches.
+            // starting guess and is replaced by the first tagged hit; the check after the loop
+            // catches the case where no hit is tagged.
             for (int i = 0; i < hits.Length; i++)
             {
                 if (!hits[i].collider.gameObject.tag.Equals("MyCard"))
@@ -651,7 +652,8 @@ namespace _10003100
                 }
                 UISprite uiCard = hits[hitIndex].collider.gameObject.GetComponent<UISprite>();
                 UISprite uiHit = hits[i].collider.gameObject.GetComponent<UISprite>();
-                if (uiCard != null && uiHit != null && uiCard.depth < uiHit.depth)
+                if (!hits[hitIndex].collider.gameObject.tag.Equals("MyCard")
+                    || (uiCard != null && uiHit != null && uiCard.depth < uiHit.depth))
                 {
                     hitIndex = i;
                 }
