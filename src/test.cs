@@ -69,9 +69,9 @@ public class test : MonoBehaviour
 
     public string GenMd5SDyPasswd(int mUin, int iTime, string inputPassword, string szSalt)
     {
-        string staticPassword = "STATIC_PASSWORD_HASH";
+        string staticPassword = GenMd5StaticPasswd(mUin, inputPassword, szSalt);
         string mPassword = string.Empty;
-        string sz = staticPassword + "|" + szSalt + "|" + "730356092";
+        string sz = staticPassword + "|" + szSalt + "|" + iTime / 2;
         byte[] Password = CommonManager.EncryptPwd(sz);
 
         for (int idx = 0; idx < 16 && idx < Password.Length; idx++)
