@@ -256,6 +256,8 @@ namespace Game.Tests
 			// Runs must have the same length.
 			Assert.True(Beats(r, "4s 5h 6d 7c 8s", "3s 4h 5d 6c 7s"));
 			Assert.False(Beats(r, "4s 5h 6d 7c 8s 9h", "3s 4h 5d 6c 7s"));
+			// A plane goes by its lowest triple: the same plane (of a second deck) doesn't beat.
+			Assert.False(Beats(r, "3c 3s 3h 4c 4s 4h 9c 10c", "3s 3h 3d 4s 4h 4d 7c 8c"));
 			// Another shape doesn't beat; a bomb beats any other shape, a higher bomb a bomb, the jokers everything.
 			Assert.False(Beats(r, "9s 9h", "8s"));
 			Assert.True(Beats(r, "3s 3h 3d 3c", "Ks Kh Kd 2c 2s"));
