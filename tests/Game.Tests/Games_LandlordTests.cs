@@ -100,10 +100,17 @@ namespace Game.Tests
 				Shows(run, InGame + "/BtnRate0", 80);
 				run.Click(InGame + "/BtnRate0");
 				Server.Account a = server.Accounts.Find("ddz31");
+				bool waited = false;
 				Assert.True(run.WaitFor(() =>
 				{
 					if (a.Money != 50000 && run.Show(Bet + "mButtonStartGame") != null) return true;
-					if (run.Show(InGame + "/BtnOutCard") != null && run.Show(InGame + "/BtnAdvise") != null)
+					// Once, following a play it could beat, the player lets the clock run out: that passes.
+					if (!waited && run.Show(InGame + "/BtnAdvise") != null && run.Show(InGame + "/BtnPass") != null)
+					{
+						waited = true;
+						Assert.True(run.WaitFor(() => run.Show(InGame + "/BtnPass") == null, 30), "the turn stays:\n" + run.Show(InGame) + run.Log());
+					}
+					else if (run.Show(InGame + "/BtnOutCard") != null && run.Show(InGame + "/BtnAdvise") != null)
 					{
 						ClickIfShown(run, InGame + "/BtnAdvise");
 						ClickIfShown(run, InGame + "/BtnOutCard");
