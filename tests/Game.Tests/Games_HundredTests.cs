@@ -273,6 +273,15 @@ namespace Game.Tests
 			Assert.Equal((2, 0), (game.m_iIndexBRX, game.m_iIndexBRY));
 		}
 
+		[Fact]
+		public void Baccarat_TheBigRoadPastItsFiftySixColumns_StaysOnTheLastColumn()
+		{
+			GameManager_10301800 game = Part<GameManager_10301800>();
+			for (int i = 0; i < 58; i++) game.AddRet2BigRoad(1 + i % 2);
+			Assert.Equal(55, game.m_iIndexBRX);
+			Assert.Equal(2, game.m_arryBigRoadInfo[55 * 56]);
+		}
+
 		static BYTE_2[] Runs(params (int side, int count)[] runs)
 		{
 			BYTE_2[] ring = new BYTE_2[19];
