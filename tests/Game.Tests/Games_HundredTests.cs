@@ -134,6 +134,7 @@ namespace Game.Tests
 				Assert.Equal(Start + net, Money(run, "hb1", G + "UILbl_MyWalletMoney"));
 
 				Settings(run, "UIBtn_GameSet", "Parent_Second/Game_Set(Clone)", "UIBtn_Close");
+				Settings(run, "UIBtn_GameSet", "Parent_Second/Game_Set(Clone)", "UIBtn_Ok");
 				Leave(run, "hb1", "UIBtn_GameExit");
 			}
 		}
