@@ -169,7 +169,7 @@ namespace TorriZa
                         }
                         else
                         {
-                            if (gos[i].activeInHierarchy)
+                            if (gos[i].activeSelf)
                             {
                                 NGUITools.SetActive(gos[i], false, false);
                             }
