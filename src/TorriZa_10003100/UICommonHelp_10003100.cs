@@ -171,7 +171,7 @@ namespace TorriZa_10003100
                         }
                         else
                         {
-                            if (gos[i].activeInHierarchy == true)
+                            if (gos[i].activeSelf == true)
                             {
                                 NGUITools.SetActive(gos[i], false, false);
                             }
