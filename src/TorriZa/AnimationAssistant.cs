@@ -41,7 +41,7 @@ namespace TorriZa
         {
             if (anim)
             {
-                string animationName = string.Format("{0}_{1:d2}", prexName, index);
+                string animationName = index == 0 ? prexName : string.Format("{0}_{1:d2}", prexName, index);
 
                 if (String.IsNullOrEmpty(animationName))
                 {
