@@ -193,7 +193,7 @@ namespace TorriZa_Shuihu
         public virtual GameObject LoadGameObject(string shortPath, Transform parent = null, bool isNeedCacheObject = true)
         {
             // When parent is null the instance goes under MainUI. The instance is cached only if
-            // the path has no cached instance yet.
+            // the path has no live cached instance yet.
             if (_gameObjectManager == null) return null;
 
             GameObject obj = null;
@@ -202,9 +202,9 @@ namespace TorriZa_Shuihu
             {
                 if (parent == null) parent = MainUI;
                 obj = UICommonHelp.InstantiateGameObject(GetPrefabObject(shortPath, isNeedCacheObject), parent);
-                if (isNeedCacheObject && !_gameObjectManager.ContainsKey(shortPath))
+                if (isNeedCacheObject && (!_gameObjectManager.ContainsKey(shortPath) || !_gameObjectManager[shortPath]))
                 {
-                    _gameObjectManager.Add(shortPath, obj);
+                    _gameObjectManager[shortPath] = obj;
                 }
             }
             catch (Exception ex)
@@ -230,7 +230,7 @@ namespace TorriZa_Shuihu
             {
                 if (isNeedCacheObject)
                 {
-                    if (_gameObjectManager.ContainsKey(shortPath))
+                    if (_gameObjectManager.ContainsKey(shortPath) && _gameObjectManager[shortPath])
                     {
                         obj = _gameObjectManager[shortPath];
                     }
@@ -277,7 +277,7 @@ namespace TorriZa_Shuihu
         /// <summary>
         /// A negative playTime makes the animation loop. Otherwise onTimeOut is scheduled after
         /// playTime, and loop is left at its current value. The instance is always fetched through
-        /// the cache, so the parent argument is ignored.
+        /// the cache; parent is used only when a new instance is made.
         /// </summary>
         public virtual UISpriteAnimation PlaySpriteAnimation(string shortPath,
                                              string namePrefix = "",
@@ -288,7 +288,7 @@ namespace TorriZa_Shuihu
             UISpriteAnimation result = null;
             // SetActiveStatus is called even when the instance is null. The null check comes after
             // it.
-            GameObject animation = GetGameObject(shortPath, null, true);
+            GameObject animation = GetGameObject(shortPath, parent, true);
             Debuger.Log("PlayAnimation  shortPath=" + shortPath);
             UICommonHelp.SetActiveStatus(true, animation);
 
