@@ -50,7 +50,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Landlord10003300_CallPlayOnAutoAndSettle_TheMoneyMoves_ThenChangeDeskLeavesToTheDesks()
+		public void Landlord10003300_CallPlayOnAutoAndSettle_TheMoneyMoves_AReselectLeavesNothingToPlay_ThenChangeDeskLeavesToTheDesks()
 		{
 			const string Result = InGame + "/MainUI/Game_JS(Clone)";
 			using (PlayerRun run = Seated("ddz33", 50000, 10003300))
@@ -70,6 +70,20 @@ namespace Game.Tests
 				long money = server.Accounts.Find("ddz33").Money;
 				Assert.NotEqual(50000, money);
 				Assert.Equal((money > 50000 ? "+" : "") + (money - 50000), gold);
+
+				// A round with a robot landlord: on the player's turn the hint's cards are chosen, then put back (reselect);
+				// the play button then plays nothing and the turn goes on.
+				run.Click(Result + "/Continue");
+				Shows(run, InGame + "/BtnUnCall");
+				run.Click(InGame + "/BtnUnCall");
+				Shows(run, InGame + "/BtnGamePass", 60);
+				run.Click(InGame + "/BtnAdvise");
+				run.Click(InGame + "/BtnChongxuan");
+				run.Click(InGame + "/BtnPutCard");
+				Assert.NotNull(run.Show(InGame + "/BtnGamePass"));
+				run.Click(InGame + "/BtnAuto");
+				Shows(run, Result, 240);
+				Assert.NotEqual(money, server.Accounts.Find("ddz33").Money);
 
 				run.Click(Result + "/ChangeDesk");
 				Assert.True(run.WaitFor(() => run.Show(InGame) == null && run.Show(Desks + "RoomNameBox") != null, 15), run.Show() + run.Log());
