@@ -462,6 +462,7 @@ namespace Game_40000118
 				{
 					// A robot's hits are reported only by the client whose seat manages that
 					// robot.
+					GameManager_40000118.Instance.RealPointToScreenPoint(ref screenTestPointX, ref screenTestPointY);
 					CMD_C_RobotHitFishFromUser RobotHitFish = new CMD_C_RobotHitFishFromUser();
 					RobotHitFish.btRobotChairID = btProcUserChairID;
 					RobotHitFish.dwBulletID = BulletID;
