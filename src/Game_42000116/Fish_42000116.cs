@@ -250,7 +250,10 @@ namespace Game_42000116
 				// For a boss scene change, departing fish move at double speed during the fade.
 				_speedChangeRate = 2;
 			}
-			Tween_Alpha.enabled = true;
+			if (Tween_Alpha != null)
+			{
+				Tween_Alpha.enabled = true;
+			}
             // Only group 98 has the extra child that is faded along with the fish.
             if (FishData.FishKindGroup2 == 98)
             {
