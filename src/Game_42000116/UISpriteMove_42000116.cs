@@ -14,7 +14,12 @@ namespace Game_42000116
             // Speed is in sprite widths per second: 0.1 × 2048 moves about 205 units each second,
             // always leftward.
             float curSpeed = speed * Time.deltaTime * 2048f;
-            transform.localPosition -= new Vector3(curSpeed,0,0);
+            Vector3 pos = transform.localPosition - new Vector3(curSpeed,0,0);
+            if (spriteWidth > 0 && pos.x <= -568 - spriteWidth)
+            {
+                pos.x += spriteWidth * Mathf.Floor((-568 - pos.x) / spriteWidth);
+            }
+            transform.localPosition = pos;
         }
         public float spriteWidth = 2048f;
     }
