@@ -283,5 +283,43 @@ namespace Game.Tests
 				Assert.Equal(100000, Money(run));
 			}
 		}
+
+		// ---- the rules of the games' own code ----
+
+		/// A component of the game's as its prefab carries it, not woken (its Awake looks for the rest of the game).
+		static T Part<T>() where T : UnityEngine.Component
+		{
+			UnityEngine.GameObject go = new UnityEngine.GameObject(typeof(T).Name);
+			go.SetActive(false);
+			return go.AddComponent<T>();
+		}
+
+		delegate void ToServer(ref float x, ref float y);
+
+		/// A hit sends the fish's point in the server's 1440×900 screen; the hit notice brings it back, and the net is
+		/// drawn there: the point that comes back is the point of the hit.
+		static void TheNetLandsOnTheHit(ToServer toServer, System.Func<float, float, UnityEngine.Vector3> fromServer)
+		{
+			float x = 100, y = -50;
+			toServer(ref x, ref y);
+			UnityEngine.Vector3 net = fromServer(x, y);
+			Assert.Equal(100, net.x, 1);
+			Assert.Equal(-50, net.y, 1);
+		}
+
+		[Fact]
+		public void AHitsCapturePoint_GoesToTheServerAsTheScreenPoint_ThatComesBackToTheFish()
+		{
+			var g108 = Part<Game_40000108.GameManager_40000108>();
+			TheNetLandsOnTheHit(g108.RealPointToScreenPoint, (x, y) => g108.ScreenPointToRealPoint(x, y));
+			var g112 = Part<Game_40000112.GameManager_40000112>();
+			TheNetLandsOnTheHit(g112.RealPointToScreenPoint, (x, y) => g112.ScreenPointToRealPoint(x, y));
+			var g118 = Part<Game_40000118.GameManager_40000118>();
+			TheNetLandsOnTheHit(g118.RealPointToScreenPoint, (x, y) => g118.ScreenPointToRealPoint(x, y));
+			var g106 = Part<Game_42000106.GameManager_42000106>();
+			TheNetLandsOnTheHit(g106.RealPointToScreenPoint, (x, y) => g106.ScreenPointToRealPoint(x, y));
+			var g116 = Part<Game_42000116.GameManager_42000116>();
+			TheNetLandsOnTheHit(g116.RealPointToScreenPoint, (x, y) => g116.ScreenPointToRealPoint(x, y));
+		}
 	}
 }
