@@ -321,5 +321,14 @@ namespace Game.Tests
 			var g116 = Part<Game_42000116.GameManager_42000116>();
 			TheNetLandsOnTheHit(g116.RealPointToScreenPoint, (x, y) => g116.ScreenPointToRealPoint(x, y));
 		}
+
+		/// A scene change fades each fish out and sends it back to the pool; a fish prefab without a fade tween
+		/// (as all of the stand-in's are) goes too.
+		[Fact]
+		public void ASceneChange_TakesAFishWithoutAFadeTween()
+		{
+			Part<Game_40000118.Fish_40000118>().ChangeSceneHandler(false);
+			Part<Game_42000116.Fish_42000116>().ChangeSceneHandler(false);
+		}
 	}
 }
