@@ -147,6 +147,7 @@ namespace Game_10901500{
 			if(!UIToggle_ChatRecord.value)return;
 			for(int i=0;i<ChatRecordItemList.Count;i++)
 			{
+				ChatRecordItemList[i].transform.parent=null;
 				Destroy(ChatRecordItemList[i]);
 			}
 			ChatRecordItemList.Clear();
