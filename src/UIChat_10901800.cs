@@ -175,6 +175,7 @@ public class UIChat_10901800 : MonoBehaviour
         for (int i = 0; i < ChatRecordItemList.Count; i++)
         {
             // All old items are destroyed and recreated from the full message list each time.
+            ChatRecordItemList[i].transform.parent = null;
             Destroy(ChatRecordItemList[i]);
         }
         ChatRecordItemList.Clear();
