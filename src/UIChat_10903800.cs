@@ -141,6 +141,7 @@ public class UIChat_10903800 : MonoBehaviour
         // stored message, so the view always matches ChatMessageList.
         for (int i = 0; i < ChatRecordItemList.Count; i++)
         {
+            ChatRecordItemList[i].transform.parent = null;
             Destroy(ChatRecordItemList[i]);
         }
         ChatRecordItemList.Clear();
