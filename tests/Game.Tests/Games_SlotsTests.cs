@@ -655,6 +655,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void CarWheel_APickedCardsWinComesInAPopup_AlsoWhenTheChoicePanelIsGone()
+		{
+			// The player's panel as the scene holds it, and the view as its prefab carries it (not woken).
+			Game_12200100.UseInfoView info = new UnityEngine.GameObject("UseInfoView").AddComponent<Game_12200100.UseInfoView>();
+			UnityEngine.GameObject go = new UnityEngine.GameObject("CarWheel");
+			go.SetActive(false);
+			GameMainView_12200100 view = go.AddComponent<GameMainView_12200100>();
+			Game_12200100.SelectPrizeResultTag result = new Game_12200100.SelectPrizeResultTag { winLoseMoney = 3000, nBase = new int[12] };
+			// The pick's result: the popup with the win and the money refresh come two seconds later.
+			view.OnSelectPrize(DataParse.StructToBytes(result));
+			Assert.True(view.IsInvoking("ShowSelectPrize"));
+			UnityEngine.Object.DestroyImmediate(go);
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
+		}
+
+		[Fact]
 		public void ReelSlot_MoneyIsShownInGroupsOfThousands()
 		{
 			Game_12101100.GameUIManager_12101100 ui = new Game_12101100.GameUIManager_12101100();
