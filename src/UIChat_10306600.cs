@@ -146,6 +146,7 @@ public class UIChat_10306600 : MonoBehaviour
         // Old rows are destroyed first, so each call redraws the full history without duplicates.
         for (int i = 0; i < ChatRecordItemList.Count; i++)
         {
+            ChatRecordItemList[i].transform.parent = null;
             Destroy(ChatRecordItemList[i]);
         }
         ChatRecordItemList.Clear();
