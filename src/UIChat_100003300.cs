@@ -139,6 +139,7 @@ public class UIChat_100003300 : MonoBehaviour
 
         for (int i = 0; i < ChatRecordItemList.Count; i++)
         {
+            ChatRecordItemList[i].transform.parent = null;
             Destroy(ChatRecordItemList[i]);
         }
         ChatRecordItemList.Clear();
