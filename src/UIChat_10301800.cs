@@ -103,8 +103,10 @@ public class UIChat_10301800 : MonoBehaviour {
         //先清掉原先有的
         for (int i = 0; i < ChatRecordItemList.Count; ++i )
         {
+            ChatRecordItemList[i].transform.parent = null;
             Destroy(ChatRecordItemList[i]);
         }
+        ChatRecordItemList.Clear();
 
         //实例化此条消息
         for (int i = 0; i < m_GameManager.ChatMessageList.Count; ++i)
