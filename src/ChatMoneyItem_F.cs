@@ -14,6 +14,7 @@ public class ChatMoneyItem_F : ChatInterface
     UILabel mLab_GetGold;// 领取数值
     GameObject mObj_SendError;
     GameObject mObj_Sending;
+    int mTextGrowth;//上次绑定时文本增加的高度
 
     protected override void InitUI()
     {
@@ -88,7 +89,8 @@ public class ChatMoneyItem_F : ChatInterface
         int fontSize = mLab_Talk.fontSize;
         int nLineHeight = mLab_Talk.height;                      //获取真正的行高
 
-        int delt = nLineHeight - fontSize;
+        int delt = nLineHeight - fontSize - mTextGrowth;
+        mTextGrowth += delt;
         //判断显示区域是否足够
         mSprite_Bg.height += delt;
 
