@@ -171,6 +171,14 @@ namespace Game.Tests
 				Assert.Equal("取款成功", run.NoteText());
 				Assert.Equal(("8000", "2000", "8000"), Balances(run));
 				Assert.Equal((8000L, 2000L), (a.Money, a.Bank));
+
+				// An amount typed and then cleared again moves nothing.
+				run.Click(Bank + "InBank");
+				run.Type(Bank + "Input_Money", "500");
+				run.Type(Bank + "Input_Money", "");
+				run.Click(Bank + "Btn_OK");
+				Assert.Equal("请输入存入金额", run.NoteText());
+				Assert.Equal((8000L, 2000L), (a.Money, a.Bank));
 			}
 		}
 
