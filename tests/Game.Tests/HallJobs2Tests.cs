@@ -281,6 +281,13 @@ namespace Game.Tests
 				m.Click(ChatInput + "Button_Send");
 				Assert.Equal("发送消息失败", m.NoteText());
 				Assert.NotNull(m.Show(Chat + "ChatParentContent/" + ned + "/ChatContent/Grid/Right/SelfTextItem0/Sprite_Fail"));
+
+				// Back on the chat server, Ned answers in two lines.
+				using (ChatPeer peer = new ChatPeer(fixture, ned))
+				{
+					peer.Say(server.Accounts.Find("cxa").Uin, "see\nyou");
+					Assert.True(m.WaitFor(() => Said(m, ned).Item1.SequenceEqual(new[] { "see", "you" }), 5), m.Show(Friends + "ChatPart") + m.Log());
+				}
 			}
 		}
 
@@ -628,15 +635,24 @@ namespace Game.Tests
 	{
 		readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient();
 		readonly System.Net.Sockets.NetworkStream stream;
+		readonly int uin;
 
 		public ChatPeer(ServerFixture fixture, int uin)
 		{
+			this.uin = uin;
 			string settings = System.IO.File.ReadAllText(System.IO.Path.Combine(fixture.Assets, "StreamingAssets", "customerInfo.xml"));
 			string host = new Uri(Regex.Match(settings, "xmlLoadUrl item=\"([^\"]+)\"").Groups[1].Value).Host;
 			tcp.Connect(host, Server.ChatServer.Port);
 			stream = tcp.GetStream();
 			Send(new ChatMsg { m_unStart = 0x68689988, m_unMsgID = 2301, m_unSrcUin = uin });
 			Assert.Equal(2301, Next().m_unMsgID);
+		}
+
+		/// A text message (type 0) to the player, in one package.
+		public void Say(int to, string text)
+		{
+			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text);
+			Send(new ChatMsg { m_unStart = 0x68689988, m_unMsgID = 2302, m_unSrcUin = uin, m_unDstInfo = to, m_unPackID = 1, m_szMesage = bytes, m_unPackTotalLen = bytes.Length });
 		}
 
 		void Send(ChatMsg m)
