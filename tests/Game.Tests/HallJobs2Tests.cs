@@ -283,10 +283,18 @@ namespace Game.Tests
 				Assert.NotNull(m.Show(Chat + "ChatParentContent/" + ned + "/ChatContent/Grid/Right/SelfTextItem0/Sprite_Fail"));
 
 				// Back on the chat server, Ned answers in two lines.
+				int mia = server.Accounts.Find("cxa").Uin;
 				using (ChatPeer peer = new ChatPeer(fixture, ned))
 				{
-					peer.Say(server.Accounts.Find("cxa").Uin, "see\nyou");
+					peer.Say(mia, "see\nyou");
 					Assert.True(m.WaitFor(() => Said(m, ned).Item1.SequenceEqual(new[] { "see", "you" }), 5), m.Show(Friends + "ChatPart") + m.Log());
+
+					// A picture in two packages shows, also after a package of another picture came between those of a third.
+					peer.Package(mia, 2, 2, new byte[500], 1000, 0);
+					peer.Package(mia, 2, 3, new byte[500], 1000, 500);
+					peer.Package(mia, 2, 4, new byte[500], 600, 0);
+					peer.Package(mia, 2, 4, new byte[100], 600, 500);
+					Assert.True(m.WaitFor(() => (m.Show(Chat + "ChatParentContent/" + ned + "/ChatContent/Grid/Left") ?? "").Contains("FriendPicItem"), 5), m.Show(Friends + "ChatPart") + m.Log());
 				}
 			}
 		}
@@ -652,7 +660,13 @@ namespace Game.Tests
 		public void Say(int to, string text)
 		{
 			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text);
-			Send(new ChatMsg { m_unStart = 0x68689988, m_unMsgID = 2302, m_unSrcUin = uin, m_unDstInfo = to, m_unPackID = 1, m_szMesage = bytes, m_unPackTotalLen = bytes.Length });
+			Package(to, 0, 1, bytes, bytes.Length, 0);
+		}
+
+		/// One package of a message of the type to the player: the bytes at offset of a whole of total bytes.
+		public void Package(int to, int type, int packId, byte[] bytes, int total, int offset)
+		{
+			Send(new ChatMsg { m_unStart = 0x68689988, m_unMsgID = 2302, m_unMsgType = type, m_unSrcUin = uin, m_unDstInfo = to, m_unPackID = packId, m_szMesage = bytes, m_unPackTotalLen = total, m_unCurrentOffSet = offset });
 		}
 
 		void Send(ChatMsg m)
