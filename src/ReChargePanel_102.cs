@@ -53,6 +53,10 @@ public class ReChargePanel_102 : ReChargePanel {
 
         mGroupList.Clear();
 
+        for (int i = 0; i < mPointList.Count; i++)
+        {
+            if (mPointList[i] != null) Destroy(mPointList[i].gameObject);
+        }
         mPointList.Clear();
         float itemStepX = 20;
         float centerX = 0;
