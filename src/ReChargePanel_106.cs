@@ -54,6 +54,9 @@ public class ReChargePanel_106 : ReChargePanel {
         // pages and no dots or groups are built.
         int PageNum = count % pageCount == 0 ? count / pageCount : count / pageCount + 1;
         mGroupList.Clear();
+        for (int i = 0; i < mPointList.Count; i++) {
+            if (mPointList[i] != null) Destroy(mPointList[i].gameObject);
+        }
         mPointList.Clear();
         //--初始化
         float mStepPointX = 20;
