@@ -68,6 +68,10 @@ public class ReChargePanel_108 : ReChargePanel
         int totalGroupCount = (totalShowCount % mNumPerGroup == 0) ? totalShowCount / mNumPerGroup : (totalShowCount / mNumPerGroup + 1);
 
         mGroupList.Clear();
+        for (int i = 0; i < mPointList.Count; i++)
+        {
+            if (mPointList[i] != null) Destroy(mPointList[i].gameObject);
+        }
         mPointList.Clear();
 
         // 底部选择点对象
