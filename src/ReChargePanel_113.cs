@@ -44,6 +44,10 @@ public class ReChargePanel_113 : ReChargePanel
         int groupCount = totalCount%perCount == 0 ? totalCount/perCount : totalCount/perCount + 1;
 
         mGroupList.Clear();
+        for (int i = 0;i < mPointList.Count;i++)
+        {
+            if (mPointList[i] != null) Destroy(mPointList[i].gameObject);
+        }
         mPointList.Clear();
 
         float stepUIPoint = 20f;
