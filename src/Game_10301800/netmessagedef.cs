@@ -28,7 +28,7 @@ namespace Game_10301800
         /// The int parameter only gives a constructor that allocates the arrays; default(struct)
         /// leaves them null.
         /// </summary>
-        public tagBeginSendCard(int a)
+        public tagBeginSendCard(int a) : this()
         {
             wUserCard = new int[3*9];
             byUserCardCount = new short[2*9*10];
@@ -40,7 +40,7 @@ namespace Game_10301800
         public int byOutCardSeatID;
         [MyType(2*9*10)]
         public short[] abySeatID;
-        public tagGameBegin(int a)
+        public tagGameBegin(int a) : this()
         {
             abySeatID = new short[2*9*10];
         }
@@ -50,7 +50,7 @@ namespace Game_10301800
     {
         public int byDeskStation;
         public int bIsTrustee;
-        public tagTrusteeCard(int a)
+        public tagTrusteeCard(int a) : this()
         {
         }
     }
@@ -63,7 +63,7 @@ namespace Game_10301800
         public short[] iChangeMoney;
         [MyType(2*9*10)]
         public short[] iAwardPoint;
-        public tagGameCutFinish(int a)
+        public tagGameCutFinish(int a) : this()
         {
             iTurePoint = new short[2*9*10];
             iChangeMoney = new short[2*9*10];
@@ -73,7 +73,7 @@ namespace Game_10301800
     public struct tagGameForceQuit
     {
         public int byDeskStation;
-        public tagGameForceQuit(int a)
+        public tagGameForceQuit(int a) : this()
         {
         }
     }
@@ -85,7 +85,7 @@ namespace Game_10301800
         /// </summary>
         [MyType(3*20+1)]
         public byte[] szMessage;
-        public tagHaveThing(int a)
+        public tagHaveThing(int a) : this()
         {
             szMessage = new byte[3*20+1];
         }
@@ -95,7 +95,7 @@ namespace Game_10301800
     {
         public int byDeskStation;
         public int byAgreeLeave;
-        public tagAgreeUserLeave(int a)
+        public tagAgreeUserLeave(int a) : this()
         {
         }
     }
@@ -110,7 +110,7 @@ namespace Game_10301800
         /// </summary>
         [MyType(3*9)]
         public int wCardList;
-        public tagWatchSetChange(int a)
+        public tagWatchSetChange(int a) : this()
         {
         }
     }
@@ -148,7 +148,7 @@ namespace Game_10301800
         /// </summary>
         private tagGameStatisInfo objGameStatisInfo;
 
-        public tagBeginData(int a)
+        public tagBeginData(int a) : this()
         {
             m_iNTdata = new long[4];
             m_iMaxZhu = new long[8];
@@ -186,7 +186,7 @@ namespace Game_10301800
         /// <summary>
         /// All three per-area arrays hold 8 entries, one per betting area.
         /// </summary>
-        public tagXiaZhu(int a)
+        public tagXiaZhu(int a) : this()
         {
             m_iMaxZhu = new long[8];
             m_iQuYuZhu = new long[8];
@@ -216,7 +216,7 @@ namespace Game_10301800
         [MyType(8)]
         public int[] m_iWinQuYu;
 
-        public tagKaiPai(int a)
+        public tagKaiPai(int a) : this()
         {
             pai = new short[6];
             m_CardCount = new byte[2];
@@ -250,7 +250,7 @@ namespace Game_10301800
         public long zhuangMoney;
 
         public tagGameStatisInfo objStatisInfo;
-        public tagJieSuan(int a)
+        public tagJieSuan(int a) : this()
         {
             m_iZPaiXing = new int[5];
             m_iXPaiXing = new int[5];
@@ -273,7 +273,7 @@ namespace Game_10301800
         public short[] zhuangstation;
         public long zhuangMoney;
 		
-        public tagShangZhuang(int a)
+        public tagShangZhuang(int a) : this()
         {
             m_iMaxZhu = new long[8];
             zhuangstation = new short[2*9*10+1];
