@@ -316,6 +316,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void GuanQin_TheBigRoad_ARunLongerThanAColumnFillsItsTwentyCells()
+		{
+			UIRecordPath_11301800 path = Part<UIRecordPath_11301800>();
+			BYTE_20[] big = new BYTE_20[19];
+			for (int i = 0; i < big.Length; i++) big[i].data = new byte[20];
+			// Guan 25 times running, then Qin.
+			Assert.Equal(2, path.GetBigWallBillData(Runs((1, 25), (2, 1)), 1, ref big));
+			Assert.All(big[0].data, cell => Assert.Equal(1, cell));
+			Assert.Equal(new byte[] { 2, 0 }, big[1].data.Take(2));
+		}
+
+		[Fact]
 		public void SharkWheel_ALampOnABirdOrABeastAlsoCountsForAllBirdsOrAllBeasts_ASharkOnlyForItself()
 		{
 			Game_11000800.GameUIManager_11000800 ui = Part<Game_11000800.GameUIManager_11000800>();
