@@ -112,6 +112,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Mail_TextWithTheWordMoneyButNoAmount_IsLeftAsItIs()
+		{
+			UnityEngine.GameObject go = new UnityEngine.GameObject("UIMailPanel");
+			go.SetActive(false);
+			TUserEmailDetail mail = new TUserEmailDetail { m_szContent = "Save money with the weekly pack" };
+			go.AddComponent<UIMailPanel>().HandleTransferMoney(mail);
+			Assert.Equal("Save money with the weekly pack", mail.m_szContent);
+		}
+
+		[Fact]
 		public void Friends_SearchByName_Add_ConfirmOnTheOtherAccount_ThenBothListEachOther()
 		{
 			using (PlayerRun alice = LoggedIn("fra", "Alice"))
