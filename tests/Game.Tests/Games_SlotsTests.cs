@@ -81,9 +81,10 @@ namespace Game.Tests
 			{
 				WaitLabel(run, G + "Label_All", "100000");
 				run.Click(G + "SecondPanel/Start_Group(Clone)/UIBtn_Confirm");
-				// Rounds until the treasure opens; the wall's sign shows each level the drills reach.
+				// Rounds until the treasure opens (its answer comes just after the last round's end); the wall's sign shows
+				// each level the drills reach.
 				string levels = "";
-				for (int round = 0; round < 40 && run.Show(G + Treasure) == null; round++)
+				for (int round = 0; round < 40 && !run.WaitFor(() => run.Show(G + Treasure) != null, 0.5); round++)
 				{
 					run.Click(G + "UIBtn_GameConfirm");
 					Assert.True(run.WaitFor(() => run.Show(G + Treasure) != null
