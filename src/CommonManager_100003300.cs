@@ -327,10 +327,11 @@ public class CommonManager_100003300
         Debug.Log("@@@@@@   dataPath:" + a);
 
         string dealSlashLine = XmlDataPath() + xmlFileName;
-        StreamReader sr = File.OpenText(dealSlashLine);
+        WWW sr = new WWW(dealSlashLine);
+        while (!sr.isDone) { }
 
-        string content = sr.ReadToEnd();
-        sr.Close();
+        string content = sr.text;
+        sr.Dispose();
         return content;
     }
 
