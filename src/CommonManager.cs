@@ -351,7 +351,7 @@ public class CommonManager
     {
         byte[] byteArray = new byte[length];
         byte[] data = Encoding.UTF8.GetBytes(msg);
-        for (int i = 0; i < data.Length; i++)
+        for (int i = 0; i < Math.Min(data.Length, length); i++)
         {
             byteArray[i] = (byte)data[i];
         }
