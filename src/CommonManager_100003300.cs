@@ -42,7 +42,7 @@ public class CommonManager_100003300
     {
         byte[] ret = new byte[length];
         byte[] tem = Encoding.UTF8.GetBytes(msg);
-        for (int i = 0; i < tem.Length; i++)
+        for (int i = 0; i < Math.Min(tem.Length, length); i++)
         {
             ret[i] = tem[i];
         }
@@ -327,10 +327,11 @@ public class CommonManager_100003300
         Debug.Log("@@@@@@   dataPath:" + a);
 
         string dealSlashLine = XmlDataPath() + xmlFileName;
-        StreamReader sr = File.OpenText(dealSlashLine);
+        WWW sr = new WWW(dealSlashLine);
+        while (!sr.isDone) { }
 
-        string content = sr.ReadToEnd();
-        sr.Close();
+        string content = sr.text;
+        sr.Dispose();
         return content;
     }
 

@@ -134,6 +134,7 @@ namespace Game.Tests
 				Assert.Equal(Start + net, Money(run, "hb1", G + "UILbl_MyWalletMoney"));
 
 				Settings(run, "UIBtn_GameSet", "Parent_Second/Game_Set(Clone)", "UIBtn_Close");
+				Settings(run, "UIBtn_GameSet", "Parent_Second/Game_Set(Clone)", "UIBtn_Ok");
 				Leave(run, "hb1", "UIBtn_GameExit");
 			}
 		}
@@ -273,6 +274,15 @@ namespace Game.Tests
 			Assert.Equal((2, 0), (game.m_iIndexBRX, game.m_iIndexBRY));
 		}
 
+		[Fact]
+		public void Baccarat_TheBigRoadPastItsFiftySixColumns_StaysOnTheLastColumn()
+		{
+			GameManager_10301800 game = Part<GameManager_10301800>();
+			for (int i = 0; i < 58; i++) game.AddRet2BigRoad(1 + i % 2);
+			Assert.Equal(55, game.m_iIndexBRX);
+			Assert.Equal(2, game.m_arryBigRoadInfo[55 * 56]);
+		}
+
 		static BYTE_2[] Runs(params (int side, int count)[] runs)
 		{
 			BYTE_2[] ring = new BYTE_2[19];
@@ -303,6 +313,18 @@ namespace Game.Tests
 			Assert.Equal(new byte[] { 2, 2, 2, 0 }, big[1].data.Take(4));
 
 			Assert.Equal(0, path.GetWallBillData(Runs(), 0, ref columns));
+		}
+
+		[Fact]
+		public void GuanQin_TheBigRoad_ARunLongerThanAColumnFillsItsTwentyCells()
+		{
+			UIRecordPath_11301800 path = Part<UIRecordPath_11301800>();
+			BYTE_20[] big = new BYTE_20[19];
+			for (int i = 0; i < big.Length; i++) big[i].data = new byte[20];
+			// Guan 25 times running, then Qin.
+			Assert.Equal(2, path.GetBigWallBillData(Runs((1, 25), (2, 1)), 1, ref big));
+			Assert.All(big[0].data, cell => Assert.Equal(1, cell));
+			Assert.Equal(new byte[] { 2, 0 }, big[1].data.Take(2));
 		}
 
 		[Fact]

@@ -50,7 +50,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Landlord10003300_CallPlayOnAutoAndSettle_TheMoneyMoves_ThenChangeDeskLeavesToTheDesks()
+		public void Landlord10003300_CallPlayOnAutoAndSettle_TheMoneyMoves_AReselectLeavesNothingToPlay_ThenChangeDeskLeavesToTheDesks()
 		{
 			const string Result = InGame + "/MainUI/Game_JS(Clone)";
 			using (PlayerRun run = Seated("ddz33", 50000, 10003300))
@@ -70,6 +70,20 @@ namespace Game.Tests
 				long money = server.Accounts.Find("ddz33").Money;
 				Assert.NotEqual(50000, money);
 				Assert.Equal((money > 50000 ? "+" : "") + (money - 50000), gold);
+
+				// A round with a robot landlord: on the player's turn the hint's cards are chosen, then put back (reselect);
+				// the play button then plays nothing and the turn goes on.
+				run.Click(Result + "/Continue");
+				Shows(run, InGame + "/BtnUnCall");
+				run.Click(InGame + "/BtnUnCall");
+				Shows(run, InGame + "/BtnGamePass", 60);
+				run.Click(InGame + "/BtnAdvise");
+				run.Click(InGame + "/BtnChongxuan");
+				run.Click(InGame + "/BtnPutCard");
+				Assert.NotNull(run.Show(InGame + "/BtnGamePass"));
+				run.Click(InGame + "/BtnAuto");
+				Shows(run, Result, 240);
+				Assert.NotEqual(money, server.Accounts.Find("ddz33").Money);
 
 				run.Click(Result + "/ChangeDesk");
 				Assert.True(run.WaitFor(() => run.Show(InGame) == null && run.Show(Desks + "RoomNameBox") != null, 15), run.Show() + run.Log());
@@ -100,10 +114,17 @@ namespace Game.Tests
 				Shows(run, InGame + "/BtnRate0", 80);
 				run.Click(InGame + "/BtnRate0");
 				Server.Account a = server.Accounts.Find("ddz31");
+				bool waited = false;
 				Assert.True(run.WaitFor(() =>
 				{
 					if (a.Money != 50000 && run.Show(Bet + "mButtonStartGame") != null) return true;
-					if (run.Show(InGame + "/BtnOutCard") != null && run.Show(InGame + "/BtnAdvise") != null)
+					// Once, following a play it could beat, the player lets the clock run out: that passes.
+					if (!waited && run.Show(InGame + "/BtnAdvise") != null && run.Show(InGame + "/BtnPass") != null)
+					{
+						waited = true;
+						Assert.True(run.WaitFor(() => run.Show(InGame + "/BtnPass") == null, 30), "the turn stays:\n" + run.Show(InGame) + run.Log());
+					}
+					else if (run.Show(InGame + "/BtnOutCard") != null && run.Show(InGame + "/BtnAdvise") != null)
 					{
 						ClickIfShown(run, InGame + "/BtnAdvise");
 						ClickIfShown(run, InGame + "/BtnOutCard");
@@ -256,6 +277,8 @@ namespace Game.Tests
 			// Runs must have the same length.
 			Assert.True(Beats(r, "4s 5h 6d 7c 8s", "3s 4h 5d 6c 7s"));
 			Assert.False(Beats(r, "4s 5h 6d 7c 8s 9h", "3s 4h 5d 6c 7s"));
+			// A plane goes by its lowest triple: the same plane (of a second deck) doesn't beat.
+			Assert.False(Beats(r, "3c 3s 3h 4c 4s 4h 9c 10c", "3s 3h 3d 4s 4h 4d 7c 8c"));
 			// Another shape doesn't beat; a bomb beats any other shape, a higher bomb a bomb, the jokers everything.
 			Assert.False(Beats(r, "9s 9h", "8s"));
 			Assert.True(Beats(r, "3s 3h 3d 3c", "Ks Kh Kd 2c 2s"));

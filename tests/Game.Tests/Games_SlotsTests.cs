@@ -81,9 +81,10 @@ namespace Game.Tests
 			{
 				WaitLabel(run, G + "Label_All", "100000");
 				run.Click(G + "SecondPanel/Start_Group(Clone)/UIBtn_Confirm");
-				// Rounds until the treasure opens; the wall's sign shows each level the drills reach.
+				// Rounds until the treasure opens (its answer comes just after the last round's end); the wall's sign shows
+				// each level the drills reach.
 				string levels = "";
-				for (int round = 0; round < 40 && run.Show(G + Treasure) == null; round++)
+				for (int round = 0; round < 40 && !run.WaitFor(() => run.Show(G + Treasure) != null, 0.5); round++)
 				{
 					run.Click(G + "UIBtn_GameConfirm");
 					Assert.True(run.WaitFor(() => run.Show(G + Treasure) != null
@@ -652,6 +653,22 @@ namespace Game.Tests
 			Assert.Equal(new[] { 7 }, Game_12200100.CommonTool.GetBlinkListBySpecialIndex((int)Game_12200100.PRIZE_SPECIAL_TYPE.CARD_SPECIAL_MAX, 7));
 			// Each logo stands twice on the ring of 24.
 			Assert.Equal(5, Game_12200100.CommonTool.GetResultIndexBySprizeIndex(17));
+		}
+
+		[Fact]
+		public void CarWheel_APickedCardsWinComesInAPopup_AlsoWhenTheChoicePanelIsGone()
+		{
+			// The player's panel as the scene holds it, and the view as its prefab carries it (not woken).
+			Game_12200100.UseInfoView info = new UnityEngine.GameObject("UseInfoView").AddComponent<Game_12200100.UseInfoView>();
+			UnityEngine.GameObject go = new UnityEngine.GameObject("CarWheel");
+			go.SetActive(false);
+			GameMainView_12200100 view = go.AddComponent<GameMainView_12200100>();
+			Game_12200100.SelectPrizeResultTag result = new Game_12200100.SelectPrizeResultTag { winLoseMoney = 3000, nBase = new int[12] };
+			// The pick's result: the popup with the win and the money refresh come two seconds later.
+			view.OnSelectPrize(DataParse.StructToBytes(result));
+			Assert.True(view.IsInvoking("ShowSelectPrize"));
+			UnityEngine.Object.DestroyImmediate(go);
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
 		}
 
 		[Fact]

@@ -112,6 +112,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Mail_TextWithTheWordMoneyButNoAmount_IsLeftAsItIs()
+		{
+			UnityEngine.GameObject go = new UnityEngine.GameObject("UIMailPanel");
+			go.SetActive(false);
+			TUserEmailDetail mail = new TUserEmailDetail { m_szContent = "Save money with the weekly pack" };
+			go.AddComponent<UIMailPanel>().HandleTransferMoney(mail);
+			Assert.Equal("Save money with the weekly pack", mail.m_szContent);
+		}
+
+		[Fact]
 		public void Friends_SearchByName_Add_ConfirmOnTheOtherAccount_ThenBothListEachOther()
 		{
 			using (PlayerRun alice = LoggedIn("fra", "Alice"))
@@ -281,6 +291,21 @@ namespace Game.Tests
 				m.Click(ChatInput + "Button_Send");
 				Assert.Equal("发送消息失败", m.NoteText());
 				Assert.NotNull(m.Show(Chat + "ChatParentContent/" + ned + "/ChatContent/Grid/Right/SelfTextItem0/Sprite_Fail"));
+
+				// Back on the chat server, Ned answers in two lines.
+				int mia = server.Accounts.Find("cxa").Uin;
+				using (ChatPeer peer = new ChatPeer(fixture, ned))
+				{
+					peer.Say(mia, "see\nyou");
+					Assert.True(m.WaitFor(() => Said(m, ned).Item1.SequenceEqual(new[] { "see", "you" }), 5), m.Show(Friends + "ChatPart") + m.Log());
+
+					// A picture in two packages shows, also after a package of another picture came between those of a third.
+					peer.Package(mia, 2, 2, new byte[500], 1000, 0);
+					peer.Package(mia, 2, 3, new byte[500], 1000, 500);
+					peer.Package(mia, 2, 4, new byte[500], 600, 0);
+					peer.Package(mia, 2, 4, new byte[100], 600, 500);
+					Assert.True(m.WaitFor(() => (m.Show(Chat + "ChatParentContent/" + ned + "/ChatContent/Grid/Left") ?? "").Contains("FriendPicItem"), 5), m.Show(Friends + "ChatPart") + m.Log());
+				}
 			}
 		}
 
@@ -628,15 +653,30 @@ namespace Game.Tests
 	{
 		readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient();
 		readonly System.Net.Sockets.NetworkStream stream;
+		readonly int uin;
 
 		public ChatPeer(ServerFixture fixture, int uin)
 		{
+			this.uin = uin;
 			string settings = System.IO.File.ReadAllText(System.IO.Path.Combine(fixture.Assets, "StreamingAssets", "customerInfo.xml"));
 			string host = new Uri(Regex.Match(settings, "xmlLoadUrl item=\"([^\"]+)\"").Groups[1].Value).Host;
 			tcp.Connect(host, Server.ChatServer.Port);
 			stream = tcp.GetStream();
 			Send(new ChatMsg { m_unStart = 0x68689988, m_unMsgID = 2301, m_unSrcUin = uin });
 			Assert.Equal(2301, Next().m_unMsgID);
+		}
+
+		/// A text message (type 0) to the player, in one package.
+		public void Say(int to, string text)
+		{
+			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text);
+			Package(to, 0, 1, bytes, bytes.Length, 0);
+		}
+
+		/// One package of a message of the type to the player: the bytes at offset of a whole of total bytes.
+		public void Package(int to, int type, int packId, byte[] bytes, int total, int offset)
+		{
+			Send(new ChatMsg { m_unStart = 0x68689988, m_unMsgID = 2302, m_unMsgType = type, m_unSrcUin = uin, m_unDstInfo = to, m_unPackID = packId, m_szMesage = bytes, m_unPackTotalLen = total, m_unCurrentOffSet = offset });
 		}
 
 		void Send(ChatMsg m)
