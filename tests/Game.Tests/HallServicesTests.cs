@@ -8,7 +8,7 @@ namespace Game.Tests
 {
 	/// Hall jobs, part 2, through the Player: mail, friends, chat, rank, notices, the daily lottery, share and
 	/// the experience-room time, and the player's own details.
-	public class HallJobs2Tests : IClassFixture<ServerFixture>
+	public class HallServicesTests : IClassFixture<ServerFixture>
 	{
 		const string Anchor = "UI Root/Camera/UIAnchor/";
 		const string HallButtons = PlayerRun.Hall + "/Content/TopTeam/Content/";
@@ -27,7 +27,7 @@ namespace Game.Tests
 		readonly ServerFixture fixture;
 		readonly Server.Server server;
 
-		public HallJobs2Tests(ServerFixture f) { fixture = f; server = f.Server; }
+		public HallServicesTests(ServerFixture f) { fixture = f; server = f.Server; }
 
 		/// A new account of its own for each test (password "pw" + name), logged in, the day's lottery put away.
 		PlayerRun LoggedIn(string name, string nick = null, long money = 100000)
@@ -569,13 +569,13 @@ namespace Game.Tests
 	}
 
 	/// The recommend code (customerInfo.xml RecommentLogin on): asked for before the first login, kept, and sent with every login.
-	public class HallJobs2RecommendTests : IClassFixture<ServerFixture>
+	public class HallRecommendTests : IClassFixture<ServerFixture>
 	{
 		const string Code = "UI Root/Camera/UIAnchor/Hall_RecommendCode/Content/";
 		readonly ServerFixture fixture;
 		readonly Server.Server server;
 
-		public HallJobs2RecommendTests(ServerFixture f)
+		public HallRecommendTests(ServerFixture f)
 		{
 			fixture = f;
 			server = f.Server;

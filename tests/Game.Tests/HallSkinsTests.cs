@@ -6,7 +6,7 @@ namespace Game.Tests
 {
 	/// The hall's skins (_101…_114), each chosen through <uitypeid> of the hall's UI config or through the skin
 	/// setting, and the exchange of skin 110's recharge panel.
-	public class HallJobs1SkinsTests : IClassFixture<ServerFixture>
+	public class HallSkinsTests : IClassFixture<ServerFixture>
 	{
 		const string Anchor = "UI Root/Camera/UIAnchor/";
 		const string HallButtons = PlayerRun.Hall + "/Content/TopTeam/Content/";
@@ -14,7 +14,7 @@ namespace Game.Tests
 		readonly ServerFixture fixture;
 		readonly Server.Server server;
 
-		public HallJobs1SkinsTests(ServerFixture f) { fixture = f; server = f.Server; }
+		public HallSkinsTests(ServerFixture f) { fixture = f; server = f.Server; }
 
 		/// The hall's UI config the server hands out: the skin (<uitypeid>) and whether lucky bombs show; and the
 		/// client's <SelectSkinClient>: whether the settings offer the skins (the chosen one then wins over <uitypeid>).

@@ -6,7 +6,7 @@ namespace Game.Tests
 {
 	/// Hall jobs, part 1, through the Player: game list, rooms, desks, sitting down and auto-match, leaving and
 	/// quitting, resuming an unfinished game; the bank; transfers; recharge; settings.
-	public class HallJobs1Tests : IClassFixture<ServerFixture>
+	public class HallGamesBankAndSettingsTests : IClassFixture<ServerFixture>
 	{
 		const string Anchor = "UI Root/Camera/UIAnchor/";
 		const string GameList = Anchor + "Hall_GamePanel/Content/";
@@ -22,7 +22,7 @@ namespace Game.Tests
 		readonly ServerFixture fixture;
 		readonly Server.Server server;
 
-		public HallJobs1Tests(ServerFixture f) { fixture = f; server = f.Server; }
+		public HallGamesBankAndSettingsTests(ServerFixture f) { fixture = f; server = f.Server; }
 
 		/// A new account of its own for each test, logged in.
 		PlayerRun LoggedIn(string name, long money = 100000, params string[] args)
