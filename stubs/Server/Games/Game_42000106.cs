@@ -1,4 +1,4 @@
-// Stand-in for the server of game 42000106, fish shooting (its own structs, game_42000106.2.cs): the plain fish round of FishRound.
+// Stand-in for the server of game 42000106, fish shooting (its own structs, Game_42000106.Protocol.cs): the plain fish round of FishRound.
 namespace Server
 {
 	public sealed class Game_42000106 : FishRound
