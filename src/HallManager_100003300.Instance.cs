@@ -22,7 +22,7 @@ public partial class HallManager_100003300 : CommonBase_100003300
         {
             if (HallManager_100003300.myInstance == null)
             {
-                HallManager_100003300.myInstance = (FindObjectOfType(typeof(HallManager_100003300)) as HallManager_100003300);;
+                HallManager_100003300.myInstance = (FindObjectOfType(typeof(HallManager_100003300)) as HallManager_100003300);
             }
 
             return HallManager_100003300.myInstance;
