@@ -57,7 +57,7 @@ namespace UnityEngine
 		/// Awake and OnEnable run at once when the object is active.
 		public T AddComponent<T>() where T : Component { return (T)Engine.AddComponent(this, typeof(T)); }
 
-		/// On a placeholder a missing concrete component is added (see DESIGN.md "Placeholders").
+		/// On a placeholder a missing concrete component is added.
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type)
 		{

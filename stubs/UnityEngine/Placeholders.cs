@@ -1,4 +1,4 @@
-// Stand-in for Unity: placeholders standing where scene, prefab and art content would be (see DESIGN.md "Placeholders").
+// Stand-in for Unity: placeholders standing where scene, prefab and art content would be.
 using System;
 using System.Collections;
 using System.Collections.Generic;
