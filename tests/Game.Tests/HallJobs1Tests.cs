@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// Hall jobs, part 1, through the Player: game list, rooms, desks, sitting down and auto-match, leaving and
+	/// The hall through the Player: game list, rooms, desks, sitting down and auto-match, leaving and
 	/// quitting, resuming an unfinished game; the bank; transfers; recharge; settings.
 	public class HallJobs1Tests : IClassFixture<ServerFixture>
 	{

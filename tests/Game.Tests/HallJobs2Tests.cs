@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// Hall jobs, part 2, through the Player: mail, friends, chat, rank, notices, the daily lottery, share and
+	/// The hall through the Player: mail, friends, chat, rank, notices, the daily lottery, share and
 	/// the experience-room time, and the player's own details.
 	public class HallJobs2Tests : IClassFixture<ServerFixture>
 	{

@@ -56,7 +56,7 @@ namespace Game.Tests
 	}
 
 	/// The Player program, started as the README starts it (a process of its own, fresh data folder), driven
-	/// by its typed commands and read through `show`; plus the steps the jobs share.
+	/// by its typed commands and read through `show`; plus the steps the tests share.
 	public sealed class PlayerRun : IDisposable
 	{
 		public static readonly string RepoAssets = FindAssets();
