@@ -27,7 +27,7 @@ public class UILabel : UIWidget
 	/// <summary>The bitmap font if there is one, else the dynamic font.</summary>
 	public Object ambigiousFont
 	{
-		get { return (bitmapFont != null) ? (Object)bitmapFont : trueTypeFont; }
+		get { return (bitmapFont != null) ? bitmapFont : trueTypeFont; }
 		set
 		{
 			UIFont bf = value as UIFont;

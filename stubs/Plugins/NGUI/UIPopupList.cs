@@ -25,7 +25,7 @@ public class UIPopupList : MonoBehaviour
 	/// <summary>The bitmap font if there is one, else the dynamic font.</summary>
 	public Object ambigiousFont
 	{
-		get { return (bitmapFont != null) ? (Object)bitmapFont : trueTypeFont; }
+		get { return (bitmapFont != null) ? bitmapFont : trueTypeFont; }
 		set
 		{
 			UIFont bf = value as UIFont;

@@ -86,7 +86,7 @@ public class SpawnPool : MonoBehaviour
 
 	Transform NewInstance(PrefabPool pool)
 	{
-		GameObject go = (GameObject)Instantiate(pool.prefab.gameObject);
+		GameObject go = Instantiate(pool.prefab.gameObject);
 		go.transform.parent = transform;
 		return go.transform;
 	}
