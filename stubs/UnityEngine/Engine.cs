@@ -366,7 +366,7 @@ namespace UnityEngine.StandIn
 		{
 			if (phase == Phase.Idle) return;
 			foreach (Coroutine co in coroutines.ToArray())
-				if (!co.done && co.wait == (object)finished && Time.frameCount >= co.readyFrame) Advance(co);
+				if (!co.done && co.wait == finished && Time.frameCount >= co.readyFrame) Advance(co);
 		}
 		static bool Ready(Coroutine co, Phase p)
 		{
