@@ -680,8 +680,8 @@ namespace Game.Tests
 				for (int reel = 0; reel < 5; reel++) Assert.Equal(reel, cells[reel] / 3);
 			}
 			// The scene's first byte names the table's state; an unknown one falls back to the default.
-			Assert.Equal(Game_12300100.GameState.GAMESTATION_GAMBLE, TorriZa_Shuihu.CommonHelp.GetEnumTypeByIndex<Game_12300100.GameState>((int)(byte)3));
-			Assert.Equal(default(Game_12300100.GameState), TorriZa_Shuihu.CommonHelp.GetEnumTypeByIndex<Game_12300100.GameState>((int)(byte)9));
+			Assert.Equal(Game_12300100.GameState.GAMESTATION_GAMBLE, TorriZa_Shuihu.CommonHelp.GetEnumTypeByIndex<Game_12300100.GameState>(3));
+			Assert.Equal(default(Game_12300100.GameState), TorriZa_Shuihu.CommonHelp.GetEnumTypeByIndex<Game_12300100.GameState>(9));
 		}
 
 		static int[] Cells(Game_12300100.GameUIManager_12300100 ui, int line)

@@ -486,7 +486,7 @@ namespace Game.Tests
 				run.Type(Info + "PlayerDeclaration/Input", "Lucky today");
 				run.Click(Info + "Buttons/Button_Update");
 				Assert.Equal("资料修改成功", run.NoteText());
-				Assert.Equal(("Olivia", 0, "Lucky today"), (a.NickName, (int)a.Sex, a.Signature));
+				Assert.Equal(("Olivia", 0, "Lucky today"), (a.NickName, a.Sex, a.Signature));
 				Assert.Equal("Olivia", run.Label(PlayerRun.HallName));
 
 				run.Click(Info + "Buttons/Button_ChangePortait");
