@@ -54,7 +54,7 @@ namespace UnityEngine
 			states.Add(n);
 			return n;
 		}
-		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s?.clip; }
+		public AnimationClip GetClip(string name) { return this[name]?.clip; }
 		public bool isPlaying { get { foreach (AnimationState s in states) if (s.Running(wrapMode)) return true; return false; } }
 		public bool IsPlaying(string name) { AnimationState s = State(name, false); return s != null && s.Running(wrapMode); }
 

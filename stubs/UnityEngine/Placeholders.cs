@@ -162,8 +162,7 @@ namespace UnityEngine.StandIn
 					Transform child = ArrayNames.TryGetValue(c.GetType().Name + "." + f.Name, out path) && path.Length == 1 ? Along(go.transform, path[0]) : go.transform.Find(f.Name);
 					if (child == null) continue;
 					if (Under(child, go.transform) && child.gameObject.fillDepth <= go.fillDepth) child.gameObject.fillDepth = go.fillDepth + 1;
-					object v = ft == typeof(GameObject) ? child.gameObject : ft == typeof(Transform) ? (object)child : child.gameObject.GetComponent(ft);
-					f.SetValue(c, v);
+					f.SetValue(c, ft == typeof(GameObject) ? child.gameObject : ft == typeof(Transform) ? (object)child : child.gameObject.GetComponent(ft));
 				}
 			}
 		}
