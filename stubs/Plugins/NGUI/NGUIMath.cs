@@ -16,8 +16,7 @@ public static class NGUIMath
 	/// <summary>Moves from towards to as a spring of the given strength does in deltaTime.</summary>
 	public static Vector3 SpringLerp (Vector3 from, Vector3 to, float strength, float deltaTime)
 	{
-		float t = 1f - Mathf.Exp(-strength * deltaTime);
-		return Vector3.Lerp(from, to, t);
+		return Vector3.Lerp(from, to, 1f - Mathf.Exp(-strength * deltaTime));
 	}
 
 	/// <summary>Where the pivot sits inside a widget: (0,0) bottom-left, (1,1) top-right.</summary>
