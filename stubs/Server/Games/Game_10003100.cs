@@ -103,8 +103,7 @@ namespace Server
 
 		static List<byte> Sorted(IEnumerable<byte> cards)
 		{
-			List<byte> list = new List<byte>(cards);
-			byte[] a = list.ToArray();
+			byte[] a = new List<byte>(cards).ToArray();
 			L.SortCard(a, null, (byte)a.Length);
 			return new List<byte>(a);
 		}

@@ -159,8 +159,7 @@ namespace Server
 			Array.Copy(t.Cards, m.pai, 6);
 			m.m_CardCount[0] = (byte)Count(t.Cards, 0);
 			m.m_CardCount[1] = (byte)Count(t.Cards, 3);
-			int[] win = WinAreas(t.Cards);
-			Array.Copy(win, m.m_iWinQuYu, Areas);
+			Array.Copy(WinAreas(t.Cards), m.m_iWinQuYu, Areas);
 			WaitList(t, m.zhuangstation);
 			Send(t, (uint)G.GAME_MSG_TYPE.ASS_KAI_PAI, m);
 			After(t, 1, Settle);
