@@ -106,8 +106,7 @@ namespace Game.Tests
 					return Money(run) < 100000;
 				}, 3), "no shot:\n" + run.Show("Parent_GameUI"));
 				run.Wait(2);
-				Server.Account account = fixture.Server.Accounts.Find(name);
-				ShowsTheAccount(run, account);
+				ShowsTheAccount(run, fixture.Server.Accounts.Find(name));
 				SettlesTheCatch(run, name, 20, 2);
 			}
 		}
@@ -227,8 +226,7 @@ namespace Game.Tests
 				Assert.Equal("100", GunLevel(run));
 
 				Fire(run);
-				Server.Account account = fixture.Server.Accounts.Find("fishlevel");
-				ShowsTheAccount(run, account);
+				ShowsTheAccount(run, fixture.Server.Accounts.Find("fishlevel"));
 				long left = Money(run);
 				Assert.True(left < 100000 && (100000 - left) % 100 == 0, "money shown: " + left);
 			}

@@ -51,8 +51,7 @@ namespace Game.Tests
 		static List<string> Rows(PlayerRun run, string path)
 		{
 			List<string> rows = new List<string>();
-			string[] lines = (run.Show(path) ?? "").Split('\n');
-			foreach (string line in lines.Skip(1))
+			foreach (string line in (run.Show(path) ?? "").Split('\n').Skip(1))
 			{
 				if (line.StartsWith("  ") && !line.StartsWith("   ")) rows.Add(line.Trim());
 				else if (rows.Count > 0 && line.Length > 0) rows[rows.Count - 1] += "\n" + line.Trim();
