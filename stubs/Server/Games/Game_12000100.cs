@@ -23,7 +23,7 @@ namespace Server
 		const int MaxSteps = 8;
 
 		// The score table is the client's own (GameUIManager_12000100.InitScoreTable / GetClearGemSocre).
-		static readonly GameUIManager_12000100 Rules = NewTable();
+		static readonly GameUIManager_12000100 Rules = ScoreTable();
 
 		public override uint GameId { get { return 12000100; } }
 
@@ -36,11 +36,11 @@ namespace Server
 			public readonly Random Stones = new Random();
 		}
 
-		static GameUIManager_12000100 NewTable()
+		static GameUIManager_12000100 ScoreTable()
 		{
-			GameUIManager_12000100 t = new GameUIManager_12000100();
-			t.InitScoreTable();
-			return t;
+			GameUIManager_12000100 ui = new GameUIManager_12000100();
+			ui.InitScoreTable();
+			return ui;
 		}
 
 		protected override Table Open(Session s, int station)
