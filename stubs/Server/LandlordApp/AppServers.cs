@@ -48,9 +48,9 @@ namespace Server.LandlordApp
 			Z.On(MDM.MDM_GP_LIST, MDM.ASS_GP_LIST_ROOMLIST, RoomList);
 			Z.On(MDM.MDM_GR_LEVEL, MDM.ASS_REQ_LEVEL, Levels);
 			Z.On(MDM.MDM_GP_USERREFLASH, MDM.ASS_GP_USER_REQ, (link, h, b) => { if (link.Account != null) Refresh(link); });
-			Z.On((int)MAIN_MSG_TYPE.MDM_GP_MONEY, 3, Deposit);
-			Z.On((int)MAIN_MSG_TYPE.MDM_GP_MONEY, 2, Withdraw);
-			Z.On(121, 8, Feedback);
+			Z.On((int)MAIN_MSG_TYPE.MDM_GP_MONEY, (int)ASS_MSG_TYPE.ASS_GR_CHECK_IN, Deposit);
+			Z.On((int)MAIN_MSG_TYPE.MDM_GP_MONEY, (int)ASS_MSG_TYPE.ASS_GR_CHECK_OUT, Withdraw);
+			Z.On((int)MAIN_MSG_TYPE.MDM_GP_PLAYER_2_GM, (int)ASS_MSG_TYPE.ASS_GP_USER_SUGGESTION, Feedback);
 			W.On((int)MAIN_MSG_TYPE.MDM_GP_LOGON, (int)ASS_MSG_TYPE.ASS_GR_LOGON_BY_ID, RoomLogon);
 		}
 
@@ -200,7 +200,7 @@ namespace Server.LandlordApp
 			Account a = link.Account;
 			bool ok = a != null && req.uCount > 0 && req.uCount <= a.Money;
 			if (ok) { a.Money -= req.uCount; a.Bank += req.uCount; }
-			link.Send((int)MAIN_MSG_TYPE.MDM_GP_MONEY, 3, null, (int)(ok ? Library_100003300.PutInMoneyStatusResults.ASS_GR_CHECKIN_SUCCESS : Library_100003300.PutInMoneyStatusResults.ASS_GR_CHECKIN_ERROR));
+			link.Send((int)MAIN_MSG_TYPE.MDM_GP_MONEY, (int)ASS_MSG_TYPE.ASS_GR_CHECK_IN, null, (int)(ok ? Library_100003300.PutInMoneyStatusResults.ASS_GR_CHECKIN_SUCCESS : Library_100003300.PutInMoneyStatusResults.ASS_GR_CHECKIN_ERROR));
 			if (ok) Refresh(link);
 		}
 
@@ -220,7 +220,7 @@ namespace Server.LandlordApp
 				a.Money += req.uCount;
 				result = Library_100003300.PutOutMoneyStatusResults.ASS_GR_CHECKOUT_SUCCESS;
 			}
-			link.Send((int)MAIN_MSG_TYPE.MDM_GP_MONEY, 2, null, (int)result);
+			link.Send((int)MAIN_MSG_TYPE.MDM_GP_MONEY, (int)ASS_MSG_TYPE.ASS_GR_CHECK_OUT, null, (int)result);
 			if (result == Library_100003300.PutOutMoneyStatusResults.ASS_GR_CHECKOUT_SUCCESS) Refresh(link);
 		}
 
@@ -231,7 +231,7 @@ namespace Server.LandlordApp
 			string text = CommonManager.ByteArrayToString(req.szUserSuggestion);
 			int code = link.Account == null ? 2 : CommonManager.StringToByteArray(text).Length < 10 ? 1 : 0;
 			if (code == 0) server.Log("app Z: feedback from " + link.Account.Name + ": " + text);
-			link.Send(121, 8, null, code);
+			link.Send((int)MAIN_MSG_TYPE.MDM_GP_PLAYER_2_GM, (int)ASS_MSG_TYPE.ASS_GP_USER_SUGGESTION, null, code);
 		}
 
 		// W (100,5): MSG_GR_S_RoomLogon; the user and password digest must match an account: (100,2) in, else (100,3).
