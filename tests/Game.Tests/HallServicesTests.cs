@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// Hall jobs, part 2, through the Player: mail, friends, chat, rank, notices, the daily lottery, share and
+	/// The hall through the Player: mail, friends, chat, rank, notices, the daily lottery, share and
 	/// the experience-room time, and the player's own details.
 	public class HallServicesTests : IClassFixture<ServerFixture>
 	{
@@ -51,8 +51,7 @@ namespace Game.Tests
 		static List<string> Rows(PlayerRun run, string path)
 		{
 			List<string> rows = new List<string>();
-			string[] lines = (run.Show(path) ?? "").Split('\n');
-			foreach (string line in lines.Skip(1))
+			foreach (string line in (run.Show(path) ?? "").Split('\n').Skip(1))
 			{
 				if (line.StartsWith("  ") && !line.StartsWith("   ")) rows.Add(line.Trim());
 				else if (rows.Count > 0 && line.Length > 0) rows[rows.Count - 1] += "\n" + line.Trim();
@@ -486,7 +485,7 @@ namespace Game.Tests
 				run.Type(Info + "PlayerDeclaration/Input", "Lucky today");
 				run.Click(Info + "Buttons/Button_Update");
 				Assert.Equal("资料修改成功", run.NoteText());
-				Assert.Equal(("Olivia", 0, "Lucky today"), (a.NickName, (int)a.Sex, a.Signature));
+				Assert.Equal(("Olivia", 0, "Lucky today"), (a.NickName, a.Sex, a.Signature));
 				Assert.Equal("Olivia", run.Label(PlayerRun.HallName));
 
 				run.Click(Info + "Buttons/Button_ChangePortait");
