@@ -6,9 +6,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// Hall jobs, part 2, through the Player: mail, friends, chat, rank, notices, the daily lottery, share and
+	/// The hall through the Player: mail, friends, chat, rank, notices, the daily lottery, share and
 	/// the experience-room time, and the player's own details.
-	public class HallJobs2Tests : IClassFixture<ServerFixture>
+	public class HallServicesTests : IClassFixture<ServerFixture>
 	{
 		const string Anchor = "UI Root/Camera/UIAnchor/";
 		const string HallButtons = PlayerRun.Hall + "/Content/TopTeam/Content/";
@@ -27,7 +27,7 @@ namespace Game.Tests
 		readonly ServerFixture fixture;
 		readonly Server.Server server;
 
-		public HallJobs2Tests(ServerFixture f) { fixture = f; server = f.Server; }
+		public HallServicesTests(ServerFixture f) { fixture = f; server = f.Server; }
 
 		/// A new account of its own for each test (password "pw" + name), logged in, the day's lottery put away.
 		PlayerRun LoggedIn(string name, string nick = null, long money = 100000)
@@ -51,8 +51,7 @@ namespace Game.Tests
 		static List<string> Rows(PlayerRun run, string path)
 		{
 			List<string> rows = new List<string>();
-			string[] lines = (run.Show(path) ?? "").Split('\n');
-			foreach (string line in lines.Skip(1))
+			foreach (string line in (run.Show(path) ?? "").Split('\n').Skip(1))
 			{
 				if (line.StartsWith("  ") && !line.StartsWith("   ")) rows.Add(line.Trim());
 				else if (rows.Count > 0 && line.Length > 0) rows[rows.Count - 1] += "\n" + line.Trim();
@@ -511,7 +510,7 @@ namespace Game.Tests
 				run.Type(Info + "PlayerDeclaration/Input", "Lucky today");
 				run.Click(Info + "Buttons/Button_Update");
 				Assert.Equal("资料修改成功", run.NoteText());
-				Assert.Equal(("Olivia", 0, "Lucky today"), (a.NickName, (int)a.Sex, a.Signature));
+				Assert.Equal(("Olivia", 0, "Lucky today"), (a.NickName, a.Sex, a.Signature));
 				Assert.Equal("Olivia", run.Label(PlayerRun.HallName));
 
 				run.Click(Info + "Buttons/Button_ChangePortait");
@@ -594,13 +593,13 @@ namespace Game.Tests
 	}
 
 	/// The recommend code (customerInfo.xml RecommentLogin on): asked for before the first login, kept, and sent with every login.
-	public class HallJobs2RecommendTests : IClassFixture<ServerFixture>
+	public class HallRecommendTests : IClassFixture<ServerFixture>
 	{
 		const string Code = "UI Root/Camera/UIAnchor/Hall_RecommendCode/Content/";
 		readonly ServerFixture fixture;
 		readonly Server.Server server;
 
-		public HallJobs2RecommendTests(ServerFixture f)
+		public HallRecommendTests(ServerFixture f)
 		{
 			fixture = f;
 			server = f.Server;
