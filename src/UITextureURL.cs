@@ -7,8 +7,6 @@ public class UITextureURL : MonoBehaviour
 {
 	string					m_url;						// URL
 	
-	UnityEngine.Material	m_material;					// 材质
-	
 	WWW						m_contents;					// 取得的内容
 	
 	UITexture				m_uiTexture;				// UITexture
