@@ -122,16 +122,14 @@ namespace Game_10900500
             // UserInfo must not be null past the VIP check: ShowNickNameOrMoney and the avatar
             // branch read it unconditionally.
             UserInfo = userInfo;
+            //重置UI状态
+            HideAllUI();
             //重置VIP
             if (IsMyselfGroup && UserInfo!=null && UserInfo.iVipLevel > 0)
             {
-                // HideAllUI below turns the VIP label off again, so this label ends up hidden
-                // whatever the VIP level.
                 Label_VIP.gameObject.SetActive(true);
                 Label_VIP.text = "VIP" + UserInfo.iVipLevel;
             }
-            //重置UI状态
-            HideAllUI();
             //设置昵称和金钱
             ShowNickNameOrMoney();
             //显示头像
