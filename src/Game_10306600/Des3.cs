@@ -689,7 +689,7 @@ namespace Game_10306600
 
 			if (nFixPwLen < 26)
 			{
-				MemCpy(key, szDefKey, 0, nFixPwLen, 26 - nFixPwLen);
+				MemCpy(key, szDefKey, nFixPwLen, 0, 26 - nFixPwLen);
 			}
 			MemCpy(szOutkey, key, 0, 0, 2);
 			MemCpy(szOutkey, szRandKey, 2, 0, 4);
