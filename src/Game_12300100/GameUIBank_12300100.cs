@@ -82,6 +82,7 @@ namespace Game_12300100
                 szRealPwd += bpwdData[i].ToString("x2");
             }
             moMsg.szMD5Pass = CommonManager.StringToByteArray(szRealPwd, 50);
+            GameManager_12300100.Instance.SendGameData(moMsg, (int)MAIN_MSG_TYPE.MDM_GP_MONEY, 2);
         }
 
         public void OnBtnClosePress()
