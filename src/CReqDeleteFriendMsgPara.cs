@@ -96,8 +96,6 @@ public class CReqDeleteFriendMsgPara : IMsgPara
             ptr.CopyTo(szBuffer, iStartLength);
             iStartLength += sizeof(UInt32);
         }
-        // The returned offset runs one byte past what GetLength counts.
-        iStartLength += 1;
 
         return iStartLength;
     }

@@ -195,6 +195,11 @@ namespace Game.Tests
 				Assert.True(dave.WaitFor(() => Rows(dave, Contacts).Count == 0, 5), dave.Show(Friends + "ContactPart") + dave.Log());
 				Assert.Empty(server.Accounts.Find("frc").Friends);
 				Assert.Empty(server.Accounts.Find("frd").Friends);
+				// Her next request still reaches the server: a search by name finds Dave.
+				carol.Click(Friends + "Pages/Button_FriendRequest");
+				carol.Type(Requests + "Search/Input", "Dave");
+				carol.Click(Requests + "Search/Button_Search");
+				Assert.True(carol.WaitFor(() => Rows(carol, Requests + "SearchPanel/Grid").Any(r => In(r, "Label_Name") == "Dave"), 5), carol.Show(Requests) + carol.Log());
 			}
 		}
 
