@@ -47,7 +47,7 @@ public class CReqLoginGamePara : IMsgPara
 
     public Int16 GetMsgType()
     {
-        return System.Convert.ToInt16(ComDef.E_MSG_TYPE.Response);
+        return System.Convert.ToInt16(ComDef.E_MSG_TYPE.Request);
     }
 
     public int GetMsgID()
