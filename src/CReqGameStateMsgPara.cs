@@ -25,13 +25,9 @@ public class CReqGameStateMsgPara : IMsgPara
         dwCheck = 0;
     }
 
-    /// <summary>
-    /// This returns a CReqGetGameInfoMsgPara, not an instance of this class. Create this class with
-    /// its constructor.
-    /// </summary>
-    public static CReqGetGameInfoMsgPara CreateNew()
+    public static CReqGameStateMsgPara CreateNew()
     {
-        CReqGetGameInfoMsgPara ptrNew = new CReqGetGameInfoMsgPara();
+        CReqGameStateMsgPara ptrNew = new CReqGameStateMsgPara();
         ptrNew.Init();
         return ptrNew;
     }
