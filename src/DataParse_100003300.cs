@@ -57,6 +57,9 @@ public class DataParse_100003300//数据解析
                 case "Int64":
                     valueBytes = BitConverter.GetBytes((Int64)(type.GetField(field.Name).GetValue(obj)));
                     break;
+                case "UInt64":
+                    valueBytes = BitConverter.GetBytes((UInt64)(type.GetField(field.Name).GetValue(obj)));
+                    break;
                 case "Byte[]": //这四种固定了长度 就不用判断了
                     byte[] byteArray = (byte[])(type.GetField(field.Name).GetValue(obj));
                     valueBytes = byteArray;
