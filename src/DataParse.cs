@@ -78,6 +78,9 @@ public class DataParse
                 case "Int64":
                     dataByte = BitConverter.GetBytes(IPAddress.HostToNetworkOrder((Int64)type.GetField(fi.Name).GetValue(obj)));
                     break;
+                case "UInt64":
+                    dataByte = BitConverter.GetBytes(IPAddress.HostToNetworkOrder((Int64)(UInt64)type.GetField(fi.Name).GetValue(obj)));
+                    break;
 
                 case "Byte[]":
                     // Written as-is with no length check against the attribute size, so the array
