@@ -104,14 +104,11 @@ namespace Game_10301800
     {
         public int byDeskStation;
         public int byCardCount;
-        /// <summary>
-        /// The attribute gives a count of 27 but the field is a single int, so it does not match
-        /// the array pattern of the other fields.
-        /// </summary>
         [MyType(3*9)]
-        public int wCardList;
+        public int[] wCardList;
         public tagWatchSetChange(int a) : this()
         {
+            wCardList = new int[3*9];
         }
     }
 
