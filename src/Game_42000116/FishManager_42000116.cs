@@ -47,13 +47,13 @@ namespace Game_42000116
 		};
 
 
-		//闪电鱼
-		private List<Fish_42000116> _shanDianFishList = new List<Fish_42000116>();
+		//闪电鱼: each chain's state is kept by the shooter's seat, as two players' chains can run at once
+		private Dictionary<int, List<Fish_42000116>> _shanDianFishList = new Dictionary<int, List<Fish_42000116>>();
 
-		private List<GameObject> _shanDianQuanList = new List<GameObject>();
-		private Vector3 _shanDianLastFishPos = Vector3.zero;
-		private UIPlayerGroup_42000116 _shanDianPlayerGroup;
-		private bool _isStats;
+		private Dictionary<int, List<GameObject>> _shanDianQuanList = new Dictionary<int, List<GameObject>>();
+		private Dictionary<int, Vector3> _shanDianLastFishPos = new Dictionary<int, Vector3>();
+		private Dictionary<int, UIPlayerGroup_42000116> _shanDianPlayerGroup = new Dictionary<int, UIPlayerGroup_42000116>();
+		private Dictionary<int, bool> _isStats = new Dictionary<int, bool>();
 
 
 		//初始化boss鱼的资源
@@ -1038,12 +1038,13 @@ namespace Game_42000116
 		//闪电鱼死亡特效
 		private IEnumerator PlayShanDianAnim(UIPlayerGroup_42000116 playerGroup, Fish_42000116 fishItem, int score, bool isStats)
 		{
-			// New lists are made for every lightning kill, so a second kill while one chain is
-			// still running drops the first chain's references.
-			_shanDianFishList = new List<Fish_42000116>();
-			_shanDianQuanList = new List<GameObject>();
-			_shanDianPlayerGroup = playerGroup;
-			_isStats = isStats;
+			// New lists are made for every lightning kill, under the shooter's seat, so another
+			// player's chain that is still running keeps its own.
+			int seat = playerGroup.UserInfo.iDeskStation;
+			_shanDianFishList[seat] = new List<Fish_42000116>();
+			_shanDianQuanList[seat] = new List<GameObject>();
+			_shanDianPlayerGroup[seat] = playerGroup;
+			_isStats[seat] = isStats;
 
 			//初始化特效
 			
@@ -1056,9 +1057,9 @@ namespace Game_42000116
 			fishItem.FishData.btFishKind = fishItem.FishData.FishKindGroup1;
 			fishItem.FishData.iBaseMul = score; 
 			fishItem.gameObject.AddComponent<AutoDestory_42000116>().delayTime = 25;
-			_shanDianFishList.Add(fishItem);
+			_shanDianFishList[seat].Add(fishItem);
 			
-			_shanDianQuanList.Add(CreateShanDianQuan(fishItem));
+			_shanDianQuanList[seat].Add(CreateShanDianQuan(seat, fishItem));
 
 			yield return new WaitForSeconds(0.8f);
 
@@ -1076,16 +1077,17 @@ namespace Game_42000116
 		public IEnumerator JudgeShanDian(CMD_S_SDLS_CaptureFishNotify shanDianData)
 		{
 			// Any btIsEnd other than 1 adds one more link; 1 finishes the chain, pays out every
-			// stored fish and resets all chain state.
+			// stored fish and resets the chain state of the shooter's seat.
+			int seat = shanDianData.btChairID;
 			if (shanDianData.btIsEnd != 1)
 			{
 				Fish_42000116 fishItem = null;
 				if (FishList.TryGetValue(shanDianData.dwFishID, out fishItem))
 				{
-					Vector3 pos = _shanDianLastFishPos;
+					Vector3 pos = _shanDianLastFishPos[seat];
 					// Falls back to the last stored position when the previous chain fish has
 					// already been destroyed.
-					Fish_42000116 lastFish = _shanDianFishList[_shanDianFishList.Count - 1];
+					Fish_42000116 lastFish = _shanDianFishList[seat][_shanDianFishList[seat].Count - 1];
 					if (lastFish)
 					{
 						pos = lastFish.GetFishLocalPosition();
@@ -1100,8 +1102,8 @@ namespace Game_42000116
 					//初始化数据
 					fishItem.FishData.iBaseMul = shanDianData.iFishScore;
 					fishItem.gameObject.AddComponent<AutoDestory_42000116>().delayTime = 25;
-					_shanDianFishList.Add(fishItem);
-					_shanDianQuanList.Add(CreateShanDianQuan(fishItem));
+					_shanDianFishList[seat].Add(fishItem);
+					_shanDianQuanList[seat].Add(CreateShanDianQuan(seat, fishItem));
 					yield return new WaitForSeconds(0.8f);
 
 				}
@@ -1111,25 +1113,25 @@ namespace Game_42000116
 				{
 					// The next link is always requested with the first chain fish's id, so the
 					// server sees the whole chain as one lightning kill.
-					CalculateBombFish(_shanDianFishList[0].FishData.dwFishID, 27, 27);
+					CalculateBombFish(_shanDianFishList[seat][0].FishData.dwFishID, 27, 27);
 				}
 			}
 			else
 			{
-				playtexiao(GamePoolManager_42000116.Instance.ShanDianBombTeXiaoPrefab, _shanDianLastFishPos);
-				for (int i = 0, j = _shanDianQuanList.Count; i < j; i++)
+				playtexiao(GamePoolManager_42000116.Instance.ShanDianBombTeXiaoPrefab, _shanDianLastFishPos[seat]);
+				for (int i = 0, j = _shanDianQuanList[seat].Count; i < j; i++)
 				{
-					_shanDianQuanList[i].GetComponent<TweenAlpha>().enabled = true;
-					Destroy(_shanDianQuanList[i], 1);
+					_shanDianQuanList[seat][i].GetComponent<TweenAlpha>().enabled = true;
+					Destroy(_shanDianQuanList[seat][i], 1);
 					
 				}
 
-				bool isMine = _shanDianPlayerGroup.UserInfo.iDeskStation == GameManager_42000116.Instance.MyUserInfo.iDeskStation;
+				bool isMine = _shanDianPlayerGroup[seat].UserInfo.iDeskStation == GameManager_42000116.Instance.MyUserInfo.iDeskStation;
 				float deadTime = 2;
-				for (int i = 0, j = _shanDianFishList.Count; i < j; i++)
+				for (int i = 0, j = _shanDianFishList[seat].Count; i < j; i++)
 				{
 					//展示特效
-					Fish_42000116 tmpFish = _shanDianFishList[i];
+					Fish_42000116 tmpFish = _shanDianFishList[seat][i];
 					if (tmpFish != null)
 					{
 						tmpFish.PlayDeadAnimation();
@@ -1138,30 +1140,30 @@ namespace Game_42000116
 						
 						MoneyPoint pt = new MoneyPoint();
 						pt.FishPos = tmpFish.GetFishLocalPosition();
-						pt.TargetPos = _shanDianPlayerGroup.Trans_Center.position;
+						pt.TargetPos = _shanDianPlayerGroup[seat].Trans_Center.position;
 						// btFishKind was switched to the group kind when the chain began, so this
 						// index is the kind the player sees; kind 0 would read index -1.
 						pt.FishBeilv = GameManager_42000116.Instance.ConfigData.fishTypeBaseMul[tmpFish.FishData.btFishKind - 1].nBaseMultiple;
 						StartCoroutine(CreateMoneyGold(pt, deadTime, isMine));
 					}
 				}
-				_shanDianPlayerGroup.tipEffectControl.StartCoroutine(_shanDianPlayerGroup.tipEffectControl.ShowSDLSDeadEffectScore(deadTime, shanDianData.iFishScore));
+				_shanDianPlayerGroup[seat].tipEffectControl.StartCoroutine(_shanDianPlayerGroup[seat].tipEffectControl.ShowSDLSDeadEffectScore(deadTime, shanDianData.iFishScore));
 				if (isMine)
 				{
-					StartCoroutine(DelayChangeMoneyOrStats(deadTime, _shanDianPlayerGroup, shanDianData.iFishScore, _isStats));
+					StartCoroutine(DelayChangeMoneyOrStats(deadTime, _shanDianPlayerGroup[seat], shanDianData.iFishScore, _isStats[seat]));
 					GameUIManager_42000116.Instance.DisableAutoUpdateScore(deadTime + 5);
 				}
 
-				_shanDianQuanList.Clear();
-				_shanDianFishList.Clear();
-				_shanDianPlayerGroup = null;
-				_shanDianLastFishPos = Vector3.zero;
+				_shanDianQuanList[seat].Clear();
+				_shanDianFishList[seat].Clear();
+				_shanDianPlayerGroup[seat] = null;
+				_shanDianLastFishPos[seat] = Vector3.zero;
 			}
 
 			yield return null;
 		}
 
-		private GameObject CreateShanDianQuan(Fish_42000116 fishItem)
+		private GameObject CreateShanDianQuan(int seat, Fish_42000116 fishItem)
 		{
 			// The ring scales down from FishScaleVar2 + 1 to FishScaleVar2; for a var of 2 that
 			// means 3 down to 2 in 0.6 seconds.
@@ -1185,10 +1187,10 @@ namespace Game_42000116
 
 			fishItem.IsCanMove = false;
 			fishItem.AddTweenRotation();
-			// Reads _shanDianPlayerGroup, so PlayShanDianAnim must set it before any ring is made.
-			_shanDianPlayerGroup.tipEffectControl.SetSDLSDeadEffectTips(fishItem.transform.position);
+			// Reads the seat's _shanDianPlayerGroup, so PlayShanDianAnim must set it before any ring is made.
+			_shanDianPlayerGroup[seat].tipEffectControl.SetSDLSDeadEffectTips(fishItem.transform.position);
 			
-			_shanDianLastFishPos = fishItem.GetFishLocalPosition();
+			_shanDianLastFishPos[seat] = fishItem.GetFishLocalPosition();
 			pt.gameObject.AddComponent<AutoDestory_42000116>().delayTime = 20;
 			
 			return pt.gameObject;
@@ -1553,25 +1555,31 @@ namespace Game_42000116
 		/// </summary>
 		public void ReconnectInit()
 		{
-			for (int i = 0, j = _shanDianFishList.Count; i < j; i ++)
+			foreach (List<Fish_42000116> shanDianFishList in _shanDianFishList.Values)
 			{
-				Fish_42000116 fish = _shanDianFishList[i];
-				if (fish)
+				for (int i = 0, j = shanDianFishList.Count; i < j; i ++)
 				{
-					Destroy(fish.gameObject);
+					Fish_42000116 fish = shanDianFishList[i];
+					if (fish)
+					{
+						Destroy(fish.gameObject);
+					}
 				}
 			}
 			_shanDianFishList.Clear();
 			
-			for (int i = 0, j = _shanDianQuanList.Count; i < j; i ++)
+			foreach (List<GameObject> shanDianQuanList in _shanDianQuanList.Values)
 			{
-				Destroy(_shanDianQuanList[i]);
+				for (int i = 0, j = shanDianQuanList.Count; i < j; i ++)
+				{
+					Destroy(shanDianQuanList[i]);
+				}
 			}
 			_shanDianQuanList.Clear();
 			
-			_shanDianPlayerGroup = null;
-			_isStats = false;
-			_shanDianLastFishPos = Vector3.zero;
+			_shanDianPlayerGroup.Clear();
+			_isStats.Clear();
+			_shanDianLastFishPos.Clear();
 		}
 
 		private void OnDestroy()
