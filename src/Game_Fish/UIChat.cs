@@ -185,6 +185,7 @@ namespace Game_Fish
             byte[] send = new byte[head.Length + chatData.Length];
             System.Array.Copy(head, send, head.Length);
             DataParse.MemCpy(send, chatData, head.Length);
+            GameManager.Instance.GameBaseManager.SendGameData(send, 180, 301);
         }
     }
 }
