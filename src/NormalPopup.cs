@@ -79,22 +79,22 @@ public class NormalPopup : MonoBehaviour {
 
     public void Button_Yes(GameObject go = null)
     {
+        // The popup hides itself before the callback runs, so a callback that reopens this popup
+        // with new data keeps it shown.
+        ShowOrHide(false);
         if (mAction_Yes != null)
         {
             mAction_Yes();
         }
-        // The popup hides itself after the callback runs, so a callback that reopens this popup
-        // with new data gets hidden again straight away.
-        ShowOrHide(false);
     }
 
     public void Button_No(GameObject go = null)
     {
+        ShowOrHide(false);
         if (mAction_NO != null)
         {
             mAction_NO();
         }
-        ShowOrHide(false);
     }
 
     private void ShowOrHide(bool val)
