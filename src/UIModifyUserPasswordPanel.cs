@@ -133,9 +133,9 @@ public class UIModifyUserPasswordPanel : BaseUIPanel
             TSingleton<UIManager>.Instance.ShowNoteMessage(TextManager.GetTextByKey("Psd_Different"));
             return;
         }
-        // New passwords must be 6 to 14 characters; for example 5 or 15 characters are refused.
+        // New passwords must be 6 to 20 characters; for example 5 or 21 characters are refused.
         int len = sure_psd.Length;
-        if (len < 6 || len > 14)
+        if (len < 6 || len > 20)
         {
             TSingleton<UIManager>.Instance.ShowNoteMessage(TextManager.GetTextByKey("Pls_Input_6_20_Number"));
             return;

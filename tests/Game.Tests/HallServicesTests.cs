@@ -574,8 +574,8 @@ namespace Game.Tests
 				foreach (string old in new[] { "notmine", "pwpwc1" })
 				{
 					run.Type(Modify + "OldPassword/Input", old);
-					run.Type(Modify + "NewPassword/Input", "fresh77");
-					run.Type(Modify + "SurePassword/Input", "fresh77");
+					run.Type(Modify + "NewPassword/Input", "fresh77fresh77fresh");
+					run.Type(Modify + "SurePassword/Input", "fresh77fresh77fresh");
 					run.Click(Modify + "Button_Sure");
 					Assert.Equal(old == "notmine" ? "密码错误" : "登录密码修改成功", run.NoteText());
 				}
@@ -585,7 +585,7 @@ namespace Game.Tests
 				run.ToLogin();
 				run.AccountLogin("pwc1", "pwpwc1");
 				Assert.Equal("密码错误", run.NoteText());
-				run.AccountLogin("pwc1", "fresh77");
+				run.AccountLogin("pwc1", "fresh77fresh77fresh");
 				run.ToHall();
 				Assert.Equal("Npwc1", run.Label(PlayerRun.HallName));
 			}
