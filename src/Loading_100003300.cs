@@ -309,6 +309,7 @@ public class Loading_100003300 : MonoBehaviour
             AssetBundle ab = AssetBundle.CreateFromMemoryImmediate(CommonManager.UnPackFile(10003300, true, "/Prefab/NGUI/ShowMsgBox.u3d"));
 
             Obj_BoxMsg = Instantiate(ab.mainAsset) as GameObject;
+            ab.Unload(false);
 
             Obj_BoxMsg.transform.parent = Parent_SystemBox;
             Obj_BoxMsg.transform.localPosition = Vector3.zero;
