@@ -315,6 +315,7 @@ public class Loading_100003300 : MonoBehaviour
             Obj_BoxMsg.transform.localPosition = Vector3.zero;
             Obj_BoxMsg.transform.localScale = Vector3.one;
         }
+        Obj_BoxMsg.SetActive(true);
         Obj_BoxMsg.GetComponent<UIShowBox_100003300>().ShowBoxMsg(msg, confirmEvent, isOnlyConfirm);
     }
     #endregion

@@ -70,6 +70,10 @@ namespace Game.Tests
 				LoggedIn(run);
 				run.Click(Hall + "/UIBtn_Bank");
 				Assert.True(run.WaitFor(() => run.Label(Bank + "/UILbl_Money") == "23456", 5), run.Show(Panels));
+
+				// The message box closed at the start shows again for the next message.
+				run.Click(Hall + "/UIBtn_MoreGame");
+				Assert.True(run.WaitFor(() => run.Label(Box + "/UILbl_NoteMsg") == "正在开发之中，敬请期待！", 5), run.Show("Loading"));
 			}
 		}
 
